@@ -1,0 +1,301 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Draderel.Addon.Katalogdaten.icecat
+{
+    public class IcecatResponse
+    {
+        public SuccessValue Success { get; private set; }
+
+        public IcecatProduct Result { get; private set; }
+
+        public IcecatResponse(string response)
+        {
+            Success = SuccessValue.NoData;
+
+            try
+            {
+                // Reads the status from the raw text before any XML parsing: nine characters
+                // starting at "Code=", e.g. Code="1" gives Code="1" plus two more characters,
+                // which the quote and label removal below reduce to a number. If "Code=" is
+                // absent, IndexOf gives -1, Substring throws, and Success stays NoData.
+                var point = response.Substring(response.IndexOf("Code=",System.StringComparison.Ordinal), 9);
+                point = point.Replace("Code=", string.Empty);
+                point = point.Replace("\"", string.Empty);
+                // Any text that is not a plain short number throws here and leaves NoData, so a
+                // malformed status is handled like an empty answer.
+                Success = (SuccessValue)System.Convert.ToInt16(point);
+            }
+            catch
+            {
+                // ignore
+			}
+
+            if (Success == SuccessValue.NoData)
+                return;
+
+            Result = new IcecatProduct();
+
+            // Only reached when a status was read. A response that holds "Code=" but is not
+            // well-formed XML throws out of the constructor, because this parse sits outside every
+            // try block.
+            var xdoc = XDocument.Parse(response);
+
+            // One counter for the whole document: every repeated element name gets the next
+            // suffix, so the numbers for one tag are not consecutive. For example, a second
+            // ProductFeature could become ProductFeature_3 if two other repeats came first.
+            var it = 1;
+            var _dic = new Dictionary<string, Dictionary<string, object>>();
+            // Descendants walks every element at every depth, so this flat map is keyed by tag
+            // name across the whole tree. Only the "Product" entry is read afterwards.
+            foreach (var element in xdoc.Descendants().Select(el => el))
+            {
+                if (!_dic.ContainsKey(element.Name.ToString()))
+                {
+                    _dic.Add(element.Name.ToString(), GetElement(element));
+                }
+                else
+                {
+                    _dic.Add(element.Name?.ToString() + "_" + it++, GetElement(element));
+                }
+            }
+
+            // GetElement wraps each element as { name: attributes and children }, which is why
+            // every lookup below repeats its key twice. A missing Product element throws
+            // KeyNotFoundException here rather than reaching the null check.
+            var Root = (Dictionary<string, object>)_dic["Product"]["Product"];
+
+            if (Root == null)
+            {
+                Success = SuccessValue.NoData;
+                return;
+            }
+
+            var features = new List<Feature>();
+            try
+            {
+                // Every step of this lookup throws if the feature is missing or shaped
+                // differently; the catch turns that into "no main feature".
+                var mainFeature = new Feature
+                {
+                    Key = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductFeature"])["ProductFeature"])["Feature"])["Feature"])["Name"])["Name"])["Value"].ToString(),
+                    Value = ((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductFeature"])["ProductFeature"])["Value"].ToString()
+                };
+                features.Add(mainFeature);
+            }
+            catch
+            {
+                // ignore
+            }
+
+            // Tries every suffix up to the last value of the shared counter, because duplicates
+            // inside Root were numbered by GetElement's own counter and their numbers cannot be
+            // predicted. Suffixes that don't exist just throw and are skipped, so this runs
+            // roughly once per duplicate in the document.
+            for (var i = 1; i <= it; i++)
+            {
+                try
+                {
+                    var feature = new Feature
+                    {
+                        Key = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductFeature_" + i])["ProductFeature"])["Feature"])["Feature"])["Name"])["Name"])["Value"].ToString(),
+                        Value = ((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductFeature_" + i])["ProductFeature"])["Value"].ToString()
+                    };
+                    features.Add(feature);
+                }
+                catch
+                {
+                    // ignore
+                }
+            }
+
+            var gallery = new List<Gallery>();
+            try
+            {
+                // Takes every picture field from the first ProductPicture. If any one attribute is
+                // missing, the whole picture is dropped, not just that field.
+                var mainFeature = new Gallery
+                {
+                    LowPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowPic"].ToString(),
+                    LowPicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowPicHeight"].ToString(),
+                    LowPicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowPicWidth"].ToString(),
+                    LowSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowSize"].ToString(),
+                    Pic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic"].ToString(),
+                    Pic500x500 = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500"].ToString(),
+                    Pic500x500Height = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500Height"].ToString(),
+                    Pic500x500Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500Size"].ToString(),
+                    Pic500x500Width = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500Width"].ToString(),
+                    PicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["PicHeight"].ToString(),
+                    PicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["PicWidth"].ToString(),
+                    Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Size"].ToString(),
+                    ThumbPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["ThumbPic"].ToString(),
+                    ThumbSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["ThumbSize"].ToString()
+                };
+                gallery.Add(mainFeature);
+            }
+            catch
+            {
+                // ignore
+            }
+
+            // Repeated pictures sit under ProductGallery with suffixed keys, so the same
+            // probe-every-suffix approach is used as for features.
+            for (var i = 1; i <= it; i++)
+            {
+                try
+                {
+                    var g = new Gallery
+                    {
+                        LowPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowPic"].ToString(),
+                        LowPicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowPicHeight"].ToString(),
+                        LowPicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowPicWidth"].ToString(),
+                        LowSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowSize"].ToString(),
+                        Pic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic"].ToString(),
+                        Pic500x500 = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500"].ToString(),
+                        Pic500x500Height = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500Height"].ToString(),
+                        Pic500x500Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500Size"].ToString(),
+                        Pic500x500Width = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500Width"].ToString(),
+                        PicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["PicHeight"].ToString(),
+                        PicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["PicWidth"].ToString(),
+                        Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Size"].ToString(),
+                        ThumbPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["ThumbPic"].ToString(),
+                        ThumbSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["ThumbSize"].ToString()
+                    };
+                    gallery.Add(g);
+                }
+                catch
+                {
+                    // ignore
+                }
+            }
+
+            var longDesc = string.Empty;
+            var shortDesc = string.Empty;
+
+            try
+            {
+                longDesc = ((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductDescription"])["ProductDescription"])["LongDesc"].ToString();
+                // Turns the two-character sequence backslash-n (not a real line break) into an
+                // HTML break for display.
+                longDesc = longDesc.Replace("\\n", "<br>");
+            }
+            catch
+            {
+                // ignore
+            }
+
+            try
+            {
+                shortDesc = ((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductDescription"])["ProductDescription"])["ShortDesc"].ToString();
+                shortDesc = shortDesc.Replace("\\n", "<br>");
+            }
+            catch
+            {
+                // ignore
+            }
+            try
+            {
+                // An empty product was already set above, so any missing field here leaves Result
+                // empty with Success unchanged. The failure is only written to the console.
+                Result = new IcecatProduct
+                {
+                    Code = System.Convert.ToInt16(Root["Code"].ToString()),
+                    ID = Root["ID"].ToString(),
+                    Name = Root["Name"].ToString(),
+                    ProdId = Root["Prod_id"].ToString(),
+                    Quality = Root["Quality"].ToString(),
+                    ReleaseDate = Root["ReleaseDate"].ToString(),
+                    Title = Root["Title"].ToString(),
+                    EAN = ((Dictionary<string, object>)((Dictionary<string, object>)Root["EANCode"])["EANCode"])["EAN"].ToString(),
+                    HighPic = Root["HighPic"].ToString(),
+                    HighPicHeight = Root["HighPicHeight"].ToString(),
+                    HighPicSize = Root["HighPicSize"].ToString(),
+                    HighPicWidth = Root["HighPicWidth"].ToString(),
+                    LowPic = Root["LowPic"].ToString(),
+                    LowPicHeight = Root["LowPicHeight"].ToString(),
+                    LowPicSize = Root["LowPicSize"].ToString(),
+                    LowPicWidth = Root["LowPicWidth"].ToString(),
+                    Pic500x500 = Root["Pic500x500"].ToString(),
+                    Pic500x500Height = Root["Pic500x500Height"].ToString(),
+                    Pic500x500Size = Root["Pic500x500Size"].ToString(),
+                    Pic500x500Width = Root["Pic500x500Width"].ToString(),
+                    ThumbPic = Root["ThumbPic"].ToString(),
+                    ThumbPicSize = Root["ThumbPicSize"].ToString(),
+                    LongDesc = longDesc,
+                    ShortDesc = shortDesc,
+                    ProductFeature = features,
+                    ProductGallery = gallery
+                };
+            }
+            catch (System.Exception ex)
+            {
+                System.Console.WriteLine("ERROR: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Turns one element into { name: row }, where row maps attribute names to strings and
+        /// child names to nested maps of the same shape. Attributes and children share one name
+        /// space and one counter, so a child with the same name as an attribute gets a suffix such
+        /// as "_1".
+        /// </summary>
+        public Dictionary<string, object> GetElement(XElement el)
+        {
+            var it = 1;
+
+            var row = new Dictionary<string, object>();
+            var node = new Dictionary<string, object>();
+
+            var name = el.Name.ToString();
+            if (el.HasAttributes)
+            {
+                foreach (var child in el.Attributes())
+                {
+                    var attrName = child.Name.ToString();
+                    var attValue = child.Value;
+
+                    if (!row.ContainsKey(attrName))
+                    {
+                        row.Add(attrName, attValue);
+                    }
+                    else
+                    {
+                        row.Add(attrName + "_" + it++, attValue);
+                    }
+                }
+            }
+
+            if (el.HasElements)
+            {
+                foreach (var child in el.Elements())
+                {
+                    var elName = child.Name.ToString();
+                    var childValue = GetElement(child);
+
+                    if (!row.ContainsKey(elName))
+                    {
+                        row.Add(elName, childValue);
+                    }
+                    else
+                    {
+                        row.Add(elName + "_" + it++, childValue);
+                    }
+                }
+            }
+
+            // node is always empty at this point, so the element's own name is always used without
+            // a suffix.
+            if (!node.ContainsKey(name))
+            {
+                node.Add(name, row);
+            }
+            else
+            {
+                node.Add(name + "_" + it++, row);
+            }
+
+            return node;
+        }
+    }
+}

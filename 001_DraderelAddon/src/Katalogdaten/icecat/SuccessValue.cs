@@ -1,0 +1,11 @@
+namespace Draderel.Addon.Katalogdaten.icecat {
+    /// <summary>
+    /// Result of a catalog lookup: NoData (-1) or Success (1).
+    /// </summary>
+    public enum SuccessValue {
+        
+        NoData=-1,
+        
+        Success=1,
+    }
+}

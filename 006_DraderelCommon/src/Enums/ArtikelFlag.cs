@@ -1,0 +1,30 @@
+namespace Draderel.Common.Enums
+{
+	/// <summary>
+	/// Per-article upload and offer states. None comes last, so it is not the default value 0.
+	/// </summary>
+	public enum ArtikelFlag
+	{
+		UploadEan,
+		EanUploaded,
+		UploadReport,
+		ReportUploaded,
+		WaitingForOfferActivation,
+		WaitingForProductUpload,
+		WaitingForProductActivation,
+		ProductExists,
+		OfferExists,
+		OfferCreationError,
+		ProductCreationError,
+		OfferDeletionError,
+		OfferDeleted,
+		OfferUpdated,
+		OfferUpdateError,
+		OfferNotFoundPackage,
+		Error,
+		Success,
+		Waiting,
+		WaitingForAsyncUploadResult,
+		None
+	}
+}

@@ -1,0 +1,50 @@
+using System.ComponentModel;
+
+namespace Draderel.Common.Enums
+{
+    /// <summary>
+    /// Each Description holds the German display text for the condition. Member names cannot
+    /// contain spaces or hyphens.
+    /// </summary>
+    public enum Condition
+    {
+        [Description("Neu")]
+        neu,
+
+        [Description("Wie neu")]
+        wieNeu,
+
+        [Description("Sehr gut")]
+        sehrGut,
+
+        [Description("Gut")]
+        gut,
+
+        [Description("Akzeptabel")]
+        akzeptabel,
+
+        [Description("Antik")]
+        antik,
+
+        [Description("Defekt")]
+        defekt,
+
+        [Description("Überholt")]
+        überholt,
+
+        [Description("B-Ware")]
+        bWare,
+
+        [Description("Verpackungsschaden")]
+        verpackungschaden,
+
+        [Description("Demo Ware")]
+        demoWare,
+
+        [Description("Gemäß Beschreibung")]
+        gemäßBeschreibung,
+
+        [Description("Unvollständig")]
+        unvollständig
+    }
+}

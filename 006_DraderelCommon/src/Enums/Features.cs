@@ -1,0 +1,90 @@
+using System;
+
+namespace Draderel.Common.Enums
+{
+	/// <summary>
+	/// None is 0 and All is the last member. A feature added before All shifts the numeric value of
+	/// All.
+	/// </summary>
+	public enum Features
+	{
+		None,
+		Bilder,
+		EmulatedVako,
+		NativeVako,
+		Erscheinungsdatum,
+		Kategorien,
+		PortalCategories,
+		ShopCategoriesMapping,
+		Versandklassen,
+		Versandkosten,
+		Zahlungsarten,
+		ArtikelFlush,
+		VakoBilder,
+		ArticleMustHaveCategory,
+		Logistiker,
+		AllOrders,
+		TeilVersand,
+		/// <summary>
+		/// Playground is kept although obsolete, so the members after it keep their numbers.
+		/// </summary>
+		[Obsolete] Playground,
+		SupportsHtml,
+		Template,
+		ParentVako,
+		Purge,
+		Serial,
+		NoBildOrder,
+		NoOwnShopArtId,
+		NoArtikelHash,
+		StockPolicy,
+		Bewertungen,
+		BewertungenMultiline,
+		NoDummyPicture,
+		Konfiguratorartikel,
+		ImageUpload,
+		LogisticanNachnahme,
+		PortalNoEndpointNeeding,
+		NoBranding,
+		NoDummyText,
+		NoCategories,
+		DetectStatus,
+		DirectVako,
+		CrossSellings,
+		Attributes,
+		ManualEmulatedVakos,
+		AuftragsbestätigungDurchHändler,
+		AutoStornoOnLowStock,
+		OnlyOrders,
+		VersandklassenExtraVersandkosten,
+		ProduktdatenUpload,
+		IsRestoreable,
+		AutoConvertEan13,
+		AutoConvertEan14,
+		WithoutDeletionQueue,
+		Feed,
+		ArtikelMapper,
+		ArtikelInactivation,
+		SuppresShopPeriodicallyForAggregatingArticlesOnBatch,
+		ArtikelLink,
+		AutoDetectGhosts,
+		Retoure,
+		InvoiceUpload,
+		RefundUpload,
+		LieferzeitBisAddition,
+		Refund,
+		FulfillmentByMarketplace,
+		ArtikelUrl,
+		ExterneRechnung,
+		NeedsRetourenTrackingIdsOnShipment,
+		InvoiceDataDownload,
+		RefundDownload,
+		AsyncUploadResult,
+		RetourTrackingIdCanBeCleanedUpAfterATime,
+		BestellstatusGesperrt,
+		InvoiceFileDownload,
+		SpeditionsAuswahlInVersandklasse,
+
+		All
+	}
+}

@@ -1,0 +1,14 @@
+namespace Draderel.Common.Enums
+{
+	/// <summary>
+	/// Kinds of sync run. Quick and Lazy runs are kept apart.
+	/// </summary>
+	public enum SyncType
+	{
+		LazyAdd,
+		LazyRest,
+		QuickDelete,
+		QuickRestPrio,
+		QuickRest
+	}
+}

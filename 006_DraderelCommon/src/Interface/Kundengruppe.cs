@@ -1,0 +1,13 @@
+using System;
+
+namespace Draderel.Common.Interface
+{
+    /// <summary>
+    /// Customer group as stored in the merchandise management system.
+    /// </summary>
+    [Serializable]
+    public class Kundengruppe: WawiObject
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Draderel.Marketplace.Rakuten
+{
+    /// <summary>
+    /// Indicate the type of the returned value for the rakuten method call.
+    /// </summary>
+    public enum RakutenSuccess
+    {
+        /// <summary>
+        /// Returned value for an error
+        /// </summary>
+        Error = -1,
+
+        /// <summary>
+        /// No data present with the given criteria
+        /// </summary>
+        Empty = 0,
+
+        /// <summary>
+        /// Data present
+        /// </summary>
+        Success = 1,
+
+        /// <summary>
+        /// No value and no description if the object is not set.
+        /// </summary>
+        Unspecified = 2
+    }
+}

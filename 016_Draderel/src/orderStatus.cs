@@ -1,0 +1,12 @@
+using System;
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+[System.SerializableAttribute()]
+public enum orderStatus
+{
+    OPEN,
+    IN_PROGRESS,
+    COMPLETED,
+    DELAYED,
+    CANCELLED,
+}

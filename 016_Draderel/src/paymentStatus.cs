@@ -1,0 +1,9 @@
+using System;
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+[System.SerializableAttribute()]
+public enum paymentStatus
+{
+    NOT_PAID,
+    PAID,
+}

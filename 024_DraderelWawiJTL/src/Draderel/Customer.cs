@@ -1,0 +1,8 @@
+namespace Draderel
+{
+    //Manual
+
+    namespace Wawi.JTL.Views
+    {
+    }
+}

@@ -1,0 +1,580 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Draderel.Common;
+using Draderel.Common.Database;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Enums;
+using Draderel.Common.Exchange;
+using Draderel.Common.Interface;
+using Draderel.Common.Logging;
+using Draderel.Common.Settings;
+using Draderel.Utils;
+using Draderel.Wawi.JTL.NewTable;
+using Draderel.Wawi.JTL.Procedures;
+using Draderel.Wawi.JTL.Table;
+using Draderel.Wawi.JTL.Views;
+
+namespace Draderel.Wawi.JTL
+{
+	public partial class JtlConnector
+	{
+		/// <summary>
+		/// Lowest version of the merchandise-management system this connector is meant to run
+		/// against.
+		/// </summary>
+		public static readonly Version MinVersion = new Version("0.9.9924");
+
+		public virtual List<BestellVersandInfo> GetVersand(DatabaseConnector wawi, DatabaseConnector unicorn, bool getOnlyWithParcel, bool needsRetourenTrackingIdsOnShipment, Land steuerRelevantesLand, bool getOnlyWaitingTracking = false)
+		{
+			ShopSettings shopSettings = ShopSettings.Load(unicorn, Shop);
+			List<BestellVersandInfo> list = new List<BestellVersandInfo>();
+			TFirma fromJtlAccess = TFirma.GetFromJtlAccess(wawi, shopSettings.JtlAccess);
+			WarenLager warenLager = new WarenLager
+			{
+				Name = "unbekannt"
+			};
+			warenLager.WawiId = 0L;
+			if (fromJtlAccess == null)
+			{
+				warenLager.Land = Land.DE;
+			}
+			else
+			{
+				warenLager.Land = Land.GetLandFromIso(fromJtlAccess.LandISO);
+				warenLager.AnsprechpartnerEMail = fromJtlAccess.EMail;
+				warenLager.AnsprechpartnerFax = fromJtlAccess.Fax;
+				warenLager.AnsprechpartnerNachname = fromJtlAccess.Name;
+				warenLager.AnsprechpartnerTelefon = fromJtlAccess.Tel;
+				warenLager.Ort = fromJtlAccess.Ort;
+				warenLager.Plz = fromJtlAccess.PLZ;
+				warenLager.Straße = fromJtlAccess.Strasse;
+			}
+			List<UBestellung> source = (!getOnlyWaitingTracking) ? UBestellung.GetVersand(unicorn, Shop) : UBestellung.GetWithoutTracking(unicorn, Shop);
+			Log.ReleaseVerbose("Got {0} not send orders for {1}", new object[]
+			{
+				source.Count<UBestellung>(),
+				Shop
+			});
+			foreach (UBestellung current in source)
+			{
+				// Orders dated more than six months back are skipped entirely; orders with no date
+				// are always processed.
+				if (current.OrderDate == null || !(current.OrderDate < DateTime.Now.AddMonths(-6)))
+				{
+					Bestellung bestellung = new Bestellung();
+					bestellung.WawiId = current.WawiOrderId;
+					bestellung.ShopId = current.MarketplaceOrderId;
+					// A missing order date falls back to the current time, so Bestelldatum is
+					// never null on the result.
+					bestellung.Bestelldatum = new DateTime?(current.OrderDate ?? DateTime.Now);
+					bestellung.Gesamtkosten = current.Value;
+					bestellung.Paid = current.Paid;
+					bestellung.Bezahlt = current.Paid;
+					bestellung.Send = current.Send;
+					bestellung.Bestellnummer = current.MarketplaceOrderNumber;
+					bestellung.Option1 = current.Option1;
+					bestellung.Option2 = current.Option2;
+					bestellung.Shop = Shop.Convert();
+					bestellung.Artikel.AddRange(from x in current.ShopArtIds
+					select new Artikel
+					{
+						ShopId = x
+					});
+					TAuftrag byId = TAuftrag.GetById(wawi, current.WawiOrderId, false);
+					if (byId == null)
+					{
+						// When the order id no longer resolves, it is looked up again under the id
+						// it was moved to; zero or less means no successor was found.
+						int newWawiOrderId = TBestellungAlt.GetNewWawiOrderId(wawi, current.WawiOrderId);
+						if (newWawiOrderId > 0)
+						{
+							byId = TAuftrag.GetById(wawi, newWawiOrderId, false);
+						}
+					}
+					if (byId != null)
+					{
+						if (StringExtensions.HasContent(byId.AuftragsNr, false))
+						{
+							bestellung.WawiAuftragsNummer = byId.AuftragsNr;
+						}
+						TAuftragAdresse lieferadresseByAuftragId = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, bestellung.WawiId, false);
+						if (lieferadresseByAuftragId != null)
+						{
+							bestellung.Lieferanschrift = lieferadresseByAuftragId.ConvertKosi();
+						}
+					}
+					BestellVersandInfo bestellVersandInfo = new BestellVersandInfo(bestellung);
+					List<long> list2 = new List<long>();
+					// Ids are copied into a list first because the same set is walked twice: once
+					// to gather delivery notes and once for the completeness check.
+					foreach (TAuftrag current2 in TAuftrag.GetSplitBestellungen(wawi, bestellung.WawiId).ToList<TAuftrag>())
+					{
+						list2.Add(current2.Id);
+					}
+					foreach (long current3 in list2)
+					{
+						TAuftragAdresse lieferadresseByAuftragId2 = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, bestellung.WawiId, false);
+						if (lieferadresseByAuftragId2 != null)
+						{
+							string plz = lieferadresseByAuftragId2.PLZ;
+							List<TLieferschein> byBestellungId = TLieferschein.GetByBestellungId(wawi, current3);
+							if (byBestellungId != null)
+							{
+								foreach (TLieferschein current4 in byBestellungId)
+								{
+									long liefernote_id = current4.Id;
+									LieferscheinVersandInfo lieferscheinVersandInfo = current4.ToLieferscheinVersandInfo();
+									List<TLieferscheinPos> byLieferscheinId = TLieferscheinPos.GetByLieferscheinId(wawi, liefernote_id, false);
+									Log.ReleaseVerbose("{0} {1} Got {2} delivery pos", new object[]
+									{
+										bestellung,
+										lieferscheinVersandInfo,
+										byLieferscheinId.Count
+									});
+									foreach (TLieferscheinPos current5 in byLieferscheinId)
+									{
+										int? artikelIdById = TAuftragPosition.GetArtikelIdById(wawi, current5.BestellPos, false);
+										// Positions whose article id cannot be resolved are left
+										// out of the delivery note entirely.
+										if (artikelIdById is int num)
+										{
+											TArtikel tArtikel = TArtikel.GetById(wawi, num, false);
+											// The article no longer exists in the article table,
+											// so a bare article is built from the order position's
+											// name and number instead.
+											if (tArtikel == null)
+											{
+												Artikel artikel = new Artikel
+												{
+													Menge = (long)current5.Anzahl
+												};
+												TAuftragPosition byId2 = TAuftragPosition.GetById(wawi, current5.BestellPos);
+												if (byId2 != null)
+												{
+													artikel.Name = byId2.Name;
+													artikel.ShopId = byId2.ArtNr;
+													artikel.ArtikelNummer = byId2.ArtNr;
+												}
+												lieferscheinVersandInfo.Artikel.Add(artikel);
+											}
+											else
+											{
+												Artikel artikel2 = null;
+												try
+												{
+													// A failure to build the article is only logged;
+													// that position is then missing from the delivery
+													// note rather than aborting the whole order.
+													artikel2 = tArtikel.CreateMinimumArtikel(wawi, unicorn, Shop, new List<Sprache>
+													{
+														Sprache.Deutsch
+													}, new HashSet<Features>(), 1, steuerRelevantesLand, false);
+												}
+												catch (Exception ex)
+												{
+													Log.Warning(ex, Shop);
+												}
+												if (artikel2 != null)
+												{
+													artikel2.Menge = (long)current5.Anzahl;
+													foreach (VLieferscheinPosDetail current6 in VLieferscheinPosDetail.GetByLieferscheinPos(wawi, current5.Id))
+													{
+														long warenlager = current6.Warenlager;
+														decimal anzahl = current6.Anzahl;
+														TWarenLager tWarenLager = TWarenLager.GetById(wawi, warenlager);
+														// Warehouse id 0 with no matching row is mapped to
+														// warehouse 1; any other unknown id falls back to
+														// the placeholder warehouse built above.
+														if (tWarenLager == null && warenlager == 0L)
+														{
+															tWarenLager = TWarenLager.GetById(wawi, 1L);
+														}
+														WarenLager key = (tWarenLager == null) ? warenLager : tWarenLager.ConvertKosi(warenLager);
+														// Quantities from several detail rows in the same
+														// warehouse are summed. For example, rows of 2 and 3
+														// in one warehouse give 5 for that key.
+														if (artikel2.WarenLaeger.ContainsKey(key))
+														{
+															artikel2.WarenLaeger[key] += anzahl;
+														}
+														else
+														{
+															artikel2.WarenLaeger.Add(key, anzahl);
+														}
+													}
+													lieferscheinVersandInfo.Artikel.Add(artikel2);
+												}
+											}
+										}
+									}
+									Log.ReleaseVerbose("{0} {1} Got {2} found artikel", new object[]
+									{
+										bestellung,
+										lieferscheinVersandInfo,
+										lieferscheinVersandInfo.Artikel.Count
+									});
+									List<TVersand> byLieferschein = TVersand.GetByLieferschein(wawi, liefernote_id, false);
+									Log.ReleaseVerbose("{0} {1} Got {2} parcels", new object[]
+									{
+										bestellung,
+										lieferscheinVersandInfo,
+										byLieferschein.Count
+									});
+									foreach (TVersand current7 in byLieferschein)
+									{
+										VersandInfo versandInfo = current7.ToVersandInfo(wawi, plz, current3, Shop);
+										// A parcel already recorded as sent is dropped, so
+										// repeated runs report each parcel once. In tracking-only
+										// mode every parcel is kept.
+										if (!getOnlyWaitingTracking && UVersand.Contains(unicorn, Shop, bestellung, versandInfo))
+										{
+											Log.ReleaseVerbose("{0} {1} {2} sent", new object[]
+											{
+												bestellung,
+												lieferscheinVersandInfo,
+												versandInfo
+											});
+										}
+										else
+										{
+											lieferscheinVersandInfo.VersandInfos.Add(versandInfo);
+											Log.ReleaseVerbose("{0} {1} {2} unsent", new object[]
+											{
+												bestellung,
+												lieferscheinVersandInfo,
+												versandInfo
+											});
+										}
+									}
+									bestellVersandInfo.LieferscheinVersandInfos.Add(lieferscheinVersandInfo);
+								}
+							}
+						}
+					}
+					// Starts as complete and is cleared by the first split order that is not fully
+					// shipped. A lookup that throws is logged and counted as complete.
+					bestellVersandInfo.Complete = true;
+					foreach (long current8 in list2)
+					{
+						try
+						{
+							if (!VBestellPosLieferInfo.IsCompleteVersendet(wawi, current8))
+							{
+								bestellVersandInfo.Complete = false;
+								break;
+							}
+						}
+						catch (Exception ex2)
+						{
+							Log.Warning(ex2, Shop);
+						}
+					}
+					bool flag = false;
+					Log.ReleaseVerbose("{0} Got {1} delivery notes", new object[]
+					{
+						bestellung,
+						bestellVersandInfo.LieferscheinVersandInfos.Count
+					});
+					// Without the parcel filter, the order is added once per delivery note, and an
+					// order with no delivery notes is not added at all. With the filter, it is
+					// added once, on the first note that has a parcel.
+					foreach (LieferscheinVersandInfo current9 in bestellVersandInfo.LieferscheinVersandInfos)
+					{
+						if (getOnlyWithParcel)
+						{
+							if (current9.VersandInfos.Count <= 0)
+							{
+								continue;
+							}
+							list.Add(bestellVersandInfo);
+							flag = true;
+							break;
+						}
+						else
+						{
+							list.Add(bestellVersandInfo);
+						}
+					}
+					if (getOnlyWithParcel && !flag)
+					{
+						Log.ReleaseVerbose("{0} has no parcels", new object[]
+						{
+							bestellung
+						});
+					}
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Lists orders cancelled in the last given number of days that are known locally and not
+		/// yet marked cancelled there.
+		/// </summary>
+		public virtual List<Storno> GetStorno(DatabaseConnector wawi, DatabaseConnector unicorn, int days)
+		{
+			List<Storno> list = new List<Storno>();
+			foreach (TAuftrag current in TAuftrag.GetStornoSinceDay(wawi, days))
+			{
+				DatabaseConnector draderel = unicorn;
+				UShop shop = Shop;
+				Bestellung wawiBestellung = new Bestellung();
+				wawiBestellung.WawiId = current.Id;
+				UBestellung byWawiId = UBestellung.GetByWawiId(draderel, shop, wawiBestellung);
+				if (byWawiId != null && !byWawiId.Canceled)
+				{
+					Bestellung bestellung = new Bestellung();
+					bestellung.ShopId = byWawiId.MarketplaceOrderId;
+					try
+					{
+						if (TextUtils.HasContent(current.AuftragsNr, false))
+						{
+							bestellung.WawiAuftragsNummer = current.AuftragsNr;
+						}
+					}
+					catch (Exception ex)
+					{
+						Log.ReleaseVerbose(ex, null);
+					}
+					// Each quantity is cut to a whole number when cast to long. For example, 2.7
+					// becomes 2.
+					foreach (ValueTuple<int, decimal> current2 in TAuftragPosition.GetArtikelIdAnzahlByBestellungId(wawi, current.Id, true, false))
+					{
+						int item = current2.Item1;
+						long num = (long)current2.Item2;
+						TArtikel tArtikel = TArtikel.GetById(wawi, item, false);
+						if (tArtikel != null)
+						{
+							Artikel artikel = tArtikel.CreateArtikel(wawi, unicorn, Shop, new List<Sprache>
+							{
+								Sprache.Deutsch
+							}, new HashSet<Features>(), 1, Land.DE);
+							// The shop's own article id replaces the generated one when a local
+							// mapping exists.
+							UArtikel uArtikel = UArtikel.GetFromWawiId(unicorn, Shop, artikel);
+							if (uArtikel != null)
+							{
+								artikel.ShopId = uArtikel.ShopArtId;
+							}
+							artikel.Menge = (decimal)num;
+							bestellung.Artikel.Add(artikel);
+						}
+					}
+					// The customer-side reason is the default and is kept when no cancellation
+					// record or reason row exists.
+					Storno item2 = new Storno(bestellung, StornoReason.KundenSeitigeStornierung);
+					// Failing to read the cancellation details only loses those details; the
+					// cancellation is still returned.
+					try
+					{
+						TAuftragStorno fromAuftrag = TAuftragStorno.GetFromAuftrag(wawi, current.Id);
+						if (fromAuftrag != null)
+						{
+							item2.Stornierungsdatum = fromAuftrag.Storniert;
+							item2.Bemerkung = fromAuftrag.Kommentar;
+							item2.StornoBenutzer = fromAuftrag.Benutzer;
+							TAuftragStornogrund byId = TAuftragStornogrund.GetById(wawi, fromAuftrag.AuftragStornoGrund);
+							if (byId != null)
+							{
+								item2.Reason = byId.MapToStornoReason();
+							}
+						}
+					}
+					catch (Exception ex2)
+					{
+						Log.Warning(ex2, null);
+					}
+					list.Add(item2);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Applies an incoming cancellation. It returns without any change when the order is
+		/// unknown, already cancelled locally, or the incoming status is not cancelled.
+		/// </summary>
+		public virtual void SetStorno(DatabaseConnector wawi, DatabaseConnector unicorn, Storno storno, string licence, string licenceMail)
+		{
+			if (storno?.Bestellung == null)
+			{
+				return;
+			}
+			// The order is looked up by shop id first and by order number only if that finds
+			// nothing.
+			UBestellung uBestellung = UBestellung.GetByShopId(unicorn, Shop, storno.Bestellung) ?? UBestellung.GetByOrderNumber(unicorn, Shop, storno.Bestellung);
+			if (uBestellung == null)
+			{
+				return;
+			}
+			bool canceled = uBestellung.Canceled;
+			bool flag = storno.Bestellung.BestellStatus == Status.Storniert;
+			if (canceled || !flag)
+			{
+				return;
+			}
+			try
+			{
+				TAuftrag tAuftrag = TAuftrag.GetById(wawi, uBestellung.WawiOrderId, false);
+				if (tAuftrag == null)
+				{
+					try
+					{
+						// The order may have been merged into another one; the merge log gives the
+						// surviving id, and a value of zero or less means there is none.
+						int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, uBestellung.WawiOrderId);
+						if (newWawiOrderId > 0)
+						{
+							tAuftrag = TAuftrag.GetById(wawi, newWawiOrderId, false);
+						}
+					}
+					catch (Exception ex)
+					{
+						Log.ReleaseVerbose(ex, null);
+					}
+				}
+				if (tAuftrag != null)
+				{
+					// An order already on a pick list is not deleted; the user is warned instead
+					// so that it is not shipped.
+					bool flag2 = TPicklistePos.BestellungAufPickliste(wawi, storno.Bestellung);
+					if (!flag2)
+					{
+						string text = (storno.Reason != StornoReason.KundenSeitigeStornierung) ? ("Stornierungsgrund: " + storno.ReasonAsString) : "Bestellung vom Kunden storniert";
+						TAuftragText.CreateOrUpdateAnmerkung(wawi, tAuftrag.Id, text, true);
+						try
+						{
+							TBenutzer byLogin = TBenutzer.GetByLogin(wawi, "Draderel");
+							// If the login is not found, user id 1 is used for the deletion.
+							int num = 1;
+							if (byLogin != null && byLogin.Id > 0L)
+							{
+								// Convert.ToInt32 throws if the id exceeds the int range; this is
+								// caught and logged below like any other deletion failure.
+								num = Convert.ToInt32(byLogin.Id);
+							}
+							Procedures.Wawi.AuftragLoeschen(wawi, tAuftrag, num, -1, text);
+						}
+						catch (Exception ex2)
+						{
+							Log.Warning(ex2, null);
+						}
+						// The change is logged even when the deletion above failed.
+						TLog.OrderChanged(wawi, Shop, storno.Bestellung, text);
+					}
+					else
+					{
+						TLog.OrderChanged(wawi, Shop, storno.Bestellung, "Bestellung vom Kunden storniert, ACHTUNG: Bestellung war bereits auf Pickliste, ein Storno in der Wawi konnte daher nicht gesetzt werden!");
+						string marketplaceOrderId = uBestellung.MarketplaceOrderId;
+						DateTime? orderDate = uBestellung.OrderDate;
+						string marketplace = uBestellung.Marketplace;
+						StringBuilder stringBuilder = new StringBuilder();
+						stringBuilder.AppendLine("Sehr geehrter Anwender, sehr geehrte Anwenderin,");
+						stringBuilder.AppendLine();
+						// The order date is formatted with the current culture, and an empty
+						// placeholder appears when it is null.
+						stringBuilder.AppendLine(string.Format("die Bestellung {0} vom {1} (Marktplatz: {2})", marketplaceOrderId, orderDate, marketplace));
+						stringBuilder.AppendLine("wurde storniert.");
+						stringBuilder.AppendLine("In der Wawi existiert jedoch bereits eine Pickliste, auf der diese Bestellung aufgeführt ist,");
+						stringBuilder.AppendLine("weshalb ein Storno daher nicht automatisch in der Wawi gesetzt werden kann.");
+						stringBuilder.AppendLine("Bitte achten Sie daher darauf, die stornierte Bestellung nicht auszuliefern.");
+						stringBuilder.AppendLine();
+						stringBuilder.AppendLine("Mit freundlichen Grüßen");
+						stringBuilder.AppendLine("und den besten Wünschen,");
+						stringBuilder.AppendLine();
+						stringBuilder.AppendLine("Beispiel Team");
+						string textPlain = stringBuilder.ToString();
+						StringBuilder stringBuilder2 = new StringBuilder();
+						stringBuilder2.AppendLine(string.Format("die Bestellung {0} vom {1} (Marktplatz: {2})<br>", marketplaceOrderId, orderDate, marketplace));
+						stringBuilder2.AppendLine("wurde storniert.<br>");
+						stringBuilder2.AppendLine("In der Wawi existiert jedoch bereits eine Pickliste, auf der diese Bestellung aufgeführt ist, weshalb ein Storno daher nicht automatisch in der Wawi gesetzt werden kann.<br>");
+						stringBuilder2.AppendLine("<b>Bitte achten Sie daher darauf, die stornierte Bestellung nicht auszuliefern.</b><br>");
+						string innerHtml = stringBuilder2.ToString();
+						try
+						{
+							Mailer mailer = new Mailer
+							{
+								@from = "noreply@beispiel.example",
+								to = new List<string>
+								{
+									licenceMail
+								},
+								subject = "unicorn 2 - Bestellung storniert die bereits auf Pickliste war!",
+								textPlain = textPlain,
+								server = "mail.beispiel.example",
+								port = 587,
+								login = "<SMTP_LOGIN>",
+								pass = "<SMTP_PASSWORD>"
+							};
+							mailer.GenerateHtmlFromTemplate("Sehr geehrter Anwender, sehr geehrte Anwenderin,", innerHtml);
+							// A mail failure is only logged and does not stop the order from being
+							// marked cancelled below.
+							mailer.Send();
+						}
+						catch (Exception ex3)
+						{
+							Log.Warning(ex3, Shop);
+						}
+					}
+				}
+				// This runs even when the order could not be found in the wawi, so the local
+				// cancel flag is always set once the checks above pass.
+				ShopSettings shopSettings = ShopSettings.Load(unicorn, Shop);
+				Bestellung bestellung = uBestellung.ToBestellung(unicorn, false);
+				UBestellung.SetCanceled(unicorn, Shop, bestellung, true);
+				// The pick-list state is queried again here. The workflow event is raised only
+				// when the order is not on a pick list and workflows are enabled.
+				if (!TPicklistePos.BestellungAufPickliste(wawi, storno.Bestellung) && shopSettings.UseJTLWorkflow)
+				{
+					try
+					{
+						// When the assembly file is missing, the workflow is skipped without any
+						// log entry.
+						if (File.Exists(shopSettings.JTLWorkflowAssemblyPath))
+						{
+							Draderel.Wawi.JTL.Workflow.JTLWorkflow jTLWorkflow = new Draderel.Wawi.JTL.Workflow.JTLWorkflow(wawi, unicorn, Shop, shopSettings);
+							jTLWorkflow.Auftrag(bestellung, Draderel.Wawi.JTL.Workflow.JTLWorkflow.AuftragEvent.AuftragStorniert);
+						}
+					}
+					catch (Exception ex4)
+					{
+						Log.Warning(ex4, Shop);
+					}
+				}
+				// The statistic flag is stored only when sending was reported as successful, so
+				// that failed sends are left unmarked.
+				if (Statistic.SendCancelled(bestellung, licence))
+				{
+					UBestellung.SetStatistic(unicorn, Shop, bestellung, true);
+				}
+			}
+			catch (Exception ex5)
+			{
+				Log.Warning(ex5, Shop);
+			}
+		}
+
+		/// <summary>
+		/// Searches articles by name or article number and returns them in their minimal form,
+		/// applying the shop's article filters.
+		/// </summary>
+		public static List<Artikel> FindArtikelKopfsByNameArtNr(DatabaseConnector unicorn, DatabaseConnector wawi, long shopId, ShopSettings shopSettings, string sSearch, HashSet<Features> supportedFeatures, Land steuerRelevantesLand, List<Sprache> allowedLanguages)
+		{
+			ApplicationSettings applicationSettings = ApplicationSettings.Load(unicorn);
+			long? num = null;
+			long shopInsteadOfTrigger = shopSettings.ShopInsteadOfTrigger;
+			// A negative value means no shop restriction, so the search receives null.
+			if (shopInsteadOfTrigger >= 0L)
+			{
+				num = new long?(shopInsteadOfTrigger);
+			}
+			List<FilterArtikel> all = UFilterArtikel.Get(unicorn, shopId);
+			List<long> searchResult = VStandardArtikel.FindArtikelKopfsByNameArtNr(wawi, num, sSearch);
+			return TArtikel.GetMinArtikels(wawi, applicationSettings, shopId, shopSettings, searchResult, supportedFeatures, steuerRelevantesLand, allowedLanguages, all);
+		}
+	}
+}

@@ -1,0 +1,955 @@
+using System;
+using System.Linq;
+using Draderel.Common.Database;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Exchange;
+using Draderel.Common.Interface;
+using Draderel.Common.Logging;
+using Draderel.Common.Settings;
+using Draderel.Utils;
+
+namespace Draderel.Wawi.JTL.NewTable
+{
+  /// <summary>
+  /// Row mapping for tWarenLager. Properties, RegisterColumns and the Columns enum must keep the
+  /// same ordinals from 0 to 48.
+  /// </summary>
+  [Serializable]
+  public sealed class TWarenLager : WawiTable, ITransformable<WarenLager>
+  {
+    public TWarenLager()
+      : base(typeof (TWarenLager.Columns))
+    {
+    }
+
+    public override string TableName
+    {
+      get
+      {
+        return "tWarenLager";
+      }
+    }
+
+    public string Name
+    {
+      get
+      {
+        return (string) this[1];
+      }
+      set
+      {
+        this[1] = (object) value;
+      }
+    }
+
+    public string Kuerzel
+    {
+      get
+      {
+        return (string) this[2];
+      }
+      set
+      {
+        this[2] = (object) value;
+      }
+    }
+
+    public string LagerTyp
+    {
+      get
+      {
+        return (string) this[3];
+      }
+      set
+      {
+        this[3] = (object) value;
+      }
+    }
+
+    public string Beschreibung
+    {
+      get
+      {
+        return (string) this[4];
+      }
+      set
+      {
+        this[4] = (object) value;
+      }
+    }
+
+    public string Strasse
+    {
+      get
+      {
+        return (string) this[5];
+      }
+      set
+      {
+        this[5] = (object) value;
+      }
+    }
+
+    public string PLZ
+    {
+      get
+      {
+        return (string) this[6];
+      }
+      set
+      {
+        this[6] = (object) value;
+      }
+    }
+
+    public string Ort
+    {
+      get
+      {
+        return (string) this[7];
+      }
+      set
+      {
+        this[7] = (object) value;
+      }
+    }
+
+    public string Land
+    {
+      get
+      {
+        return (string) this[8];
+      }
+      set
+      {
+        this[8] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerAnrede
+    {
+      get
+      {
+        return (string) this[9];
+      }
+      set
+      {
+        this[9] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerVorname
+    {
+      get
+      {
+        return (string) this[10];
+      }
+      set
+      {
+        this[10] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerName
+    {
+      get
+      {
+        return (string) this[11];
+      }
+      set
+      {
+        this[11] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerTel
+    {
+      get
+      {
+        return (string) this[12];
+      }
+      set
+      {
+        this[12] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerFax
+    {
+      get
+      {
+        return (string) this[13];
+      }
+      set
+      {
+        this[13] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerEMail
+    {
+      get
+      {
+        return (string) this[14];
+      }
+      set
+      {
+        this[14] = (object) value;
+      }
+    }
+
+    public string AnsprechpartnerAbteilung
+    {
+      get
+      {
+        return (string) this[15];
+      }
+      set
+      {
+        this[15] = (object) value;
+      }
+    }
+
+    public string Bundesland
+    {
+      get
+      {
+        return (string) this[16];
+      }
+      set
+      {
+        this[16] = (object) value;
+      }
+    }
+
+    public int Firma
+    {
+      get
+      {
+        return this.GetValue<int>(17);
+      }
+      set
+      {
+        this[17] = (object) value;
+      }
+    }
+
+    public int User
+    {
+      get
+      {
+        return this.GetValue<int>(18);
+      }
+      set
+      {
+        this[18] = (object) value;
+      }
+    }
+
+    public byte Fulfillment
+    {
+      get
+      {
+        return this.GetValue<byte>(19);
+      }
+      set
+      {
+        this[19] = (object) value;
+      }
+    }
+
+    public byte LagerplatzVerwaltung
+    {
+      get
+      {
+        return this.GetValue<byte>(20);
+      }
+      set
+      {
+        this[20] = (object) value;
+      }
+    }
+
+    public int AuslieferungsPrio
+    {
+      get
+      {
+        return this.GetValue<int>(21);
+      }
+      set
+      {
+        this[21] = (object) value;
+      }
+    }
+
+    public byte PackStationAktiv
+    {
+      get
+      {
+        return this.GetValue<byte>(22);
+      }
+      set
+      {
+        this[22] = (object) value;
+      }
+    }
+
+    public string Dimension1Name
+    {
+      get
+      {
+        return (string) this[23];
+      }
+      set
+      {
+        this[23] = (object) value;
+      }
+    }
+
+    public string Dimension1Trennzeichen
+    {
+      get
+      {
+        return (string) this[24];
+      }
+      set
+      {
+        this[24] = (object) value;
+      }
+    }
+
+    public byte Dimension1Laenge
+    {
+      get
+      {
+        return this.GetValue<byte>(25);
+      }
+      set
+      {
+        this[25] = (object) value;
+      }
+    }
+
+    public byte Dimension1Typ
+    {
+      get
+      {
+        return this.GetValue<byte>(26);
+      }
+      set
+      {
+        this[26] = (object) value;
+      }
+    }
+
+    public string Dimension2Name
+    {
+      get
+      {
+        return (string) this[27];
+      }
+      set
+      {
+        this[27] = (object) value;
+      }
+    }
+
+    public string Dimension2Trennzeichen
+    {
+      get
+      {
+        return (string) this[28];
+      }
+      set
+      {
+        this[28] = (object) value;
+      }
+    }
+
+    public byte Dimension2Laenge
+    {
+      get
+      {
+        return this.GetValue<byte>(29);
+      }
+      set
+      {
+        this[29] = (object) value;
+      }
+    }
+
+    public byte Dimension2Typ
+    {
+      get
+      {
+        return this.GetValue<byte>(30);
+      }
+      set
+      {
+        this[30] = (object) value;
+      }
+    }
+
+    public string Dimension3Name
+    {
+      get
+      {
+        return (string) this[31];
+      }
+      set
+      {
+        this[31] = (object) value;
+      }
+    }
+
+    public string Dimension3Trennzeichen
+    {
+      get
+      {
+        return (string) this[32];
+      }
+      set
+      {
+        this[32] = (object) value;
+      }
+    }
+
+    public byte Dimension3Laenge
+    {
+      get
+      {
+        return this.GetValue<byte>(33);
+      }
+      set
+      {
+        this[33] = (object) value;
+      }
+    }
+
+    public byte Dimension3Typ
+    {
+      get
+      {
+        return this.GetValue<byte>(34);
+      }
+      set
+      {
+        this[34] = (object) value;
+      }
+    }
+
+    public string Dimension4Name
+    {
+      get
+      {
+        return (string) this[35];
+      }
+      set
+      {
+        this[35] = (object) value;
+      }
+    }
+
+    public string Dimension4Trennzeichen
+    {
+      get
+      {
+        return (string) this[36];
+      }
+      set
+      {
+        this[36] = (object) value;
+      }
+    }
+
+    public byte Dimension4Laenge
+    {
+      get
+      {
+        return this.GetValue<byte>(37);
+      }
+      set
+      {
+        this[37] = (object) value;
+      }
+    }
+
+    public byte Dimension4Typ
+    {
+      get
+      {
+        return this.GetValue<byte>(38);
+      }
+      set
+      {
+        this[38] = (object) value;
+      }
+    }
+
+    public string Dimension5Name
+    {
+      get
+      {
+        return (string) this[39];
+      }
+      set
+      {
+        this[39] = (object) value;
+      }
+    }
+
+    public string Dimension5Trennzeichen
+    {
+      get
+      {
+        return (string) this[40];
+      }
+      set
+      {
+        this[40] = (object) value;
+      }
+    }
+
+    public byte Dimension5Laenge
+    {
+      get
+      {
+        return this.GetValue<byte>(41);
+      }
+      set
+      {
+        this[41] = (object) value;
+      }
+    }
+
+    public byte Dimension5Typ
+    {
+      get
+      {
+        return this.GetValue<byte>(42);
+      }
+      set
+      {
+        this[42] = (object) value;
+      }
+    }
+
+    public string EmpfaengerFirma
+    {
+      get
+      {
+        return (string) this[43];
+      }
+      set
+      {
+        this[43] = (object) value;
+      }
+    }
+
+    public int QuellLager
+    {
+      get
+      {
+        return this.GetValue<int>(44);
+      }
+      set
+      {
+        this[44] = (object) value;
+      }
+    }
+
+    public int ZielLager
+    {
+      get
+      {
+        return this.GetValue<int>(45);
+      }
+      set
+      {
+        this[45] = (object) value;
+      }
+    }
+
+    public byte Aktiv
+    {
+      get
+      {
+        return this.GetValue<byte>(46);
+      }
+      set
+      {
+        this[46] = (object) value;
+      }
+    }
+
+    public string FfnWarehouseId
+    {
+      get
+      {
+        return (string) this[47];
+      }
+      set
+      {
+        this[47] = (object) value;
+      }
+    }
+
+    public string Adresszusatz
+    {
+      get
+      {
+        return (string) this[48];
+      }
+      set
+      {
+        this[48] = (object) value;
+      }
+    }
+
+    /// <summary>
+    /// Each ordinal here must equal the index used by the matching property and its position in
+    /// Columns. A column inserted in the middle shifts every later property.
+    /// </summary>
+    protected override void RegisterColumns()
+    {
+      this.RegisterColumn(0, "kWarenLager");
+      this.RegisterColumn(1, "cName");
+      this.RegisterColumn(2, "cKuerzel");
+      this.RegisterColumn(3, "cLagerTyp");
+      this.RegisterColumn(4, "cBeschreibung");
+      this.RegisterColumn(5, "cStrasse");
+      this.RegisterColumn(6, "cPLZ");
+      this.RegisterColumn(7, "cOrt");
+      this.RegisterColumn(8, "cLand");
+      this.RegisterColumn(9, "cAnsprechpartnerAnrede");
+      this.RegisterColumn(10, "cAnsprechpartnerVorname");
+      this.RegisterColumn(11, "cAnsprechpartnerName");
+      this.RegisterColumn(12, "cAnsprechpartnerTel");
+      this.RegisterColumn(13, "cAnsprechpartnerFax");
+      this.RegisterColumn(14, "cAnsprechpartnerEMail");
+      this.RegisterColumn(15, "cAnsprechpartnerAbteilung");
+      this.RegisterColumn(16, "cBundesland");
+      this.RegisterColumn(17, "kFirma");
+      this.RegisterColumn(18, "kUser");
+      this.RegisterColumn(19, "nFulfillment");
+      this.RegisterColumn(20, "nLagerplatzVerwaltung");
+      this.RegisterColumn(21, "nAuslieferungsPrio");
+      this.RegisterColumn(22, "nPackStationAktiv");
+      this.RegisterColumn(23, "cDimension1Name");
+      this.RegisterColumn(24, "cDimension1Trennzeichen");
+      this.RegisterColumn(25, "nDimension1Laenge");
+      this.RegisterColumn(26, "nDimension1Typ");
+      this.RegisterColumn(27, "cDimension2Name");
+      this.RegisterColumn(28, "cDimension2Trennzeichen");
+      this.RegisterColumn(29, "nDimension2Laenge");
+      this.RegisterColumn(30, "nDimension2Typ");
+      this.RegisterColumn(31, "cDimension3Name");
+      this.RegisterColumn(32, "cDimension3Trennzeichen");
+      this.RegisterColumn(33, "nDimension3Laenge");
+      this.RegisterColumn(34, "nDimension3Typ");
+      this.RegisterColumn(35, "cDimension4Name");
+      this.RegisterColumn(36, "cDimension4Trennzeichen");
+      this.RegisterColumn(37, "nDimension4Laenge");
+      this.RegisterColumn(38, "nDimension4Typ");
+      this.RegisterColumn(39, "cDimension5Name");
+      this.RegisterColumn(40, "cDimension5Trennzeichen");
+      this.RegisterColumn(41, "nDimension5Laenge");
+      this.RegisterColumn(42, "nDimension5Typ");
+      this.RegisterColumn(43, "cEmpfaengerFirma");
+      this.RegisterColumn(44, "kQuellLager");
+      this.RegisterColumn(45, "kZielLager");
+      this.RegisterColumn(46, "nAktiv");
+      this.RegisterColumn(47, "cFfnWarehouseId");
+      this.RegisterColumn(48, "cAdresszusatz");
+    }
+
+    /// <summary>
+    /// Ids of zero or below return null without a query, so callers can pass an unset key directly.
+    /// </summary>
+    public static TWarenLager GetById(DatabaseConnector wawi, long id)
+    {
+      if (id <= 0L)
+        return (TWarenLager) null;
+      return TableObject.CachedExecuteFirst<TWarenLager>(wawi, wawi.Select<TWarenLager>().Where(Columns.ID, (object) id, false));
+    }
+
+    /// <summary>
+    /// This overload does no conversion. It only logs an error and returns null, so callers must
+    /// use Convert(UShop).
+    /// </summary>
+    public WarenLager Convert()
+    {
+      Log.Error("TWarenlager.Convert() DO NOT USE THIS ANYMORE, USE Convert(UShop) INSTEAD!!!");
+      return (WarenLager) null;
+    }
+
+    /// <summary>
+    /// Conversion ist eine reine reduktiv form. Die ünterhaltung normaler Adressdaten von lagern ist in der Wawi nicht ganz so schön. Die Daten Sollten aus den tFirma store geholt werden wenn nicht vom Quellsystem überschrieben.
+    /// </summary>
+    public WarenLager Convert(UShop uShop)
+    {
+      WarenLager result = new WarenLager();
+      result.WawiId = this.Id;
+      result.Name = this.Name;
+      // The company record is loaded lazily and at most once. It costs a wawi connection, a
+      // unicorn connection and a settings load, and it only runs if some field reaches its
+      // fallback. It can yield null when GetFromJtlAccess finds nothing.
+      Lazy<TFirma> tFirma = new Lazy<TFirma>((Func<TFirma>) (() =>
+      {
+        TFirma tFirmaResult = (TFirma) null;
+        DatabaseConnector.DoWithWawi(uShop, (Action<DatabaseConnector>) (wawi => DatabaseConnector.DoWithUnicorn((Action<DatabaseConnector>) (unicorn =>
+        {
+          ShopSettings shopSettings = SettingsConnector.LoadSettings(unicorn, uShop);
+          tFirmaResult = TFirma.GetFromJtlAccess(wawi, shopSettings.JtlAccess);
+        }))));
+        return tFirmaResult;
+      }));
+      // Each field is set inside its own DoCatched block. A failure while loading the company
+      // record or resolving one value leaves only that field unset and lets the remaining fields
+      // convert.
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.Land;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string land = tFirma1.Land;
+          // The order of precedence is warehouse value, then company value, then "Deutschland".
+          // Example: an empty warehouse Land with company Land "Österreich" resolves via
+          // GetLand("Österreich").
+          string orAssign = land.WithFallback("Deutschland", false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? "Deutschland";
+        string land1 = str1.WithFallback(fallback, false);
+        Land land2 = Draderel.Common.Interface.Land.GetLand(land1);
+        warenLager.Land = land2;
+      }));
+      // Street, postal code, city, contact name and e-mail follow one pattern. The warehouse value
+      // comes first, then the company value, then "unknown". Fax and telephone fall back to an
+      // empty string instead.
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.Strasse;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string strasse = tFirma1.Strasse;
+          string orAssign = strasse.WithFallback("unknown", false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? "unknown";
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.Straße = str3;
+      }));
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.PLZ;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string plz = tFirma1.PLZ;
+          string orAssign = plz.WithFallback("unknown", false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? "unknown";
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.Plz = str3;
+      }));
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.Ort;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string ort = tFirma1.Ort;
+          string orAssign = ort.WithFallback("unknown", false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? "unknown";
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.Ort = str3;
+      }));
+      // The first name never consults the company record. Null becomes an empty string.
+      TryUtils.DoCatched((Action) (() => result.AnsprechpartnerVorname = this.AnsprechpartnerVorname ?? string.Empty));
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.AnsprechpartnerName;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          // The contact's last name falls back to the company Name, not to a company contact
+          // field.
+          string name = tFirma1.Name;
+          string orAssign = name.WithFallback("unknown", false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? "unknown";
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerNachname = str3;
+      }));
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.AnsprechpartnerEMail;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string eMail = tFirma1.EMail;
+          string orAssign = eMail.WithFallback("unknown", false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? "unknown";
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerEMail = str3;
+      }));
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.AnsprechpartnerFax;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string fax = tFirma1.Fax;
+          string orAssign = fax.WithFallback(string.Empty, false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? string.Empty;
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerFax = str3;
+      }));
+      TryUtils.DoCatched((Action) (() =>
+      {
+        WarenLager warenLager = result;
+        string str1 = this.AnsprechpartnerTel;
+        TFirma tFirma1 = tFirma.Value;
+        string str2;
+        if (tFirma1 == null)
+        {
+          str2 = (string) null;
+        }
+        else
+        {
+          string tel = tFirma1.Tel;
+          string orAssign = tel.WithFallback(string.Empty, false);
+          str2 = orAssign;
+        }
+        string fallback = str2 ?? string.Empty;
+        string str3 = str1.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerTelefon = str3;
+      }));
+      return result;
+    }
+
+    /// <summary>
+    /// Fills gaps from a given warehouse instead of the company record, with no database access.
+    /// The fallback warehouse must not be null.
+    /// </summary>
+    public WarenLager ConvertKosi(WarenLager fallbackLager)
+    {
+      if (fallbackLager == null)
+        throw new ArgumentNullException(nameof (fallbackLager));
+      // Land tries the parsed own value first, then the fallback's Land, then DE. Text fields use
+      // the own value, then the fallback's value, then "unknown", or an empty string for first
+      // name, fax and telephone, matching Convert(UShop).
+      return new WarenLager() { WawiId = this.Id, Name = this.Name.WithFallback(fallbackLager.Name, false), Land = Draderel.Common.Interface.Land.GetLand(this.Land) ?? fallbackLager.Land ?? Draderel.Common.Interface.Land.DE, Straße = this.Strasse.WithFallback(fallbackLager.Straße.WithFallbackStringUnknown(false), false), Plz = this.PLZ.WithFallback(fallbackLager.Plz.WithFallbackStringUnknown(false), false), Ort = this.Ort.WithFallback(fallbackLager.Ort.WithFallbackStringUnknown(false), false), AnsprechpartnerVorname = this.AnsprechpartnerVorname.WithFallbackStringEmpty(false), AnsprechpartnerNachname = this.AnsprechpartnerName.WithFallback(fallbackLager.AnsprechpartnerNachname.WithFallbackStringUnknown(false), false), AnsprechpartnerEMail = this.AnsprechpartnerEMail.WithFallback(fallbackLager.AnsprechpartnerEMail.WithFallbackStringUnknown(false), false), AnsprechpartnerFax = this.AnsprechpartnerFax.WithFallback(fallbackLager.AnsprechpartnerFax.WithFallbackStringEmpty(false), false), AnsprechpartnerTelefon = this.AnsprechpartnerTel.WithFallback(fallbackLager.AnsprechpartnerTelefon.WithFallbackStringEmpty(false), false) };
+    }
+
+    /// <summary>
+    /// The names and positions here mirror the ordinals in RegisterColumns. The enum is private, so
+    /// queries outside this class cannot name these columns.
+    /// </summary>
+    private enum Columns
+    {
+      ID,
+      Name,
+      Kuerzel,
+      LagerTyp,
+      Beschreibung,
+      Strasse,
+      PLZ,
+      Ort,
+      Land,
+      AnsprechpartnerAnrede,
+      AnsprechpartnerVorname,
+      AnsprechpartnerName,
+      AnsprechpartnerTel,
+      AnsprechpartnerFax,
+      AnsprechpartnerEMail,
+      AnsprechpartnerAbteilung,
+      Bundesland,
+      Firma,
+      User,
+      Fulfillment,
+      LagerplatzVerwaltung,
+      AuslieferungsPrio,
+      PackStationAktiv,
+      Dimension1Name,
+      Dimension1Trennzeichen,
+      Dimension1Laenge,
+      Dimension1Typ,
+      Dimension2Name,
+      Dimension2Trennzeichen,
+      Dimension2Laenge,
+      Dimension2Typ,
+      Dimension3Name,
+      Dimension3Trennzeichen,
+      Dimension3Laenge,
+      Dimension3Typ,
+      Dimension4Name,
+      Dimension4Trennzeichen,
+      Dimension4Laenge,
+      Dimension4Typ,
+      Dimension5Name,
+      Dimension5Trennzeichen,
+      Dimension5Laenge,
+      Dimension5Typ,
+      EmpfaengerFirma,
+      QuellLager,
+      ZielLager,
+      Aktiv,
+      FfnWarehouseId,
+      Adresszusatz,
+    }
+  }
+}
