@@ -1,4 +1,5 @@
 namespace Marketplace.RicardoSellerAccount {
+    using Marketplace.RicardoArticle;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

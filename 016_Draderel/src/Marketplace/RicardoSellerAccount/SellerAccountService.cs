@@ -1,4 +1,5 @@
 namespace Marketplace.RicardoSellerAccount {
+    using Marketplace.RicardoArticle;
     using System.Runtime.Serialization;
     using System;
     
