@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using commercetools.Common;
 using commercetools.Customers;
-using commercetools.Customers.UpdateActions;
 using commercetools.Inventory;
 using commercetools.Inventory.UpdateActions;
 using commercetools.Orders;
@@ -15,7 +14,6 @@ using commercetools.Products;
 using commercetools.States;
 using commercetools.TaxCategories;
 using commercetools.Types;
-using Extern.Draderel.Common.Util;
 using Draderel.Common.Interface;
 
 namespace Draderel.Marketplace.Pelriro {

@@ -1,4 +1,3 @@
-using Common.Import_Export;
 using CsvHelper.Configuration;
 
 namespace Draderel.Marketplace.Pelriro.Models {
