@@ -1,12 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
 using Draderel.Common;
-using Draderel.Common.Bestellung;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Misc;
 using Draderel.Common.Settings;
 using Newtonsoft.Json;
 

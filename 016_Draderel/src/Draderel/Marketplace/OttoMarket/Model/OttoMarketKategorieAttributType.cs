@@ -1,5 +1,4 @@
 using Draderel.Marketplace.OttoMarket.Model.Shipments.v1;
-using Draderel.Marketplace.OttoMarket.Model.v1;
 using Draderel.Marketplace.OttoMarket.Model;
 using Draderel.Marketplace.OttoMarket;
 using Draderel.Marketplace;

@@ -7,7 +7,6 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Newtonsoft.Json;
 using Draderel.Common.Interface;
-using Draderel.Common.Settings.Features.ArticleTransfer.Export;
 
 namespace Draderel.Marketplace.OttoMarket.Model
 {

@@ -1,4 +1,3 @@
-using OttoMarketplace.Mapper;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -8,7 +7,6 @@ using Newtonsoft.Json;
 using Draderel.Common.Database.Unicorn;
 using System.IO;
 using Draderel.Common.Logging;
-using Draderel.Common.Extensions;
 using Draderel.Common.Enums;
 using System.Runtime.CompilerServices;
 using Draderel.Common.Interface;

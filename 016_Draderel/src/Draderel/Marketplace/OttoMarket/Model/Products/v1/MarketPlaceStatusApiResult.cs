@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Linq.Extensions;
 using System.Text;
 using System.Runtime.CompilerServices;
 using Draderel.Common.Database.Unicorn;

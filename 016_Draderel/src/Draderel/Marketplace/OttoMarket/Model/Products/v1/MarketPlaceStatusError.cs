@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using System; 
 using System.IO;
 using System.Linq;
-using System.Linq.Extensions;
 using System.Text;
 using System.Runtime.CompilerServices;
 using Draderel.Common.Database.Unicorn;

@@ -10,7 +10,6 @@ using System.Text;
 using Draderel.Common.Logging;
 
 using U = Draderel.Common.Database.Unicorn;
-using G = Draderel.Common.Database.Global;
 
 namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
 {

@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using Draderel.Common.Logging;
 
 using U = Draderel.Common.Database.Unicorn;
-using G = Draderel.Common.Database.Global;
 
 namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
 {

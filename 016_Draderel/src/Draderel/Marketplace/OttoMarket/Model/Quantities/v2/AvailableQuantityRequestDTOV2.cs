@@ -6,7 +6,6 @@ using System.Text;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Exceptions;
-using Draderel.Common.Helpers.Serialization.JsonHelpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Runtime.Serialization;

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Exceptions;
-using Draderel.Common.Helpers.Serialization.JsonHelpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Xml;

@@ -2,8 +2,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 
-using Draderel.Common.Logging.Extensions;
-using Draderel.Common.Text.Extensions;
 
 namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
 {

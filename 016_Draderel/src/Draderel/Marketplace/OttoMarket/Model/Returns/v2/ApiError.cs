@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
 using System;
 
-using Draderel.Common.Logging.Extensions;
-using Draderel.Common.Text.Extensions;
 
 namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
 {

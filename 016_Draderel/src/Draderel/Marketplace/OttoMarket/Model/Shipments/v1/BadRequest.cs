@@ -6,16 +6,11 @@ using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 using Draderel.Common.Logging;
 using Draderel.Marketplace.OttoMarket.Model.Shipments.v1;
-using Draderel.Marketplace.OttoMarket.Model.v1;
 using Draderel.Marketplace.OttoMarket.Model;
 using Draderel.Marketplace.OttoMarket;
 using Draderel.Marketplace;
-using UModel = Draderel.UShopInterface.Model;
 using UShop = Draderel.Common.Database.Unicorn.UShop;
-using Draderel.UShopInterface.Model;
 using IO = System.IO;
-using UShopConfig = Draderel.Utils.UShopConfig;
-using UnicornLib = Draderel.Common.Database.UnicornLib;
 
 
 namespace Draderel.Marketplace.OttoMarket.Model.Shipments.v1

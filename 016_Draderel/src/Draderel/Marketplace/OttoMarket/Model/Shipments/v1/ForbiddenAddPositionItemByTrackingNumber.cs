@@ -7,7 +7,6 @@ using Common = Draderel.Common;
 using Database = Draderel.Common.Database;
 using Unicorn = Draderel.Common.Database.Unicorn;
 using Entity = Draderel.Common.Database.Unicorn;
-using Entities = Draderel.Common.Database.Unicorn.Entities;
 using Logging = Draderel.Common.Logging;
 using Log = Draderel.Common.Logging.Log;
 using Newtonsoft.Json;

@@ -17,7 +17,6 @@ using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 
 using Draderel.Common;
-using Draderel.Utility;
 using Draderel.Common.Logging;
 using Draderel.Common.Database.Unicorn;
 

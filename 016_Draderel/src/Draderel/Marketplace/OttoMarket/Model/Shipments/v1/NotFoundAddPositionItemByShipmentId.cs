@@ -3,13 +3,7 @@ using System.IO;
 using System.Text;
 using System.Runtime.CompilerServices;
 using Draderel.Common.Logging;
-using Draderel.Common.Extensions;
-using Draderel.Common.Model.Misc;
-using Draderel.Common.Model.MSSQL;
-using Draderel.Common.Config.Manager;
 using Draderel.Common.Database.Unicorn;
-using static Draderel.Common.Data.JsonUtility;
-using static Draderel.Common.Data.UnicodeUtility;
 
 /*
  * Otto Market Order API v2
