@@ -132,7 +132,7 @@ namespace Draderel.Wawi.JTL
 		/// Rows whose conversion throws ArgumentException or returns null are dropped without
 		/// logging, so the result can be shorter than the table or empty.
 		/// </summary>
-		public virtual List<I> GetN<D, I>(DatabaseConnector wawi) where D : NewTable.WawiTable, ITransformable<I>, new()
+		public virtual List<I> GetN<D, I>(DatabaseConnector wawi) where D : WawiTable, ITransformable<I>, new()
 		{
 			List<I> list = new List<I>();
 			foreach (D item in (IEnumerable<D>)wawi.Select<D>().Execute())
@@ -155,7 +155,7 @@ namespace Draderel.Wawi.JTL
 		/// <summary>
 		/// Same as GetN, but for rows from the older table set.
 		/// </summary>
-		public virtual List<I> Get<D, I>(DatabaseConnector wawi) where D : Table.WawiTable, ITransformable<I>, new()
+		public virtual List<I> Get<D, I>(DatabaseConnector wawi) where D : WawiTable, ITransformable<I>, new()
 		{
 			List<I> list = new List<I>();
 			foreach (D item in (IEnumerable<D>)wawi.Select<D>().Execute())

@@ -18,6 +18,7 @@ using Common.Settings;
 using Common.Utils;
 
 using Draderel.Utils;
+using Draderel.Wawi.CYLATRO.Table;
 
 using Table;
 using Table.NewEnum;

@@ -6,8 +6,6 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
-using Draderel.Wawi.JTL.Tables;
-using Draderel.Wawi.JTL.TableColumns;
 using Draderel.Common.Logging;
 using System.Data.SqlTypes;
 
@@ -21,7 +19,7 @@ namespace Draderel
         /// Read-only lookup of marketplace ids by marketplace and EAN.
         /// </summary>
         [Serializable]
-        public class VAmazonPortalId : Draderel.Wawi.JTL.NewTable.WawiTable
+        public class VAmazonPortalId : WawiTable
         {
             public enum Columns
             {

@@ -7,8 +7,6 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
-using Draderel.Wawi.JTL.Tables;
-using Draderel.Wawi.JTL.TableColumns;
 using Draderel.Common.Logging;
 using System.Data.SqlTypes;
 
@@ -23,7 +21,7 @@ namespace Draderel
         /// the ids here are read as numbers.
         /// </summary>
         [Serializable]
-        public class VEbayPortalId : Draderel.Wawi.JTL.NewTable.WawiTable
+        public class VEbayPortalId : WawiTable
         {
             private enum Columns
             {

@@ -6,8 +6,6 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
-using Draderel.Wawi.JTL.Tables;
-using Draderel.Wawi.JTL.TableColumns;
 using Draderel.Common.Logging;
 using System.Data.SqlTypes;
 
@@ -21,7 +19,7 @@ namespace Draderel
         /// Lists article ids together with the shop they already exist in.
         /// </summary>
         [Serializable]
-        public class VExistingShopArtikel : Draderel.Wawi.JTL.Table.WawiTable
+        public class VExistingShopArtikel : WawiTable
         {
             /// <summary>
             /// Feldtypen

@@ -6,8 +6,6 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
-using Draderel.Wawi.JTL.Tables;
-using Draderel.Wawi.JTL.TableColumns;
 using Draderel.Common.Logging;
 using System.Data.SqlTypes;
 
@@ -22,7 +20,7 @@ namespace Draderel
         /// minute old.
         /// </summary>
         [Serializable]
-        public class VNotExistingArtikel : Draderel.Wawi.JTL.Table.WawiTable
+        public class VNotExistingArtikel : WawiTable
         {
             /// <summary>
             /// Feldtypen

@@ -12,7 +12,7 @@ namespace Draderel.Wawi.JTL.NewTable
 {
 	// ReSharper disable once InconsistentNaming
 	[Serializable]
-	public class TArtikel : WawiTable
+	public partial class TArtikel : WawiTable
 	{
 		#region static
 

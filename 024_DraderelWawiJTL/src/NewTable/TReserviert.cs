@@ -4,6 +4,7 @@ using System.Linq;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
+using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -16,7 +16,7 @@ namespace Draderel.Wawi.JTL.Views
     /// action; subclasses supply only the view name and the object type the ids are wrapped in.
     /// </summary>
     [Serializable]
-    public abstract class VChangeCache : JTL.Table.WawiTable
+    public abstract class VChangeCache : WawiTable
     {
         /// <summary>
         /// Upper bound on ids per stored procedure call in the delete methods; for example, 120

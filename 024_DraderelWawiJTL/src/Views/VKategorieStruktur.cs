@@ -16,7 +16,7 @@ namespace Draderel.Wawi.JTL.Views
     /// except the lookups by id.
     /// </summary>
     [Serializable]
-    public class VKategorieStruktur : Draderel.Wawi.JTL.Table.WawiTable
+    public class VKategorieStruktur : WawiTable
     {
         public enum Columns
         {

@@ -10,7 +10,8 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Wawi.CYLATRO.Extension;
-using Draderel.Wawi.CYLATRO.Views;
+using Draderel.Wawi.JTL.NewTable;
+using Draderel.Wawi.JTL.Views;
 
 #pragma warning disable 649
 

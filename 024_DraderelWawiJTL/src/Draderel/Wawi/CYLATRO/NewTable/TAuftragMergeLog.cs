@@ -4,6 +4,7 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
+using Draderel.Wawi.JTL.NewTable;
 
 namespace Draderel.Wawi.CYLATRO.NewTable
 {

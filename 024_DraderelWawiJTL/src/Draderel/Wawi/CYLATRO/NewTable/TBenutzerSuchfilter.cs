@@ -2,6 +2,7 @@ using System;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
+using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Wawi.CYLATRO.NewTable
 {

@@ -1,6 +1,7 @@
 namespace Draderel.Wawi.CYLATRO.NewTable {
     using System;
     using Draderel.Common.Database.CustomTypeGeneration;
+    using Draderel.Wawi.JTL.NewTable;
     
     [Serializable()]
     public sealed class TExterneRechnungEckdaten : WawiTable {

@@ -3,6 +3,7 @@ namespace Draderel.Wawi.CYLATRO.NewTable {
     using Draderel.Common.Database;
     using Draderel.Common.Database.Unicorn;
     using Draderel.Common.Logging;
+    using Draderel.Wawi.JTL.Table;
     using Draderel.Utils;
     
     [global::System.Serializable()]

@@ -1,5 +1,7 @@
 #region Namespaces
 
+// The one WawiTable: the JTL.Table, JTL.NewTable and CYLATRO table classes all derive from it.
+global using WawiTable = Draderel.Wawi.CYLATRO.Table.WawiTable;
 using System;
 using Draderel.Common.Database;
 using Draderel.Common.Logging;
@@ -55,7 +57,7 @@ namespace Draderel.Wawi.CYLATRO.Table
             {
                 // The procedure reserves the next key for this table name, so a wrong TableName
                 // would take keys from another table.
-                Id = Procedures.Wawi.GetAndUpdatePk(databaseConnector, TableName);
+                Id = JTL.Procedures.Wawi.GetAndUpdatePk(databaseConnector, TableName);
             }
             catch (InvalidCastException ex)
             {

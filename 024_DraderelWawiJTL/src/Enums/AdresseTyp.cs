@@ -1,0 +1,11 @@
+namespace Draderel.Wawi.JTL
+{
+    /// <summary>
+    /// Kind of a customer address (tAdresse.nTyp).
+    /// </summary>
+    public enum AdresseTyp
+    {
+        Lieferadresse = 0,
+        Rechnungsadresse = 1
+    }
+}
