@@ -16,6 +16,18 @@ namespace Draderel.Licence
         /// <summary>
         /// System ist mit dem Internet verbunden
         /// </summary>
-        Online = 2
+        Online = 2,
+        /// <summary>
+        /// Name für OfflineOrProxy, unter dem der CoreService liest
+        /// </summary>
+        Offline = OfflineOrProxy,
+        /// <summary>
+        /// Name für Firewall, unter dem der CoreService liest
+        /// </summary>
+        FirewallError = Firewall,
+        /// <summary>
+        /// Name für Online, unter dem der CoreService liest (Server erreichbar)
+        /// </summary>
+        ProblematicSsl = Online
     }
 }
