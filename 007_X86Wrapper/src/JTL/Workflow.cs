@@ -131,8 +131,8 @@ namespace X86Wrapper.JTL
         {
             try 
             {
-                // store alive threads before triggering workflow;
-                var aliveThreads = Process.GetCurrentProcess().Threads.Cast<ProcessThread>().Select(thread => thread.Id).ToList();
+                // store alive threads before triggering workflow (OfType skips the entries Mono leaves empty);
+                var aliveThreads = Process.GetCurrentProcess().Threads.OfType<ProcessThread>().Select(thread => thread.Id).ToList();
 
                 if (wawiMethod.IsStatic)
                 {
@@ -158,7 +158,7 @@ namespace X86Wrapper.JTL
 
                     // New ids are collected for Program, which waits on them once this method has
                     // returned.
-                    foreach (ProcessThread thread in Process.GetCurrentProcess().Threads)
+                    foreach (ProcessThread thread in Process.GetCurrentProcess().Threads.OfType<ProcessThread>())
                     {
                         if (!aliveThreads.Contains(thread.Id))
                         {
