@@ -8,10 +8,8 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Sex;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
-using Draderel.Common.Extensions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.OrderImport;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.NewTable;
 

@@ -1,4 +1,4 @@
-using Draderel.Common.Database.CustomTypeGeneration;
+using static Draderel.Common.Database.CustomTypeGeneration;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Draderel.Common.Database.CustomTypeGeneration;
+using static Draderel.Common.Database.CustomTypeGeneration;
 
 #pragma warning disable CS8618
 

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Draderel.Common.Database.CustomTypeGeneration;
+using static Draderel.Common.Database.CustomTypeGeneration;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data;
 
 using Draderel.Common.Database;
-using Draderel.Common.Extensions;
 using Draderel.Common.Logging;
 using Draderel.Common.Interface;
 

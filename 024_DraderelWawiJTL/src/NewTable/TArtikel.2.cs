@@ -6,10 +6,8 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exchange;
-using Draderel.Common.Helper;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Serialization;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.Table;
 

@@ -13,7 +13,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Common.Settings;
 using Draderel.Common.Enums;
-using Draderel.Wawi.Shared.VIEW;
 using Draderel.Common.Utils;
 
 namespace Draderel.Wawi.JTL.NewTable

@@ -4,7 +4,6 @@ using System.Linq;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Language;
 using Draderel.Common.Logging;
 using Draderel.Utils;
 

@@ -8,18 +8,10 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Interface;
-using Draderel.Common.Jtl.Wawi;
 using Draderel.Common.Logging;
-using Draderel.Common.Mapping.Steuer;
-using Draderel.Common.Mapping.Zusatzfeld;
 using Draderel.Common.Settings;
-using Draderel.Common.Tasks.Background;
-using Draderel.Common.Tasks.Error;
-using Draderel.Common.Tasks.Log;
-using Draderel.Common.Tasks.Queue;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.Table;
-using Draderel.Wawi.Mapping.Steuer;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

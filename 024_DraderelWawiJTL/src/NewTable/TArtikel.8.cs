@@ -7,12 +7,10 @@ namespace Draderel.Wawi.JTL.NewTable
 	using Draderel.Common.Database;
 	using Draderel.Common.Database.Unicorn;
 	using Draderel.Common.Enums;
-	using Draderel.Common.Enums.Ztl;
 	using Draderel.Common.Interface;
 	using Draderel.Common.Logging;
 	using Draderel.Common.Settings;
 	using Draderel.Utils;
-	using Draderel.Common.Enums.Dyn;
 
 	public partial class TArtikel : WawiTable
 	{

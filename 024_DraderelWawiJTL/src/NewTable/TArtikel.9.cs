@@ -6,11 +6,9 @@ using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
-using Draderel.Common.Extensions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
-using Draderel.Common.Settings.Config;
 using Draderel.Utils;
 
 namespace Draderel.Wawi.JTL.NewTable {

@@ -5,7 +5,6 @@ using Draderel.Common.Database;
 using Draderel.Common.Logging;
 using Log = Draderel.Common.Logging.Log;
 using Draderel.Wawi.CYLATRO.NewTable;
-using Draderel.Wawi.SeventyOne.Connector;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

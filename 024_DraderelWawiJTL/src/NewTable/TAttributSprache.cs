@@ -4,8 +4,6 @@ using System.Linq;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.JTL.JtlDB;
-using Draderel.Wawi.JTL.Extended;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Draderel.Common.Database;
-using Draderel.Common.Print;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Draderel.Common.Database;
-using Draderel.Common.Serialization;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -5,7 +5,6 @@ using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
-using Draderel.Common.Extensions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Wawi.JTL.Table;

@@ -6,7 +6,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Exchange;
 using Draderel.Common.Exchange.Logistiker;
 using Draderel.Common.Interface;
-using Draderel.Common.Localization;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;

@@ -2,6 +2,7 @@ using System;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
+using Draderel.Wawi.JTL.NewTable;
 
 namespace Draderel.Wawi.JTL.Table
 {

@@ -1,6 +1,5 @@
 using System;
 using Draderel.Common.Database;
-using Draderel.Common.Database.Wawi;
 using Draderel.Wawi.JTL.NewTable;
 
 namespace Draderel.Wawi.JTL.Views

@@ -9,7 +9,6 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
-using Draderel.Wawi.CYLATRO.Extension;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Views;
 

@@ -1,6 +1,6 @@
 namespace Draderel.Wawi.CYLATRO.NewTable {
     using System;
-    using Draderel.Common.Database.CustomTypeGeneration;
+    using static Draderel.Common.Database.CustomTypeGeneration;
     using Draderel.Wawi.JTL.NewTable;
     
     [Serializable()]

@@ -5,6 +5,7 @@ global using WawiTable = Draderel.Wawi.CYLATRO.Table.WawiTable;
 using System;
 using Draderel.Common.Database;
 using Draderel.Common.Logging;
+using Draderel.Wawi.JTL.Attributes;
 
 #endregion
 
@@ -42,6 +43,8 @@ namespace Draderel.Wawi.CYLATRO.Table
         /// <inheritdoc />
         public override void PreInsert(DatabaseConnector databaseConnector)
         {
+            WriteEmptyStringsAsNull();
+
             // Tables without a key column, such as TAuftragText, get no key assigned here.
             if (!HasId)
             {
@@ -63,6 +66,29 @@ namespace Draderel.Wawi.CYLATRO.Table
             {
                 Log.Warning("Cast exception on procedure spgetandupdatepk for table {0}", TableName);
                 Log.Warning(ex);
+            }
+        }
+
+        /// <summary>
+        /// Columns whose enum member carries [Column(EmptyStringValue.AsNull)] get NULL instead of
+        /// an empty string.
+        /// </summary>
+        private void WriteEmptyStringsAsNull()
+        {
+            for (int nr = 0; nr < ColumnCount; nr++)
+            {
+                if (!(this[nr] is string value) || value.Length != 0)
+                {
+                    continue;
+                }
+
+                var key = GetColumnKey(nr);
+                var member = key.GetType().GetField(key.ToString());
+                var column = member == null ? null : (ColumnAttribute)Attribute.GetCustomAttribute(member, typeof(ColumnAttribute));
+                if (column != null && column.EmptyStringValue == EmptyStringValue.AsNull)
+                {
+                    this[nr] = null;
+                }
             }
         }
 
