@@ -355,7 +355,7 @@ public	static class SMS
         /// <param name="firmaName"></param>
         /// <param name="firmaUrl"></param>
         /// <returns></returns>
-        private static string generateText(string text, Sending sending, string firmaName, string firmaUrl)
+        internal static string generateText(string text, Sending sending, string firmaName, string firmaUrl)
         {
             // Anrede
             var anrede = "Sehr geehrter Kunde";
