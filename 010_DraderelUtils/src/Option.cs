@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace Draderel.Utils
 {
@@ -48,11 +51,74 @@ namespace Draderel.Utils
         public T GetOrDefault(T defaultValue)
         {
             return HasValue ? _value : defaultValue;
+    /// A value that may be missing: either <see cref="Some{T}"/> holding a value or <see cref="None{T}"/>.
+    /// Map/TryMap carry a present value on, Apply runs an action on it, Handle runs an action when it is missing.
+    public abstract class Option<T>
+            return value == null ? (Option<T>)new None<T>() : new Some<T>(value);
+        public static Option<T> First(IEnumerable<T> values)
+            return values == null ? new None<T>() : values.FirstOption();
+        public abstract bool HasValue { get; }
+        public abstract T Get();
+            return HasValue ? Get() : defaultValue;
+            return HasValue ? Option<TResult>.Create(map(Get())) : new None<TResult>();
+        public Option<TResult> Map<TResult>(Func<T, Option<TResult>> map)
+            return HasValue ? map(Get()) ?? new None<TResult>() : new None<TResult>();
+        /// <summary>Like Map, but a failing map gives None instead of throwing.</summary>
+        public Option<TResult> TryMap<TResult>(Func<T, TResult> map)
+            if (!HasValue)
+                return new None<TResult>();
+            try
+                return Option<TResult>.Create(map(Get()));
+            catch (Exception)
+                return new None<TResult>();
+                action(Get());
+        public Option<T> Handle(Action onNone)
+            if (!HasValue)
+                onNone();
+    }
+    public sealed class Some<T> : Option<T>
+        public Some(T value)
+        public override bool HasValue => true;
+        public override T Get()
+            return _value;
         }
 
         public override string ToString()
         {
             return HasValue ? _value.ToString() : "None";
+            return Convert.ToString(_value, CultureInfo.InvariantCulture);
+        }
+    }
+
+    public sealed class None<T> : Option<T>
+    {
+        public override bool HasValue => false;
+
+        public override T Get()
+        {
+            throw new InvalidOperationException("Option<" + typeof(T).Name + "> has no value");
+        }
+
+        public override string ToString()
+        {
+            return string.Empty;
+        }
+    }
+
+    public static class OptionExtensions
+    {
+        public static Option<T> FirstOption<T>(this IEnumerable<T> values)
+        {
+            foreach (var value in values)
+                return Option<T>.Create(value);
+            return new None<T>();
+        }
+
+        public static Option<int> ParseInt32(this Option<string> value)
+        {
+            return value.Map(s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i)
+                ? (Option<int>)new Some<int>(i)
+                : new None<int>());
         }
     }
 }
