@@ -6,86 +6,88 @@ using System.Linq;
 namespace Draderel.Utils
 {
     /// <summary>
-    /// A value that may be missing. Null counts as missing, so Create(null) gives an empty option.
+    /// A value that may be missing: either <see cref="Some{T}"/> holding a value or <see cref="None{T}"/>.
+    /// Map/TryMap carry a present value on, Apply runs an action on it, Handle runs an action when it is missing.
     /// </summary>
-    [Serializable]
-    public struct Option<T>
+    public abstract class Option<T>
     {
-        private readonly T _value;
-
-        public bool HasValue { get; }
-
-        private Option(T value)
-        {
-            _value = value;
-            HasValue = value != null;
-        }
-
         public static Option<T> Create(T value)
         {
-            return new Option<T>(value);
+            return value == null ? (Option<T>)new None<T>() : new Some<T>(value);
         }
 
-        public static Option<T> None => new Option<T>();
-
-        /// <summary>
-        /// Converts the value; an empty option stays empty, and so does a null result.
-        /// </summary>
-        public Option<TResult> Map<TResult>(Func<T, TResult> map)
+        public static Option<T> First(IEnumerable<T> values)
         {
-            return HasValue ? Option<TResult>.Create(map(_value)) : Option<TResult>.None;
+            return values == null ? new None<T>() : values.FirstOption();
         }
 
-        /// <summary>
-        /// Runs the action with the value when there is one; returns the option itself.
-        /// </summary>
-        public Option<T> Apply(Action<T> action)
-        {
-            if (HasValue)
-            {
-                action(_value);
-            }
-            return this;
-        }
+        public abstract bool HasValue { get; }
+
+        public abstract T Get();
 
         public T GetOrDefault(T defaultValue)
         {
-            return HasValue ? _value : defaultValue;
-    /// A value that may be missing: either <see cref="Some{T}"/> holding a value or <see cref="None{T}"/>.
-    /// Map/TryMap carry a present value on, Apply runs an action on it, Handle runs an action when it is missing.
-    public abstract class Option<T>
-            return value == null ? (Option<T>)new None<T>() : new Some<T>(value);
-        public static Option<T> First(IEnumerable<T> values)
-            return values == null ? new None<T>() : values.FirstOption();
-        public abstract bool HasValue { get; }
-        public abstract T Get();
             return HasValue ? Get() : defaultValue;
+        }
+
+        public Option<TResult> Map<TResult>(Func<T, TResult> map)
+        {
             return HasValue ? Option<TResult>.Create(map(Get())) : new None<TResult>();
+        }
+
         public Option<TResult> Map<TResult>(Func<T, Option<TResult>> map)
+        {
             return HasValue ? map(Get()) ?? new None<TResult>() : new None<TResult>();
+        }
+
         /// <summary>Like Map, but a failing map gives None instead of throwing.</summary>
         public Option<TResult> TryMap<TResult>(Func<T, TResult> map)
+        {
             if (!HasValue)
                 return new None<TResult>();
             try
+            {
                 return Option<TResult>.Create(map(Get()));
+            }
             catch (Exception)
+            {
                 return new None<TResult>();
+            }
+        }
+
+        public Option<T> Apply(Action<T> action)
+        {
+            if (HasValue)
                 action(Get());
+            return this;
+        }
+
         public Option<T> Handle(Action onNone)
+        {
             if (!HasValue)
                 onNone();
+            return this;
+        }
     }
+
     public sealed class Some<T> : Option<T>
+    {
+        private readonly T _value;
+
         public Some(T value)
+        {
+            _value = value;
+        }
+
         public override bool HasValue => true;
+
         public override T Get()
+        {
             return _value;
         }
 
         public override string ToString()
         {
-            return HasValue ? _value.ToString() : "None";
             return Convert.ToString(_value, CultureInfo.InvariantCulture);
         }
     }
