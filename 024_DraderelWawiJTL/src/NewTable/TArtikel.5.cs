@@ -4,7 +4,6 @@ using System.Linq;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Language;
 using Draderel.Common.Logging;
 using Draderel.Utils;
 
@@ -12,7 +11,7 @@ namespace Draderel.Wawi.JTL.NewTable
 {
 	// ReSharper disable once InconsistentNaming
 	[Serializable]
-	public class TArtikel : WawiTable
+	public partial class TArtikel : WawiTable
 	{
 		#region static
 
