@@ -12,7 +12,6 @@ using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Wawi.JTL.Table;
 using Exception = System.Exception;
-using TArtikelKategorie = Draderel.Wawi.JTL.Table.TArtikelKategorie;
 using TextUtils = Draderel.Utils.TextUtils;
 
 namespace Draderel.Wawi.JTL.NewTable
