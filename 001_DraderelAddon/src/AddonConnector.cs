@@ -56,7 +56,8 @@ namespace Draderel.Addon
         public bool Quick { get; protected set; }
 
         /// <summary>
-        /// Gets the add-ons of a shop: those the licence holds.
+        /// Gets the add-ons of a shop's article sync: those the licence holds. (The EAN portal
+        /// collector runs in a task of its own.)
         /// </summary>
         /// <param name="shop">
         /// The shop.
@@ -76,11 +77,6 @@ namespace Draderel.Addon
                     addons.Add(new OpenEanConnector(shop, shopSettings));
                     addons.Add(new CodecheckConnector(shop, shopSettings));
                     addons.Add(new UnicornEanConnector(shop, shopSettings));
-                }
-
-                if (Lic.IsEanVerwaltung(licence) && shopSettings.EanVerwaltungActive)
-                {
-                    addons.Add(new EanPortalCollector(shop, shopSettings));
                 }
 
                 if (Lic.IsTextSpinning(licence))
