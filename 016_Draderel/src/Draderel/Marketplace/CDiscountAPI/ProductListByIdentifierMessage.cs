@@ -1,0 +1,12 @@
+namespace Draderel.Marketplace.CDiscountAPI {
+    using System.Runtime.Serialization;
+    using System;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ProductListByIdentifierMessage", Namespace="http://www.cdiscount.com")]
+    [System.SerializableAttribute()]
+    public partial class ProductListByIdentifierMessage : Marketplace.CDiscountAPI.ServiceBaseAPIMessage {
+    }
+}
