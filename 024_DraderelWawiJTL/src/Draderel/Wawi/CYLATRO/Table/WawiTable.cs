@@ -1,8 +1,11 @@
 #region Namespaces
 
+// The one WawiTable: the JTL.Table, JTL.NewTable and CYLATRO table classes all derive from it.
+global using WawiTable = Draderel.Wawi.CYLATRO.Table.WawiTable;
 using System;
 using Draderel.Common.Database;
 using Draderel.Common.Logging;
+using Draderel.Wawi.JTL.Attributes;
 
 #endregion
 
@@ -40,6 +43,8 @@ namespace Draderel.Wawi.CYLATRO.Table
         /// <inheritdoc />
         public override void PreInsert(DatabaseConnector databaseConnector)
         {
+            WriteEmptyStringsAsNull();
+
             // Tables without a key column, such as TAuftragText, get no key assigned here.
             if (!HasId)
             {
@@ -55,12 +60,35 @@ namespace Draderel.Wawi.CYLATRO.Table
             {
                 // The procedure reserves the next key for this table name, so a wrong TableName
                 // would take keys from another table.
-                Id = Procedures.Wawi.GetAndUpdatePk(databaseConnector, TableName);
+                Id = JTL.Procedures.Wawi.GetAndUpdatePk(databaseConnector, TableName);
             }
             catch (InvalidCastException ex)
             {
                 Log.Warning("Cast exception on procedure spgetandupdatepk for table {0}", TableName);
                 Log.Warning(ex);
+            }
+        }
+
+        /// <summary>
+        /// Columns whose enum member carries [Column(EmptyStringValue.AsNull)] get NULL instead of
+        /// an empty string.
+        /// </summary>
+        private void WriteEmptyStringsAsNull()
+        {
+            for (int nr = 0; nr < ColumnCount; nr++)
+            {
+                if (!(this[nr] is string value) || value.Length != 0)
+                {
+                    continue;
+                }
+
+                var key = GetColumnKey(nr);
+                var member = key.GetType().GetField(key.ToString());
+                var column = member == null ? null : (ColumnAttribute)Attribute.GetCustomAttribute(member, typeof(ColumnAttribute));
+                if (column != null && column.EmptyStringValue == EmptyStringValue.AsNull)
+                {
+                    this[nr] = null;
+                }
             }
         }
 
