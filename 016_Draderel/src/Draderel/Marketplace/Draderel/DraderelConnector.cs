@@ -20,7 +20,7 @@ using Draderel.Utils;
 using Kunde = Draderel.Common.Interface.Kunde;
 using MySqlConnection = MySql.Data.MySqlClient.MySqlConnection;
 
-namespace Draderel.Marketplace.Draderel
+namespace Draderel.Marketplace.DraderelMarketplace
 {
 	/// <summary>
 	/// Connector that builds one quarterly order per customer row in rechnungsdaten. It reads
