@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BaseConfiguration.Common;
 
 using MySql.Data.MySqlClient;
 
