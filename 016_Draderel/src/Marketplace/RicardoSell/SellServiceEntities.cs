@@ -2,6 +2,708 @@ namespace Marketplace.RicardoSell {
     using System.Runtime.Serialization;
     
     
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ArticleInformationParameter", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ArticleInformationParameter : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private byte ArticleConditionIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleDurationField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private byte AvailabilityIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Nullable<decimal> BuyNowPriceField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int CategoryIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleDeliveryParameter[] DeliveriesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private decimal IncrementField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private short InitialQuantityField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleInternalReferenceParameter[] InternalReferencesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsCustomerTemplateField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsRelistSoldOutField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int MainPictureIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private byte[] PaymentConditionIdsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int[] PaymentMethodIdsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Nullable<System.DateTime> StartDateField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private byte WarrantyIdField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte ArticleConditionId {
+            get {
+                return this.ArticleConditionIdField;
+            }
+            set {
+                if ((this.ArticleConditionIdField.Equals(value) != true)) {
+                    this.ArticleConditionIdField = value;
+                    this.RaisePropertyChanged("ArticleConditionId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleDuration {
+            get {
+                return this.ArticleDurationField;
+            }
+            set {
+                if ((this.ArticleDurationField.Equals(value) != true)) {
+                    this.ArticleDurationField = value;
+                    this.RaisePropertyChanged("ArticleDuration");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte AvailabilityId {
+            get {
+                return this.AvailabilityIdField;
+            }
+            set {
+                if ((this.AvailabilityIdField.Equals(value) != true)) {
+                    this.AvailabilityIdField = value;
+                    this.RaisePropertyChanged("AvailabilityId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<decimal> BuyNowPrice {
+            get {
+                return this.BuyNowPriceField;
+            }
+            set {
+                if ((this.BuyNowPriceField.Equals(value) != true)) {
+                    this.BuyNowPriceField = value;
+                    this.RaisePropertyChanged("BuyNowPrice");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int CategoryId {
+            get {
+                return this.CategoryIdField;
+            }
+            set {
+                if ((this.CategoryIdField.Equals(value) != true)) {
+                    this.CategoryIdField = value;
+                    this.RaisePropertyChanged("CategoryId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleDeliveryParameter[] Deliveries {
+            get {
+                return this.DeliveriesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DeliveriesField, value) != true)) {
+                    this.DeliveriesField = value;
+                    this.RaisePropertyChanged("Deliveries");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public decimal Increment {
+            get {
+                return this.IncrementField;
+            }
+            set {
+                if ((this.IncrementField.Equals(value) != true)) {
+                    this.IncrementField = value;
+                    this.RaisePropertyChanged("Increment");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public short InitialQuantity {
+            get {
+                return this.InitialQuantityField;
+            }
+            set {
+                if ((this.InitialQuantityField.Equals(value) != true)) {
+                    this.InitialQuantityField = value;
+                    this.RaisePropertyChanged("InitialQuantity");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleInternalReferenceParameter[] InternalReferences {
+            get {
+                return this.InternalReferencesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.InternalReferencesField, value) != true)) {
+                    this.InternalReferencesField = value;
+                    this.RaisePropertyChanged("InternalReferences");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsCustomerTemplate {
+            get {
+                return this.IsCustomerTemplateField;
+            }
+            set {
+                if ((this.IsCustomerTemplateField.Equals(value) != true)) {
+                    this.IsCustomerTemplateField = value;
+                    this.RaisePropertyChanged("IsCustomerTemplate");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsRelistSoldOut {
+            get {
+                return this.IsRelistSoldOutField;
+            }
+            set {
+                if ((this.IsRelistSoldOutField.Equals(value) != true)) {
+                    this.IsRelistSoldOutField = value;
+                    this.RaisePropertyChanged("IsRelistSoldOut");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int MainPictureId {
+            get {
+                return this.MainPictureIdField;
+            }
+            set {
+                if ((this.MainPictureIdField.Equals(value) != true)) {
+                    this.MainPictureIdField = value;
+                    this.RaisePropertyChanged("MainPictureId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte[] PaymentConditionIds {
+            get {
+                return this.PaymentConditionIdsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PaymentConditionIdsField, value) != true)) {
+                    this.PaymentConditionIdsField = value;
+                    this.RaisePropertyChanged("PaymentConditionIds");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int[] PaymentMethodIds {
+            get {
+                return this.PaymentMethodIdsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PaymentMethodIdsField, value) != true)) {
+                    this.PaymentMethodIdsField = value;
+                    this.RaisePropertyChanged("PaymentMethodIds");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<System.DateTime> StartDate {
+            get {
+                return this.StartDateField;
+            }
+            set {
+                if ((this.StartDateField.Equals(value) != true)) {
+                    this.StartDateField = value;
+                    this.RaisePropertyChanged("StartDate");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte WarrantyId {
+            get {
+                return this.WarrantyIdField;
+            }
+            set {
+                if ((this.WarrantyIdField.Equals(value) != true)) {
+                    this.WarrantyIdField = value;
+                    this.RaisePropertyChanged("WarrantyId");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ArticleDescriptionParameter", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ArticleDescriptionParameter : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ArticleDescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ArticleSubtitleField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ArticleTitleField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string DeliveryDescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private LanguageCode LanguageIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string PaymentDescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string WarrantyDescriptionField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ArticleDescription {
+            get {
+                return this.ArticleDescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticleDescriptionField, value) != true)) {
+                    this.ArticleDescriptionField = value;
+                    this.RaisePropertyChanged("ArticleDescription");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ArticleSubtitle {
+            get {
+                return this.ArticleSubtitleField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticleSubtitleField, value) != true)) {
+                    this.ArticleSubtitleField = value;
+                    this.RaisePropertyChanged("ArticleSubtitle");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ArticleTitle {
+            get {
+                return this.ArticleTitleField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticleTitleField, value) != true)) {
+                    this.ArticleTitleField = value;
+                    this.RaisePropertyChanged("ArticleTitle");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string DeliveryDescription {
+            get {
+                return this.DeliveryDescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DeliveryDescriptionField, value) != true)) {
+                    this.DeliveryDescriptionField = value;
+                    this.RaisePropertyChanged("DeliveryDescription");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public LanguageCode LanguageId {
+            get {
+                return this.LanguageIdField;
+            }
+            set {
+                if ((this.LanguageIdField.Equals(value) != true)) {
+                    this.LanguageIdField = value;
+                    this.RaisePropertyChanged("LanguageId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string PaymentDescription {
+            get {
+                return this.PaymentDescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PaymentDescriptionField, value) != true)) {
+                    this.PaymentDescriptionField = value;
+                    this.RaisePropertyChanged("PaymentDescription");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string WarrantyDescription {
+            get {
+                return this.WarrantyDescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.WarrantyDescriptionField, value) != true)) {
+                    this.WarrantyDescriptionField = value;
+                    this.RaisePropertyChanged("WarrantyDescription");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ArticleDeliveryParameter", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ArticleDeliveryParameter : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private decimal DeliveryCostField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int DeliveryIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Nullable<int> DeliveryPackageSizeIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsCumulativeShippingField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsDeliveryFreeField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public decimal DeliveryCost {
+            get {
+                return this.DeliveryCostField;
+            }
+            set {
+                if ((this.DeliveryCostField.Equals(value) != true)) {
+                    this.DeliveryCostField = value;
+                    this.RaisePropertyChanged("DeliveryCost");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int DeliveryId {
+            get {
+                return this.DeliveryIdField;
+            }
+            set {
+                if ((this.DeliveryIdField.Equals(value) != true)) {
+                    this.DeliveryIdField = value;
+                    this.RaisePropertyChanged("DeliveryId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<int> DeliveryPackageSizeId {
+            get {
+                return this.DeliveryPackageSizeIdField;
+            }
+            set {
+                if ((this.DeliveryPackageSizeIdField.Equals(value) != true)) {
+                    this.DeliveryPackageSizeIdField = value;
+                    this.RaisePropertyChanged("DeliveryPackageSizeId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsCumulativeShipping {
+            get {
+                return this.IsCumulativeShippingField;
+            }
+            set {
+                if ((this.IsCumulativeShippingField.Equals(value) != true)) {
+                    this.IsCumulativeShippingField = value;
+                    this.RaisePropertyChanged("IsCumulativeShipping");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsDeliveryFree {
+            get {
+                return this.IsDeliveryFreeField;
+            }
+            set {
+                if ((this.IsDeliveryFreeField.Equals(value) != true)) {
+                    this.IsDeliveryFreeField = value;
+                    this.RaisePropertyChanged("IsDeliveryFree");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ArticleInternalReferenceParameter", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ArticleInternalReferenceParameter : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private InternalReferenceType InternalReferenceTypeIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string InternalReferenceValueField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public InternalReferenceType InternalReferenceTypeId {
+            get {
+                return this.InternalReferenceTypeIdField;
+            }
+            set {
+                if ((this.InternalReferenceTypeIdField.Equals(value) != true)) {
+                    this.InternalReferenceTypeIdField = value;
+                    this.RaisePropertyChanged("InternalReferenceTypeId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string InternalReferenceValue {
+            get {
+                return this.InternalReferenceValueField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.InternalReferenceValueField, value) != true)) {
+                    this.InternalReferenceValueField = value;
+                    this.RaisePropertyChanged("InternalReferenceValue");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ArticlePictureParameter", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ArticlePictureParameter : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private byte[] PictureBytesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private PictureExtension PictureExtensionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int PictureIndexField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte[] PictureBytes {
+            get {
+                return this.PictureBytesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PictureBytesField, value) != true)) {
+                    this.PictureBytesField = value;
+                    this.RaisePropertyChanged("PictureBytes");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public PictureExtension PictureExtension {
+            get {
+                return this.PictureExtensionField;
+            }
+            set {
+                if ((this.PictureExtensionField.Equals(value) != true)) {
+                    this.PictureExtensionField = value;
+                    this.RaisePropertyChanged("PictureExtension");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int PictureIndex {
+            get {
+                return this.PictureIndexField;
+            }
+            set {
+                if ((this.PictureIndexField.Equals(value) != true)) {
+                    this.PictureIndexField = value;
+                    this.RaisePropertyChanged("PictureIndex");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ArticleDetailsModel", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ArticleDetailsModel : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public interface ISellServiceChannel : ISellService, System.ServiceModel.IClientChannel {
     }
@@ -332,6 +1034,12 @@ namespace Marketplace.RicardoSell {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Guid AntiforgeryTokenField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleIdField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -339,6 +1047,32 @@ namespace Marketplace.RicardoSell {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Guid AntiforgeryToken {
+            get {
+                return this.AntiforgeryTokenField;
+            }
+            set {
+                if ((this.AntiforgeryTokenField.Equals(value) != true)) {
+                    this.AntiforgeryTokenField = value;
+                    this.RaisePropertyChanged("AntiforgeryToken");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleId {
+            get {
+                return this.ArticleIdField;
+            }
+            set {
+                if ((this.ArticleIdField.Equals(value) != true)) {
+                    this.ArticleIdField = value;
+                    this.RaisePropertyChanged("ArticleId");
+                }
             }
         }
         
@@ -361,6 +1095,12 @@ namespace Marketplace.RicardoSell {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsClosedField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -368,6 +1108,32 @@ namespace Marketplace.RicardoSell {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleId {
+            get {
+                return this.ArticleIdField;
+            }
+            set {
+                if ((this.ArticleIdField.Equals(value) != true)) {
+                    this.ArticleIdField = value;
+                    this.RaisePropertyChanged("ArticleId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsClosed {
+            get {
+                return this.IsClosedField;
+            }
+            set {
+                if ((this.IsClosedField.Equals(value) != true)) {
+                    this.IsClosedField = value;
+                    this.RaisePropertyChanged("IsClosed");
+                }
             }
         }
         
@@ -970,6 +1736,21 @@ namespace Marketplace.RicardoSell {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Guid AntiforgeryTokenField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleInformationParameter ArticleInformationField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleDetailsModel BrandingArticleDetailsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleDescriptionParameter[] DescriptionsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticlePictureParameter[] PicturesField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -977,6 +1758,71 @@ namespace Marketplace.RicardoSell {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Guid AntiforgeryToken {
+            get {
+                return this.AntiforgeryTokenField;
+            }
+            set {
+                if ((this.AntiforgeryTokenField.Equals(value) != true)) {
+                    this.AntiforgeryTokenField = value;
+                    this.RaisePropertyChanged("AntiforgeryToken");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleInformationParameter ArticleInformation {
+            get {
+                return this.ArticleInformationField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticleInformationField, value) != true)) {
+                    this.ArticleInformationField = value;
+                    this.RaisePropertyChanged("ArticleInformation");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleDetailsModel BrandingArticleDetails {
+            get {
+                return this.BrandingArticleDetailsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.BrandingArticleDetailsField, value) != true)) {
+                    this.BrandingArticleDetailsField = value;
+                    this.RaisePropertyChanged("BrandingArticleDetails");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleDescriptionParameter[] Descriptions {
+            get {
+                return this.DescriptionsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DescriptionsField, value) != true)) {
+                    this.DescriptionsField = value;
+                    this.RaisePropertyChanged("Descriptions");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticlePictureParameter[] Pictures {
+            get {
+                return this.PicturesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PicturesField, value) != true)) {
+                    this.PicturesField = value;
+                    this.RaisePropertyChanged("Pictures");
+                }
             }
         }
         
@@ -999,6 +1845,12 @@ namespace Marketplace.RicardoSell {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private decimal ArticleFeeField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -1006,6 +1858,32 @@ namespace Marketplace.RicardoSell {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleId {
+            get {
+                return this.ArticleIdField;
+            }
+            set {
+                if ((this.ArticleIdField.Equals(value) != true)) {
+                    this.ArticleIdField = value;
+                    this.RaisePropertyChanged("ArticleId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public decimal ArticleFee {
+            get {
+                return this.ArticleFeeField;
+            }
+            set {
+                if ((this.ArticleFeeField.Equals(value) != true)) {
+                    this.ArticleFeeField = value;
+                    this.RaisePropertyChanged("ArticleFee");
+                }
             }
         }
         
@@ -1898,6 +2776,21 @@ namespace Marketplace.RicardoSell {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Guid AntiforgeryTokenField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleInformationParameter ArticleInformationField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleDetailsModel BrandingArticleDetailsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticleDescriptionParameter[] DescriptionsField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -1905,6 +2798,71 @@ namespace Marketplace.RicardoSell {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Guid AntiforgeryToken {
+            get {
+                return this.AntiforgeryTokenField;
+            }
+            set {
+                if ((this.AntiforgeryTokenField.Equals(value) != true)) {
+                    this.AntiforgeryTokenField = value;
+                    this.RaisePropertyChanged("AntiforgeryToken");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleId {
+            get {
+                return this.ArticleIdField;
+            }
+            set {
+                if ((this.ArticleIdField.Equals(value) != true)) {
+                    this.ArticleIdField = value;
+                    this.RaisePropertyChanged("ArticleId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleInformationParameter ArticleInformation {
+            get {
+                return this.ArticleInformationField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticleInformationField, value) != true)) {
+                    this.ArticleInformationField = value;
+                    this.RaisePropertyChanged("ArticleInformation");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleDetailsModel BrandingArticleDetails {
+            get {
+                return this.BrandingArticleDetailsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.BrandingArticleDetailsField, value) != true)) {
+                    this.BrandingArticleDetailsField = value;
+                    this.RaisePropertyChanged("BrandingArticleDetails");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticleDescriptionParameter[] Descriptions {
+            get {
+                return this.DescriptionsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DescriptionsField, value) != true)) {
+                    this.DescriptionsField = value;
+                    this.RaisePropertyChanged("Descriptions");
+                }
             }
         }
         
@@ -1985,6 +2943,12 @@ namespace Marketplace.RicardoSell {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private decimal ArticleFeeField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -1992,6 +2956,32 @@ namespace Marketplace.RicardoSell {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleId {
+            get {
+                return this.ArticleIdField;
+            }
+            set {
+                if ((this.ArticleIdField.Equals(value) != true)) {
+                    this.ArticleIdField = value;
+                    this.RaisePropertyChanged("ArticleId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public decimal ArticleFee {
+            get {
+                return this.ArticleFeeField;
+            }
+            set {
+                if ((this.ArticleFeeField.Equals(value) != true)) {
+                    this.ArticleFeeField = value;
+                    this.RaisePropertyChanged("ArticleFee");
+                }
             }
         }
         

@@ -2,6 +2,409 @@ namespace Marketplace.RicardoSellerAccount {
     using System.Runtime.Serialization;
     
     
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="PaidStatus", Namespace="http://ricardo.contracts")]
+    public enum PaidStatus : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 0,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Paid = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NotPaid = 2,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ShippedStatus", Namespace="http://ricardo.contracts")]
+    public enum ShippedStatus : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 0,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Shipped = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NotShipped = 2,
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ShortArticleInfoResult", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class ShortArticleInfoResult : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ArticleIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ArticleTitleField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ArticleId {
+            get {
+                return this.ArticleIdField;
+            }
+            set {
+                if ((this.ArticleIdField.Equals(value) != true)) {
+                    this.ArticleIdField = value;
+                    this.RaisePropertyChanged("ArticleId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ArticleTitle {
+            get {
+                return this.ArticleTitleField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticleTitleField, value) != true)) {
+                    this.ArticleTitleField = value;
+                    this.RaisePropertyChanged("ArticleTitle");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="BuyerInformationResult", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class BuyerInformationResult : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int BuyerIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NickNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string CompanyNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string FirstNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string LastNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string EmailField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string PhoneField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string MobileField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private BuyerAddressResult AddressesField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int BuyerId {
+            get {
+                return this.BuyerIdField;
+            }
+            set {
+                if ((this.BuyerIdField.Equals(value) != true)) {
+                    this.BuyerIdField = value;
+                    this.RaisePropertyChanged("BuyerId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string NickName {
+            get {
+                return this.NickNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NickNameField, value) != true)) {
+                    this.NickNameField = value;
+                    this.RaisePropertyChanged("NickName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string CompanyName {
+            get {
+                return this.CompanyNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.CompanyNameField, value) != true)) {
+                    this.CompanyNameField = value;
+                    this.RaisePropertyChanged("CompanyName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string FirstName {
+            get {
+                return this.FirstNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.FirstNameField, value) != true)) {
+                    this.FirstNameField = value;
+                    this.RaisePropertyChanged("FirstName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string LastName {
+            get {
+                return this.LastNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.LastNameField, value) != true)) {
+                    this.LastNameField = value;
+                    this.RaisePropertyChanged("LastName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Email {
+            get {
+                return this.EmailField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.EmailField, value) != true)) {
+                    this.EmailField = value;
+                    this.RaisePropertyChanged("Email");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Phone {
+            get {
+                return this.PhoneField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PhoneField, value) != true)) {
+                    this.PhoneField = value;
+                    this.RaisePropertyChanged("Phone");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Mobile {
+            get {
+                return this.MobileField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.MobileField, value) != true)) {
+                    this.MobileField = value;
+                    this.RaisePropertyChanged("Mobile");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public BuyerAddressResult Addresses {
+            get {
+                return this.AddressesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.AddressesField, value) != true)) {
+                    this.AddressesField = value;
+                    this.RaisePropertyChanged("Addresses");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="BuyerAddressResult", Namespace="http://ricardo.contracts")]
+    [System.SerializableAttribute()]
+    public partial class BuyerAddressResult : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string Address1Field;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string Address2Field;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string StreetNumberField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string PostalBoxField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ZipCodeField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string CityField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Nullable<int> CountryField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Address1 {
+            get {
+                return this.Address1Field;
+            }
+            set {
+                if ((object.ReferenceEquals(this.Address1Field, value) != true)) {
+                    this.Address1Field = value;
+                    this.RaisePropertyChanged("Address1");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Address2 {
+            get {
+                return this.Address2Field;
+            }
+            set {
+                if ((object.ReferenceEquals(this.Address2Field, value) != true)) {
+                    this.Address2Field = value;
+                    this.RaisePropertyChanged("Address2");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string StreetNumber {
+            get {
+                return this.StreetNumberField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.StreetNumberField, value) != true)) {
+                    this.StreetNumberField = value;
+                    this.RaisePropertyChanged("StreetNumber");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string PostalBox {
+            get {
+                return this.PostalBoxField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PostalBoxField, value) != true)) {
+                    this.PostalBoxField = value;
+                    this.RaisePropertyChanged("PostalBox");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ZipCode {
+            get {
+                return this.ZipCodeField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ZipCodeField, value) != true)) {
+                    this.ZipCodeField = value;
+                    this.RaisePropertyChanged("ZipCode");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string City {
+            get {
+                return this.CityField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.CityField, value) != true)) {
+                    this.CityField = value;
+                    this.RaisePropertyChanged("City");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<int> Country {
+            get {
+                return this.CountryField;
+            }
+            set {
+                if ((this.CountryField.Equals(value) != true)) {
+                    this.CountryField = value;
+                    this.RaisePropertyChanged("Country");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public interface ISellerAccountServiceChannel : ISellerAccountService, System.ServiceModel.IClientChannel {
     }
@@ -485,6 +888,9 @@ namespace Marketplace.RicardoSellerAccount {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ArticlesTypes[] ArticlesTypesField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -492,6 +898,19 @@ namespace Marketplace.RicardoSellerAccount {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ArticlesTypes[] ArticlesTypes {
+            get {
+                return this.ArticlesTypesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticlesTypesField, value) != true)) {
+                    this.ArticlesTypesField = value;
+                    this.RaisePropertyChanged("ArticlesTypes");
+                }
             }
         }
         
@@ -514,6 +933,9 @@ namespace Marketplace.RicardoSellerAccount {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ShortArticleInfoResult[] ArticlesField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -521,6 +943,19 @@ namespace Marketplace.RicardoSellerAccount {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ShortArticleInfoResult[] Articles {
+            get {
+                return this.ArticlesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ArticlesField, value) != true)) {
+                    this.ArticlesField = value;
+                    this.RaisePropertyChanged("Articles");
+                }
             }
         }
         
@@ -1587,6 +2022,27 @@ namespace Marketplace.RicardoSellerAccount {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private long BidIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private BuyerInformationResult BuyerField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int BuyerQuantityField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsArticleSentField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsPaymentReceivedField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsTransactionCancelledField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsTransactionCompletedField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -1594,6 +2050,97 @@ namespace Marketplace.RicardoSellerAccount {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long BidId {
+            get {
+                return this.BidIdField;
+            }
+            set {
+                if ((this.BidIdField.Equals(value) != true)) {
+                    this.BidIdField = value;
+                    this.RaisePropertyChanged("BidId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public BuyerInformationResult Buyer {
+            get {
+                return this.BuyerField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.BuyerField, value) != true)) {
+                    this.BuyerField = value;
+                    this.RaisePropertyChanged("Buyer");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int BuyerQuantity {
+            get {
+                return this.BuyerQuantityField;
+            }
+            set {
+                if ((this.BuyerQuantityField.Equals(value) != true)) {
+                    this.BuyerQuantityField = value;
+                    this.RaisePropertyChanged("BuyerQuantity");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsArticleSent {
+            get {
+                return this.IsArticleSentField;
+            }
+            set {
+                if ((this.IsArticleSentField.Equals(value) != true)) {
+                    this.IsArticleSentField = value;
+                    this.RaisePropertyChanged("IsArticleSent");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsPaymentReceived {
+            get {
+                return this.IsPaymentReceivedField;
+            }
+            set {
+                if ((this.IsPaymentReceivedField.Equals(value) != true)) {
+                    this.IsPaymentReceivedField = value;
+                    this.RaisePropertyChanged("IsPaymentReceived");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsTransactionCancelled {
+            get {
+                return this.IsTransactionCancelledField;
+            }
+            set {
+                if ((this.IsTransactionCancelledField.Equals(value) != true)) {
+                    this.IsTransactionCancelledField = value;
+                    this.RaisePropertyChanged("IsTransactionCancelled");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsTransactionCompleted {
+            get {
+                return this.IsTransactionCompletedField;
+            }
+            set {
+                if ((this.IsTransactionCompletedField.Equals(value) != true)) {
+                    this.IsTransactionCompletedField = value;
+                    this.RaisePropertyChanged("IsTransactionCompleted");
+                }
             }
         }
         
@@ -1790,6 +2337,18 @@ namespace Marketplace.RicardoSellerAccount {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Guid AntiforgeryTokenField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int[] BidIdsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private PaidStatus PaidStatusField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ShippedStatus ShippedStatusField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -1797,6 +2356,58 @@ namespace Marketplace.RicardoSellerAccount {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Guid AntiforgeryToken {
+            get {
+                return this.AntiforgeryTokenField;
+            }
+            set {
+                if ((this.AntiforgeryTokenField.Equals(value) != true)) {
+                    this.AntiforgeryTokenField = value;
+                    this.RaisePropertyChanged("AntiforgeryToken");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int[] BidIds {
+            get {
+                return this.BidIdsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.BidIdsField, value) != true)) {
+                    this.BidIdsField = value;
+                    this.RaisePropertyChanged("BidIds");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public PaidStatus PaidStatus {
+            get {
+                return this.PaidStatusField;
+            }
+            set {
+                if ((this.PaidStatusField.Equals(value) != true)) {
+                    this.PaidStatusField = value;
+                    this.RaisePropertyChanged("PaidStatus");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ShippedStatus ShippedStatus {
+            get {
+                return this.ShippedStatusField;
+            }
+            set {
+                if ((this.ShippedStatusField.Equals(value) != true)) {
+                    this.ShippedStatusField = value;
+                    this.RaisePropertyChanged("ShippedStatus");
+                }
             }
         }
         
