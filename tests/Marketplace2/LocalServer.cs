@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace Backend.Tests.Marketplace2
+{
+    /// <summary>Answers one request on 127.0.0.1 with a given status and body, and keeps what was asked.</summary>
+    internal sealed class LocalServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly Task _serving;
+
+        public string Url { get; }
+        public string RequestPath { get; private set; }
+        public string RequestBody { get; private set; }
+        public string Authorization { get; private set; }
+        public string SoapAction { get; private set; }
+
+        public LocalServer(int status, string contentType, string answer)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Url = "http://127.0.0.1:" + port + "/";
+            _listener.Prefixes.Add(Url);
+            _listener.Start();
+            _serving = Task.Run(() =>
+            {
+                var context = _listener.GetContext();
+                RequestPath = context.Request.Url.AbsolutePath;
+                Authorization = context.Request.Headers["Authorization"];
+                SoapAction = context.Request.Headers["SOAPAction"];
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                    RequestBody = reader.ReadToEnd();
+                var bytes = Encoding.UTF8.GetBytes(answer);
+                context.Response.StatusCode = status;
+                context.Response.ContentType = contentType;
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            });
+        }
+
+        public void Dispose()
+        {
+            _serving.Wait(TimeSpan.FromSeconds(5));
+            _listener.Close();
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.ServiceModel;
+using System.Text;
+using Draderel.Marketplace.Ricardo;
+using Marketplace.RicardoSell;
+using Xunit;
+
+namespace Backend.Tests.Marketplace2
+{
+    public class RicardoTests
+    {
+        [Fact]
+        public void Json_call_sends_the_wrapped_parameter_as_the_token_user_and_reads_the_result()
+        {
+            using (var server = new LocalServer(200, "application/json", "{\"InsertArticleResult\":{\"ArticleId\":987654,\"ArticleFee\":1.5}}"))
+            {
+                var client = new RicardoJsonClient { BaseUrl = server.Url + "ricardoapi", UserName = "token", Password = "pwd" };
+                var parameter = new InsertArticleParameter
+                {
+                    ArticleInformation = new ArticleInformationParameter { CategoryId = 70002, InitialQuantity = 3, BuyNowPrice = 12.35m },
+                    Descriptions = new[] { new ArticleDescriptionParameter { ArticleTitle = "Tasse", LanguageId = LanguageCode.SwitzerlandDe } }
+                };
+
+                var result = client.Call<InsertArticleResult>("SellService", "InsertArticle", "insertArticleParameter", parameter);
+
+                Assert.Equal(987654, result.ArticleId);
+                Assert.Equal("/ricardoapi/SellService.Json.svc/InsertArticle", server.RequestPath);
+                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("token:pwd")), server.Authorization);
+                Assert.Contains("{\"insertArticleParameter\":{", server.RequestBody);
+                Assert.Contains("\"CategoryId\":70002", server.RequestBody);
+                Assert.Contains("\"ArticleTitle\":\"Tasse\"", server.RequestBody);
+                Assert.DoesNotContain("ExtensionData", server.RequestBody);
+            }
+        }
+
+        [Fact]
+        public void An_error_list_answer_throws_with_type_and_codes()
+        {
+            var answer = "{\"ErrorCodes\":[{\"Key\":1,\"Value\":\"DailyLimit\"},{\"Key\":34,\"Value\":\"Price\"}],\"ErrorCodesType\":\"ArticleErrors\"}";
+            using (var server = new LocalServer(500, "application/json", answer))
+            {
+                var client = new RicardoJsonClient { BaseUrl = server.Url, UserName = "token" };
+
+                var ex = Assert.Throws<RichardoHelperJsonException>(() =>
+                    client.Call<CloseArticleResult>("SellService", "CloseArticle", "closeArticleParameter", new CloseArticleParameter { ArticleId = 5 }));
+
+                Assert.Equal("ArticleErrors", ex.JsonError.ErrorCodesType);
+                Assert.Equal(new[] { 1, 34 }, ex.JsonError.ErrorCodes.ConvertAll(x => x.Key));
+                Assert.Equal("Price", ex.JsonError.ErrorCodes[1].Value);
+            }
+        }
+
+        [Fact]
+        public void An_unwrapped_answer_without_errors_is_read_whole()
+        {
+            var client = new RicardoJsonClient();
+
+            var result = client.ReadAnswer<CloseArticleResult>("CloseArticle", "{\"ArticleId\":42,\"IsClosed\":true}");
+
+            Assert.Equal(42, result.ArticleId);
+            Assert.True(result.IsClosed);
+            Assert.Null(RicardoJsonClient.ReadError("{\"ErrorCodes\":[]}"));
+        }
+
+        [Fact]
+        public void Soap_client_sends_the_contract_action_and_reads_the_generated_result()
+        {
+            const string answer =
+                "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" +
+                "<CloseArticleResponse xmlns=\"http://ricardo.contracts\"><CloseArticleResult xmlns:a=\"http://ricardo.contracts\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\">" +
+                "<a:ArticleId>77</a:ArticleId><a:IsClosed>true</a:IsClosed></CloseArticleResult></CloseArticleResponse>" +
+                "</s:Body></s:Envelope>";
+            using (var server = new LocalServer(200, "text/xml; charset=utf-8", answer))
+            {
+                var client = new SellServiceClient(new BasicHttpBinding(), new EndpointAddress(server.Url + "SellService.svc"));
+
+                var result = client.CloseArticle(new CloseArticleParameter { ArticleId = 77, AntiforgeryToken = Guid.Empty });
+
+                Assert.Equal("\"http://ricardo.contracts/ISellService/CloseArticle\"", server.SoapAction);
+                Assert.Contains("<ArticleId>77</ArticleId>", server.RequestBody.Replace("a:", string.Empty).Replace("d4p1:", string.Empty));
+                Assert.Equal(77, result.ArticleId);
+                Assert.True(result.IsClosed);
+            }
+        }
+    }
+}
