@@ -7,10 +7,9 @@ using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings.Shops;
-using Draderel.Marketplace.Extensions;
 using Draderel.Marketplace.Wish.Exchange;
 using Draderel.Utils;
-using Draderel.Utils.ApiRequest;
+using static Draderel.Utils.ApiRequest;
 using static Draderel.Common.Logging.Log;
 
 namespace Draderel.Marketplace.Wish

@@ -8,7 +8,6 @@ using Draderel.Marketplace.Wish.Exchange;
 using Draderel.Common.Logging;
 using Draderel.Utils;
 using static Draderel.Utils.ApiRequest;
-using Draderel.Utils.Extensions;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings.Shops;
 

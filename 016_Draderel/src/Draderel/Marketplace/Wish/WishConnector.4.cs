@@ -5,7 +5,7 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Shops;
 using Draderel.Utils;
-using Draderel.Utils.ApiRequest;
+using static Draderel.Utils.ApiRequest;
 using Draderel.Marketplace.Wish.Exchange;
 
 namespace Draderel.Marketplace.Wish

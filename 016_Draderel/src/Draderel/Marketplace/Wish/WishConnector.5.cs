@@ -13,7 +13,6 @@ using Draderel.Marketplace.Wish.Exchange;
 using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Common.Settings.Shops;
-using Draderel.Marketplace.Wish.Exchange.Data;
 using System.Text;
 using Draderel.Marketplace;
 

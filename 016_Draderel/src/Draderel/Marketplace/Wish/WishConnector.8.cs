@@ -23,7 +23,6 @@ using CommonVariation = Draderel.Common.Interface.Variation;
 using DatabaseVariation = Draderel.Common.Database.Unicorn.UVariation;
 using OrderData = Draderel.Marketplace.Wish.Exchange.OrderData;
 using ProductData = Draderel.Marketplace.Wish.Exchange.ProductData;
-using ProductExtraImagesData = Draderel.Marketplace.Wish.Exchange.ProductExtraImagesData;
 using CommonBestellPositionsVariation = Draderel.Common.Interface.BestellPositionsVariation;
 using CommonKategorie = Draderel.Common.Interface.Kategorie;
 using CommonPreisStruktur = Draderel.Common.Interface.PreisStruktur;

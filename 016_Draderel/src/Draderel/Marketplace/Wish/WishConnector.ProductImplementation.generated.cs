@@ -5,7 +5,7 @@ using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Marketplace.Wish.Exchange;
-using Draderel.Utils.ApiRequest;
+using static Draderel.Utils.ApiRequest;
 using Draderel.Common;
 
 namespace Draderel.Marketplace.Wish

@@ -3,7 +3,7 @@ using System.Linq;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings.Shops;
-using Draderel.Utils.ApiRequest;
+using static Draderel.Utils.ApiRequest;
 using Draderel.Marketplace.Wish.Exchange;
 using Draderel.Common.Exceptions;
 

@@ -8,27 +8,17 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using RestSharp;
-using Draderel.Addon.Interface;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
-using Draderel.Common.Helpers;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Mapper.Customer;
-using Draderel.Common.Mapper.Order;
-using Draderel.Common.Mapper.Order.MapperHelpers;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
-using Draderel.Marketplace.Wish.Mapper;
-using Wish;
-using Wish.OrderNode;
-using Wish.ProductNode;
 using Kategorie = Draderel.Common.Kategorie;
 using Order = Draderel.Common.Order;
 using State = Draderel.Common.Interface.State;
-using Wish.AccountNode.Validation;
 using Feature = Draderel.Common.Enums.Features;
 
 namespace Draderel.Marketplace.Wish
