@@ -15,6 +15,7 @@ using Draderel.Common.Utils;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.Workflow;
 using DatabaseConnector = Draderel.Common.Database.DatabaseConnector;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL;
 

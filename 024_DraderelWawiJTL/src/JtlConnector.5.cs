@@ -8,6 +8,7 @@ using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
 using System;
 using System.Collections.Generic;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL
 {

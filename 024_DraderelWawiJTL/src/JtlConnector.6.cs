@@ -24,6 +24,7 @@ using Draderel.Wawi.JTL.Workflow;
 namespace Draderel.Wawi.JTL
 {
     using Draderel.Wawi.JTL.Procedures;
+    using Draderel.Wawi.CYLATRO.NewTable;
 
     public partial class JtlConnector
     {

@@ -11,6 +11,7 @@ using Draderel.Common.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Utils;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL; 
 

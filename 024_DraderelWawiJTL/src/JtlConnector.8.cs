@@ -17,6 +17,7 @@ using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.Views;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL
 {

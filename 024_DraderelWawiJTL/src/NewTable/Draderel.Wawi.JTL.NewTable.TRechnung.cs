@@ -9,6 +9,7 @@ using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Utils;
+using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Wawi.JTL.NewTable
 {
@@ -1756,10 +1757,10 @@ namespace Draderel.Wawi.JTL.NewTable
         /// <summary>
         /// Wraps this row as the input type of the spRechnungEckdatenBerechnen procedure.
         /// </summary>
-        public JtlDbType_spRechnungEckdatenBerechnen_Input
+        public CYLATRO.NewTable.CylatroDbType_spRechnungEckdatenBerechnen_Input
             ConvertToSpRechnungEckdatenBerechnen_Input_Identity()
         {
-            return new JtlDbType_spRechnungEckdatenBerechnen_Input(this);
+            return new CYLATRO.NewTable.CylatroDbType_spRechnungEckdatenBerechnen_Input(this);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -15,6 +15,7 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -12,6 +12,7 @@ namespace Draderel.Wawi.JTL.NewTable
 	using Draderel.Common.Settings;
 	using Draderel.Utils;
 	using Draderel.Wawi.JTL.Table;
+	using Draderel.Wawi.CYLATRO.NewTable;
 
 	public partial class TArtikel : WawiTable
 	{

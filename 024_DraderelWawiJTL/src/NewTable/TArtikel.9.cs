@@ -10,6 +10,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
+using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Wawi.JTL.NewTable {
 	public partial class TArtikel : WawiTable {

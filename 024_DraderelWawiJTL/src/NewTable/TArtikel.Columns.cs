@@ -6,7 +6,6 @@ namespace Draderel.Wawi.JTL.NewTable
     /// The columns of tArtikel: constructor, table name, the column names and the accessors the
     /// article code reads and writes. The Columns enum stands in TArtikel.12.cs.
     /// </summary>
-    [Serializable]
     public partial class TArtikel
     {
         public TArtikel() : base(typeof(Columns))

@@ -9,6 +9,7 @@ namespace Draderel.Wawi.JTL.NewTable;
 
 using System;
 using Draderel.Common.Database;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 /// <summary>
 ///   In der Tabelle "tBestellungAlt" wird die Relation von alter zu neuer Bestellung abgespeichert. Das heißt, wenn eine

@@ -11,6 +11,7 @@ using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Utils;
+using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -10,6 +10,9 @@ using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
+using TAdresse = Draderel.Wawi.JTL.NewTable.TAdresse;
+using TKunde = Draderel.Wawi.JTL.NewTable.TKunde;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL.Procedures
 {

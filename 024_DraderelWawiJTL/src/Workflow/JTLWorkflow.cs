@@ -7,6 +7,7 @@ using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Common.Interface;
+using TBenutzer = Draderel.Wawi.JTL.Table.TBenutzer;
 
 namespace Draderel.Wawi.JTL.Workflow
 {
