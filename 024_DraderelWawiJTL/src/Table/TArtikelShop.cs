@@ -8,7 +8,7 @@ using Draderel.Common.Interface;
 namespace Draderel.Wawi.JTL.Table
 {
     [Serializable]
-    public sealed class TArtikelShop : WawiTable
+    public sealed partial class TArtikelShop : WawiTable
     {
         public TArtikelShop() : base(typeof(Columns))
         {
@@ -74,7 +74,7 @@ namespace Draderel.Wawi.JTL.Table
                 .ToList();
         }
 
-        public static List<WawiShop> GetShops(DatabaseConnector wawi, Artikel artikel)
+        public static List<WawiShop> GetShopsByArtikel(DatabaseConnector wawi, Artikel artikel)
         {
             // Shop ids with no matching TShop are dropped silently, so the list can be shorter
             // than the number of ids.

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Draderel.Common;
+using Draderel.Common.Database;
+using Draderel.Common.Interface;
+using Draderel.Common.Logging;
+using Draderel.Utils;
+using TQueue = Draderel.Wawi.JTL.NewTable.TQueue;
+using TShop = Draderel.Wawi.JTL.NewTable.TShop;
+using WawiProcedures = Draderel.Wawi.JTL.Procedures.Wawi;
+
+namespace Draderel.Wawi.JTL.Table
+{
+    /// <summary>
+    /// The shop assignment of articles, as TKategorieShop has it for categories: which articles
+    /// a shop carries (cInet 'Y'), which it is to remove (cDelInet 'Y'), and the sync state.
+    /// </summary>
+    public sealed partial class TArtikelShop
+    {
+        /// <summary>
+        /// Number of article ids passed to one FinishArtikel call.
+        /// </summary>
+        public const int Chunksize = 50;
+
+        private const int MaximumSelectSize = 120;
+
+        /// <summary>
+        /// Whether the shop carries the article: true with cInet 'Y' and no removal pending,
+        /// false otherwise, null when the shop has no row for the article.
+        /// </summary>
+        public static bool? IsShopActive(DatabaseConnector wawi, WawiShop wawiShop, Artikel artikel)
+        {
+            var row = wawi.Select<TArtikelShop>()
+                .Where(Columns.Artikel, artikel.WawiId)
+                .Where(Columns.Shop, wawiShop.WawiId)
+                .ExecuteFirst();
+            if (row == null)
+                return null;
+
+            return "Y".Equals(row.Inet, StringComparison.OrdinalIgnoreCase) && !"Y".Equals(row.DelInet, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Sets the shops of the inventory that carry the article on the article.
+        /// </summary>
+        public static void FindAllJTLShopsForArticle(DatabaseConnector wawi, Artikel artikel, ArtikelSettings conf)
+        {
+            artikel.Shops = GetShopsByArtikel(wawi, artikel);
+        }
+
+        /// <summary>
+        /// Removes the article from the shop, then its queue rows.
+        /// </summary>
+        public static void DeleteArtikel(DatabaseConnector wawi, long shopId, long artikelId)
+        {
+            wawi.Delete<TArtikelShop>()
+                .Where(Columns.Shop, shopId)
+                .Where(Columns.Artikel, artikelId)
+                .Execute();
+
+            TQueue.DeleteArtikel(wawi, shopId, artikelId);
+        }
+
+        /// <summary>
+        /// Removes every article from the shop.
+        /// </summary>
+        public static void DeleteAllArtikel(DatabaseConnector wawi, TShop tShop)
+        {
+            wawi.Delete<TArtikelShop>()
+                .Where(Columns.Shop, tShop.Id)
+                .Execute();
+        }
+
+        /// <summary>
+        /// Number of articles the shop carries.
+        /// </summary>
+        public static long GetArtikelCount(DatabaseConnector wawi, WawiShop wawiShop)
+        {
+            return wawi.AggregateFunction<TArtikelShop>(0L)
+                .Count(Columns.Artikel)
+                .Where(Columns.Shop, wawiShop.WawiId)
+                .Where(Columns.Inet, "Y")
+                .Execute();
+        }
+
+        /// <summary>
+        /// Ids of all articles the shop carries.
+        /// </summary>
+        public static List<long> GetUntrackedArtikelIds(DatabaseConnector wawi, long shopId)
+        {
+            return wawi.Select<TArtikelShop>()
+                .ExplicitColumns(Columns.Artikel)
+                .Where(Columns.Shop, shopId)
+                .Where(Columns.Inet, "Y")
+                .Execute()
+                .Select(x => x.Artikel)
+                .Distinct()
+                .ToList();
+        }
+
+        /// <summary>
+        ///     Random bis <see cref="MaximumSelectSize" /> Artikel
+        /// </summary>
+        public static Dictionary<Artikel, ActionValue> GetFull(DatabaseConnector wawi, long shopId)
+        {
+            var dict = new Dictionary<Artikel, ActionValue>();
+            if (shopId < 0)
+                return dict;
+
+            var rows = wawi.Select<TArtikelShop>()
+                .Top(MaximumSelectSize)
+                .ExplicitColumns(Columns.Artikel)
+                .Where(Columns.Shop, shopId)
+                .Where(Columns.Inet, "Y")
+                .Random()
+                .Execute();
+
+            foreach (var row in rows)
+                try
+                {
+                    dict.Add(new Artikel { WawiId = row.Artikel }, ActionValue.Update);
+                }
+                catch (Exception ex)
+                {
+                    Log.Verbose(ex);
+                }
+
+            return dict;
+        }
+
+        /// <summary>
+        /// Marks the articles of the shop to be synced again (cInet 'Y'); the reason is logged.
+        /// </summary>
+        public static void ReSheduleArtikels(DatabaseConnector wawi, long shopId, List<long> artikelIds, string reason)
+        {
+            if (shopId < 0 || artikelIds == null || artikelIds.Count == 0)
+                return;
+
+            Log.ReleaseVerbose("Reschedule {0} articles of shop {1}: {2}", artikelIds.Count, shopId, reason);
+            foreach (List<long> chunk in artikelIds.Distinct().ToList().Split(Chunksize))
+            {
+                var rows = wawi.Select<TArtikelShop>()
+                    .Where(Columns.Shop, shopId)
+                    .WhereIn(Columns.Artikel, chunk)
+                    .Execute();
+                foreach (var row in rows)
+                {
+                    row.Inet = "Y";
+                    wawi.Update(row)
+                        .Where(Columns.Shop, shopId)
+                        .Where(Columns.Artikel, row.Artikel)
+                        .Execute();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Marks every article of the shop to be synced again; the reason is logged.
+        /// </summary>
+        public static void ReSheduleShopAllArtikel(DatabaseConnector wawi, long shopId, string reason)
+        {
+            ReSheduleArtikels(wawi, shopId, GetUntrackedArtikelIds(wawi, shopId), reason);
+        }
+
+        public static void SetFinish(DatabaseConnector wawi, List<long> idList, WawiShop wawiShop)
+        {
+            if (wawiShop.WawiId < 0)
+                return;
+
+            if (idList == null || idList.Count == 0)
+                return;
+
+            bool first = true;
+            foreach (List<long> chunk in idList.Split(Chunksize))
+                try
+                {
+                    string cut = string.Join(", ", chunk.Distinct());
+                    for (int i = 0; i < 10; i++)
+                        try
+                        {
+                            if (!first)
+                                Thread.Sleep(1000);
+
+                            WawiProcedures.FinishArtikel(wawi, cut, wawiShop.WawiId);
+                            break;
+                        }
+                        catch (Exception ex)
+                        {
+                            if (i == 4)
+                                Log.Warning(ex);
+                        }
+                }
+                catch (Exception ex)
+                {
+                    Log.Warning(ex);
+                }
+                finally
+                {
+                    first = false;
+                }
+        }
+    }
+}
