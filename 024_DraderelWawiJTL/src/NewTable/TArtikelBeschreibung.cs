@@ -169,7 +169,7 @@ namespace Draderel.Wawi.JTL.NewTable
         /// Ids of the articles whose inventory name is the given name; with startsWith the name
         /// only has to begin with it (for titles a marketplace cut off).
         /// </summary>
-        public static IEnumerable<long> GetArtikelIdsByName(DatabaseConnector wawi, string name, bool startsWith = false)
+        public static IEnumerable<int> GetArtikelIdsByName(DatabaseConnector wawi, string name, bool startsWith = false)
         {
             var select = wawi.Select<TArtikelBeschreibung>()
                 .ExplicitColumns(Columns.Artikel)
@@ -177,7 +177,7 @@ namespace Draderel.Wawi.JTL.NewTable
             select = startsWith
                 ? select.Where(Columns.Name, "LIKE", name.Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]") + "%")
                 : select.Where(Columns.Name, name);
-            return select.Execute().Select(x => (long)x.Artikel).Distinct();
+            return select.Execute().Select(x => x.Artikel).Distinct();
         }
 
         /// <summary>

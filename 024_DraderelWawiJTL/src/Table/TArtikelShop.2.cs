@@ -8,7 +8,6 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Utils;
 using TQueue = Draderel.Wawi.JTL.NewTable.TQueue;
-using TShop = Draderel.Wawi.JTL.NewTable.TShop;
 using WawiProcedures = Draderel.Wawi.JTL.Procedures.Wawi;
 
 namespace Draderel.Wawi.JTL.Table
@@ -66,7 +65,7 @@ namespace Draderel.Wawi.JTL.Table
         /// <summary>
         /// Removes every article from the shop.
         /// </summary>
-        public static void DeleteAllArtikel(DatabaseConnector wawi, TShop tShop)
+        public static void DeleteAllArtikel(DatabaseConnector wawi, NewTable.TShop tShop)
         {
             wawi.Delete<TArtikelShop>()
                 .Where(Columns.Shop, tShop.Id)

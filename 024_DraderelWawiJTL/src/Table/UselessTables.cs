@@ -33,8 +33,8 @@ namespace Draderel.Wawi.JTL.Table
 		public long Text { get { return GetValue<long>((int)Columns.Text); } set { this[(int)Columns.Text] = value; } }
 		public long Int { get { return GetValue<long>((int)Columns.Int); } set { this[(int)Columns.Int] = value; } }
 		public long Float { get { return GetValue<long>((int)Columns.Float); } set { this[(int)Columns.Float] = value; } }
-		public string Name { get { return this[(int)Columns.Name]; } set { this[(int)Columns.Name] = value; } }
-		public string Internet { get { return this[(int)Columns.Internet]; } set { this[(int)Columns.Internet] = value; } }
+		public string Name { get { return (string)this[(int)Columns.Name]; } set { this[(int)Columns.Name] = value; } }
+		public string Internet { get { return (string)this[(int)Columns.Internet]; } set { this[(int)Columns.Internet] = value; } }
 		public int Pos { get { return GetValue<int>((int)Columns.Pos); } set { this[(int)Columns.Pos] = value; } }
 		public byte Druck { get { return GetValue<byte>((int)Columns.Druck); } set { this[(int)Columns.Druck] = value; } }
 
@@ -249,7 +249,7 @@ namespace Draderel.Wawi.JTL.Table
 	{
 		private enum Columns
 		{
-			ID = 0, Artikel_kArtikel = 1, Bestellung_kBestellung = 2, VKPreis = 3, MwSt = 4, Anzahl = 5, Rabatt = 6, String = 7, VKNetto = 8, ArtNr = 9, Type = 10, Hinweis = 11, HatUpload = 12, Unique = 13, Konfigitem = 14, Dropshipping = 15, EKNetto = 16, OrderItemId = 17, ItemID = 18, TransactionID = 19, AmazonBestellungPos = 20, Sort = 21
+			ID = 0, Artikel_kArtikel = 1, Bestellung_kBestellung = 2, VKPreis = 3, MwSt = 4, Anzahl = 5, Rabatt = 6, String = 7, VKNetto = 8, ArtNr = 9, Type = 10, Hinweis = 11, HatUpload = 12, Unique = 13, Konfigitem = 14, Dropshipping = 15, EKNetto = 16, OrderItemId = 17, ItemID = 18, TransactionID = 19, AmazonBestellungPos = 20, Sort = 21, BestellStueckliste = 22, Einheit = 23
 		}
 
 		public TBestellpos()
@@ -263,21 +263,23 @@ namespace Draderel.Wawi.JTL.Table
 		public float MwSt { get { return GetValue<float>((int)Columns.MwSt); } set { this[(int)Columns.MwSt] = value; } }
 		public decimal Anzahl { get { return GetValue<decimal>((int)Columns.Anzahl); } set { this[(int)Columns.Anzahl] = value; } }
 		public float Rabatt { get { return GetValue<float>((int)Columns.Rabatt); } set { this[(int)Columns.Rabatt] = value; } }
-		public string String { get { return this[(int)Columns.String]; } set { this[(int)Columns.String] = value; } }
+		public string String { get { return (string)this[(int)Columns.String]; } set { this[(int)Columns.String] = value; } }
 		public float VKNetto { get { return GetValue<float>((int)Columns.VKNetto); } set { this[(int)Columns.VKNetto] = value; } }
-		public string ArtNr { get { return this[(int)Columns.ArtNr]; } set { this[(int)Columns.ArtNr] = value; } }
+		public string ArtNr { get { return (string)this[(int)Columns.ArtNr]; } set { this[(int)Columns.ArtNr] = value; } }
 		public BestellposType Type { get { return (BestellposType)GetValue<int>((int)Columns.Type); } set { this[(int)Columns.Type] = (int)value; } }
-		public string Hinweis { get { return this[(int)Columns.Hinweis]; } set { this[(int)Columns.Hinweis] = value; } }
+		public string Hinweis { get { return (string)this[(int)Columns.Hinweis]; } set { this[(int)Columns.Hinweis] = value; } }
 		public int HatUpload { get { return GetValue<int>((int)Columns.HatUpload); } set { this[(int)Columns.HatUpload] = value; } }
-		public string Unique { get { return this[(int)Columns.Unique]; } set { this[(int)Columns.Unique] = value; } }
+		public string Unique { get { return (string)this[(int)Columns.Unique]; } set { this[(int)Columns.Unique] = value; } }
 		public long Konfigitem { get { return GetValue<long>((int)Columns.Konfigitem); } set { this[(int)Columns.Konfigitem] = value; } }
 		public byte Dropshipping { get { return GetValue<byte>((int)Columns.Dropshipping); } set { this[(int)Columns.Dropshipping] = value; } }
 		public float EKNetto { get { return GetValue<float>((int)Columns.EKNetto); } set { this[(int)Columns.EKNetto] = value; } }
-		public string OrderItemId { get { return this[(int)Columns.OrderItemId]; } set { this[(int)Columns.OrderItemId] = value; } }
-		public string ItemID { get { return this[(int)Columns.ItemID]; } set { this[(int)Columns.ItemID] = value; } }
-		public string TransactionID { get { return this[(int)Columns.TransactionID]; } set { this[(int)Columns.TransactionID] = value; } }
+		public string OrderItemId { get { return (string)this[(int)Columns.OrderItemId]; } set { this[(int)Columns.OrderItemId] = value; } }
+		public string ItemID { get { return (string)this[(int)Columns.ItemID]; } set { this[(int)Columns.ItemID] = value; } }
+		public string TransactionID { get { return (string)this[(int)Columns.TransactionID]; } set { this[(int)Columns.TransactionID] = value; } }
 		public int AmazonBestellungPos { get { return GetValue<int>((int)Columns.AmazonBestellungPos); } set { this[(int)Columns.AmazonBestellungPos] = value; } }
 		public int Sort { get { return GetValue<int>((int)Columns.Sort); } set { this[(int)Columns.Sort] = value; } }
+		public int BestellStueckliste { get { return GetValue<int>((int)Columns.BestellStueckliste); } set { this[(int)Columns.BestellStueckliste] = value; } }
+		public string Einheit { get { return (string)this[(int)Columns.Einheit]; } set { this[(int)Columns.Einheit] = value; } }
 
 		protected override void RegisterColumns()
 		{
@@ -303,6 +305,8 @@ namespace Draderel.Wawi.JTL.Table
 			RegisterColumn(19, "cTransactionID");
 			RegisterColumn(20, "kAmazonBestellungPos");
 			RegisterColumn(21, "nSort");
+			RegisterColumn(22, "kBestellStueckliste");
+			RegisterColumn(23, "cEinheit");
 		}
 
 		public static TBestellpos GetById(DatabaseConnector wawi, int id, bool bWithoutCache = false)
