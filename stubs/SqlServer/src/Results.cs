@@ -45,7 +45,7 @@ namespace SqlServerStandIn
             for (int i = 0; i < n; i++)
             {
                 string name = reader.GetName(i);
-                if (!PlainName.IsMatch(name)) name = "";
+                if (!PlainName.IsMatch(name) || char.IsDigit(name[0])) name = "";
                 var col = new ResultColumn { Name = name, Kind = Kind(declared[i], rs.Rows.Select(r => r[i])) };
                 Convert(rs, i, col);
                 rs.Columns.Add(col);

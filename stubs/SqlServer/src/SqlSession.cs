@@ -20,6 +20,7 @@ namespace SqlServerStandIn
         public int LastErrorNumber;
         public string LastError;
         public int TranCount;
+        private static readonly bool Trace = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
         private bool _noCount;
         private readonly Dictionary<string, SqliteConnection> _connections = new Dictionary<string, SqliteConnection>(StringComparer.OrdinalIgnoreCase);
 
@@ -242,7 +243,8 @@ namespace SqlServerStandIn
                 if (!Starters.Contains(u)) continue;
                 var p = t[i - 1];
                 string pu = p.Kind == Tk.Word ? p.Upper : p.Text;
-                if (pu == "," || pu == "ON" || pu == "FOR" || pu == "AFTER" || pu == "OF" || pu == "GRANT" || pu == "DENY" || pu == "REVOKE" || pu == "OR") continue;
+                if (pu == "," || pu == "GRANT" || pu == "DENY" || pu == "REVOKE" || pu == "OR") continue;
+                if ((pu == "ON" || pu == "FOR" || pu == "AFTER" || pu == "OF") && (u == "INSERT" || u == "UPDATE" || u == "DELETE")) continue;
                 if (h == "GRANT" || h == "DENY" || h == "REVOKE" || h == "MERGE") continue;
                 switch (u)
                 {
@@ -424,6 +426,7 @@ namespace SqlServerStandIn
             var cmd = conn.CreateCommand();
             cmd.CommandText = sql;
             cmd.CommandTimeout = 60;
+            if (Trace) Server.Log($"session {Id} [{Database}] sqlite: {sql}");
             foreach (var kv in scope.Vars)
             {
                 if (kv.Key.StartsWith("__")) continue;
@@ -485,11 +488,29 @@ namespace SqlServerStandIn
                 return cmd.ExecuteNonQuery();
         }
 
-        private void Done(Scope scope, bool count, long rows)
+        private void Done(Scope scope, bool count, long rows, ushort curCmd = 0xC1)
         {
             ushort status = DoneStatus.More;
             if (count && !_noCount) status |= DoneStatus.Count;
-            scope.W.Done(scope.InProc ? (byte)0xFF : (byte)0xFD, status, 0xC1, count ? rows : 0);
+            scope.W.Done(scope.InProc ? (byte)0xFF : (byte)0xFD, status, curCmd, count ? rows : 0);
+        }
+
+        /// <summary>TDS command code of a DML statement (the client counts rows only for non-SELECT codes).</summary>
+        private static ushort CommandCode(string sql)
+        {
+            var head = sql.TrimStart().Split(' ', '(')[0].ToUpperInvariant();
+            switch (head)
+            {
+                case "INSERT": return 0xC3;
+                case "DELETE": return 0xC4;
+                case "UPDATE": return 0xC5;
+                case "WITH":
+                    int u = sql.LastIndexOf("UPDATE", StringComparison.OrdinalIgnoreCase);
+                    int d = sql.LastIndexOf("DELETE", StringComparison.OrdinalIgnoreCase);
+                    int i = sql.LastIndexOf("INSERT", StringComparison.OrdinalIgnoreCase);
+                    return u > d && u > i ? (ushort)0xC5 : d > i ? (ushort)0xC4 : (ushort)0xC3;
+            }
+            return 0xC3;
         }
 
         private void Query(string sql, Translator tr, Scope scope)
@@ -509,7 +530,7 @@ namespace SqlServerStandIn
         {
             int n = NonQuery(sql, tr, scope);
             LastRowCount = n;
-            Done(scope, true, n);
+            Done(scope, true, n, CommandCode(sql));
         }
 
         private void Ddl(string sql, Translator tr, Scope scope)

@@ -208,8 +208,10 @@ namespace SqlServerStandIn
                 rest.AddRange(s.Skip(into + 2));
                 string sql = tr.Translate(rest);
                 bool temp = target.Text.StartsWith("#");
-                int n = NonQuery("CREATE " + (temp ? "TEMP " : "") + "TABLE " + Translator.Quote(target.Text) + " AS " + sql, tr, scope);
-                Dml("SELECT changes()", tr, scope);
+                NonQuery("CREATE " + (temp ? "TEMP " : "") + "TABLE " + Translator.Quote(target.Text) + " AS " + sql, tr, scope);
+                long n = Convert.ToInt64(Scalar("SELECT count(*) FROM " + TableRef(target.Text), tr, scope));
+                LastRowCount = n;
+                Done(scope, true, n, 0xC3);
                 return;
             }
             Query(tr.Translate(s), tr, scope);
