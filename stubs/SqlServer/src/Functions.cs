@@ -284,6 +284,29 @@ namespace SqlServerStandIn
             c.CreateFunction("power", (object a, object b) => IsNull(a) || IsNull(b) ? null : (object)Math.Pow(Convert.ToDouble(a, CultureInfo.InvariantCulture), Convert.ToDouble(b, CultureInfo.InvariantCulture)), true);
             c.CreateFunction("square", (object a) => IsNull(a) ? null : (object)Math.Pow(Convert.ToDouble(a, CultureInfo.InvariantCulture), 2), true);
             c.CreateFunction("sqrt", (object a) => IsNull(a) ? null : (object)Math.Sqrt(Convert.ToDouble(a, CultureInfo.InvariantCulture)), true);
+            c.CreateFunction("hashbytes", (string algorithm, object data) =>
+            {
+                if (IsNull(data)) return null;
+                byte[] bytes = data is byte[] b ? b : Encoding.Latin1.GetBytes(ToText(data));
+                switch ((algorithm ?? "").ToUpperInvariant())
+                {
+                    case "MD5": return System.Security.Cryptography.MD5.HashData(bytes);
+                    case "SHA1": return System.Security.Cryptography.SHA1.HashData(bytes);
+                    case "SHA2_256": return System.Security.Cryptography.SHA256.HashData(bytes);
+                    case "SHA2_512": return System.Security.Cryptography.SHA512.HashData(bytes);
+                }
+                return null;
+            }, true);
+            c.CreateFunction("fn_varbintohexsubstring", (object prefix, object data, object start, object length) =>
+            {
+                if (IsNull(data)) return null;
+                byte[] bytes = data is byte[] b ? b : Encoding.Latin1.GetBytes(ToText(data));
+                int from = Math.Max(0, Convert.ToInt32(start) - 1);
+                int len = Convert.ToInt32(length);
+                if (len <= 0 || from + len > bytes.Length) len = bytes.Length - from;
+                string hex = Convert.ToHexString(bytes, from, Math.Max(0, len)).ToLowerInvariant();
+                return Convert.ToInt32(prefix) == 1 ? "0x" + hex : hex;
+            }, true);
             c.CreateFunction("format", (object v, string fmt) =>
             {
                 if (IsNull(v)) return null;

@@ -62,6 +62,21 @@ namespace SqlServerStandIn
 
         public SqliteConnection Conn => Connection(Database);
 
+        /// <summary>True when the current database has tables of the schema (stored as "schema.table") or a CREATE SCHEMA made it.</summary>
+        public bool IsUserSchema(string name)
+        {
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT 1 FROM sqlite_master WHERE name LIKE $s ESCAPE '\\' LIMIT 1";
+                cmd.Parameters.AddWithValue("$s", name.Replace("\\", "\\\\").Replace("_", "\\_").Replace("%", "\\%") + ".%");
+                if (cmd.ExecuteScalar() != null) return true;
+                cmd.CommandText = "SELECT 1 FROM __userschemas WHERE name = $n";
+                cmd.Parameters.AddWithValue("$n", name);
+                try { return cmd.ExecuteScalar() != null; }
+                catch (SqliteException) { return false; }
+            }
+        }
+
         public SqliteConnection Connection(string database)
         {
             if (_connections.TryGetValue(database, out var c)) return c;

@@ -319,7 +319,12 @@ namespace SqlServerStandIn
                 break;
             }
             if (parts.Count >= 3) database = parts[parts.Count - 3];
-            return parts.Count == 0 ? "" : parts[parts.Count - 1];
+            if (parts.Count == 0) return "";
+            string schema = parts.Count >= 2 ? parts[parts.Count - 2] : "";
+            if (schema != "" && !schema.Equals("dbo", StringComparison.OrdinalIgnoreCase) && !schema.Equals("sys", StringComparison.OrdinalIgnoreCase)
+                && !(parts.Count == 2 && s.Count > 1 && s[1].Is("INDEX")))
+                return schema + "." + parts[parts.Count - 1];
+            return parts[parts.Count - 1];
         }
 
         private static string TableRef(string name) =>
@@ -381,8 +386,15 @@ namespace SqlServerStandIn
                     Principal("__users", name, true, scope);
                     return;
                 }
+                case "SCHEMA":
+                {
+                    int i = k + 1;
+                    string name = ReadName(s, ref i, out _);
+                    Principal("__userschemas", name, true, scope);
+                    return;
+                }
                 default:
-                    // SCHEMA, ROLE, STATISTICS, TYPE, SYNONYM, FULLTEXT ...: SQLite has no such thing; accepted as done.
+                    // ROLE, STATISTICS, TYPE, SYNONYM, FULLTEXT ...: SQLite has no such thing; accepted as done.
                     return;
             }
         }
@@ -482,6 +494,7 @@ namespace SqlServerStandIn
 
         private static string DefaultExpression(string expr)
         {
+            expr = System.Text.RegularExpressions.Regex.Replace(expr, @"(getdate|getutcdate|newid) *\( *\)", "$1()");
             return "(" + expr
                 .Replace("getdate()", "strftime('%Y-%m-%d %H:%M:%f','now','localtime')")
                 .Replace("getutcdate()", "strftime('%Y-%m-%d %H:%M:%f','now')")

@@ -210,6 +210,13 @@ namespace SqlServerStandIn
                     else if (j + 2 < to && t[j + 2].IsSym(".")) { parts.Add(new Token(Tk.Word, "")); j += 1; }
                     else break;
                 }
+                if (parts.Count > 1 && j + 1 < to && t[j + 1].IsSym("(") && parts.All(x => x.Kind == Tk.Word || x.Kind == Tk.QuotedIdent))
+                {
+                    // master.dbo.fn_x(...) / dbo.fn_x(...): a function; SQLite names functions without schema
+                    Emit(sb, parts[parts.Count - 1].Text);
+                    i = j;
+                    continue;
+                }
                 Emit(sb, Name(parts, statementHead));
                 i = j;
             }
@@ -270,6 +277,11 @@ namespace SqlServerStandIn
                 if (names[0] == "" || names[0].Equals("dbo", StringComparison.OrdinalIgnoreCase)) names.RemoveAt(0);
                 var catalogName = CatalogName(names);
                 if (catalogName != null) return catalogName;
+                if (names.Count >= 2 && !IsSchema(names[0]) && _session.IsUserSchema(names[0]))
+                {
+                    names[1] = names[0] + "." + names[1];
+                    names.RemoveAt(0);
+                }
                 if (!db.Equals(_session.Database, StringComparison.OrdinalIgnoreCase))
                 {
                     Attach.Add(db);
@@ -281,6 +293,13 @@ namespace SqlServerStandIn
                 names.RemoveAt(0);
             var cat = CatalogName(names);
             if (cat != null) return cat;
+            if (names.Count >= 2 && !IsSchema(names[0]) && _session.IsUserSchema(names[0]))
+            {
+                // tables of other schemas (Verkauf.tAuftrag) are kept as one SQLite name "Verkauf.tAuftrag"
+                names[1] = names[0] + "." + names[1];
+                names.RemoveAt(0);
+                return string.Join(".", names.Select(QuoteIfNeeded));
+            }
             if (names.Count == 1 && parts.Count == 1 && parts[0].Kind == Tk.Word && !names[0].StartsWith("#"))
                 return names[0];
             return string.Join(".", names.Select(QuoteIfNeeded));
