@@ -563,7 +563,7 @@ namespace SqlServerStandIn
                 string m = x.Message;
                 int at = m.IndexOf("'", StringComparison.Ordinal);
                 string detail = at >= 0 ? m.Substring(at + 1).TrimEnd('.', '\'') : m;
-                if (detail.Contains("no such table: ")) return new SqlError(208, $"Invalid object name '{After(detail, "no such table: ")}'.");
+                if (detail.Contains("no such table: ")) return new SqlError(208, $"Invalid object name '{After(detail, "no such table: ").Replace("main.", "")}'.");
                 if (detail.Contains("no such column: ")) return new SqlError(207, $"Invalid column name '{After(detail, "no such column: ")}'.");
                 if (detail.Contains("UNIQUE constraint failed")) return new SqlError(2627, $"Violation of PRIMARY KEY constraint. Cannot insert duplicate key ({After(detail, "failed: ")}).", 14);
                 if (detail.Contains("NOT NULL constraint failed"))
@@ -571,7 +571,15 @@ namespace SqlServerStandIn
                     var col = After(detail, "failed: ");
                     return new SqlError(515, $"Cannot insert the value NULL into column '{col}'; column does not allow nulls. INSERT fails.");
                 }
-                if (detail.Contains("already exists")) return new SqlError(2714, $"There is already an object named {detail.Replace(" already exists", "")} in the database.");
+                if (detail.Contains("already exists"))
+                {
+                    var what = detail.Replace(" already exists", "").Trim();
+                    int sp = what.IndexOf(' ');
+                    if (sp > 0) what = what.Substring(sp + 1);
+                    return new SqlError(2714, $"There is already an object named '{what.Trim('"')}' in the database.");
+                }
+                if (detail.Contains("no such view: ")) return new SqlError(3701, $"Cannot drop the view '{After(detail, "no such view: ")}', because it does not exist or you do not have permission.", 11);
+                if (detail.Contains("no such index: ")) return new SqlError(3701, $"Cannot drop the index '{After(detail, "no such index: ")}', because it does not exist or you do not have permission.", 11);
                 if (detail.Contains("database is locked") || detail.Contains("database table is locked")) return new SqlError(1222, "Lock request time out period exceeded.");
                 if (detail.Contains("syntax error")) return new SqlError(102, "Incorrect syntax (" + detail + ").", 15);
                 if (detail.Contains("no such function")) return new SqlError(195, $"'{After(detail, "no such function: ")}' is not a recognized built-in function name.", 15);

@@ -210,6 +210,14 @@ namespace SqlServerStandIn
                     else if (j + 2 < to && t[j + 2].IsSym(".")) { parts.Add(new Token(Tk.Word, "")); j += 1; }
                     else break;
                 }
+                if (parts.Count > 1 && statementHead == "UPDATE" && limits.Count == 1 && prev != null && (prev.Is("SET") || prev.IsSym(",")) &&
+                    j + 1 < to && (t[j + 1].IsSym("=") || t[j + 1].IsSym("+=") || t[j + 1].IsSym("-=")))
+                {
+                    // UPDATE t SET t.col = ..: SQLite names the target column without its table
+                    Emit(sb, Quote(parts[parts.Count - 1].Text));
+                    i = j;
+                    continue;
+                }
                 if (parts.Count > 1 && j + 1 < to && t[j + 1].IsSym("(") && parts.All(x => x.Kind == Tk.Word || x.Kind == Tk.QuotedIdent))
                 {
                     // master.dbo.fn_x(...) / dbo.fn_x(...): a function; SQLite names functions without schema
