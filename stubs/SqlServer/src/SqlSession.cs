@@ -159,7 +159,9 @@ namespace SqlServerStandIn
             {
                 string sql = parameters.Count > 0 ? parameters[0].Value as string ?? "" : "";
                 foreach (var p in parameters.Skip(2)) scope.Vars[p.Name] = p.Value;
+                bool noCount = _noCount;
                 error = RunScoped(sql, scope);
+                _noCount = noCount; // SET options inside dynamic SQL end with it
                 WriteOutputs(parameters.Skip(2).ToList(), scope, w);
                 w.ReturnStatus(0);
             }

@@ -760,7 +760,9 @@ namespace SqlServerStandIn
                 string sql = Convert.ToString(Scalar("SELECT " + tr.Translate(s, i + 1, close), tr, scope), CultureInfo.InvariantCulture) ?? "";
                 var inner = new Scope { W = scope.W, InProc = scope.InProc };
                 var tokens = Lexer.Lex(sql);
-                ExecRange(tokens, 0, tokens.Count, inner);
+                bool noCount = _noCount;
+                try { ExecRange(tokens, 0, tokens.Count, inner); }
+                finally { _noCount = noCount; }
                 return;
             }
             string statusVar = null;
@@ -903,8 +905,10 @@ namespace SqlServerStandIn
                 else throw new SqlError(201, $"Procedure or function '{name}' expects parameter '{p.Name}', which was not supplied.");
                 body.Vars["__type" + p.Name] = p.Type;
             }
+            bool noCount = _noCount;
             try { ExecRange(t, asAt + 1, t.Count, body); }
             catch (ReturnSignal) { }
+            finally { _noCount = noCount; } // SET options inside a procedure end with it
             scope.ReturnStatus = body.ReturnStatus;
             foreach (var kv in bound)
                 if (args[kv.Value].Output) outs[kv.Value] = body.Vars.TryGetValue(kv.Key, out var v) ? v : null;
