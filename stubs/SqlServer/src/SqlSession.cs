@@ -20,6 +20,7 @@ namespace SqlServerStandIn
         public int LastErrorNumber;
         public string LastError;
         public int TranCount;
+        private static readonly bool Trace = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
         private bool _noCount;
         private readonly Dictionary<string, SqliteConnection> _connections = new Dictionary<string, SqliteConnection>(StringComparer.OrdinalIgnoreCase);
 
@@ -60,6 +61,21 @@ namespace SqlServerStandIn
         }
 
         public SqliteConnection Conn => Connection(Database);
+
+        /// <summary>True when the current database has tables of the schema (stored as "schema.table") or a CREATE SCHEMA made it.</summary>
+        public bool IsUserSchema(string name)
+        {
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT 1 FROM sqlite_master WHERE name LIKE $s ESCAPE '\\' LIMIT 1";
+                cmd.Parameters.AddWithValue("$s", name.Replace("\\", "\\\\").Replace("_", "\\_").Replace("%", "\\%") + ".%");
+                if (cmd.ExecuteScalar() != null) return true;
+                cmd.CommandText = "SELECT 1 FROM __userschemas WHERE name = $n";
+                cmd.Parameters.AddWithValue("$n", name);
+                try { return cmd.ExecuteScalar() != null; }
+                catch (SqliteException) { return false; }
+            }
+        }
 
         public SqliteConnection Connection(string database)
         {
@@ -143,7 +159,9 @@ namespace SqlServerStandIn
             {
                 string sql = parameters.Count > 0 ? parameters[0].Value as string ?? "" : "";
                 foreach (var p in parameters.Skip(2)) scope.Vars[p.Name] = p.Value;
+                bool noCount = _noCount;
                 error = RunScoped(sql, scope);
+                _noCount = noCount; // SET options inside dynamic SQL end with it
                 WriteOutputs(parameters.Skip(2).ToList(), scope, w);
                 w.ReturnStatus(0);
             }
@@ -242,7 +260,8 @@ namespace SqlServerStandIn
                 if (!Starters.Contains(u)) continue;
                 var p = t[i - 1];
                 string pu = p.Kind == Tk.Word ? p.Upper : p.Text;
-                if (pu == "," || pu == "ON" || pu == "FOR" || pu == "AFTER" || pu == "OF" || pu == "GRANT" || pu == "DENY" || pu == "REVOKE" || pu == "OR") continue;
+                if (pu == "," || pu == "GRANT" || pu == "DENY" || pu == "REVOKE" || pu == "OR") continue;
+                if ((pu == "ON" || pu == "FOR" || pu == "AFTER" || pu == "OF") && (u == "INSERT" || u == "UPDATE" || u == "DELETE")) continue;
                 if (h == "GRANT" || h == "DENY" || h == "REVOKE" || h == "MERGE") continue;
                 switch (u)
                 {
@@ -424,6 +443,7 @@ namespace SqlServerStandIn
             var cmd = conn.CreateCommand();
             cmd.CommandText = sql;
             cmd.CommandTimeout = 60;
+            if (Trace) Server.Log($"session {Id} [{Database}] sqlite: {sql}");
             foreach (var kv in scope.Vars)
             {
                 if (kv.Key.StartsWith("__")) continue;
@@ -485,11 +505,29 @@ namespace SqlServerStandIn
                 return cmd.ExecuteNonQuery();
         }
 
-        private void Done(Scope scope, bool count, long rows)
+        private void Done(Scope scope, bool count, long rows, ushort curCmd = 0xC1)
         {
             ushort status = DoneStatus.More;
             if (count && !_noCount) status |= DoneStatus.Count;
-            scope.W.Done(scope.InProc ? (byte)0xFF : (byte)0xFD, status, 0xC1, count ? rows : 0);
+            scope.W.Done(scope.InProc ? (byte)0xFF : (byte)0xFD, status, curCmd, count ? rows : 0);
+        }
+
+        /// <summary>TDS command code of a DML statement (the client counts rows only for non-SELECT codes).</summary>
+        private static ushort CommandCode(string sql)
+        {
+            var head = sql.TrimStart().Split(' ', '(')[0].ToUpperInvariant();
+            switch (head)
+            {
+                case "INSERT": return 0xC3;
+                case "DELETE": return 0xC4;
+                case "UPDATE": return 0xC5;
+                case "WITH":
+                    int u = sql.LastIndexOf("UPDATE", StringComparison.OrdinalIgnoreCase);
+                    int d = sql.LastIndexOf("DELETE", StringComparison.OrdinalIgnoreCase);
+                    int i = sql.LastIndexOf("INSERT", StringComparison.OrdinalIgnoreCase);
+                    return u > d && u > i ? (ushort)0xC5 : d > i ? (ushort)0xC4 : (ushort)0xC3;
+            }
+            return 0xC3;
         }
 
         private void Query(string sql, Translator tr, Scope scope)
@@ -509,7 +547,7 @@ namespace SqlServerStandIn
         {
             int n = NonQuery(sql, tr, scope);
             LastRowCount = n;
-            Done(scope, true, n);
+            Done(scope, true, n, CommandCode(sql));
         }
 
         private void Ddl(string sql, Translator tr, Scope scope)
@@ -527,7 +565,7 @@ namespace SqlServerStandIn
                 string m = x.Message;
                 int at = m.IndexOf("'", StringComparison.Ordinal);
                 string detail = at >= 0 ? m.Substring(at + 1).TrimEnd('.', '\'') : m;
-                if (detail.Contains("no such table: ")) return new SqlError(208, $"Invalid object name '{After(detail, "no such table: ")}'.");
+                if (detail.Contains("no such table: ")) return new SqlError(208, $"Invalid object name '{After(detail, "no such table: ").Replace("main.", "")}'.");
                 if (detail.Contains("no such column: ")) return new SqlError(207, $"Invalid column name '{After(detail, "no such column: ")}'.");
                 if (detail.Contains("UNIQUE constraint failed")) return new SqlError(2627, $"Violation of PRIMARY KEY constraint. Cannot insert duplicate key ({After(detail, "failed: ")}).", 14);
                 if (detail.Contains("NOT NULL constraint failed"))
@@ -535,7 +573,15 @@ namespace SqlServerStandIn
                     var col = After(detail, "failed: ");
                     return new SqlError(515, $"Cannot insert the value NULL into column '{col}'; column does not allow nulls. INSERT fails.");
                 }
-                if (detail.Contains("already exists")) return new SqlError(2714, $"There is already an object named {detail.Replace(" already exists", "")} in the database.");
+                if (detail.Contains("already exists"))
+                {
+                    var what = detail.Replace(" already exists", "").Trim();
+                    int sp = what.IndexOf(' ');
+                    if (sp > 0) what = what.Substring(sp + 1);
+                    return new SqlError(2714, $"There is already an object named '{what.Trim('"')}' in the database.");
+                }
+                if (detail.Contains("no such view: ")) return new SqlError(3701, $"Cannot drop the view '{After(detail, "no such view: ")}', because it does not exist or you do not have permission.", 11);
+                if (detail.Contains("no such index: ")) return new SqlError(3701, $"Cannot drop the index '{After(detail, "no such index: ")}', because it does not exist or you do not have permission.", 11);
                 if (detail.Contains("database is locked") || detail.Contains("database table is locked")) return new SqlError(1222, "Lock request time out period exceeded.");
                 if (detail.Contains("syntax error")) return new SqlError(102, "Incorrect syntax (" + detail + ").", 15);
                 if (detail.Contains("no such function")) return new SqlError(195, $"'{After(detail, "no such function: ")}' is not a recognized built-in function name.", 15);

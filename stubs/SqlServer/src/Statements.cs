@@ -208,8 +208,10 @@ namespace SqlServerStandIn
                 rest.AddRange(s.Skip(into + 2));
                 string sql = tr.Translate(rest);
                 bool temp = target.Text.StartsWith("#");
-                int n = NonQuery("CREATE " + (temp ? "TEMP " : "") + "TABLE " + Translator.Quote(target.Text) + " AS " + sql, tr, scope);
-                Dml("SELECT changes()", tr, scope);
+                NonQuery("CREATE " + (temp ? "TEMP " : "") + "TABLE " + Translator.Quote(target.Text) + " AS " + sql, tr, scope);
+                long n = Convert.ToInt64(Scalar("SELECT count(*) FROM " + TableRef(target.Text), tr, scope));
+                LastRowCount = n;
+                Done(scope, true, n, 0xC3);
                 return;
             }
             Query(tr.Translate(s), tr, scope);
@@ -317,7 +319,12 @@ namespace SqlServerStandIn
                 break;
             }
             if (parts.Count >= 3) database = parts[parts.Count - 3];
-            return parts.Count == 0 ? "" : parts[parts.Count - 1];
+            if (parts.Count == 0) return "";
+            string schema = parts.Count >= 2 ? parts[parts.Count - 2] : "";
+            if (schema != "" && !schema.Equals("dbo", StringComparison.OrdinalIgnoreCase) && !schema.Equals("sys", StringComparison.OrdinalIgnoreCase)
+                && !(parts.Count == 2 && s.Count > 1 && s[1].Is("INDEX")))
+                return schema + "." + parts[parts.Count - 1];
+            return parts[parts.Count - 1];
         }
 
         private static string TableRef(string name) =>
@@ -379,8 +386,15 @@ namespace SqlServerStandIn
                     Principal("__users", name, true, scope);
                     return;
                 }
+                case "SCHEMA":
+                {
+                    int i = k + 1;
+                    string name = ReadName(s, ref i, out _);
+                    Principal("__userschemas", name, true, scope);
+                    return;
+                }
                 default:
-                    // SCHEMA, ROLE, STATISTICS, TYPE, SYNONYM, FULLTEXT ...: SQLite has no such thing; accepted as done.
+                    // ROLE, STATISTICS, TYPE, SYNONYM, FULLTEXT ...: SQLite has no such thing; accepted as done.
                     return;
             }
         }
@@ -480,6 +494,7 @@ namespace SqlServerStandIn
 
         private static string DefaultExpression(string expr)
         {
+            expr = System.Text.RegularExpressions.Regex.Replace(expr, @"(getdate|getutcdate|newid) *\( *\)", "$1()");
             return "(" + expr
                 .Replace("getdate()", "strftime('%Y-%m-%d %H:%M:%f','now','localtime')")
                 .Replace("getutcdate()", "strftime('%Y-%m-%d %H:%M:%f','now')")
@@ -745,7 +760,9 @@ namespace SqlServerStandIn
                 string sql = Convert.ToString(Scalar("SELECT " + tr.Translate(s, i + 1, close), tr, scope), CultureInfo.InvariantCulture) ?? "";
                 var inner = new Scope { W = scope.W, InProc = scope.InProc };
                 var tokens = Lexer.Lex(sql);
-                ExecRange(tokens, 0, tokens.Count, inner);
+                bool noCount = _noCount;
+                try { ExecRange(tokens, 0, tokens.Count, inner); }
+                finally { _noCount = noCount; }
                 return;
             }
             string statusVar = null;
@@ -888,8 +905,10 @@ namespace SqlServerStandIn
                 else throw new SqlError(201, $"Procedure or function '{name}' expects parameter '{p.Name}', which was not supplied.");
                 body.Vars["__type" + p.Name] = p.Type;
             }
+            bool noCount = _noCount;
             try { ExecRange(t, asAt + 1, t.Count, body); }
             catch (ReturnSignal) { }
+            finally { _noCount = noCount; } // SET options inside a procedure end with it
             scope.ReturnStatus = body.ReturnStatus;
             foreach (var kv in bound)
                 if (args[kv.Value].Output) outs[kv.Value] = body.Vars.TryGetValue(kv.Key, out var v) ? v : null;
