@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CsvHelper;
 using CsvHelper.Configuration;
 
@@ -15,6 +16,13 @@ namespace Draderel.Utils
     /// </summary>
     public static class Csv
     {
+        static Csv()
+        {
+            // the rows' classes may keep their parameterless constructor private (built only by the reader)
+            ObjectResolver.Current = new ObjectResolver(type => true,
+                (type, args) => Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null));
+        }
+
         public static void MapCsv<T, TMap>(ref List<T> list, TextReader reader) where TMap : ClassMap<T>
         {
             var result = list ?? new List<T>();
