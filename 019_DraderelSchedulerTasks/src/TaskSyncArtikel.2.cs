@@ -14,12 +14,8 @@ using Draderel.Utils;
 
 namespace Draderel.Scheduler.Tasks
 {
-   public class TaskSyncArtikel : TaskArtikel
+   public partial class TaskSyncArtikel : TaskArtikel
    {
-      private readonly SyncType _syncType;
-
-      private MarketplaceConnector marketplace;
-
       private void HandleArtikel(Artikel artikel, ActionValue action)
       {
          if (artikel == null)

@@ -22,7 +22,7 @@ using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Scheduler.Tasks
 {
-	public class TaskSyncArtikel : TaskArtikel
+	public partial class TaskSyncArtikel : TaskArtikel
 	{
 		private const string CurrentTaskName = "TaskSyncArtikel";
 

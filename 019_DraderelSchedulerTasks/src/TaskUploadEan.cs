@@ -31,6 +31,7 @@ namespace Draderel.Scheduler.Tasks
         //Members
 
         private const string CurrentTaskName = "TaskUploadEan";
+        private static readonly Type CurrentTaskType = typeof(TaskUploadEan);
 
         /// <summary>
         /// Per-marketplace upload limits. The slow limit is one tenth of the normal limit (350 /

@@ -15,7 +15,7 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
-using Draderel.Common.Utils.ExceptionUtils;
+using static Draderel.Common.Utils.ExceptionUtils;
 using Draderel.Licence;
 using Draderel.Utils;
 using Timer = System.Timers.Timer;
