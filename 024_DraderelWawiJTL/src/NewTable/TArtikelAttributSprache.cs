@@ -4,7 +4,7 @@ using System.Linq;
 using Draderel.Common.Database;
 using Draderel.Common.Logging;
 using Log = Draderel.Common.Logging.Log;
-using Draderel.Wawi.SeventyOne.Connector;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL.NewTable
 {
