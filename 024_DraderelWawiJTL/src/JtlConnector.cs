@@ -7,10 +7,8 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exchange;
-using Draderel.Common.Extensions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Models;
 using Draderel.Common.Settings;
 using Draderel.Common.Upload;
 using Draderel.Wawi.JTL.NewTable;
@@ -132,7 +130,7 @@ namespace Draderel.Wawi.JTL
 		/// Rows whose conversion throws ArgumentException or returns null are dropped without
 		/// logging, so the result can be shorter than the table or empty.
 		/// </summary>
-		public virtual List<I> GetN<D, I>(DatabaseConnector wawi) where D : NewTable.WawiTable, ITransformable<I>, new()
+		public virtual List<I> GetN<D, I>(DatabaseConnector wawi) where D : WawiTable, ITransformable<I>, new()
 		{
 			List<I> list = new List<I>();
 			foreach (D item in (IEnumerable<D>)wawi.Select<D>().Execute())
@@ -155,7 +153,7 @@ namespace Draderel.Wawi.JTL
 		/// <summary>
 		/// Same as GetN, but for rows from the older table set.
 		/// </summary>
-		public virtual List<I> Get<D, I>(DatabaseConnector wawi) where D : Table.WawiTable, ITransformable<I>, new()
+		public virtual List<I> Get<D, I>(DatabaseConnector wawi) where D : WawiTable, ITransformable<I>, new()
 		{
 			List<I> list = new List<I>();
 			foreach (D item in (IEnumerable<D>)wawi.Select<D>().Execute())
