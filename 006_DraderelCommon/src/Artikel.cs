@@ -10,14 +10,11 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
-using Draderel.Common.Extensions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Monitoring;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Utils;
-using Draderel.Utils.Extensions;
 
 namespace Draderel.Common
 {

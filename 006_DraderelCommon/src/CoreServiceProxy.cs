@@ -74,7 +74,7 @@ namespace Draderel.Common
 
         public static void Install()
         {
-            Install(Path.Combine(Utils.UnicornEnvironment.LocalPath, FileName), UnicornInstance.InstanceName);
+            Install(Path.Combine(Draderel.Utils.UnicornEnvironment.LocalPath, FileName), UnicornInstance.InstanceName);
         }
 
         public static void Install(string path, string instanceFolder)

@@ -6,6 +6,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
+using Draderel.Utils;
 using Version = System.Version;
 
 namespace Draderel.Common

@@ -173,7 +173,7 @@ namespace Draderel.Utils
         /// side is null. Calls onDelete for each current key absent from the new group. Only groups
         /// present in newMappings are visited.
         /// </summary>
-        public static void ForEachChangedValue( Dictionary<string, Dictionary<string, string>> currentMappings, Dictionary<string, Dictionary<string, string>> newMappings, System.Action<string, string, string, string> onUpdate, System.Action<string, string> onDelete )
+        public static void ForEachChangedValue( this Dictionary<string, Dictionary<string, string>> currentMappings, Dictionary<string, Dictionary<string, string>> newMappings, System.Action<string, string, string, string> onUpdate, System.Action<string, string> onDelete )
         {
             lock ( Locker )
             {

@@ -233,6 +233,11 @@ namespace Draderel.Common.Database
             return res;
         }
 
+        public AggregateAction<Int64> AggregateFunction<From>() where From : TableObject, new()
+        {
+            return AggregateFunction<From>(0L);
+        }
+
         public AggregateAction<Int64> AggregateFunction<From>(Int64 defaultValue) where From : TableObject, new()
         {
             return new AggregateAction<Int64>(Execute<Int64>, new From(), defaultValue);

@@ -106,7 +106,7 @@ namespace Draderel.Common.Database
         /// <summary>
         /// Same as where or with the or keyword, but only for the arrays values
         /// </summary>
-        public SelectAction<T> WhereOr<TT>(Enum column, TT[] values)
+        public SelectAction<T> WhereOr<TT>(Enum column, params TT[] values)
         {
             WhereOr(column, "=", values);
             return this;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.Caching;
 using System.Threading;
 using Draderel.Common.Logging;
+using Draderel.Common.Utils;
 using Draderel.Utils;
 
 namespace Draderel.Common.Database

@@ -25,6 +25,7 @@ namespace Draderel.Common.Enums
 		Success,
 		Waiting,
 		WaitingForAsyncUploadResult,
-		None
+		None,
+		Upload
 	}
 }

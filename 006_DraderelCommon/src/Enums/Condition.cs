@@ -8,6 +8,9 @@ namespace Draderel.Common.Enums
     /// </summary>
     public enum Condition
     {
+        [Description("k. A.")]
+        k_A,
+
         [Description("Neu")]
         neu,
 

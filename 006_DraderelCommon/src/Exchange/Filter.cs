@@ -22,6 +22,31 @@ namespace Draderel.Common.Exchange
             Deactivate
         }
 
+        #region Stored kinds
+
+        /// <summary>
+        /// The kinds as the filter table stores them, named after the rule kinds of FilterArtikel.
+        /// </summary>
+        public const byte MANUFACTURER = FilterArtikel.Manufacturer;
+        public const byte CUSTOMER = FilterArtikel.Customer;
+        public const byte PARENT_PRICE = FilterArtikel.Price;
+        public const byte PRICE = FilterArtikel.PriceAdaptation;
+        public const byte WAWI_SHOP = FilterArtikel.WawiShop;
+        public const byte WAWI_SHOP_PLUS = FilterArtikel.WawiShopInvert;
+        public const byte PRODUCT_STOCK = FilterArtikel.Stock;
+        public const byte PARENT_DELTA = FilterArtikel.PreisDifferenz;
+        public const byte QUESTION_COUNT = FilterArtikel.Pictures;
+        public const byte GRADUATED_PRICES_COUNT = FilterArtikel.VariantenVakos;
+        public const byte PROPERTY = FilterArtikel.DynamischerText;
+        public const byte DELIVERY_TYPE = FilterArtikel.Lieferstatus;
+        public const byte STOCK_CLEARANCE = FilterArtikel.Lager;
+        public const byte SHIPPING_CLASS = FilterArtikel.Versandklasse;
+        public const byte PRODUCT_WEIGHT = FilterArtikel.Artikelgewicht;
+        public const byte UNIT_WEIGHT = FilterArtikel.Versandgewicht;
+        public const byte ARTICLE_CONDITION = FilterArtikel.Zustand;
+
+        #endregion
+
         /// <summary>
         /// -1 means the filter has no stored id yet.
         /// </summary>

@@ -40,6 +40,34 @@ namespace Draderel.Common.Exchange
             EanNichtVorhanden = 19;
 
         /// <summary>
+        /// The keys of Options, as the Type setter adds them.
+        /// </summary>
+        public const string MANUFACTURER = "Manufacturer";
+        public const string OVER_UNDER = "OverUnder";
+        public const string PRICE = "Price";
+        public const string CUSTOMER = "Customer";
+        public const string EXTRA_CHARGE = "ExtraCharge";
+        public const string EXTRA_PERCENTAGE = "ExtraPercentage";
+        public const string EXTRA_CHARGE_ENABLED = "ExtraChargeEnabled";
+        public const string EXTRA_PERCENTAGE_ENABLED = "ExtraPercentageEnabled";
+        public const string SEQUENCE = "Sequence";
+        public const string ROUND = "Round";
+        public const string SMOOTH = "Smooth";
+        public const string SMOOTH_ENABLED = "SmoothEnabled";
+        public const string WAWI_SHOP = "WawiShop";
+        public const string STOCK = "Stock";
+        public const string DELTA = "Delta";
+        public const string COUNT = "Count";
+        public const string PROPERTY = "Property";
+        public const string TEXT = "Text";
+        public const string DELIVERY = "Delivery";
+        public const string LAGER = "Lager";
+        public const string SHIPPING_CLASS = "ShippingClass";
+        public const string ARTIKELGEWICHT = "Artikelgewicht";
+        public const string VERSANDGEWICHT = "Versandgewicht";
+        public const string CONDITION = "Condition";
+
+        /// <summary>
         /// Setting Type always clears Options first, so any option values set earlier are lost; set
         /// Type before filling Options.
         /// </summary>

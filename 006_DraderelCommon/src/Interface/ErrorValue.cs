@@ -11,6 +11,7 @@ namespace Draderel.Common.Interface
         UploadError,
         MarketplaceError,
         MarketplaceAssert,
-        AssertError
+        AssertError,
+        DataBaseError
     }
 }

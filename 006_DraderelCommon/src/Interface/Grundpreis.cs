@@ -667,7 +667,7 @@ namespace Draderel.Common.Interface
 		}
 
 		/// <summary>
-		/// Returns null for Unit.Empty. Any exception is logged and also returns null, so callers
+		/// Returns null for Unit.Unknown. Any exception is logged and also returns null, so callers
 		/// must handle null.
 		/// </summary>
 		public static string GetEinheitAbkürzung(Unit unit)
@@ -676,7 +676,7 @@ namespace Draderel.Common.Interface
 			{
 				switch (unit)
 				{
-					case Unit.Empty:
+					case Unit.Unknown:
 						return null;
 					default:
 						return new Grundpreis { Unit = unit }.GetEinheitAbkürzung();

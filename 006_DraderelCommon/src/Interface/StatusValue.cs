@@ -13,5 +13,7 @@ namespace Draderel.Common.Interface
         Marketplaced,       // Wurde von den Portalen angenommen und validiert
         InProgress,         // Wird gerade bearbeitet (Downloaded by MarketplaceHandler)
         Uploaded,           // Wurde an den anderen Endpunkt übertragen.
+        None,               // Noch nicht bearbeitet
+        Unknown,            // Unbekannt
     }
 }

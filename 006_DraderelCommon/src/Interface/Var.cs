@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Draderel.Common.Values;
 
 namespace Draderel.Common.Interface
 {

@@ -168,7 +168,7 @@ namespace Draderel.Common.Interface
         /// <summary>
         /// Picks a culture whose region uses this currency, for example for formatting amounts.
         /// </summary>
-        public static CultureInfo ToCultureInfo(Waehrung w)
+        public static CultureInfo ToCultureInfo(this Waehrung w)
         {
             // EURO is pinned to de-DE. Otherwise the scan below would return whichever euro-zone
             // culture the framework lists first.

@@ -90,5 +90,7 @@ namespace Draderel.Common.Interface
         LastschriftRatenzahlung,
         Ratepay,
         HoodPay,
+        NachnahmePackstation,
+        NachnahmePaketdienst,
     }
 }

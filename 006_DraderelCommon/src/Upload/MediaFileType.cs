@@ -16,6 +16,8 @@ namespace Draderel.Common.Upload
         XML,
         HTML,
         unknown,
+        URLPLAIN,
+        URLHTML,
 
     }
 }

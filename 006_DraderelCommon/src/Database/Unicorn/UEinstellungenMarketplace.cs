@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.WCF.Utils;
 using Draderel.Utils;
 
 namespace Draderel.Common.Database.Unicorn

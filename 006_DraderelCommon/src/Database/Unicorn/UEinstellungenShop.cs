@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Draderel.Common.Logging;
-using Draderel.Common.WCF.Utils;
 using Draderel.Utils;
 
 namespace Draderel.Common.Database.Unicorn

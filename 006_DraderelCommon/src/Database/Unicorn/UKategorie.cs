@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Draderel.Common.Database.Helper;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
@@ -296,7 +295,7 @@ namespace Draderel.Common.Database.Unicorn {
       var errorType = errors.Exists(x => x.ErrorType == ErrorValue.MarketplaceAssert)
           ? ErrorValue.MarketplaceAssert
           : ErrorValue.DataBaseError;
-      Error(unicorn, shop, kategorie, errorType, errors.AsString(), errors.Map(error => error.Code), setAdd);
+      Error(unicorn, shop, kategorie, errorType, errors.AsString(), errors.Map(error => (long)error.Code), setAdd);
     }
 
     /// <summary>

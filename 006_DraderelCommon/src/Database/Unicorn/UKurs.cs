@@ -1,5 +1,4 @@
 using System;
-using Draderel.Common.Database.Helper;
 using Draderel.Common.Interface;
 
 namespace Draderel.Common.Database.Unicorn {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Draderel.Common.Database.Helper;
 using Draderel.Common.Database.Licence;
 using Draderel.Common.Logging;
 

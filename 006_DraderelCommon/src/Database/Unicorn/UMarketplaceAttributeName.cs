@@ -74,7 +74,7 @@ namespace Draderel.Common.Database.Unicorn
                         continue;
                     }
 
-                    var language = Sprache.Find(attributeName.Sprache);
+                    var language = Interface.Sprache.Find(attributeName.Sprache);
                     if (language == null)
                     {
                         continue;

@@ -105,7 +105,7 @@ namespace Draderel.Common.Database.Unicorn
                         continue;
                     }
 
-                    var language = Sprache.Find(attributeValue.Sprache);
+                    var language = Interface.Sprache.Find(attributeValue.Sprache);
                     if (language == null)
                     {
                         continue;

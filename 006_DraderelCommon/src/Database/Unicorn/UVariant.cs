@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using MySql.Data.MySqlClient;
-using Draderel.Common.Database.Unified;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
@@ -773,7 +772,7 @@ namespace Draderel.Common.Database.Unicorn
             var isAssert = errors.Exists(error => error.ErrorType == ErrorValue.MarketplaceAssert)
                 ? ErrorValue.MarketplaceAssert
                 : ErrorValue.MarketplaceError;
-            Error(unicorn, shop, vako, isAssert, errors.AsString(), errors.Map(error => error.Code), setAdd);
+            Error(unicorn, shop, vako, isAssert, errors.AsString(), errors.Map(error => (long)error.Code), setAdd);
         }
 
         /// <summary>
@@ -877,7 +876,7 @@ namespace Draderel.Common.Database.Unicorn
             var isAssert = errors.Exists(error => error.ErrorType == ErrorValue.MarketplaceAssert)
                 ? ErrorValue.MarketplaceAssert
                 : ErrorValue.MarketplaceError;
-            Error(unicorn, shop, vako, subObject, isAssert, errors.AsString(), errors.Map(error => error.Code), setAdd);
+            Error(unicorn, shop, vako, subObject, isAssert, errors.AsString(), errors.Map(error => (long)error.Code), setAdd);
         }
 
         /// <summary>
