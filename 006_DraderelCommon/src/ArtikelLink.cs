@@ -1,6 +1,7 @@
 using System;
+using Draderel.Common.Interface;
 
-namespace Draderel.Common.Interface
+namespace Draderel.Common
 {
     /// <summary>
     /// A named URL belonging to an article, with its mapping ids inherited from MappingObject.

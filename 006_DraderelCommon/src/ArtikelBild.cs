@@ -1,8 +1,9 @@
 using System;
 using Draderel.Common.Enums;
+using Draderel.Common.Interface;
 using Newtonsoft.Json;
 
-namespace Draderel.Common.Interface
+namespace Draderel.Common
 {
     [Serializable]
     public class ArtikelBild : MappingObject
