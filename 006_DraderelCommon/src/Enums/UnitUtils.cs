@@ -69,7 +69,7 @@ namespace Draderel.Common.Enums
                     throw new NotSupportedException($"Die Einheiten {from} und {to} haben nicht die gleichen Basiseinheiten.");
                 }
 
-                // Example: 2.5 Liter to ZentiLiter is 2.5 * 1000 / 10 = 25. Faktor is a float, so
+                // Example: 2.5 Liter to ZentiLiter is 2.5 * 1000 / 10 = 250. Faktor is a float, so
                 // large factors such as 1000000000f for KubikMeter carry float precision into the
                 // double result.
                 erg = value * baseFrom.Faktor / baseTo.Faktor;

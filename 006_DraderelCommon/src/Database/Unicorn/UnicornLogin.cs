@@ -14,7 +14,13 @@ namespace Draderel.Common.Database.Unicorn
 
         public const string DatabaseName = "DRADEREL";
 
-        private readonly RegistryAccess _reg;
+        /// <summary>
+        /// Opened on first use, so a login can be created (e.g. in a static field) before the
+        /// instance's registry entries exist.
+        /// </summary>
+        private readonly System.Lazy<RegistryAccess> _registry;
+
+        private RegistryAccess _reg => _registry.Value;
 
         private int? _ConnectionTimeout;
         private int? _CommandTimeout;
@@ -29,7 +35,7 @@ namespace Draderel.Common.Database.Unicorn
 
         public UnicornLogin(string instancefolder, bool writeAccess = false)
         {
-            _reg = RegistryAccess.Get(instancefolder, writeAccess);
+            _registry = new System.Lazy<RegistryAccess>(() => RegistryAccess.Get(instancefolder, writeAccess));
         }
 
         /// <summary>

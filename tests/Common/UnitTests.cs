@@ -1,0 +1,27 @@
+using Draderel.Common.Enums;
+using Draderel.Common.Interface;
+using Xunit;
+
+namespace Backend.Tests.Common
+{
+    public class UnitTests
+    {
+        [Fact]
+        public void Units_convert_through_their_base_unit()
+        {
+            Assert.Equal(250.0, UnitUtils.Convert(Unit.Liter, Unit.ZentiLiter, 2.5), 6);
+            Assert.Equal(1.5, UnitUtils.Convert(Unit.Gramm, Unit.KiloGramm, 1500), 6);
+            Assert.Equal(7.0, UnitUtils.Convert(Unit.Meter, Unit.Meter, 7));
+        }
+
+        [Fact]
+        public void Base_price_reads_the_amount_inside_the_unit_text()
+        {
+            var grundpreis = Grundpreis.Create("100 ml", 2, 1000);
+
+            Assert.Equal(Unit.Milliliter, grundpreis.Unit);
+            Assert.Equal(200.0, grundpreis.Volume, 6);
+            Assert.Null(Grundpreis.Create("  ", 2, 1000));
+        }
+    }
+}
