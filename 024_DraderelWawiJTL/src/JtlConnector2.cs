@@ -21,11 +21,11 @@ using Draderel.Utils;
 using Draderel.Wawi.CYLATRO.Table;
 
 using Table;
-using Table.NewEnum;
 
-using NewTable = NewTable;
+using TArtikelkonfiggruppe = Draderel.Wawi.JTL.NewTable.TArtikelkonfiggruppe;
+using TEigenschaft = Draderel.Wawi.JTL.NewTable.TEigenschaft;
+using TEigenschaftwert = Draderel.Wawi.JTL.NewTable.TEigenschaftwert;
 
-using static Table.TAlias;
 
 public class JtlConnector2 : JtlConnector
 {
@@ -1267,7 +1267,7 @@ public class JtlConnector2 : JtlConnector
         // not stop the rest.
         if (rollupDic.TryGetValue("TBestellungEckDaten", out var id))
         {
-            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<NewTable.TBestellungEckDaten>(wawi, id));
+            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TBestellungEckDaten>(wawi, id));
         }
 
         if (rollupDic.TryGetValue("TInetzahlungsinfo", out id))
@@ -1284,12 +1284,12 @@ public class JtlConnector2 : JtlConnector
         {
             // The shipping and coupon entries both point at order-line rows. Only the last coupon
             // id is kept, because Add on a duplicate key throws and is swallowed.
-            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<NewTable.TBestellpos>(wawi, id));
+            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TBestellpos>(wawi, id));
         }
 
         if (rollupDic.TryGetValue("TBestellposCoupon", out id))
         {
-            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<NewTable.TBestellpos>(wawi, id));
+            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TBestellpos>(wawi, id));
         }
 
         if (rollupDic.TryGetValue("TBestellungAttribute", out id))
@@ -1319,7 +1319,7 @@ public class JtlConnector2 : JtlConnector
 
         if (rollupDic.TryGetValue("TBestellung", out id))
         {
-            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<NewTable.TBestellung>(wawi, id));
+            ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TBestellung>(wawi, id));
         }
 
         if (rollupDic.TryGetValue("TLieferadresse", out id))
@@ -2368,7 +2368,7 @@ public class JtlConnector2 : JtlConnector
 
             // ProcessArtikel does not report failures. Checking for stored lines catches an order
             // that ended up with no lines and rolls it back.
-            if (!NewTable.TBestellpos.ExistsAnyByBestellungId(wawi, bestellung.WawiId))
+            if (!TBestellpos.ExistsAnyByBestellungId(wawi, bestellung.WawiId))
             {
                 Log.Warning("Order got no active positions, rollup order, try again on next order sync");
                 RollUp(wawi, rollupDic);

@@ -19,7 +19,8 @@ namespace Draderel.Wawi.JTL.NewTable
             Waehlbar,
             Sort,
             Typ,
-            Aktiv
+            Aktiv,
+            Name
         }
 
         public TEigenschaft() : base(typeof(Columns))
@@ -56,6 +57,16 @@ namespace Draderel.Wawi.JTL.NewTable
 
         public bool IstPflichtFreitext => "PFLICHT-FREIFELD".Equals(Typ, StringComparison.OrdinalIgnoreCase);
 
+        /// <summary>
+        /// The name in the row itself, as older inventories keep it; newer ones keep it in the
+        /// language table, and then it is null.
+        /// </summary>
+        public string Name
+        {
+            get => (string)this[(int)Columns.Name];
+            set => this[(int)Columns.Name] = value;
+        }
+
         protected override void RegisterColumns()
         {
             RegisterColumn((int)Columns.ID, "kEigenschaft");
@@ -64,6 +75,7 @@ namespace Draderel.Wawi.JTL.NewTable
             RegisterColumn((int)Columns.Sort, "nSort");
             RegisterColumn((int)Columns.Typ, "cTyp");
             RegisterColumn((int)Columns.Aktiv, "cAktiv");
+            RegisterColumn((int)Columns.Name, "cName");
         }
 
         /// <summary>

@@ -23,7 +23,8 @@ namespace Draderel.Wawi.JTL.NewTable
             Sort,
             Lagerbestand,
             Barcode,
-            Aktiv
+            Aktiv,
+            Name
         }
 
         public TEigenschaftwert() : base(typeof(Columns))
@@ -74,6 +75,16 @@ namespace Draderel.Wawi.JTL.NewTable
             set => EncodeStringBool((int)Columns.Aktiv, value);
         }
 
+        /// <summary>
+        /// The name in the row itself, as older inventories keep it; newer ones keep it in the
+        /// language table, and then it is null.
+        /// </summary>
+        public string Name
+        {
+            get => (string)this[(int)Columns.Name];
+            set => this[(int)Columns.Name] = value;
+        }
+
         protected override void RegisterColumns()
         {
             RegisterColumn((int)Columns.ID, "kEigenschaftWert");
@@ -84,6 +95,7 @@ namespace Draderel.Wawi.JTL.NewTable
             RegisterColumn((int)Columns.Lagerbestand, "fLagerbestand");
             RegisterColumn((int)Columns.Barcode, "cBarcode");
             RegisterColumn((int)Columns.Aktiv, "cAktiv");
+            RegisterColumn((int)Columns.Name, "cName");
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
+using Draderel.Common.Settings;
 using Draderel.Utils;
 using TQueue = Draderel.Wawi.JTL.NewTable.TQueue;
 using WawiProcedures = Draderel.Wawi.JTL.Procedures.Wawi;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
+using Draderel.Common.Database.Unicorn;
 using TZahlungsart = Draderel.Wawi.CYLATRO.Table.TZahlungsart;
 
 namespace Draderel.Wawi.JTL.Table
@@ -635,6 +636,32 @@ namespace Draderel.Wawi.JTL.Table
                 select.WithoutCache();
 
             return select.ExecuteFirst();
+        }
+        /// <summary>
+        /// The order this add-on imported (platform 140) under the marketplace's order number.
+        /// </summary>
+        public static TBestellung GetByShopId(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, Bestellung bestellung)
+        {
+            if (string.IsNullOrEmpty(bestellung?.ShopId))
+                return null;
+
+            return wawi.Select<TBestellung>()
+                .Where(Columns.InetBestellNr, bestellung.ShopId)
+                .Where(Columns.Platform, JtlConnector.PlatformDraderel)
+                .OrderByDesc(Columns.ID)
+                .ExecuteFirst();
+        }
+
+        /// <summary>
+        /// The cancelled orders of this add-on (platform 140) created in the last days.
+        /// </summary>
+        public static List<TBestellung> GetStornoSinceDay(DatabaseConnector wawi, int days)
+        {
+            return wawi.Select<TBestellung>()
+                .Where(Columns.Storno, 1)
+                .Where(Columns.Platform, JtlConnector.PlatformDraderel)
+                .Where(Columns.Erstellt, ">=", DateTime.Now.Date.AddDays(-days))
+                .Execute();
         }
     }
 }

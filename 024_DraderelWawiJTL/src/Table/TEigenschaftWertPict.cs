@@ -94,6 +94,13 @@ namespace Draderel.Wawi.JTL.Table {
         }
 
         /// <summary>
+        /// The property value the picture belongs to; null when there is no such picture.
+        /// </summary>
+        public static long? GetEigenschaftWertById(DatabaseConnector wawi, long id) {
+            return wawi.Select<TEigenschaftWertPict>().ExplicitColumns(Columns.EigenschaftWert).Where(Columns.ID, id).ExecuteFirst()?.EigenschaftWert;
+        }
+
+        /// <summary>
         /// The enum order must match the ordinal indices used by RegisterColumns and the property
         /// accessors.
         /// </summary>
