@@ -13,6 +13,7 @@ namespace Draderel.Wawi.JTL
     using Draderel.Wawi.JTL.NewTable;
     using Draderel.Wawi.JTL.Table;
     using Draderel.Wawi.JTL.Workflow;
+    using TSpracheUsed = Draderel.Wawi.JTL.NewTable.TSpracheUsed;
 
     /// <summary>
     /// Default JTL-Connector
@@ -36,7 +37,7 @@ namespace Draderel.Wawi.JTL
 
             Marketplaces marketplace = this.Shop.Marketplace;
             string type = marketplace.ToString();
-            (string wawiZahlungsartName, string wawiVersandartName) wawiZahlungsartenVersandarten = this.GetZahlungsartenStrings(type, s, bestellung.Zahlungsart);
+            (string wawiZahlungsartName, string wawiVersandartName) wawiZahlungsartenVersandarten = GetZahlungsartenStrings(type, s, bestellung.Zahlungsart);
             var zahlungsartName = wawiZahlungsartenVersandarten.wawiZahlungsartName;
             var versandartName = wawiZahlungsartenVersandarten.wawiVersandartName;
             // The order-level payment method is resolved once and then passed unchanged to both
@@ -49,7 +50,7 @@ namespace Draderel.Wawi.JTL
                 {
                     // Each payment is mapped on its own because a single order can hold payments
                     // of different methods.
-                    string name = this.GetZahlungsartenStrings(type, s, zahlung.Zahlungsart).wawiZahlungsartName;
+                    string name = GetZahlungsartenStrings(type, s, zahlung.Zahlungsart).wawiZahlungsartName;
                     if (zahlung.WawiZahlungsartName != name)
                     {
                         zahlung.WawiZahlungsartName = name;

@@ -16,6 +16,9 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.Workflow;
 using DatabaseConnector = Draderel.Common.Database.DatabaseConnector;
 using Draderel.Wawi.CYLATRO.NewTable;
+using TAdresse = Draderel.Wawi.JTL.NewTable.TAdresse;
+using TKunde = Draderel.Wawi.JTL.NewTable.TKunde;
+using TSpracheUsed = Draderel.Wawi.JTL.NewTable.TSpracheUsed;
 
 namespace Draderel.Wawi.JTL;
 
@@ -131,7 +134,7 @@ public partial class JtlConnector
             {
                 if (tAuftrag.VorgangStatus > 0)
                 {
-                    tAuftrag.VorgangStatus = 0L;
+                    tAuftrag.VorgangStatus = 0;
                 }
 
                 TVorgangstatus.GetName(wawi, tAuftrag.VorgangStatus);
@@ -140,7 +143,7 @@ public partial class JtlConnector
                 // method.
                 if (bestellung.BestellStatus == Status.Offen || bestellung.BestellStatus == Status.InBearbeitung)
                 {
-                    tAuftrag.VorgangStatus = 0L;
+                    tAuftrag.VorgangStatus = 0;
                     tAuftrag.Pending = 0;
                     if (!settings.ZahlungsartNichtAendern)
                     {
@@ -184,7 +187,7 @@ public partial class JtlConnector
                 if (uBestellung.Locked && bestellung.BestellStatus != Status.InPruefung && tAuftrag.RueckhalteGrund > 0)
                 {
                     tAuftrag.Pending = 0;
-                    tAuftrag.RueckhalteGrund = 0L;
+                    tAuftrag.RueckhalteGrund = 0;
                     Procedures.Wawi.AuftragAendern(wawi, tAuftrag);
                     UBestellung.SetLocked(unicorn, this.Shop, bestellung, false);
                     Log.ReleaseVerbose("Bestellung entsperrt, {0}", bestellung.ShopId);

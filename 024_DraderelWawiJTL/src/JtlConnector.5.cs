@@ -9,6 +9,11 @@ using Draderel.Wawi.JTL.Table;
 using System;
 using System.Collections.Generic;
 using Draderel.Wawi.CYLATRO.NewTable;
+using TAdresse = Draderel.Wawi.JTL.NewTable.TAdresse;
+using TInetzahlungsinfo = Draderel.Wawi.JTL.NewTable.TInetzahlungsinfo;
+using TKontodaten = Draderel.Wawi.JTL.NewTable.TKontodaten;
+using TKunde = Draderel.Wawi.JTL.NewTable.TKunde;
+using TLaufendeNummern = Draderel.Wawi.JTL.NewTable.TLaufendeNummern;
 
 namespace Draderel.Wawi.JTL
 {

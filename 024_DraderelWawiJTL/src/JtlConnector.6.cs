@@ -25,6 +25,18 @@ namespace Draderel.Wawi.JTL
 {
     using Draderel.Wawi.JTL.Procedures;
     using Draderel.Wawi.CYLATRO.NewTable;
+    using TAdresse = Draderel.Wawi.JTL.NewTable.TAdresse;
+    using TFirma = Draderel.Wawi.JTL.NewTable.TFirma;
+    using TInetzahlungsinfo = Draderel.Wawi.JTL.NewTable.TInetzahlungsinfo;
+    using TKontodaten = Draderel.Wawi.JTL.NewTable.TKontodaten;
+    using TKunde = Draderel.Wawi.JTL.NewTable.TKunde;
+    using TKundenGruppe = Draderel.Wawi.JTL.NewTable.TKundenGruppe;
+    using TLaufendeNummern = Draderel.Wawi.JTL.NewTable.TLaufendeNummern;
+    using TShop = Draderel.Wawi.JTL.NewTable.TShop;
+    using TSpracheUsed = Draderel.Wawi.JTL.NewTable.TSpracheUsed;
+    using TSteuerklasse = Draderel.Wawi.JTL.NewTable.TSteuerklasse;
+    using TSteuersatz = Draderel.Wawi.JTL.NewTable.TSteuersatz;
+    using TVersandart = Draderel.Wawi.JTL.NewTable.TVersandart;
 
     public partial class JtlConnector
     {
@@ -1355,7 +1367,7 @@ namespace Draderel.Wawi.JTL
                             }
                         }
 
-                        Wawi.AuftragAendern(wawi, auftrag, load: true);
+                        Wawi.AuftragAendern(wawi, auftrag);
                     }
                 }
                 catch (Exception e)
@@ -1438,7 +1450,7 @@ namespace Draderel.Wawi.JTL
 
                 try
                 {
-                    Wawi.AuftragPositionAnlegen(wawi, couponAuftragPosition, load: false);
+                    Wawi.AuftragPositionAnlegen(wawi, couponAuftragPosition);
 
                     // Every coupon uses the same key, so RollUp only has the id of the last
                     // coupon.
@@ -1510,7 +1522,7 @@ namespace Draderel.Wawi.JTL
 
                 try
                 {
-                    Wawi.AuftragPositionAnlegen(wawi, versandAuftragPosition, load: false);
+                    Wawi.AuftragPositionAnlegen(wawi, versandAuftragPosition);
 
                     ExceptionUtils.DoCatched(() => { rollupDic["TAuftragPositionVersand"] = versandAuftragPosition.Id; });
 
@@ -1552,7 +1564,7 @@ namespace Draderel.Wawi.JTL
                     {
                         tAuftrag.IstExterneRechnung = true;
                         tAuftrag.IstReadOnly = true;
-                        Wawi.AuftragAendern(wawi, tAuftrag, load: true);
+                        Wawi.AuftragAendern(wawi, tAuftrag);
                     }
                     catch (Exception e)
                     {
@@ -1564,7 +1576,7 @@ namespace Draderel.Wawi.JTL
                     try
                     {
                         tAuftrag.IstReadOnly = true;
-                        Wawi.AuftragAendern(wawi, tAuftrag, load: true);
+                        Wawi.AuftragAendern(wawi, tAuftrag);
                     }
                     catch (Exception e)
                     {
@@ -1809,7 +1821,7 @@ namespace Draderel.Wawi.JTL
 
                             tAuftragCheck.KomplettAusgeliefert = false;
 
-                            Wawi.AuftragAendern(wawi, tAuftragCheck, load: true);
+                            Wawi.AuftragAendern(wawi, tAuftragCheck);
                         }
                         catch (Exception e)
                         {
@@ -1826,7 +1838,7 @@ namespace Draderel.Wawi.JTL
 
                             tAuftragCheck.Shop = orderedShopNumber;
 
-                            Wawi.AuftragAendern(wawi, tAuftragCheck, load: true);
+                            Wawi.AuftragAendern(wawi, tAuftragCheck);
                         }
                         catch (Exception e)
                         {
@@ -1993,14 +2005,14 @@ namespace Draderel.Wawi.JTL
                 // Auftrag sperren
                 try
                 {
-                    var auftrag = TAuftrag.GetById(wawi, tAuftragId, forceReadOnly: false);
+                    var auftrag = TAuftrag.GetById(wawi, tAuftragId);
                     if (auftrag != null && auftrag.RueckhalteGrund <= 0)
                     {
                         var rueckhalteGrund = TRueckhalteGrund.GetOrCreate(wawi, "In Prüfung durch Marktplatz");
                         if (rueckhalteGrund != null && rueckhalteGrund.Id > 0)
                         {
                             auftrag.RueckhalteGrund = (int)rueckhalteGrund.Id;
-                            Wawi.AuftragAendern(wawi, auftrag, load: true);
+                            Wawi.AuftragAendern(wawi, auftrag);
                             UBestellung.SetLocked(unicorn, Shop, bestellung, true);
                             Log.ReleaseVerbose("Auftrag gesperrt, {0}", bestellung.ShopId);
                             TLog.OrderChanged(wawi, Shop, bestellung, $"[{tAuftragId}] Bestellung gesperrt, wird vom Marktplatz aktuell geprüft");
@@ -2015,7 +2027,7 @@ namespace Draderel.Wawi.JTL
 
 
             // order status reset
-            var wawiOrder = TAuftrag.GetById(wawi, tAuftragId, forceReadOnly: true);
+            var wawiOrder = TAuftrag.GetById(wawi, tAuftragId);
             // A status set while lines were being added is reset to 0, after the key figures have
             // been recalculated.
             if (wawiOrder != null && wawiOrder.AuftragStatus > 0)

@@ -12,6 +12,8 @@ using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Utils;
 using Draderel.Wawi.CYLATRO.NewTable;
+using TSteuersatz = Draderel.Wawi.JTL.NewTable.TSteuersatz;
+using TVersand = Draderel.Wawi.JTL.NewTable.TVersand;
 
 namespace Draderel.Wawi.JTL; 
 

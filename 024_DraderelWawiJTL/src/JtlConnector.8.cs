@@ -18,6 +18,11 @@ using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.Views;
 using Draderel.Wawi.CYLATRO.NewTable;
+using TFirma = Draderel.Wawi.JTL.NewTable.TFirma;
+using TLieferschein = Draderel.Wawi.JTL.NewTable.TLieferschein;
+using TLieferscheinPos = Draderel.Wawi.JTL.NewTable.TLieferscheinPos;
+using TVersand = Draderel.Wawi.JTL.NewTable.TVersand;
+using TWarenLager = Draderel.Wawi.JTL.NewTable.TWarenLager;
 
 namespace Draderel.Wawi.JTL
 {

@@ -13,6 +13,7 @@ using Draderel.Common.Settings;
 using Draderel.Common.Upload;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
+using TSpracheUsed = Draderel.Wawi.JTL.NewTable.TSpracheUsed;
 
 namespace Draderel.Wawi.JTL
 {

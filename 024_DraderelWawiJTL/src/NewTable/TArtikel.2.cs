@@ -20,7 +20,7 @@ namespace Draderel.Wawi.JTL.NewTable
         /// Builds the export article from this record. Later steps depend on values set earlier, so
         /// reordering changes the result.
         /// </summary>
-        public Artikel CreateMinimumArtikel(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, List<Sprache> supportedLanguages, HashSet<Features> supportedFeatures, int maxPictures, Land steuerRelevantesLand, bool calledFromGui)
+        public Artikel CreateMinimumArtikel(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, List<Sprache> supportedLanguages, HashSet<Features> supportedFeatures, int maxPictures, Land steuerRelevantesLand, bool calledFromGui = false)
         {
 
             ApplicationSettings globalSettings = SettingsConnector.LoadSettings(unicorn);

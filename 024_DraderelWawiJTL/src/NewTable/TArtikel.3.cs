@@ -94,7 +94,7 @@ namespace Draderel.Wawi.JTL.NewTable
             List<Sprache> supportedLanguages
             , Dictionary<long, Artikel> knownArtikel, Artikel artikel, HashSet<Features> supportedFeatures,
             int maxPictures, Land steuerRelevantesLand,
-            bool isVako, bool isParent)
+            bool isVako, bool isParent = false)
         {
             var conf = ShopSettings.Load(unicorn, shop);
 

@@ -445,7 +445,7 @@ namespace Draderel.Wawi.JTL.NewTable
 				if (artikel.Name.HasContent())
 				{
 					// Earlier results are passed in, and the name must match exactly.
-					List<Artikel> nameArtikel = GetArtikelByName(wawi, unicorn, uShop, artikel.Name, standardArtikels, stockPolicy: false, addParent: addParent, strictmatch: true);
+					List<Artikel> nameArtikel = GetArtikelByName(wawi, unicorn, uShop, artikel.Name, standardArtikels, addParent: addParent, explicitName: true);
 					standardArtikels = standardArtikels.Union(nameArtikel.Distinct()).ToList();
 					if (standardArtikels.Count == 1 && returnOnSingleResult)
 					{

@@ -167,7 +167,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
 			if (settings.SwitchKurzBeschreibungToBeschreibung)
 			{
-				this.SwitchKurzBeschreibungToBeschreibung(artikel);
+				SwitchKurzBeschreibungToBeschreibung(artikel);
 			}
 
 			try

@@ -116,7 +116,7 @@ namespace Draderel.Wawi.JTL.NewTable
             TArtikelBeschreibung.UpdateBeschreibung(wawi, artikel, supportedLanguages, Convert.ToInt32(shopSettings.ArticleDetailsFromShop), isVako);
             if (shopSettings.SwitchKurzBeschreibungToBeschreibung)
             {
-                this.SwitchKurzBeschreibungToBeschreibung(artikel);
+                SwitchKurzBeschreibungToBeschreibung(artikel);
             }
 
             artikel.LastCheck = TimeStamp;
@@ -632,7 +632,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 if (child != null)
                 {
                     vako.Eigenschaften.Clear();
-                    this.UpdateVako(wawi, unicorn, shop, supportedLanguages, knownArtikel, artikel, vako, child, supportedFeatures, maxPictures, steuerRelevantesLand);
+                    UpdateVako(wawi, unicorn, shop, supportedLanguages, knownArtikel, artikel, vako, child, supportedFeatures, maxPictures, steuerRelevantesLand);
                 }
                 else
                 {

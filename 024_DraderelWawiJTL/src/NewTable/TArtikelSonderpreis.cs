@@ -101,7 +101,7 @@ namespace Draderel.Wawi.JTL.NewTable
         /// The article's special price that holds today for this stock and has an amount for the
         /// shop and customer group; null when there is none.
         /// </summary>
-        public static TArtikelSonderpreis GetValidByArtikelIdLagerbestand(DatabaseConnector wawi, long artikelId, decimal lagerbestand, int shopId, long kundenGruppeId)
+        public static TArtikelSonderpreis GetValidByArtikelIdLagerbestand(DatabaseConnector wawi, long artikelId, decimal lagerbestand, long shopId, long kundenGruppeId)
         {
             var heute = DateTime.Now;
             return wawi.Select<TArtikelSonderpreis>()

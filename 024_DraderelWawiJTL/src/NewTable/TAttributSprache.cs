@@ -305,7 +305,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
             try
             {
-                wawi.Insert<TAttributSprache>(tAttributSprache);
+                wawi.Insert(tAttributSprache);
             }
             catch (Exception ex)
             {
@@ -430,7 +430,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
                     try
                     {
-                        wawi.Insert<TAttributSprache>(tAttributSprache);
+                        wawi.Insert(tAttributSprache);
                     }
                     catch (Exception ex)
                     {

@@ -13,6 +13,8 @@ using Draderel.Wawi.JTL.Table;
 using TAdresse = Draderel.Wawi.JTL.NewTable.TAdresse;
 using TKunde = Draderel.Wawi.JTL.NewTable.TKunde;
 using Draderel.Wawi.CYLATRO.NewTable;
+using TAttribut = Draderel.Wawi.JTL.NewTable.TAttribut;
+using TSpracheUsed = Draderel.Wawi.JTL.NewTable.TSpracheUsed;
 
 namespace Draderel.Wawi.JTL.Procedures
 {

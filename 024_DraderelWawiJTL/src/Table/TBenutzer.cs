@@ -53,6 +53,13 @@ namespace Draderel.Wawi.JTL.Table {
         /// Sets the password to the hex SHA1 hash of salt, 'JTL' and the configured password. The
         /// statement switches to the eazybusiness database first, and a failure is only logged.
         /// </summary>
+        /// <summary>
+        /// The user with this login; null when there is none.
+        /// </summary>
+        public static TBenutzer GetByLogin(DatabaseConnector wawi, string login) {
+            return wawi.Select<TBenutzer>().Where(Columns.Login, login).ExecuteFirst();
+        }
+
         public static void RestoreUnicornBenutzerpass(DatabaseConnector wawi) {
             try {
                 wawi.Execute(

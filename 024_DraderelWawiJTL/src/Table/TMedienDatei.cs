@@ -104,8 +104,8 @@ namespace Draderel.Wawi.JTL.Table
 
             // Loads the web server address of every shop found, to build absolute links for
             // path-based files.
-            List<f<long, string>> exportShops = TShop.GetByIds(wawi, medienDateienShop.Select(x => x.Shop))
-                .Select(x => new f<long, string>(x.Id, x.ServerWeb))
+            var exportShops = TShop.GetByIds(wawi, medienDateienShop.Select(x => x.Shop))
+                .Select(x => new { ShopId = x.Id, x.ServerWeb })
                 .ToList();
 
             List<TMedienDateiSprache> medienDateienSprache = wawi.Select<TMedienDateiSprache>()
