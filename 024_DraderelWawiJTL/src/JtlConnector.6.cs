@@ -63,7 +63,7 @@ namespace Draderel.Wawi.JTL
 
             // Decided before anything is written, so later changes to bestellung do not affect
             // whether a full payment is booked.
-            var needToMarkOrderAsPayed = settings.ZahlungUebernehmen && (bestellung.BestellStatus == Enums.Status.Paid || bestellung.Bezahlt || bestellung.Paid);
+            var needToMarkOrderAsPayed = settings.ZahlungUebernehmen && (bestellung.BestellStatus == Common.Enums.Status.Paid || bestellung.Bezahlt || bestellung.Paid);
             var gesamtkosten = bestellung.Gesamtkosten;
 
             // Some marketplaces send a total of zero. In that case the total is rebuilt from item
@@ -742,7 +742,7 @@ namespace Draderel.Wawi.JTL
             var vorgangStatusId = 0L;
 
             // Unpaid orders get the "not released" process status and are marked as pending.
-            if (bestellung.BestellStatus == Enums.Status.NotPaid)
+            if (bestellung.BestellStatus == Common.Enums.Status.NotPaid)
             {
                 vorgangStatusId = TVorgangstatus.GetOrCreateId(wawi, NichtFreigegeben);
                 vorgangStatus = NichtFreigegeben;
@@ -816,7 +816,7 @@ namespace Draderel.Wawi.JTL
                 ErstelltWawi = DateTime.Now, // Null not allowed
                 KundeUstId = tKunde.USTID,
                 IstDropshipping = 0, // Null not allowed
-                Pending = bestellung.BestellStatus == Enums.Status.NotPaid ? 1 : 0,
+                Pending = bestellung.BestellStatus == Common.Enums.Status.NotPaid ? 1 : 0,
                 AuftragStatus = 0, // Null nicht zulässig
             };
 
@@ -2000,7 +2000,7 @@ namespace Draderel.Wawi.JTL
 
             // Orders on hold at the marketplace get a hold reason, and are locked both in the
             // database and in the local store. An existing hold reason is kept.
-            if (bestellung.BestellStatus == Enums.Status.onHold)
+            if (bestellung.BestellStatus == Common.Enums.Status.onHold)
             {
                 // Auftrag sperren
                 try

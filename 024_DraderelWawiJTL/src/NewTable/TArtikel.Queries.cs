@@ -5,6 +5,7 @@ using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
+using Draderel.Common.Interface;
 using Draderel.Common.Settings;
 using Draderel.Utils;
 
@@ -44,6 +45,14 @@ namespace Draderel.Wawi.JTL.NewTable
         {
             get => GetValue<decimal>((int)Columns.Laenge);
             set => this[(int)Columns.Laenge] = value;
+        }
+
+        /// <summary>
+        /// The gross price of a net price under the tax.
+        /// </summary>
+        private static decimal CalcBrutto(decimal netto, Steuer steuer)
+        {
+            return Steuer.CalcBrutto(netto, steuer);
         }
 
         #region static lookups

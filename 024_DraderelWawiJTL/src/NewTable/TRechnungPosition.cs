@@ -14,7 +14,7 @@ namespace Draderel.Wawi.JTL.NewTable
     /// database names in RegisterColumns.
     /// </summary>
     [Serializable]
-    public sealed class TRechnungPosition : WawiTable
+    public sealed partial class TRechnungPosition : WawiTable
     {
         #region enums & variables
 

@@ -45,7 +45,7 @@ namespace Draderel.Wawi.JTL.Table
         /// <summary>
         /// Sets the shops of the inventory that carry the article on the article.
         /// </summary>
-        public static void FindAllJTLShopsForArticle(DatabaseConnector wawi, Artikel artikel, ArtikelSettings conf)
+        public static void FindAllJTLShopsForArticle(DatabaseConnector wawi, Artikel artikel, ShopSettings conf)
         {
             artikel.Shops = GetShopsByArtikel(wawi, artikel);
         }
