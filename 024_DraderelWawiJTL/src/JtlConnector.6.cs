@@ -25,6 +25,18 @@ namespace Draderel.Wawi.JTL
 {
     using Draderel.Wawi.JTL.Procedures;
     using Draderel.Wawi.CYLATRO.NewTable;
+    using TAdresse = Draderel.Wawi.JTL.NewTable.TAdresse;
+    using TFirma = Draderel.Wawi.JTL.NewTable.TFirma;
+    using TInetzahlungsinfo = Draderel.Wawi.JTL.NewTable.TInetzahlungsinfo;
+    using TKontodaten = Draderel.Wawi.JTL.NewTable.TKontodaten;
+    using TKunde = Draderel.Wawi.JTL.NewTable.TKunde;
+    using TKundenGruppe = Draderel.Wawi.JTL.NewTable.TKundenGruppe;
+    using TLaufendeNummern = Draderel.Wawi.JTL.NewTable.TLaufendeNummern;
+    using TShop = Draderel.Wawi.JTL.NewTable.TShop;
+    using TSpracheUsed = Draderel.Wawi.JTL.NewTable.TSpracheUsed;
+    using TSteuerklasse = Draderel.Wawi.JTL.NewTable.TSteuerklasse;
+    using TSteuersatz = Draderel.Wawi.JTL.NewTable.TSteuersatz;
+    using TVersandart = Draderel.Wawi.JTL.NewTable.TVersandart;
 
     public partial class JtlConnector
     {
@@ -51,7 +63,7 @@ namespace Draderel.Wawi.JTL
 
             // Decided before anything is written, so later changes to bestellung do not affect
             // whether a full payment is booked.
-            var needToMarkOrderAsPayed = settings.ZahlungUebernehmen && (bestellung.BestellStatus == Enums.Status.Paid || bestellung.Bezahlt || bestellung.Paid);
+            var needToMarkOrderAsPayed = settings.ZahlungUebernehmen && (bestellung.BestellStatus == Common.Enums.Status.Paid || bestellung.Bezahlt || bestellung.Paid);
             var gesamtkosten = bestellung.Gesamtkosten;
 
             // Some marketplaces send a total of zero. In that case the total is rebuilt from item
@@ -730,7 +742,7 @@ namespace Draderel.Wawi.JTL
             var vorgangStatusId = 0L;
 
             // Unpaid orders get the "not released" process status and are marked as pending.
-            if (bestellung.BestellStatus == Enums.Status.NotPaid)
+            if (bestellung.BestellStatus == Common.Enums.Status.NotPaid)
             {
                 vorgangStatusId = TVorgangstatus.GetOrCreateId(wawi, NichtFreigegeben);
                 vorgangStatus = NichtFreigegeben;
@@ -804,7 +816,7 @@ namespace Draderel.Wawi.JTL
                 ErstelltWawi = DateTime.Now, // Null not allowed
                 KundeUstId = tKunde.USTID,
                 IstDropshipping = 0, // Null not allowed
-                Pending = bestellung.BestellStatus == Enums.Status.NotPaid ? 1 : 0,
+                Pending = bestellung.BestellStatus == Common.Enums.Status.NotPaid ? 1 : 0,
                 AuftragStatus = 0, // Null nicht zulässig
             };
 
@@ -1355,7 +1367,7 @@ namespace Draderel.Wawi.JTL
                             }
                         }
 
-                        Wawi.AuftragAendern(wawi, auftrag, load: true);
+                        Wawi.AuftragAendern(wawi, auftrag);
                     }
                 }
                 catch (Exception e)
@@ -1438,7 +1450,7 @@ namespace Draderel.Wawi.JTL
 
                 try
                 {
-                    Wawi.AuftragPositionAnlegen(wawi, couponAuftragPosition, load: false);
+                    Wawi.AuftragPositionAnlegen(wawi, couponAuftragPosition);
 
                     // Every coupon uses the same key, so RollUp only has the id of the last
                     // coupon.
@@ -1510,7 +1522,7 @@ namespace Draderel.Wawi.JTL
 
                 try
                 {
-                    Wawi.AuftragPositionAnlegen(wawi, versandAuftragPosition, load: false);
+                    Wawi.AuftragPositionAnlegen(wawi, versandAuftragPosition);
 
                     ExceptionUtils.DoCatched(() => { rollupDic["TAuftragPositionVersand"] = versandAuftragPosition.Id; });
 
@@ -1552,7 +1564,7 @@ namespace Draderel.Wawi.JTL
                     {
                         tAuftrag.IstExterneRechnung = true;
                         tAuftrag.IstReadOnly = true;
-                        Wawi.AuftragAendern(wawi, tAuftrag, load: true);
+                        Wawi.AuftragAendern(wawi, tAuftrag);
                     }
                     catch (Exception e)
                     {
@@ -1564,7 +1576,7 @@ namespace Draderel.Wawi.JTL
                     try
                     {
                         tAuftrag.IstReadOnly = true;
-                        Wawi.AuftragAendern(wawi, tAuftrag, load: true);
+                        Wawi.AuftragAendern(wawi, tAuftrag);
                     }
                     catch (Exception e)
                     {
@@ -1809,7 +1821,7 @@ namespace Draderel.Wawi.JTL
 
                             tAuftragCheck.KomplettAusgeliefert = false;
 
-                            Wawi.AuftragAendern(wawi, tAuftragCheck, load: true);
+                            Wawi.AuftragAendern(wawi, tAuftragCheck);
                         }
                         catch (Exception e)
                         {
@@ -1826,7 +1838,7 @@ namespace Draderel.Wawi.JTL
 
                             tAuftragCheck.Shop = orderedShopNumber;
 
-                            Wawi.AuftragAendern(wawi, tAuftragCheck, load: true);
+                            Wawi.AuftragAendern(wawi, tAuftragCheck);
                         }
                         catch (Exception e)
                         {
@@ -1988,19 +2000,19 @@ namespace Draderel.Wawi.JTL
 
             // Orders on hold at the marketplace get a hold reason, and are locked both in the
             // database and in the local store. An existing hold reason is kept.
-            if (bestellung.BestellStatus == Enums.Status.onHold)
+            if (bestellung.BestellStatus == Common.Enums.Status.onHold)
             {
                 // Auftrag sperren
                 try
                 {
-                    var auftrag = TAuftrag.GetById(wawi, tAuftragId, forceReadOnly: false);
+                    var auftrag = TAuftrag.GetById(wawi, tAuftragId);
                     if (auftrag != null && auftrag.RueckhalteGrund <= 0)
                     {
                         var rueckhalteGrund = TRueckhalteGrund.GetOrCreate(wawi, "In Prüfung durch Marktplatz");
                         if (rueckhalteGrund != null && rueckhalteGrund.Id > 0)
                         {
                             auftrag.RueckhalteGrund = (int)rueckhalteGrund.Id;
-                            Wawi.AuftragAendern(wawi, auftrag, load: true);
+                            Wawi.AuftragAendern(wawi, auftrag);
                             UBestellung.SetLocked(unicorn, Shop, bestellung, true);
                             Log.ReleaseVerbose("Auftrag gesperrt, {0}", bestellung.ShopId);
                             TLog.OrderChanged(wawi, Shop, bestellung, $"[{tAuftragId}] Bestellung gesperrt, wird vom Marktplatz aktuell geprüft");
@@ -2015,7 +2027,7 @@ namespace Draderel.Wawi.JTL
 
 
             // order status reset
-            var wawiOrder = TAuftrag.GetById(wawi, tAuftragId, forceReadOnly: true);
+            var wawiOrder = TAuftrag.GetById(wawi, tAuftragId);
             // A status set while lines were being added is reset to 0, after the key figures have
             // been recalculated.
             if (wawiOrder != null && wawiOrder.AuftragStatus > 0)
