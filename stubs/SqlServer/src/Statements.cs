@@ -59,7 +59,11 @@ namespace SqlServerStandIn
                     scope.W.Message(false, 5701, 1, 0, $"Changed database context to '{Database}'.", Server.Name, "", 1);
                     return;
                 }
-                case "GRANT": case "DENY": case "REVOKE": case "DBCC": case "BACKUP": case "RESTORE": case "CHECKPOINT":
+                case "BACKUP":
+                case "RESTORE":
+                    if (s.Count > 1 && s[1].Is("DATABASE")) { BackupRestore(s, u == "BACKUP", scope); return; }
+                    return; // BACKUP/RESTORE LOG: SQLite keeps no log; accepted as done
+                case "GRANT": case "DENY": case "REVOKE": case "DBCC": case "CHECKPOINT":
                 case "WAITFOR": case "SAVE":
                     // No logins, rights, backups or pages in SQLite: accepted as done.
                     return;
@@ -101,6 +105,39 @@ namespace SqlServerStandIn
                     throw new SqlError(40000, $"The statement {u} is not served by the SQL Server stand-in.");
             }
             throw new SqlError(102, $"Incorrect syntax near '{h.Text}'.", 15);
+        }
+
+        /// <summary>BACKUP DATABASE x TO DISK = 'file' copies the SQLite file there; RESTORE DATABASE x FROM DISK = 'file' copies it back.</summary>
+        private void BackupRestore(List<Token> s, bool backup, Scope scope)
+        {
+            int i = 2;
+            string name = ReadName(s, ref i, out _);
+            var tr = new Translator(this, scope.Vars);
+            int disk = s.FindIndex(x => x.Is("DISK"));
+            if (disk < 0) throw new SqlError(3201, "Cannot open backup device: only DISK is served by the SQL Server stand-in.");
+            int k = disk + 1;
+            if (k < s.Count && s[k].IsSym("=")) k++;
+            string path = Convert.ToString(Scalar("SELECT " + tr.Translate(s, k, k + 1), tr, scope), CultureInfo.InvariantCulture);
+            var stored = ServerRef.FindDatabase(name);
+            if (backup)
+            {
+                if (stored == null) throw new SqlError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
+                if (System.IO.File.Exists(path)) System.IO.File.Delete(path);
+                using (var cmd = Connection(stored).CreateCommand())
+                {
+                    cmd.CommandText = "VACUUM INTO $p";
+                    cmd.Parameters.AddWithValue("$p", path);
+                    cmd.ExecuteNonQuery();
+                }
+                scope.W.Message(false, 3014, 1, 0, $"BACKUP DATABASE successfully processed (database '{stored}' to '{path}').", Server.Name, "", 1);
+                return;
+            }
+            if (!System.IO.File.Exists(path)) throw new SqlError(3201, $"Cannot open backup device '{path}'. Operating system error 2(The system cannot find the file specified.).");
+            Dispose();
+            if (stored != null) ServerRef.DropDatabase(stored);
+            System.IO.File.Copy(path, ServerRef.DatabaseFile(stored ?? name), true);
+            Database = ServerRef.FindDatabase(Database) ?? "master";
+            scope.W.Message(false, 3014, 1, 0, $"RESTORE DATABASE successfully processed (database '{stored ?? name}' from '{path}').", Server.Name, "", 1);
         }
 
         private static string LastVerb(List<Token> s)

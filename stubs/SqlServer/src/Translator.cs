@@ -27,7 +27,7 @@ namespace SqlServerStandIn
         private static readonly Dictionary<string, string> CatalogNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             ["sysobjects"] = "__sysobjects", ["sys.objects"] = "__sysobjects", ["sys.all_objects"] = "__sysobjects",
-            ["sys.tables"] = "(SELECT * FROM __sysobjects WHERE type = 'U')",
+            ["sys.tables"] = "(SELECT * FROM __sysobjects WHERE type = 'U' AND name NOT LIKE '#%')",
             ["sys.views"] = "(SELECT * FROM __sysobjects WHERE type = 'V')",
             ["sys.procedures"] = "(SELECT * FROM __sysobjects WHERE type = 'P')",
             ["sys.triggers"] = "(SELECT * FROM __sysobjects WHERE type = 'TR')",
@@ -81,8 +81,40 @@ namespace SqlServerStandIn
 
         public string Translate(List<Token> t) => Translate(t, 0, t.Count);
 
+        private static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "LEFT", "RIGHT", "SUBSTRING", "REPLACE", "UPPER", "LOWER", "LTRIM", "RTRIM", "TRIM", "REVERSE", "REPLICATE", "STUFF",
+            "SPACE", "FORMAT", "CONCAT", "NEWID", "DB_NAME", "QUOTENAME", "STR", "CHAR", "NCHAR", "SUSER_SNAME", "HOST_NAME", "APP_NAME"
+        };
+
+        private HashSet<Token> _stringCloses = new HashSet<Token>();
+
+        /// <summary>Marks the ')' of calls that give text (LEFT(..), CAST(.. AS nvarchar), ...), so that a + beside them joins text.</summary>
+        private void MarkStringCalls(List<Token> t, int from, int to)
+        {
+            for (int i = from; i + 1 < to; i++)
+            {
+                if (t[i].Kind != Tk.Word || !t[i + 1].IsSym("(")) continue;
+                bool text = StringFunctions.Contains(t[i].Text);
+                int close;
+                try { close = Match(t, i + 1); } catch (SqlError) { continue; }
+                if (!text && (t[i].Is("CAST") || t[i].Is("CONVERT") || t[i].Is("TRY_CAST") || t[i].Is("TRY_CONVERT") || t[i].Is("ISNULL")))
+                {
+                    var inner = t.GetRange(i + 2, close - i - 2);
+                    text = t[i].Is("ISNULL")
+                        ? inner.Any(x => x.Kind == Tk.String)
+                        : inner.Any(x => x.Kind == Tk.Word && (x.Text.IndexOf("char", StringComparison.OrdinalIgnoreCase) >= 0 || x.Text.IndexOf("text", StringComparison.OrdinalIgnoreCase) >= 0));
+                }
+                if (text) _stringCloses.Add(t[close]);
+            }
+        }
+
+        private bool IsStringCallStart(List<Token> t, int i) =>
+            i + 1 < t.Count && t[i].Kind == Tk.Word && t[i + 1].IsSym("(") && i + 1 < t.Count && _stringCloses.Contains(t[Match(t, i + 1)]);
+
         public string Translate(List<Token> t, int from, int to)
         {
+            MarkStringCalls(t, from, to);
             var sb = new StringBuilder();
             // per paren depth: LIMIT to write when that depth closes (from SELECT TOP n)
             var limits = new Stack<string>();
@@ -127,7 +159,7 @@ namespace SqlServerStandIn
                             Emit(sb, ")");
                             continue;
                         }
-                        if (tok.Text == "+" && IsStringy(prev) || tok.Text == "+" && IsStringy(next))
+                        if (tok.Text == "+" && (IsStringy(prev) || IsStringy(next) || (prev != null && _stringCloses.Contains(prev)) || (next != null && IsStringCallStart(t, i + 1))))
                         {
                             Emit(sb, "||");
                             continue;
@@ -174,9 +206,10 @@ namespace SqlServerStandIn
                             count = next.Kind == Tk.Variable ? GlobalVariable(next.Text) : next.Text;
                             i++;
                         }
-                        if (i + 1 < to && t[i + 1].Is("PERCENT")) i++;
+                        bool percent = false;
+                        if (i + 1 < to && t[i + 1].Is("PERCENT")) { i++; percent = true; }
                         if (i + 2 < to && t[i + 1].Is("WITH") && t[i + 2].Is("TIES")) i += 2;
-                        if (prev.Is("SELECT") || prev.Is("DISTINCT") || prev.Is("ALL"))
+                        if (!percent && (prev.Is("SELECT") || prev.Is("DISTINCT") || prev.Is("ALL")))
                         {
                             limits.Pop();
                             limits.Push(count);
@@ -184,6 +217,13 @@ namespace SqlServerStandIn
                         continue;
                     }
                     if (u == "CURRENT_TIMESTAMP") { Emit(sb, "getdate()"); continue; }
+                    if (u == "COLLATE" && next != null && next.IsName)
+                    {
+                        // SQL Server collations: *_CI_* compare without case
+                        Emit(sb, next.Text.IndexOf("_CI", StringComparison.OrdinalIgnoreCase) >= 0 ? "COLLATE NOCASE" : "COLLATE BINARY");
+                        i++;
+                        continue;
+                    }
                     if (u == "OFFSET" && next != null && i + 2 < to && (t[i + 2].Is("ROWS") || t[i + 2].Is("ROW")))
                     {
                         // ORDER BY .. OFFSET n ROWS [FETCH NEXT m ROWS ONLY] -> LIMIT m OFFSET n
@@ -350,7 +390,7 @@ namespace SqlServerStandIn
 
         // ---- functions ----
 
-        private string Arg(List<Token> a) => new Translator(_session, _vars).TranslateInto(a, this);
+        private string Arg(List<Token> a) => new Translator(_session, _vars) { _stringCloses = _stringCloses }.TranslateInto(a, this);
 
         private string TranslateInto(List<Token> a, Translator parent)
         {
