@@ -20,6 +20,8 @@ namespace SqlServerStandIn
         public int LastErrorNumber;
         public string LastError;
         public int TranCount;
+        private int _nextHandle;
+        private readonly Dictionary<int, string> _prepared = new Dictionary<int, string>();
         private static readonly bool Trace = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
         private bool _noCount;
         private readonly Dictionary<string, SqliteConnection> _connections = new Dictionary<string, SqliteConnection>(StringComparer.OrdinalIgnoreCase);
@@ -163,6 +165,45 @@ namespace SqlServerStandIn
                 error = RunScoped(sql, scope);
                 _noCount = noCount; // SET options inside dynamic SQL end with it
                 WriteOutputs(parameters.Skip(2).ToList(), scope, w);
+                w.ReturnStatus(0);
+            }
+            else if (name.Equals("sp_prepexec", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase) ||
+                     name.Equals("sp_execute", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_unprepare", StringComparison.OrdinalIgnoreCase))
+            {
+                // SqlCommand.Prepare: sp_prepexec(@handle OUTPUT, @params, @stmt, values..), then sp_execute(@handle, values..)
+                error = false;
+                string sql = null;
+                int first;
+                if (name.StartsWith("sp_prep", StringComparison.OrdinalIgnoreCase))
+                {
+                    int handle = ++_nextHandle;
+                    sql = parameters.Count > 2 ? parameters[2].Value as string ?? "" : "";
+                    _prepared[handle] = sql;
+                    parameters[0].Value = handle;
+                    first = 3;
+                    if (name.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase)) sql = null;
+                }
+                else
+                {
+                    int handle = parameters.Count > 0 && parameters[0].Value != null ? Convert.ToInt32(parameters[0].Value) : -1;
+                    if (name.Equals("sp_unprepare", StringComparison.OrdinalIgnoreCase)) _prepared.Remove(handle);
+                    else if (!_prepared.TryGetValue(handle, out sql))
+                    {
+                        WriteError(scope, new SqlError(8179, $"Could not find prepared statement with handle {handle}."));
+                        error = true;
+                    }
+                    first = 1;
+                }
+                var values = parameters.Skip(first).ToList();
+                if (sql != null)
+                {
+                    foreach (var p in values) scope.Vars[p.Name] = p.Value;
+                    bool noCount = _noCount;
+                    error = RunScoped(sql, scope);
+                    _noCount = noCount;
+                    foreach (var p in values) if (p.Output && scope.Vars.TryGetValue(p.Name, out var v)) p.Value = v;
+                }
+                WriteOutputs(parameters, scope, w, true);
                 w.ReturnStatus(0);
             }
             else

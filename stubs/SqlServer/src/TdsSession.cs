@@ -205,7 +205,7 @@ namespace SqlServerStandIn
                 if (nameLength == 0xFFFF)
                 {
                     int procId = BitConverter.ToUInt16(d, at); at += 2;
-                    procName = procId == 10 ? "sp_executesql" : procId == 11 ? "sp_prepare" : procId == 13 ? "sp_prepexec" : "proc#" + procId;
+                    procName = procId == 10 ? "sp_executesql" : procId == 11 ? "sp_prepare" : procId == 12 ? "sp_execute" : procId == 13 ? "sp_prepexec" : procId == 15 ? "sp_unprepare" : "proc#" + procId;
                 }
                 else
                 {
