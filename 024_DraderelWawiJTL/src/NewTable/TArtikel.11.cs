@@ -2,23 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Common.Exceptions;
-using JTLShopConnector;
+using Draderel.Common.Exceptions;
 using Draderel.Common;
-using Draderel.Common.BusinessRules;
 using Draderel.Common.Database;
-using Draderel.Common.Database.Columns;
-using Draderel.Common.Database.Table;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Enum;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Logging.Profiling;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Wawi.JTL.Table;
 using Exception = System.Exception;
-using TArtikelKategorie = Draderel.Wawi.JTL.Table.TArtikelKategorie;
 using TextUtils = Draderel.Utils.TextUtils;
 
 namespace Draderel.Wawi.JTL.NewTable

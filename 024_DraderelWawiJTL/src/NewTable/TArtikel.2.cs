@@ -6,12 +6,11 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exchange;
-using Draderel.Common.Helper;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Serialization;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Wawi.CYLATRO.NewTable;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -6,12 +6,11 @@ using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
-using Draderel.Common.Extensions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
-using Draderel.Common.Settings.Config;
 using Draderel.Utils;
+using Draderel.Wawi.JTL.Table;
 
 namespace Draderel.Wawi.JTL.NewTable {
 	public partial class TArtikel : WawiTable {

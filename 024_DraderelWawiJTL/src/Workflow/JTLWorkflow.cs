@@ -2,12 +2,12 @@ using System;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Database.Wawi;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Common.Interface;
+using TBenutzer = Draderel.Wawi.JTL.Table.TBenutzer;
 
 namespace Draderel.Wawi.JTL.Workflow
 {
