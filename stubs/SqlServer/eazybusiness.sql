@@ -102,6 +102,26 @@ CREATE TABLE [dbo].[tZahlungsart] (
     [nIstStandard] int NULL,
     [nAktiv] int NULL
 );
+CREATE TABLE [dbo].[tAttribut] (
+    [kAttribut] int NOT NULL PRIMARY KEY,
+    [nIstMehrsprachig] int NULL,
+    [nIstFreifeld] int NULL,
+    [nSortierung] int NULL,
+    [cBeschreibung] nvarchar(255) NULL,
+    [nBezugstyp] int NULL,
+    [nAusgabeweg] int NULL,
+    [nIstStandard] int NULL,
+    [kFeldTyp] int NULL,
+    [cRegEx] nvarchar(255) NULL,
+    [cGruppeName] nvarchar(255) NULL,
+    [nReadOnly] int NULL,
+    [nAktivFuerArtikelOhneWarengruppe] int NULL,
+    [nIstPflichtfeld] int NULL,
+    [kBestellPos] int NULL,
+    [kStueckliste] int NULL,
+    [kArtikel] bigint NULL,
+    [fAnzahl] decimal(25,13) NULL
+);
 CREATE TABLE [Rechnung].[tRechnung] (
     [kRechnung] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [kBenutzer] int NULL,
@@ -150,6 +170,97 @@ CREATE TABLE [Rechnung].[tRechnung] (
     [nDebitorennr] int NULL,
     [dErstelltWawi] datetime NULL
 );
+CREATE TABLE [dbo].[tArtikel] (
+    [kArtikel] int NOT NULL PRIMARY KEY,
+    [cArtNr] nvarchar(255) NULL,
+    [fVKNetto] decimal(25,13) NULL,
+    [fUVP] decimal(25,13) NULL,
+    [cAnmerkung] nvarchar(255) NULL,
+    [cPreisliste] nvarchar(255) NULL,
+    [cAktiv] nvarchar(1) NULL,
+    [nLagerbestand] int NULL,
+    [nMindestbestellmaenge] decimal(25,13) NULL,
+    [cBarcode] nvarchar(255) NULL,
+    [cTopArtikel] nvarchar(1) NULL,
+    [cInet] nvarchar(255) NULL,
+    [cDelInet] nvarchar(255) NULL,
+    [fGewicht] decimal(25,13) NULL,
+    [cNeu] nvarchar(255) NULL,
+    [cLagerArtikel] nvarchar(255) NULL,
+    [cTeilbar] nvarchar(255) NULL,
+    [cLagerAktiv] nvarchar(1) NULL,
+    [cLagerKleinerNull] nvarchar(1) NULL,
+    [nMidestbestand] int NULL,
+    [fEKNetto] decimal(25,13) NULL,
+    [fEbayPreis] decimal(25,13) NULL,
+    [cLagerVariation] nvarchar(1) NULL,
+    [nDelete] int NULL,
+    [dMod] datetime NULL,
+    [fPackeinheit] decimal(25,13) NULL,
+    [nVPE] tinyint NULL,
+    [fVPEWert] decimal(25,13) NULL,
+    [cSuchbegriffe] nvarchar(255) NULL,
+    [cTaric] nvarchar(255) NULL,
+    [cHerkunftsland] nvarchar(255) NULL,
+    [kSteuerklasse] int NULL,
+    [dErstelldatum] datetime NULL,
+    [dErscheinungsdatum] datetime NULL,
+    [nSort] int NULL,
+    [kVersandklasse] int NULL,
+    [fArtGewicht] decimal(25,13) NULL,
+    [cHAN] nvarchar(255) NULL,
+    [cName] nvarchar(255) NULL,
+    [cISBN] nvarchar(255) NULL,
+    [cUNNummer] nvarchar(255) NULL,
+    [cGefahrnr] nvarchar(255) NULL,
+    [cASIN] nvarchar(255) NULL,
+    [kEigenschaftKombi] int NULL,
+    [kVaterArtikel] int NULL,
+    [nIstVater] int NULL,
+    [nIstMindestbestand] int NULL,
+    [fAbnahmeintervall] decimal(25,13) NULL,
+    [kStueckliste] int NULL,
+    [cUPC] nvarchar(255) NULL,
+    [kWarengruppe] int NULL,
+    [cEPID] nvarchar(255) NULL,
+    [nMHD] int NULL,
+    [nCharge] int NULL,
+    [nNichtBestellbar] int NULL,
+    [fAmazonVK] decimal(25,13) NULL,
+    [nPufferTyp] int NULL,
+    [nPuffer] int NULL,
+    [nProzentualePreisStaffelAktiv] int NULL,
+    [nSeriennummernVerfolgung] int NULL,
+    [kHersteller] int NULL,
+    [kLieferStatus] int NULL,
+    [kMassEinheit] int NULL,
+    [fMassMenge] decimal(25,13) NULL,
+    [kGrundPreisEinheit] int NULL,
+    [fGrundpreisMenge] decimal(25,13) NULL,
+    [fBreite] decimal(25,13) NULL,
+    [fHoehe] decimal(25,13) NULL,
+    [fLaenge] decimal(25,13) NULL,
+    [cVPEEinheit] nvarchar(255) NULL,
+    [nLiefertageWennAusverkauft] int NULL,
+    [kVerkaufsEinheit] int NULL,
+    [nBearbeitungszeit] int NULL,
+    [dZulaufVerfuegbarAm] datetime NULL,
+    [nAutomatischeLiefertageberechnung] int NULL,
+    [fLetzterEK] decimal(25,13) NULL,
+    [dLetzterEK] datetime NULL,
+    [kBenutzerLetzteAenderung] int NULL,
+    [fZulaufVerfuegbarMenge] decimal(25,13) NULL,
+    [nNeuImSortiment] int NULL,
+    [nEbayAbgleich] int NULL,
+    [cAmazonFNSKU] nvarchar(255) NULL,
+    [kZustand] int NULL,
+    [cJfsku] nvarchar(255) NULL,
+    [nDefinition] int NULL,
+    [nSondertyp] int NULL,
+    [nNichtRabattfaehig] int NULL,
+    [cLabelNamen] nvarchar(255) NULL,
+    [nIstTeilmengenArtikel] int NULL
+);
 CREATE TABLE [dbo].[tArtikelAttributSprache] (
     [kArtikelAttribut] int NULL,
     [kSprache] int NULL,
@@ -157,6 +268,19 @@ CREATE TABLE [dbo].[tArtikelAttributSprache] (
     [nWertInt] int NULL,
     [fWertDecimal] decimal(25,13) NULL,
     [dWertDateTime] datetime NULL
+);
+CREATE TABLE [dbo].[tArtikelBeschreibung] (
+    [kArtikel] int NULL,
+    [kSprache] int NULL,
+    [kPlattform] int NULL,
+    [kShop] int NULL,
+    [cName] nvarchar(255) NULL,
+    [cBeschreibung] nvarchar(255) NULL,
+    [cKurzBeschreibung] nvarchar(255) NULL,
+    [cUrlPfad] nvarchar(255) NULL,
+    [cTitleTag] nvarchar(255) NULL,
+    [cMetaDescription] nvarchar(255) NULL,
+    [cMetaKeywords] nvarchar(255) NULL
 );
 CREATE TABLE [dbo].[tArtikelbildPlattform] (
     [kArtikelbildPlattform] int NOT NULL PRIMARY KEY,
@@ -169,10 +293,30 @@ CREATE TABLE [dbo].[tArtikelbildPlattform] (
     [kEbayUser] int NULL,
     [cBildname] nvarchar(255) NULL
 );
+CREATE TABLE [dbo].[tArtikelMerkmal] (
+    [kArtikel] int NULL,
+    [kMerkmal] int NULL,
+    [kMerkmalWert] int NULL
+);
+CREATE TABLE [dbo].[tArtikelSonderpreis] (
+    [kArtikelSonderpreis] int NOT NULL PRIMARY KEY,
+    [kArtikel] int NULL,
+    [cAktiv] nvarchar(1) NULL,
+    [dStart] datetime NULL,
+    [nAnzahl] decimal(25,13) NULL,
+    [nIstAnzahl] tinyint NULL,
+    [nIstDatum] tinyint NULL,
+    [dEnde] datetime NULL
+);
 CREATE TABLE [dbo].[tArtikelZustand] (
     [kArtikelZustand] int NOT NULL PRIMARY KEY,
     [kHauptartikel] int NULL,
     [kZustandArtikel] int NULL
+);
+CREATE TABLE [dbo].[tArtikelkonfiggruppe] (
+    [kArtikel] int NULL,
+    [kKonfiggruppe] int NULL,
+    [nSort] int NULL
 );
 CREATE TABLE [dbo].[tAttributShop] (
     [kAttribut] int NULL,
@@ -183,6 +327,73 @@ CREATE TABLE [dbo].[tAttributSprache] (
     [kSprache] int NULL,
     [cName] nvarchar(255) NULL,
     [cWertListe] nvarchar(255) NULL
+);
+CREATE TABLE [Verkauf].[tAuftrag] (
+    [kAuftrag] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [kBenutzer] int NULL,
+    [kKunde] int NULL,
+    [cAuftragsNr] nvarchar(255) NULL,
+    [nType] int NULL,
+    [dErstellt] datetime NULL,
+    [kShopauftrag] int NULL,
+    [nBeschreibung] int NULL,
+    [cInet] nvarchar(255) NULL,
+    [cWaehrung] nvarchar(255) NULL,
+    [fFaktor] decimal(25,13) NULL,
+    [kShop] int NULL,
+    [kFirmaHistory] int NULL,
+    [kPlattform] int NULL,
+    [kSprache] int NULL,
+    [cExterneAuftragsnummer] nvarchar(255) NULL,
+    [nSteuereinstellung] int NULL,
+    [cEbayUsername] nvarchar(255) NULL,
+    [cShopZahlungsmodul] nvarchar(255) NULL,
+    [nHatUpload] int NULL,
+    [fZusatzGewicht] decimal(25,13) NULL,
+    [cVersandlandISO] nvarchar(255) NULL,
+    [cVersandlandBundeslandKuerzel] nvarchar(255) NULL,
+    [cVersandlandWaehrung] nvarchar(255) NULL,
+    [fVersandlandWaehrungFaktor] decimal(25,13) NULL,
+    [kVersandArt] int NULL,
+    [nZahlungszielTage] int NULL,
+    [dVoraussichtlichesLieferdatum] datetime NULL,
+    [dAuslieferdatum] datetime NULL,
+    [fSkonto] decimal(25,13) NULL,
+    [nSkontoTage] int NULL,
+    [kVorgangsstatus] int NULL,
+    [nStorno] tinyint NULL,
+    [nKomplettAusgeliefert] tinyint NULL,
+    [nLieferPrioritaet] int NULL,
+    [nPremiumVersand] tinyint NULL,
+    [kRueckhaltegrund] int NULL,
+    [kZahlungsart] int NULL,
+    [kWarenlager] int NULL,
+    [nIstExterneRechnung] tinyint NULL,
+    [nIstReadOnly] tinyint NULL,
+    [nMaxLiefertage] int NULL,
+    [cOutboundId] nvarchar(255) NULL,
+    [kFulfillmentLieferant] int NULL,
+    [cUstId] nvarchar(255) NULL,
+    [nArchiv] int NULL,
+    [nReserviert] int NULL,
+    [nDebitorennr] int NULL,
+    [nAuftragStatus] int NULL,
+    [cKundenAuftragsnummer] nvarchar(255) NULL,
+    [cAmazonServiceLevel] nvarchar(255) NULL,
+    [dExternesErstelldatum] datetime NULL,
+    [kFarbe] int NULL,
+    [fFinanzierungskosten] decimal(25,13) NULL,
+    [kAuftragQuelle] int NULL,
+    [nAuftragQuelleAktion] int NULL,
+    [kArtikelKarton] int NULL,
+    [kAmazonUser] int NULL,
+    [cKundenNr] nvarchar(255) NULL,
+    [kKundengruppe] int NULL,
+    [dErstelltWawi] datetime NULL,
+    [dAuslieferungAb] datetime NULL,
+    [cKundeUstId] nvarchar(255) NULL,
+    [nIstDropshipping] int NULL,
+    [nPending] int NULL
 );
 CREATE TABLE [Verkauf].[tAuftragAdresse] (
     [kAuftrag] int NULL,
@@ -281,6 +492,11 @@ CREATE TABLE [dbo].[tBestellungDokument] (
 );
 CREATE TABLE [dbo].[tBild] (
     [kBild] int NOT NULL PRIMARY KEY,
+    [nDateigroesse] bigint NULL,
+    [cHash] nvarchar(255) NULL,
+    [nBreite] int NULL,
+    [nHoehe] int NULL,
+    [dAenderung] datetime NULL,
     [bBild] varbinary(max) NULL,
     [bVorschauBild] varbinary(max) NULL
 );
@@ -289,6 +505,39 @@ CREATE TABLE [dbo].[tCustomerQuery] (
     [cName] nvarchar(255) NULL,
     [cQueryText] nvarchar(255) NULL,
     [kKontext] int NULL
+);
+CREATE TABLE [dbo].[tEigenschaft] (
+    [kEigenschaft] int NOT NULL PRIMARY KEY,
+    [kArtikel] int NULL,
+    [cWaehlbar] nvarchar(255) NULL,
+    [nSort] int NULL,
+    [cTyp] nvarchar(255) NULL,
+    [cAktiv] nvarchar(1) NULL
+);
+CREATE TABLE [dbo].[tEigenschaftKombiWert] (
+    [kEigenschaftKombi] int NULL,
+    [kEigenschaft] int NULL,
+    [kEigenschaftWert] int NULL
+);
+CREATE TABLE [dbo].[tEigenschaftSprache] (
+    [kEigenschaft] int NULL,
+    [kSprache] int NULL,
+    [cName] nvarchar(255) NULL
+);
+CREATE TABLE [dbo].[tEigenschaftWertSprache] (
+    [kEigenschaftWert] int NULL,
+    [kSprache] int NULL,
+    [cName] nvarchar(255) NULL
+);
+CREATE TABLE [dbo].[tEigenschaftWert] (
+    [kEigenschaftWert] int NOT NULL PRIMARY KEY,
+    [kEigenschaft] int NULL,
+    [fAufpreis] decimal(25,13) NULL,
+    [cArtNr] nvarchar(255) NULL,
+    [nSort] int NULL,
+    [fLagerbestand] decimal(25,13) NULL,
+    [cBarcode] nvarchar(255) NULL,
+    [cAktiv] nvarchar(1) NULL
 );
 CREATE TABLE [dbo].[tEinheitSprache] (
     [kEinheit] int NOT NULL PRIMARY KEY,
@@ -356,6 +605,38 @@ CREATE TABLE [dbo].[tFarbe] (
     [nFarbcode] bigint NULL,
     [cName] nvarchar(255) NULL
 );
+CREATE TABLE [dbo].[tfirma] (
+    [kFirma] int NOT NULL PRIMARY KEY,
+    [cName] nvarchar(255) NULL,
+    [cUnternehmer] nvarchar(255) NULL,
+    [cStrasse] nvarchar(255) NULL,
+    [cPLZ] nvarchar(255) NULL,
+    [cOrt] nvarchar(255) NULL,
+    [cLand] nvarchar(255) NULL,
+    [cTel] nvarchar(255) NULL,
+    [cFax] nvarchar(255) NULL,
+    [cEMail] nvarchar(255) NULL,
+    [cWWW] nvarchar(255) NULL,
+    [cBLZ] nvarchar(255) NULL,
+    [cKontoNr] nvarchar(255) NULL,
+    [cBank] nvarchar(255) NULL,
+    [cSteuerNr] nvarchar(255) NULL,
+    [cInet] nvarchar(255) NULL,
+    [cIntrashipKdNr] nvarchar(255) NULL,
+    [cUPSKdNr] nvarchar(255) NULL,
+    [cIBAN] nvarchar(255) NULL,
+    [cBIC] nvarchar(255) NULL,
+    [cKopfGrafik] nvarchar(255) NULL,
+    [cFusszeile] nvarchar(255) NULL,
+    [cKontoInhaber] nvarchar(255) NULL,
+    [cAktiv] nvarchar(255) NULL,
+    [cGlaeubigerID] nvarchar(255) NULL,
+    [cLandISO] nvarchar(255) NULL,
+    [cPayPalEMail] nvarchar(255) NULL,
+    [nKleinunternehmer] int NULL,
+    [cObfuskierung] nvarchar(255) NULL,
+    [cUSTID] nvarchar(255) NULL
+);
 CREATE TABLE [dbo].[tFirmaHistory] (
     [kFirmaHistory] int NOT NULL PRIMARY KEY,
     [kFirma] int NULL
@@ -371,6 +652,16 @@ CREATE TABLE [dbo].[tgutschrift] (
     [kRechnung] int NULL,
     [cGutschriftNr] nvarchar(255) NULL,
     [dErstellt] datetime NULL
+);
+CREATE TABLE [dbo].[tHersteller] (
+    [kHersteller] int NOT NULL PRIMARY KEY,
+    [cName] nvarchar(255) NULL,
+    [cHomepage] nvarchar(255) NULL,
+    [nSort] int NULL,
+    [cMetaTitle] nvarchar(255) NULL,
+    [cMetaKeywords] nvarchar(255) NULL,
+    [cMetaDescription] nvarchar(255) NULL,
+    [cBeschreibung] nvarchar(255) NULL
 );
 CREATE TABLE [dbo].[tHintergrundDienst] (
     [nSek] int NULL,
@@ -391,6 +682,22 @@ CREATE TABLE [dbo].[tHintergrundDienst] (
     [nUpdateBilderBeschreibung] tinyint NULL,
     [nKeinFulfillment] tinyint NULL,
     [nKeinZahlungsabgleich] tinyint NULL
+);
+CREATE TABLE [dbo].[tinetzahlungsinfo] (
+    [kInetZahlungsInfo] int NOT NULL PRIMARY KEY,
+    [kInetBestellung] int NULL,
+    [cBankName] nvarchar(255) NULL,
+    [cBLZ] nvarchar(255) NULL,
+    [cKontoNr] nvarchar(255) NULL,
+    [cKartenNr] nvarchar(255) NULL,
+    [cGueltigkeit] nvarchar(255) NULL,
+    [cCVV] nvarchar(255) NULL,
+    [cKartenTyp] nvarchar(255) NULL,
+    [cInhaber] nvarchar(255) NULL,
+    [kBestellung] int NULL,
+    [kShop] int NULL,
+    [cIBAN] nvarchar(255) NULL,
+    [cBIC] nvarchar(255) NULL
 );
 CREATE TABLE [dbo].[tkategorie] (
     [kKategorie] int NOT NULL PRIMARY KEY,
@@ -717,12 +1024,27 @@ CREATE TABLE [dbo].[tPlattform] (
     [cWaehrung] nvarchar(255) NULL,
     [nTyp] int NULL
 );
+CREATE TABLE [dbo].[tPreisDetail] (
+    [kPreis] int NULL,
+    [nAnzahlAb] int NULL,
+    [fNettoPreis] decimal(25,13) NULL
+);
 CREATE TABLE [dbo].[tPreis] (
     [kPreis] int NOT NULL PRIMARY KEY,
     [kArtikel] int NULL,
     [kKundenGruppe] int NULL,
     [kShop] int NULL,
     [kKunde] int NULL
+);
+CREATE TABLE [dbo].[tQueue] (
+    [kShop] int NOT NULL PRIMARY KEY,
+    [kPlattform] int NULL,
+    [cName] nvarchar(255) NULL,
+    [kWert] int NULL,
+    [nAction] int NULL,
+    [kOption1] int NULL,
+    [kOption2] int NULL,
+    [nInBearbeitung] tinyint NULL
 );
 CREATE TABLE [Rechnung].[tRechnungAdresse] (
     [kRechnung] int NULL,
@@ -1007,6 +1329,69 @@ CREATE TABLE [Verkauf].[tVorgangsstatus] (
     [nAuftrag] tinyint NULL,
     [nRechnung] tinyint NULL
 );
+CREATE TABLE [dbo].[tWaehrung] (
+    [kWaehrung] int NOT NULL PRIMARY KEY,
+    [cName] nvarchar(255) NULL,
+    [cNameHTML] nvarchar(255) NULL,
+    [fFaktor] decimal(25,13) NULL,
+    [cEAMapping] nvarchar(255) NULL,
+    [nStandard] int NULL,
+    [nVorBetrag] int NULL,
+    [cTrennzeichenCent] nvarchar(255) NULL,
+    [cTrennzeichenTausend] nvarchar(255) NULL,
+    [dAktualisiert] datetime NULL
+);
+CREATE TABLE [dbo].[tWarenLager] (
+    [kWarenLager] int NOT NULL PRIMARY KEY,
+    [cName] nvarchar(255) NULL,
+    [cKuerzel] nvarchar(255) NULL,
+    [cLagerTyp] nvarchar(255) NULL,
+    [cBeschreibung] nvarchar(255) NULL,
+    [cStrasse] nvarchar(255) NULL,
+    [cPLZ] nvarchar(255) NULL,
+    [cOrt] nvarchar(255) NULL,
+    [cLand] nvarchar(255) NULL,
+    [cAnsprechpartnerAnrede] nvarchar(255) NULL,
+    [cAnsprechpartnerVorname] nvarchar(255) NULL,
+    [cAnsprechpartnerName] nvarchar(255) NULL,
+    [cAnsprechpartnerTel] nvarchar(255) NULL,
+    [cAnsprechpartnerFax] nvarchar(255) NULL,
+    [cAnsprechpartnerEMail] nvarchar(255) NULL,
+    [cAnsprechpartnerAbteilung] nvarchar(255) NULL,
+    [cBundesland] nvarchar(255) NULL,
+    [kFirma] int NULL,
+    [kUser] int NULL,
+    [nFulfillment] int NULL,
+    [nLagerplatzVerwaltung] int NULL,
+    [nAuslieferungsPrio] int NULL,
+    [nPackStationAktiv] int NULL,
+    [cDimension1Name] nvarchar(255) NULL,
+    [cDimension1Trennzeichen] nvarchar(255) NULL,
+    [nDimension1Laenge] int NULL,
+    [nDimension1Typ] int NULL,
+    [cDimension2Name] nvarchar(255) NULL,
+    [cDimension2Trennzeichen] nvarchar(255) NULL,
+    [nDimension2Laenge] int NULL,
+    [nDimension2Typ] int NULL,
+    [cDimension3Name] nvarchar(255) NULL,
+    [cDimension3Trennzeichen] nvarchar(255) NULL,
+    [nDimension3Laenge] int NULL,
+    [nDimension3Typ] int NULL,
+    [cDimension4Name] nvarchar(255) NULL,
+    [cDimension4Trennzeichen] nvarchar(255) NULL,
+    [nDimension4Laenge] int NULL,
+    [nDimension4Typ] int NULL,
+    [cDimension5Name] nvarchar(255) NULL,
+    [cDimension5Trennzeichen] nvarchar(255) NULL,
+    [nDimension5Laenge] int NULL,
+    [nDimension5Typ] int NULL,
+    [cEmpfaengerFirma] nvarchar(255) NULL,
+    [kQuellLager] int NULL,
+    [kZielLager] int NULL,
+    [nAktiv] int NULL,
+    [cFfnWarehouseId] nvarchar(255) NULL,
+    [cAdresszusatz] nvarchar(255) NULL
+);
 CREATE TABLE [dbo].[tWarenLagerAusgang] (
     [kWarenLagerAusgang] int NOT NULL PRIMARY KEY,
     [kLieferscheinPos] int NULL,
@@ -1046,6 +1431,25 @@ CREATE TABLE [dbo].[tWarenLagerEingang] (
     [kRMRetourePos] int NULL,
     [nGLDBerechnungMitEingangsrechnung] int NULL,
     [dAusgebuchtAm] datetime NULL
+);
+CREATE TABLE [dbo].[tWarenLagerPlatz] (
+    [kWarenLagerPlatz] int NOT NULL PRIMARY KEY,
+    [kWarenLager] int NULL,
+    [fGewichtMax] decimal(25,13) NULL,
+    [cKommentar] nvarchar(255) NULL,
+    [fLaenge] decimal(25,13) NULL,
+    [fBreite] decimal(25,13) NULL,
+    [fHoehe] decimal(25,13) NULL,
+    [nSort] int NULL,
+    [cName] nvarchar(255) NULL,
+    [kWarenLagerPlatzTyp] int NULL,
+    [nStatus] int NULL,
+    [dWmsInventurDatum] datetime NULL,
+    [kWmsInventur] int NULL,
+    [nPreInvStatus] int NULL,
+    [nInvGezaehlt] int NULL,
+    [nGesperrt] int NULL,
+    [nPrio] int NULL
 );
 CREATE TABLE [dbo].[tXSell] (
     [kXSell] int NOT NULL PRIMARY KEY,
@@ -1152,6 +1556,18 @@ CREATE TABLE [RM].[lvRetourePosition] (
     [cReturnItemId] nvarchar(255) NULL,
     [cLagerAktiv] nvarchar(255) NULL,
     [Ungebucht] tinyint NULL
+);
+CREATE TABLE [dbo].[vStandardArtikel] (
+    [kArtikel] bigint NULL,
+    [cArtNr] nvarchar(255) NULL,
+    [cName] nvarchar(255) NULL,
+    [cBarcode] nvarchar(255) NULL,
+    [cHAN] nvarchar(255) NULL,
+    [cAktiv] nvarchar(1) NULL,
+    [kVaterArtikel] bigint NULL,
+    [dErscheinungsdatum] datetime NULL,
+    [cHersteller] nvarchar(255) NULL,
+    [cLagerAktiv] nvarchar(1) NULL
 );
 CREATE TABLE [dbo].[tAdressExportFelder] (
     [kAdressExportVorlage] bigint NULL,
@@ -1266,6 +1682,79 @@ CREATE TABLE [dbo].[tbestelleigenschaft] (
     [cName] nvarchar(255) NULL,
     [kEigenschaft] bigint NULL
 );
+CREATE TABLE [dbo].[tBestellung] (
+    [kBestellung] int NOT NULL PRIMARY KEY,
+    [kRechnung] int NULL,
+    [kBenutzer] bigint NULL,
+    [kAdresse] int NULL,
+    [kText] bigint NULL,
+    [kKunde] bigint NULL,
+    [cBestellNr] nvarchar(255) NULL,
+    [cType] nvarchar(255) NULL,
+    [cAnmerkung] nvarchar(255) NULL,
+    [dErstellt] datetime NULL,
+    [nZahlungsziel] int NULL,
+    [kVersandArt] bigint NULL,
+    [fVersandBruttoPreis] real NULL,
+    [fRabatt] decimal(25,13) NULL,
+    [kInetBestellung] int NULL,
+    [cVersandInfo] nvarchar(255) NULL,
+    [dVersandt] datetime NULL,
+    [cIdentCode] nvarchar(255) NULL,
+    [cBeschreibung] nvarchar(255) NULL,
+    [cInet] nvarchar(255) NULL,
+    [dLieferdatum] datetime NULL,
+    [kBestellHinweis] int NULL,
+    [cErloeskonto] nvarchar(255) NULL,
+    [cWaehrung] nvarchar(255) NULL,
+    [fFaktor] decimal(25,13) NULL,
+    [kShop] int NULL,
+    [kFirma] int NULL,
+    [kLogistik] int NULL,
+    [nPlatform] int NULL,
+    [kSprache] int NULL,
+    [fGutschein] decimal(25,13) NULL,
+    [dGedruckt] datetime NULL,
+    [dMailVersandt] datetime NULL,
+    [cInetBestellnr] nvarchar(255) NULL,
+    [kZahlungsArt] int NULL,
+    [kLieferAdresse] int NULL,
+    [kRechnungsAdresse] int NULL,
+    [nIGL] int NULL,
+    [nUStFrei] int NULL,
+    [cStatus] nvarchar(255) NULL,
+    [dVersandMail] datetime NULL,
+    [dZahlungsMail] datetime NULL,
+    [cUserName] nvarchar(255) NULL,
+    [cVerwendungszweck] nvarchar(255) NULL,
+    [fSkonto] decimal(25,13) NULL,
+    [kColor] int NULL,
+    [nStorno] int NULL,
+    [cModulID] nvarchar(255) NULL,
+    [nZahlungsTyp] int NULL,
+    [nHatUpload] int NULL,
+    [fZusatzGewicht] decimal(25,13) NULL,
+    [nKomplettAusgeliefert] tinyint NULL,
+    [dBezahlt] datetime NULL,
+    [kSplitBestellung] int NULL,
+    [cPUIZahlungsdaten] nvarchar(255) NULL,
+    [nPrio] int NULL,
+    [cVersandlandISO] nvarchar(255) NULL,
+    [cUstId] nvarchar(255) NULL,
+    [nPremium] tinyint NULL,
+    [kRueckhalteGrund] int NULL,
+    [kFulfillmentLieferant] int NULL,
+    [cKundenauftragsnummer] nvarchar(255) NULL,
+    [cAmazonServiceLevel] nvarchar(255) NULL,
+    [nIstReadOnly] tinyint NULL,
+    [nIstExterneRechnung] tinyint NULL,
+    [cKampagne] nvarchar(255) NULL,
+    [cKampagneParam] nvarchar(255) NULL,
+    [cKampagneName] nvarchar(255) NULL,
+    [cUserAgent] nvarchar(255) NULL,
+    [cReferrer] nvarchar(255) NULL,
+    [nMaxLiefertage] int NULL
+);
 CREATE TABLE [dbo].[tBestellungAttribute] (
     [kBestellungAttribute] int NOT NULL PRIMARY KEY,
     [kBestellung] bigint NULL,
@@ -1354,46 +1843,13 @@ CREATE TABLE [dbo].[tExportVorlage] (
     [cFilenameTemplate] nvarchar(255) NULL,
     [nExistingFileAction] bigint NULL
 );
-CREATE TABLE [dbo].[tfirma] (
-    [kFirma] int NOT NULL PRIMARY KEY,
-    [cName] nvarchar(255) NULL,
-    [cUnternehmer] nvarchar(255) NULL,
-    [cStrasse] nvarchar(255) NULL,
-    [cPLZ] nvarchar(255) NULL,
-    [cOrt] nvarchar(255) NULL,
-    [cLand] nvarchar(255) NULL,
-    [cTel] nvarchar(255) NULL,
-    [cFax] nvarchar(255) NULL,
-    [cEMail] nvarchar(255) NULL,
-    [cWWW] nvarchar(255) NULL,
-    [cBLZ] nvarchar(255) NULL,
-    [cKontoNr] nvarchar(255) NULL,
-    [cBank] nvarchar(255) NULL,
-    [cUSTID] nvarchar(255) NULL,
-    [cSteuerNr] nvarchar(255) NULL,
-    [cInet] nvarchar(255) NULL,
-    [cIntrashipKdNr] nvarchar(255) NULL,
-    [cUPSKdNr] nvarchar(255) NULL,
-    [cIBAN] nvarchar(255) NULL,
-    [cBIC] nvarchar(255) NULL,
-    [cKopfGrafik] nvarchar(255) NULL,
-    [cFusszeile] nvarchar(255) NULL,
-    [cKontoInhaber] nvarchar(255) NULL,
-    [cAktiv] nvarchar(255) NULL
+CREATE TABLE [dbo].[tfloat] (
+    [kFloat] int NOT NULL PRIMARY KEY,
+    [fValue] decimal(25,13) NULL
 );
-CREATE TABLE [dbo].[tinetzahlungsinfo] (
-    [kInetZahlungsInfo] int NOT NULL PRIMARY KEY,
-    [kInetBestellung] bigint NULL,
-    [cBankName] nvarchar(255) NULL,
-    [cBLZ] nvarchar(255) NULL,
-    [cKontoNr] nvarchar(255) NULL,
-    [cKartenNr] nvarchar(255) NULL,
-    [cGueltigkeit] nvarchar(255) NULL,
-    [cCVV] nvarchar(255) NULL,
-    [cKartenTyp] nvarchar(255) NULL,
-    [cInhaber] nvarchar(255) NULL,
-    [kBestellung] int NULL,
-    [kShop] int NULL
+CREATE TABLE [dbo].[tint] (
+    [kInt] int NOT NULL PRIMARY KEY,
+    [nValue] int NULL
 );
 CREATE TABLE [dbo].[tKundenAttribute] (
     [kKundenAttribute] int NOT NULL PRIMARY KEY,
@@ -1537,82 +1993,6 @@ CREATE TABLE [dbo].[tVersandklasse] (
 CREATE TABLE [dbo].[tversion] (
     [cVersion] int NOT NULL PRIMARY KEY
 );
-CREATE TABLE [dbo].[tWaehrung] (
-    [kWaehrung] int NOT NULL PRIMARY KEY,
-    [cName] nvarchar(255) NULL,
-    [cNameHTML] nvarchar(255) NULL,
-    [fFaktor] float NULL,
-    [cEAMapping] nvarchar(255) NULL,
-    [nStandard] tinyint NULL,
-    [nVorBetrag] tinyint NULL,
-    [cTrennzeichenCent] nvarchar(255) NULL,
-    [cTrennzeichenTausend] nvarchar(255) NULL,
-    [dAktualisiert] datetime NULL
-);
-CREATE TABLE [dbo].[tWarenLager] (
-    [kWarenLager] int NOT NULL PRIMARY KEY,
-    [cName] nvarchar(255) NULL,
-    [cKuerzel] nvarchar(255) NULL,
-    [cLagerTyp] nvarchar(255) NULL,
-    [cBeschreibung] nvarchar(255) NULL,
-    [cStrasse] nvarchar(255) NULL,
-    [cPLZ] nvarchar(255) NULL,
-    [cOrt] nvarchar(255) NULL,
-    [cLand] nvarchar(255) NULL,
-    [cAnsprechpartnerAnrede] nvarchar(255) NULL,
-    [cAnsprechpartnerVorname] nvarchar(255) NULL,
-    [cAnsprechpartnerName] nvarchar(255) NULL,
-    [cAnsprechpartnerTel] nvarchar(255) NULL,
-    [cAnsprechpartnerFax] nvarchar(255) NULL,
-    [cAnsprechpartnerEMail] nvarchar(255) NULL,
-    [cAnsprechpartnerAbteilung] nvarchar(255) NULL,
-    [cBundesland] nvarchar(255) NULL,
-    [kFirma] int NULL,
-    [kUser] int NULL,
-    [nFulfillment] int NULL,
-    [nLagerplatzVerwaltung] int NULL,
-    [nAuslieferungsPrio] int NULL,
-    [nPackStationAktiv] int NULL,
-    [cDimension1Name] nvarchar(255) NULL,
-    [cDimension1Trennzeichen] nvarchar(255) NULL,
-    [nDimension1Laenge] int NULL,
-    [nDimension1Typ] int NULL,
-    [cDimension2Name] nvarchar(255) NULL,
-    [cDimension2Trennzeichen] nvarchar(255) NULL,
-    [nDimension2Laenge] int NULL,
-    [nDimension2Typ] int NULL,
-    [cDimension3Name] nvarchar(255) NULL,
-    [cDimension3Trennzeichen] nvarchar(255) NULL,
-    [nDimension3Laenge] int NULL,
-    [nDimension3Typ] int NULL,
-    [cDimension4Name] nvarchar(255) NULL,
-    [cDimension4Trennzeichen] nvarchar(255) NULL,
-    [nDimension4Laenge] int NULL,
-    [nDimension4Typ] int NULL,
-    [cDimension5Name] nvarchar(255) NULL,
-    [cDimension5Trennzeichen] nvarchar(255) NULL,
-    [nDimension5Laenge] int NULL,
-    [nDimension5Typ] int NULL,
-    [cEmpfaengerFirma] nvarchar(255) NULL
-);
-CREATE TABLE [dbo].[tWarenLagerPlatz] (
-    [kWarenLagerPlatz] int NOT NULL PRIMARY KEY,
-    [kWarenLager] int NULL,
-    [fGewichtMax] decimal(25,13) NULL,
-    [cKommentar] nvarchar(255) NULL,
-    [fLaenge] decimal(25,13) NULL,
-    [fBreite] decimal(25,13) NULL,
-    [fHoehe] decimal(25,13) NULL,
-    [nSort] int NULL,
-    [cName] nvarchar(255) NULL,
-    [kWarenLagerPlatzTyp] int NULL,
-    [nStatus] int NULL,
-    [dWmsInventurDatum] datetime NULL,
-    [kWmsInventur] int NULL,
-    [nPreInvStatus] int NULL,
-    [nInvGezaehlt] int NULL,
-    [nGesperrt] int NULL
-);
 CREATE TABLE [dbo].[tWarenLagerPlatzArtikel] (
     [kWarenLagerPlatz] int NOT NULL PRIMARY KEY,
     [kArtikel] int NULL,
@@ -1633,12 +2013,6 @@ CREATE TABLE [dbo].[tWorkerInfo] (
     [dShopStart] datetime NULL,
     [dShopEnde] datetime NULL,
     [nShopOption] int NULL
-);
-CREATE TABLE [dbo].[tattribut] (
-    [kBestellPos] int NULL,
-    [kStueckliste] int NULL,
-    [kArtikel] bigint NULL,
-    [fAnzahl] decimal(25,13) NULL
 );
 CREATE TABLE [dbo].[fCreateMinimumArtikel] (
     [artikel_WawiId] bigint NOT NULL PRIMARY KEY,
