@@ -214,8 +214,18 @@ namespace SqlServerStandIn
                 }
                 at += 2; // option flags
                 var parameters = new List<RpcParameter>();
-                while (at < d.Length && d[at] != 0x80 && d[at] != 0xFF && d[at] != 0xFE)
-                    parameters.Add(ReadParameter(d, ref at));
+                try
+                {
+                    while (at < d.Length && d[at] != 0x80 && d[at] != 0xFF && d[at] != 0xFE)
+                        parameters.Add(ReadParameter(d, ref at));
+                }
+                catch (Exception e)
+                {
+                    // a parameter type the stand-in does not read: the call fails, the session goes on
+                    w.Message(true, 8016, 1, 16, $"The incoming RPC request for {procName} could not be read: {e.Message}", Server.Name, "", 1);
+                    w.Done(0xFE, DoneStatus.Error, 0xE0, 0);
+                    break;
+                }
                 Sql.RunRpc(procName, parameters, w);
                 if (at < d.Length) at++; // batch separator
             }
