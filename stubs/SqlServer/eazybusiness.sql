@@ -1,7 +1,8 @@
 -- Stand-in for Microsoft SQL Server: the ERP database (JTL-Wawi, "eazybusiness") as far as the programs read it.
 -- The stand-in runs this file into database eazybusiness when that database does not exist yet. One CREATE
 -- statement per table (and view) that 024_DraderelWawiJTL's table classes name, with the columns they register;
--- types follow the classes' property types. Keys come from spGetAndUpdatePK and tPk, as in the ERP.
+-- types follow the classes' property types. Keys come from spGetAndUpdatePK and tPk, as in the ERP. The tables and
+-- columns that the add-on's own views in the ERP (draderel_v*, made by 006's UpdateQueries) read are added to them.
 
 CREATE SCHEMA Auslieferung;
 CREATE SCHEMA RM;
@@ -1632,7 +1633,8 @@ CREATE TABLE [dbo].[tArtikelShop] (
     [kArtikel] bigint NULL,
     [kShop] bigint NULL,
     [cInet] nvarchar(255) NULL,
-    [cDelInet] nvarchar(255) NULL
+    [cDelInet] nvarchar(255) NULL,
+    [nAktion] tinyint NULL
 );
 CREATE TABLE [dbo].[tArtikelSichtbarkeit] (
     [kArtikel] int NULL,
@@ -1821,7 +1823,8 @@ CREATE TABLE [dbo].[ebay_de_categories] (
 CREATE TABLE [dbo].[ebay_item] (
     [kItem] int NOT NULL PRIMARY KEY,
     [PrimaryCategoryId] bigint NULL,
-    [kArtikel] bigint NULL
+    [kArtikel] bigint NULL,
+    [SecondaryCategoryId] int NULL
 );
 CREATE TABLE [dbo].[tEigenschaftWertPict] (
     [kEigenschaftWertPict] int NOT NULL PRIMARY KEY,
@@ -2037,6 +2040,36 @@ CREATE TABLE [dbo].[fCreateMinimumArtikel] (
     [eigenschaft_Anzahl] bigint NULL,
     [artikelbild_Anzahl] bigint NULL,
     [artikel_HatDropshippingLieferant] nvarchar(1) NULL
+);
+CREATE TABLE [dbo].[tRMRetoure] (
+    [kRMRetoure] int NOT NULL PRIMARY KEY,
+    [cRetoureNr] nvarchar(255) NULL,
+    [dErstellt] datetime NULL,
+    [kRMStatus] int NULL
+);
+CREATE TABLE [RM].[vRetoureBestellung] (
+    [kRMRetoure] int NULL,
+    [kBestellung] int NULL
+);
+CREATE TABLE [dbo].[tRMStatus] (
+    [kRMStatus] int NOT NULL PRIMARY KEY,
+    [nStatusTyp] tinyint NULL
+);
+CREATE TABLE [dbo].[vStandardKategorie] (
+    [kKategorie] int NULL,
+    [kOberKategorie] int NULL,
+    [nSort] int NULL,
+    [cName] nvarchar(255) NULL,
+    [cAktiv] nvarchar(1) NULL
+);
+CREATE TABLE [dbo].[pf_amazon_Item] (
+    [kItem] int NULL,
+    [kArtikel] int NULL
+);
+CREATE TABLE [dbo].[pf_amazon_ItemMapping] (
+    [kItem] int NULL,
+    [cKey] nvarchar(255) NULL,
+    [cValue] nvarchar(255) NULL
 );
 
 GO
