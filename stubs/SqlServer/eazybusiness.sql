@@ -992,7 +992,7 @@ CREATE TABLE [dbo].[tMerkmalWertSprache] (
     [cBeschreibung] nvarchar(255) NULL
 );
 CREATE TABLE [dbo].[tOptions] (
-    [cKey] int NOT NULL PRIMARY KEY,
+    [cKey] nvarchar(255) NOT NULL PRIMARY KEY,
     [cValue] nvarchar(255) NULL
 );
 CREATE TABLE [dbo].[tPicklistePos] (
@@ -1535,7 +1535,7 @@ CREATE TABLE [Auslieferung].[vLieferscheinPosDetail] (
     [dMHD] datetime NULL
 );
 CREATE TABLE [RM].[lvRetourePosition] (
-    [cArtNr] int NOT NULL PRIMARY KEY,
+    [cArtNr] nvarchar(255) NOT NULL PRIMARY KEY,
     [kVaterArtikel] bigint NULL,
     [cName] nvarchar(255) NULL,
     [cLieferscheinNr] nvarchar(255) NULL,
@@ -1804,7 +1804,7 @@ CREATE TABLE [dbo].[tEMailEinstellung] (
     [bSMIMEZertifikatData] varbinary(max) NULL
 );
 CREATE TABLE [dbo].[ebay_de_categories] (
-    [CategoryId] int NOT NULL PRIMARY KEY,
+    [CategoryId] nvarchar(255) NOT NULL PRIMARY KEY,
     [CategoryParentId] bigint NULL,
     [CategoryLevel] int NULL,
     [CategoryName] nvarchar(255) NULL,
@@ -1994,7 +1994,7 @@ CREATE TABLE [dbo].[tVersandklasse] (
     [cName] nvarchar(255) NULL
 );
 CREATE TABLE [dbo].[tversion] (
-    [cVersion] int NOT NULL PRIMARY KEY
+    [cVersion] nvarchar(255) NOT NULL PRIMARY KEY
 );
 CREATE TABLE [dbo].[tWarenLagerPlatzArtikel] (
     [kWarenLagerPlatz] int NOT NULL PRIMARY KEY,
