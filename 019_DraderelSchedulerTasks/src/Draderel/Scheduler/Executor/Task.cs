@@ -94,6 +94,22 @@ namespace Draderel.Scheduler.Executor
             finally
             {
                 EndTime = DateTime.Now;
+
+                // An interrupt still pending on this thread is held back while the job cleans up,
+                // and raised again afterwards so that the worker still ends.
+                var interruptPending = false;
+                if (_interrupted)
+                {
+                    try
+                    {
+                        Thread.Sleep(0);
+                    }
+                    catch (ThreadInterruptedException)
+                    {
+                        interruptPending = true;
+                    }
+                }
+
                 try
                 {
                     OnDestroy();
@@ -109,6 +125,9 @@ namespace Draderel.Scheduler.Executor
                 }
 
                 RemoveRecord();
+
+                if (interruptPending)
+                    Thread.CurrentThread.Interrupt();
             }
         }
 

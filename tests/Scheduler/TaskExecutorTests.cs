@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using Draderel.Common.Database;
+using Draderel.Scheduler.Executor;
+using Xunit;
+
+namespace Backend.Tests.Scheduler
+{
+    public class TaskExecutorTests
+    {
+        /// <summary> A login to a port where nothing listens: the job records can not be written, which the jobs only log. </summary>
+        private sealed class NoServerLogin : ILogin
+        {
+            public string User => "sa";
+            public string Password => "none";
+            public string Instance => "127.0.0.1,1";
+            public string Database => "unicorn";
+            public bool Pooling => false;
+            public int MinPoolSize => 0;
+            public int MaxPoolSize => 0;
+            public int ConnectionTimeout => 1;
+            public int CommandTimeout => 1;
+            public string ConnectionIdentifier => "test";
+            public bool Mars => false;
+        }
+
+        private sealed class RecordingTask : Task
+        {
+            private readonly List<string> _events;
+            private readonly Func<int> _work;
+
+            public RecordingTask(string name, List<string> events, Func<int> work = null)
+            {
+                TaskIdentifierName = name;
+                _events = events;
+                _work = work;
+            }
+
+            public void Check() => CheckForInterruptFlag();
+
+            protected override int DoWork()
+            {
+                lock (_events) _events.Add(TaskIdentifierName + ".DoWork");
+                return _work?.Invoke() ?? 1;
+            }
+
+            public override void OnCreate()
+            {
+                lock (_events) _events.Add(TaskIdentifierName + ".OnCreate");
+            }
+
+            public override void OnDestroy()
+            {
+                lock (_events) _events.Add(TaskIdentifierName + ".OnDestroy");
+            }
+        }
+
+        private static bool WaitFor(Func<bool> condition, int seconds = 10)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(seconds))
+                    return false;
+                Thread.Sleep(50);
+            }
+            return true;
+        }
+
+        private static int Count(List<string> events, string e)
+        {
+            lock (events) return events.FindAll(x => x == e).Count;
+        }
+
+        [Fact]
+        public void Executor_runs_a_queued_task_through_create_work_destroy()
+        {
+            var events = new List<string>();
+            var executor = new TaskExecutor("Test", 1);
+            using (var unicorn = new DatabaseConnector(new NoServerLogin()))
+                Assert.True(executor.AddTask(unicorn, new RecordingTask("A", events)));
+            executor.StartUp();
+            try
+            {
+                Assert.True(WaitFor(() => Count(events, "A.OnDestroy") == 1));
+                lock (events)
+                    Assert.Equal(new[] { "A.OnCreate", "A.DoWork", "A.OnDestroy" }, events);
+                Assert.Equal(0, executor.GetTasksCount());
+            }
+            finally
+            {
+                executor.Shutdown();
+            }
+        }
+
+        [Fact]
+        public void Executor_queues_a_job_once_and_refuses_past_its_limit()
+        {
+            var events = new List<string>();
+            var executor = new TaskExecutor("Test", 1);
+            using (var unicorn = new DatabaseConnector(new NoServerLogin()))
+            {
+                Assert.True(executor.AddTask(unicorn, new RecordingTask("Same", events)));
+                // Another object of the same job is the same job.
+                Assert.False(executor.AddTask(unicorn, new RecordingTask("Same", events)));
+
+                // The limit is twice the workers, but never below 42.
+                for (var i = 1; i < 42; i++)
+                    Assert.True(executor.AddTask(unicorn, new RecordingTask("T" + i, events)));
+                Assert.False(executor.AddTask(unicorn, new RecordingTask("T42", events)));
+            }
+            Assert.Equal(42, executor.GetTasksCount());
+            executor.Shutdown();
+            // Shutdown interrupts the waiting jobs and takes them out of the queue unrun.
+            Assert.Equal(0, executor.GetTasksCount());
+            Assert.Empty(events);
+        }
+
+        [Fact]
+        public void Interrupted_task_stops_at_its_next_check_and_still_destroys()
+        {
+            var events = new List<string>();
+            var started = new ManualResetEventSlim();
+            RecordingTask task = null;
+            task = new RecordingTask("Long", events, () =>
+            {
+                started.Set();
+                while (true)
+                {
+                    task.Check();
+                    Thread.SpinWait(1000);
+                }
+            });
+
+            Exception thrown = null;
+            var thread = new Thread(() =>
+            {
+                try { task.Start(); }
+                catch (Exception e) { thrown = e; }
+            });
+            task.SetWorker(thread);
+            thread.Start();
+
+            Assert.True(started.Wait(TimeSpan.FromSeconds(10)));
+            task.Interrupt();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(10)));
+
+            Assert.IsType<ThreadInterruptedException>(thrown);
+            Assert.Equal(1, Count(events, "Long.OnDestroy"));
+        }
+    }
+}
