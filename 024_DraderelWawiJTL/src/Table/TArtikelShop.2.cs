@@ -6,6 +6,7 @@ using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
+using Draderel.Common.Settings;
 using Draderel.Utils;
 using TQueue = Draderel.Wawi.JTL.NewTable.TQueue;
 using WawiProcedures = Draderel.Wawi.JTL.Procedures.Wawi;
@@ -44,7 +45,7 @@ namespace Draderel.Wawi.JTL.Table
         /// <summary>
         /// Sets the shops of the inventory that carry the article on the article.
         /// </summary>
-        public static void FindAllJTLShopsForArticle(DatabaseConnector wawi, Artikel artikel, ArtikelSettings conf)
+        public static void FindAllJTLShopsForArticle(DatabaseConnector wawi, Artikel artikel, ShopSettings conf)
         {
             artikel.Shops = GetShopsByArtikel(wawi, artikel);
         }
