@@ -3,7 +3,6 @@ using Draderel.Common.Database;
 using Draderel.Common.Enums;
 using Draderel.Common.Interface;
 using Draderel.Common.Utils;
-using Draderel.Common.Interface.Methods;
 using Newtonsoft.Json;
 
 // ReSharper disable InconsistentNaming
