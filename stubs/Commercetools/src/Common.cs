@@ -111,6 +111,19 @@ namespace commercetools.Common
         public string Id { get; set; }
         [JsonProperty("obj", NullValueHandling = NullValueHandling.Ignore)]
         public JObject Obj { get; set; }
+
+        public Reference()
+        {
+        }
+
+        /// <summary>Reads typeId and id from data (an object or a JSON object).</summary>
+        public Reference(object data)
+        {
+            var o = Data.ToObject(data);
+            if (o == null) return;
+            Id = (string)o["id"];
+            ReferenceType = Data.ParseReferenceType((string)o["typeId"]);
+        }
     }
 
     public class ResourceIdentifier

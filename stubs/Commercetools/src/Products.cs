@@ -57,25 +57,26 @@ namespace commercetools.Products
     {
         public string Name { get; set; }
         /// <summary>The value as the platform holds it: a text, number, object (localized text, enum value) or list.</summary>
-        public dynamic Value { get; set; }
+        public object Value { get; set; }
 
         public Attribute()
         {
         }
 
         /// <summary>Reads name and value from data (an object with name and value, or a JSON object).</summary>
-        public Attribute(dynamic data)
+        public Attribute(object data)
         {
             if (data == null) return;
-            if (data is JObject jo)
+            if (data is IDictionary<string, object> values)
             {
-                Name = (string)jo["name"];
-                Value = jo["value"];
+                Name = values.TryGetValue("name", out object name) ? name as string : null;
+                Value = values.TryGetValue("value", out object value) ? value : null;
             }
             else
             {
-                Name = data.name;
-                Value = data.value;
+                var o = Data.ToObject(data);
+                Name = (string)o?["name"];
+                Value = o?["value"];
             }
         }
     }

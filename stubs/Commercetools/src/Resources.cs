@@ -664,6 +664,17 @@ namespace commercetools.TaxCategories
         public int Version { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
+        public List<TaxRate> Rates { get; set; }
+    }
+
+    public class TaxRate
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public decimal Amount { get; set; }
+        public bool IncludedInPrice { get; set; }
+        public string Country { get; set; }
+        public string State { get; set; }
     }
 
     public class TaxCategoryQueryResult : PagedQueryResult<TaxCategory>

@@ -1,4 +1,5 @@
 using System;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
@@ -67,7 +68,7 @@ namespace Draderel.Marketplace.Ricardo
         {
             if (_settings == null)
                 return;
-            SettingsConnector.SaveSettings(unicorn, nameof(RicardoConnector), shop, _settings);
+            SettingsConnector.SaveSettings(unicorn, "RicardoConnector", shop, _settings);
         }
 
         /// <summary>Saves to the shop last loaded.</summary>
