@@ -141,6 +141,14 @@ namespace SqlServerStandIn
             }
         }
 
+        private void RestoreDatabase(string database, TokenWriter w)
+        {
+            if (Database == database) return;
+            string old = Database;
+            Database = ServerRef.FindDatabase(database) ?? Database;
+            if (old != Database) w.EnvChange(1, Database, old);
+        }
+
         private void WriteError(Scope scope, Exception e)
         {
             var err = MapError(e);
@@ -162,8 +170,10 @@ namespace SqlServerStandIn
                 string sql = parameters.Count > 0 ? parameters[0].Value as string ?? "" : "";
                 foreach (var p in parameters.Skip(2)) scope.Vars[p.Name] = p.Value;
                 bool noCount = _noCount;
+                string database = Database;
                 error = RunScoped(sql, scope);
-                _noCount = noCount; // SET options inside dynamic SQL end with it
+                _noCount = noCount; // SET options and USE inside dynamic SQL end with it
+                RestoreDatabase(database, w);
                 WriteOutputs(parameters.Skip(2).ToList(), scope, w);
                 w.ReturnStatus(0);
             }

@@ -798,8 +798,9 @@ namespace SqlServerStandIn
                 var inner = new Scope { W = scope.W, InProc = scope.InProc };
                 var tokens = Lexer.Lex(sql);
                 bool noCount = _noCount;
+                string database = Database;
                 try { ExecRange(tokens, 0, tokens.Count, inner); }
-                finally { _noCount = noCount; }
+                finally { _noCount = noCount; RestoreDatabase(database, scope.W); }
                 return;
             }
             string statusVar = null;
@@ -839,7 +840,11 @@ namespace SqlServerStandIn
                 var inner = new Scope { W = scope.W, InProc = scope.InProc };
                 for (int n = 2; n < args.Count; n++) if (args[n].Name != null) inner.Vars[args[n].Name] = args[n].Value;
                 var tokens = Lexer.Lex(args.Count > 0 ? Convert.ToString(args[0].Value, CultureInfo.InvariantCulture) : "");
-                try { ExecRange(tokens, 0, tokens.Count, inner); } catch (ReturnSignal) { }
+                bool noCount = _noCount;
+                string database = Database;
+                try { ExecRange(tokens, 0, tokens.Count, inner); }
+                catch (ReturnSignal) { }
+                finally { _noCount = noCount; RestoreDatabase(database, scope.W); }
                 for (int n = 2; n < args.Count; n++)
                     if (args[n].Output && outTargets[n] != null && args[n].Name != null && inner.Vars.TryGetValue(args[n].Name, out var ov))
                         scope.Vars[outTargets[n]] = ov;
