@@ -169,6 +169,24 @@ namespace SqlServerStandIn
             int request = BitConverter.ToUInt16(msg.Data, at);
             var w = new TokenWriter();
             byte[] descriptor = BitConverter.GetBytes((long)Id + 1);
+            try
+            {
+                TransactionRequest(request, descriptor, w);
+            }
+            catch (Exception e)
+            {
+                var err = SqlSession.MapError(e);
+                w.Message(true, err.Number, 1, err.Severity, err.Message, Server.Name, "", 1);
+                w.Done(0xFD, DoneStatus.Error, 0, 0);
+                _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
+                return;
+            }
+            w.Done(0xFD, DoneStatus.Final, 0, 0);
+            _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
+        }
+
+        private void TransactionRequest(int request, byte[] descriptor, TokenWriter w)
+        {
             switch (request)
             {
                 case 5: // begin
@@ -184,13 +202,8 @@ namespace SqlServerStandIn
                     w.EnvChangeBytes(10, new byte[0], descriptor);
                     break;
                 default:
-                    w.Message(true, 40000, 1, 16, "This transaction request is not served by the stand-in.", Server.Name, "", 1);
-                    w.Done(0xFD, DoneStatus.Error, 0, 0);
-                    _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
-                    return;
+                    throw new SqlError(40000, "This transaction request is not served by the stand-in.");
             }
-            w.Done(0xFD, DoneStatus.Final, 0, 0);
-            _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
         }
 
         private void Rpc(TdsMessage msg)
