@@ -20,6 +20,8 @@ namespace SqlServerStandIn
         public int LastErrorNumber;
         public string LastError;
         public int TranCount;
+        private bool _batchErrored; // an error in dynamic SQL was sent and the batch went on
+        private int _tryDepth;
         private int _nextHandle;
         private readonly Dictionary<int, string> _prepared = new Dictionary<int, string>();
         private static readonly bool Trace = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
@@ -127,13 +129,15 @@ namespace SqlServerStandIn
         private bool RunScoped(string sql, Scope scope)
         {
             LastError = null;
+            _batchErrored = false;
+            _tryDepth = 0;
             try
             {
                 var tokens = Lexer.Lex(sql);
                 ExecRange(tokens, 0, tokens.Count, scope);
-                return false;
+                return _batchErrored;
             }
-            catch (ReturnSignal) { return false; }
+            catch (ReturnSignal) { return _batchErrored; }
             catch (Exception e)
             {
                 WriteError(scope, e);
@@ -147,6 +151,19 @@ namespace SqlServerStandIn
             string old = Database;
             Database = ServerRef.FindDatabase(database) ?? Database;
             if (old != Database) w.EnvChange(1, Database, old);
+        }
+
+        /// <summary>Runs dynamic SQL (EXEC('..'), EXEC sp_executesql): as in SQL Server, its error goes to the client and the
+        /// outer batch goes on, unless a TRY block takes it.</summary>
+        private void ExecDynamic(List<Token> tokens, Scope inner)
+        {
+            try { ExecRange(tokens, 0, tokens.Count, inner); }
+            catch (ReturnSignal) { }
+            catch (Exception e) when (_tryDepth == 0 && !(e is BreakSignal) && !(e is ContinueSignal))
+            {
+                WriteError(inner, e);
+                _batchErrored = true;
+            }
         }
 
         private void WriteError(Scope scope, Exception e)
@@ -426,6 +443,8 @@ namespace SqlServerStandIn
                         catchEnd = MatchEnd(t, after, end);
                         after = catchEnd + 2;
                     }
+                    bool failed = false;
+                    _tryDepth++;
                     try
                     {
                         ExecRange(t, i + 2, tryEnd, scope);
@@ -435,8 +454,13 @@ namespace SqlServerStandIn
                         var err = MapError(e);
                         LastErrorNumber = err.Number;
                         LastError = err.Message;
-                        if (catchStart >= 0) ExecRange(t, catchStart + 2, catchEnd, scope);
+                        failed = true;
                     }
+                    finally
+                    {
+                        _tryDepth--;
+                    }
+                    if (failed && catchStart >= 0) ExecRange(t, catchStart + 2, catchEnd, scope);
                     return after;
                 }
                 int blockEnd = MatchEnd(t, i, end);

@@ -799,7 +799,7 @@ namespace SqlServerStandIn
                 var tokens = Lexer.Lex(sql);
                 bool noCount = _noCount;
                 string database = Database;
-                try { ExecRange(tokens, 0, tokens.Count, inner); }
+                try { ExecDynamic(tokens, inner); }
                 finally { _noCount = noCount; RestoreDatabase(database, scope.W); }
                 return;
             }
@@ -842,8 +842,7 @@ namespace SqlServerStandIn
                 var tokens = Lexer.Lex(args.Count > 0 ? Convert.ToString(args[0].Value, CultureInfo.InvariantCulture) : "");
                 bool noCount = _noCount;
                 string database = Database;
-                try { ExecRange(tokens, 0, tokens.Count, inner); }
-                catch (ReturnSignal) { }
+                try { ExecDynamic(tokens, inner); }
                 finally { _noCount = noCount; RestoreDatabase(database, scope.W); }
                 for (int n = 2; n < args.Count; n++)
                     if (args[n].Output && outTargets[n] != null && args[n].Name != null && inner.Vars.TryGetValue(args[n].Name, out var ov))
