@@ -14,21 +14,9 @@ using Draderel.Common.Enums;
 using DatabaseBestellung = Draderel.Common.Database.Unicorn.UBestellung;
 using CommonBestellung = Draderel.Common.Interface.Bestellung;
 using DatabaseArtikel = Draderel.Common.Database.Unicorn.UArtikel;
-using CommonArtikel = Draderel.Common.Interface.Artikel;
-using DatabaseArtikelBild = Draderel.Common.Database.Unicorn.UArtikelBild;
-using CommonArtikelBild = Draderel.Common.Interface.ArtikelBild;
-using CommonVariationsGruppe = Draderel.Common.Interface.VariationsGruppe;
-using DatabaseVariationsGruppe = Draderel.Common.Database.Unicorn.UVariationsGruppe;
-using CommonVariation = Draderel.Common.Interface.Variation;
-using DatabaseVariation = Draderel.Common.Database.Unicorn.UVariation;
 using OrderData = Draderel.Marketplace.Wish.Exchange.OrderData;
-using ProductData = Draderel.Marketplace.Wish.Exchange.ProductData;
-using CommonBestellPositionsVariation = Draderel.Common.Interface.BestellPositionsVariation;
 using CommonKategorie = Draderel.Common.Interface.Kategorie;
-using CommonPreisStruktur = Draderel.Common.Interface.PreisStruktur;
-using CommonFrachtkostenRegel = Draderel.Common.Interface.FrachtkostenRegel;
-using DatabaseEntity = Draderel.Common.Database.Unicorn.Entity;
-using SettingsConnector = Draderel.Common.Database.Unicorn.SettingsConnector;
+using SettingsConnector = Draderel.Common.SettingsConnector;
 using Draderel.Utils;
 
 namespace Draderel.Marketplace.Wish {

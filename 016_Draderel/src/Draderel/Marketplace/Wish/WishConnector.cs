@@ -16,9 +16,6 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
-using Kategorie = Draderel.Common.Kategorie;
-using Order = Draderel.Common.Order;
-using State = Draderel.Common.Interface.State;
 using Feature = Draderel.Common.Enums.Features;
 
 namespace Draderel.Marketplace.Wish
