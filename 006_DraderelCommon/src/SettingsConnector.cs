@@ -29,7 +29,7 @@ namespace Draderel.Common
 		/// Loads and hashes under the lock, so concurrent callers share one database read and get
 		/// the same instance.
 		/// </summary>
-		public static ApplicationSettings LoadSettings(DatabaseConnector unicorn)
+		public static ApplicationSettings LoadSettings(this DatabaseConnector unicorn)
 		{
 			if(unicorn == null)
 				throw new ArgumentNullException("unicorn");
@@ -45,7 +45,7 @@ namespace Draderel.Common
 			}
 		}
 
-		public static void SaveSettings(DatabaseConnector unicorn, string user, ApplicationSettings settings, bool forceRefresh = false)
+		public static void SaveSettings(this DatabaseConnector unicorn, string user, ApplicationSettings settings, bool forceRefresh = false)
 		{
 			if (unicorn == null)
 				throw new ArgumentNullException("unicorn");

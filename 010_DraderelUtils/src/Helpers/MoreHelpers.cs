@@ -173,3 +173,15 @@ namespace System
         }
     }
 }
+
+namespace System
+{
+    public static partial class StringExtensions
+    {
+        /// <summary> True when the text contains one of the parts (ordinal). </summary>
+        public static bool ContainsAny(this string value, params string[] parts)
+        {
+            return value.ContainsAny((Collections.Generic.IEnumerable<string>) parts);
+        }
+    }
+}
