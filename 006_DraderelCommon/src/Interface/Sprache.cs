@@ -15,6 +15,22 @@ namespace Draderel.Common.Interface
         /// The entries are shared static instances with public setters. Assigning to any property
         /// of one changes it for every user of that entry.
         /// </summary>
+        /// <summary>
+        /// The culture, or null (as for the languages without one) where the runtime does not know
+        /// it; Mono, for example, has no "ba-RU".
+        /// </summary>
+        private static System.Globalization.CultureInfo CultureOrNull(string name)
+        {
+            try
+            {
+                return new System.Globalization.CultureInfo(name);
+            }
+            catch (System.Globalization.CultureNotFoundException)
+            {
+                return null;
+            }
+        }
+
         public static readonly Sprache WawiFallback = new Sprache { WawiId = 0, Name = "WawiDefault", Iso = "wwd", Iso2 = "wd", Cultur = new System.Globalization.CultureInfo("de-DE") };
 
         public static readonly Sprache Daenisch = new Sprache { WawiId = 1, Name = "Dänisch", Iso = "dan", Iso2 = "da", Cultur = new System.Globalization.CultureInfo("da-DK") };
@@ -53,7 +69,7 @@ namespace Draderel.Common.Interface
         public static readonly Sprache Arabisch = new Sprache { WawiId = 30, Name = "Arabisch", Iso = "ara", Iso2 = "ar", Cultur = new System.Globalization.CultureInfo("ar-AE") };
         public static readonly Sprache Armenisch = new Sprache { WawiId = 31, Name = "Armenisch", Iso = "arm", Iso2 = "hy", Cultur = new System.Globalization.CultureInfo("hy-AM") };
         public static readonly Sprache Avarisch = new Sprache { WawiId = 32, Name = "Avarisch", Iso = "ava", Iso2 = "av" };
-        public static readonly Sprache Baschkirisch = new Sprache { WawiId = 33, Name = "Baschkirisch", Iso = "bak", Iso2 = "ba", Cultur = new System.Globalization.CultureInfo("ba-RU") };
+        public static readonly Sprache Baschkirisch = new Sprache { WawiId = 33, Name = "Baschkirisch", Iso = "bak", Iso2 = "ba", Cultur = CultureOrNull("ba-RU") };
         public static readonly Sprache Baskisch = new Sprache { WawiId = 34, Name = "Baskisch", Iso = "baq", Iso2 = "eu", Cultur = new System.Globalization.CultureInfo("eu-ES") };
         public static readonly Sprache Bengalisch = new Sprache { WawiId = 35, Name = "Bengalisch", Iso = "ben", Iso2 = "bn", Cultur = new System.Globalization.CultureInfo("bn-BD") };
         public static readonly Sprache Bretonisch = new Sprache { WawiId = 36, Name = "Bretonisch", Iso = "bre", Iso2 = "br", Cultur = new System.Globalization.CultureInfo("br-FR") };

@@ -1,0 +1,56 @@
+using System.Linq;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Interface;
+using Draderel.Common.Settings;
+using Xunit;
+
+namespace Backend.Tests.Common
+{
+    /// <summary>
+    /// The shops and their settings in the product's own database, against the SQL Server
+    /// stand-in.
+    /// </summary>
+    public class ShopDatabaseTests : IClassFixture<SqlStandIn>
+    {
+        private readonly SqlStandIn _server;
+
+        public ShopDatabaseTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void Shops_are_stored_and_their_settings_saved_and_read_back()
+        {
+            using (var db = _server.Connect())
+            {
+                db.Execute("CREATE TABLE tShop (kId INT PRIMARY KEY, kMarketplaceId INT NULL, cName VARCHAR(255) NULL)");
+                db.Execute("CREATE TABLE tEinstellungenShop (kId INT PRIMARY KEY, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)");
+
+                var etsy = new UShop { Name = "Main", Marketplace = Marketplaces.Etsy };
+                var shipping = new UShop { Name = "Versand", Marketplace = Marketplaces.Shipcloud };
+                db.Insert(etsy);
+                db.Insert(shipping);
+
+                // The keys come from the connector: the next free id.
+                Assert.Equal(1, etsy.Id);
+                Assert.Equal(2, shipping.Id);
+
+                // Marketplace shops and logistics shops are listed apart.
+                var shops = UShop.GetShops(db, forceAll: false, fetchLicenced: false);
+                Assert.Equal(new[] { "Main" }, shops.Select(s => s.Name));
+                Assert.Equal(Marketplaces.Etsy, shops[0].Marketplace);
+                Assert.Equal(new[] { "Versand" }, UShop.GetLogistican(db).Select(s => s.Name));
+                Assert.Empty(UShop.GetActiveShops(db, false, false));
+
+                var settings = ShopSettings.Load(db, shops[0]);
+                settings.ShopAktiv = true;
+                ShopSettings.Save(db, shops[0], settings, "test");
+
+                var stored = UEinstellungenShop.GetMappings(db, shops[0], true);
+                Assert.Equal("True", stored["Settings"]["ShopAktiv"]);
+                Assert.Equal(new[] { "Main" }, UShop.GetActiveShops(db, false, false).Select(s => s.Name));
+            }
+        }
+    }
+}
