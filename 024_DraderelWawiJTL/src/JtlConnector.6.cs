@@ -1275,7 +1275,7 @@ namespace Draderel.Wawi.JTL
                 {
                     try
                     {
-                        UArtikel.CheckAction(unicorn, uShop, artikel, false, ActionValue.Wawi, false, false, new HashSet<Enums.Features>(), true, null, "JtlConnector.CreateBestellung", true, false);
+                        UArtikel.CheckAction(unicorn, uShop, artikel, false, ActionValue.Wawi, false, false, new HashSet<Common.Enums.Features>(), true, null, "JtlConnector.CreateBestellung", true, false);
                     }
                     catch
                     {
@@ -1286,7 +1286,7 @@ namespace Draderel.Wawi.JTL
                     {
                         if (artikel.Parent != null)
                         {
-                            UArtikel.CheckAction(unicorn, uShop, artikel.Parent, false, ActionValue.Wawi, false, false, new HashSet<Enums.Features>(), true, null, "JtlConnector.CreateBestellung", true, false);
+                            UArtikel.CheckAction(unicorn, uShop, artikel.Parent, false, ActionValue.Wawi, false, false, new HashSet<Common.Enums.Features>(), true, null, "JtlConnector.CreateBestellung", true, false);
                         }
                     }
                     catch

@@ -38,6 +38,34 @@ namespace Draderel.Wawi.CYLATRO.Table
 
         #endregion
 
+        #region Column access by enum
+
+        /// <summary>
+        /// The value of the column named by its Columns member.
+        /// </summary>
+        public object this[Enum column]
+        {
+            get => this[GetColumnNr(column)];
+            set => this[GetColumnNr(column)] = value;
+        }
+
+        protected T GetValue<T>(Enum column) where T : IConvertible
+        {
+            return GetValue<T>(GetColumnNr(column));
+        }
+
+        protected bool DecodeIntBool(Enum column)
+        {
+            return DecodeIntBool(GetColumnNr(column));
+        }
+
+        protected void EncodeIntBool(Enum column, bool value)
+        {
+            EncodeIntBool(GetColumnNr(column), value);
+        }
+
+        #endregion
+
         #region Methods
 
         /// <inheritdoc />

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace Draderel.Utils
+{
+    /// <summary> Links and plain text out of HTML descriptions. </summary>
+    public static partial class HtmlUtils
+    {
+        private static readonly Regex AnchorRegex = new Regex(
+            "<a\\s[^>]*?href\\s*=\\s*(?:\"(?<url>[^\"]*)\"|'(?<url>[^']*)'|(?<url>[^\\s>]+))[^>]*>(?<name>.*?)</a\\s*>",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
+
+        /// <summary> The text without its HTML tags, with the HTML entities decoded; null stays null. </summary>
+        public static string StripHtml(string text)
+        {
+            return text.StripHtml();
+        }
+
+        /// <summary>
+        /// The links (a href) of the HTML in their order, each with its link text as plain text;
+        /// null or empty HTML gives no links.
+        /// </summary>
+        public static List<HtmlLink> ExtractHtmlLinks(string html)
+        {
+            var links = new List<HtmlLink>();
+            if (string.IsNullOrEmpty(html))
+                return links;
+
+            foreach (Match match in AnchorRegex.Matches(html))
+            {
+                links.Add(new HtmlLink
+                {
+                    Url = HttpUtility.HtmlDecode(match.Groups["url"].Value).Trim(),
+                    Name = match.Groups["name"].Value.StripHtml()?.Trim()
+                });
+            }
+
+            return links;
+        }
+
+        /// <summary> Whether the text is an absolute http or https address. </summary>
+        public static bool validateURL(string url)
+        {
+            return Uri.TryCreate(url, UriKind.Absolute, out var uri)
+                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
+        }
+    }
+}
