@@ -87,8 +87,8 @@ namespace Draderel.Wawi.JTL.NewTable
 
             long globalPuffer = appSettings.GlobalPuffer;
             bool considerStockPolicy = shopSettings.ConsiderStockPolicy;
-            ArticleDetailsFromShop articleDetailsFromShop = shopSettings.ArticleDetailsFromShop;
-            MandantJTL mandantJTL = shopSettings.JtlAccess.Company;
+            var articleDetailsFromShop = Convert.ToInt32(shopSettings.ArticleDetailsFromShop);
+            var mandantJTL = shopSettings.JtlAccess.Company;
             bool useUpcInsteadEan = shopSettings.UseUpcInsteadEan;
             bool switchKurzBeschreibungToBeschreibung = shopSettings.SwitchKurzBeschreibungToBeschreibung;
             bool noIsbn = shopSettings.NoIsbn;

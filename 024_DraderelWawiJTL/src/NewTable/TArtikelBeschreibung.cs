@@ -203,7 +203,7 @@ namespace Draderel.Wawi.JTL.NewTable
         /// above 0 the texts of that shop come first and shop 0 fills what they lack. A variant
         /// (isVako) keeps the texts it has where its own row is empty.
         /// </summary>
-        public static void UpdateBeschreibung(DatabaseConnector wawi, Artikel artikel, List<Common.Interface.Sprache> supportedLanguages, int articleDetailsFromShop, bool isVako = false)
+        public static void UpdateBeschreibung(DatabaseConnector wawi, Artikel artikel, List<Common.Interface.Sprache> supportedLanguages, long articleDetailsFromShop, bool isVako = false)
         {
             if (artikel.Beschreibungen == null)
                 artikel.Beschreibungen = new Dictionary<Common.Interface.Sprache, string>();
@@ -212,7 +212,7 @@ namespace Draderel.Wawi.JTL.NewTable
             if (artikel.Bezeichnungen == null)
                 artikel.Bezeichnungen = new Dictionary<Common.Interface.Sprache, string>();
 
-            var shops = new List<int> { 0 };
+            var shops = new List<long> { 0 };
             if (articleDetailsFromShop > 0)
                 shops.Add(articleDetailsFromShop);
 
