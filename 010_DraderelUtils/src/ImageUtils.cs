@@ -43,7 +43,6 @@ namespace Draderel.Utils
         {
             using (var opaque = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
             {
-                opaque.SetResolution(image.HorizontalResolution, image.VerticalResolution);
                 using (var graphics = Graphics.FromImage(opaque))
                 {
                     graphics.Clear(Color.White);
