@@ -43,11 +43,71 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// Sets the shops of the inventory that carry the article on the article.
+        /// Lists the article in every valid and active web shop of the inventory
+        /// (NewTable.TShop.GetAllValidAndActiveShops) that does not carry it yet, so the inventory
+        /// sends it there.
         /// </summary>
         public static void FindAllJTLShopsForArticle(DatabaseConnector wawi, Artikel artikel, ShopSettings conf)
         {
-            artikel.Shops = GetShopsByArtikel(wawi, artikel);
+            if (artikel.WawiId <= 0)
+                return;
+
+            foreach (var tShop in NewTable.TShop.GetAllValidAndActiveShops(wawi))
+                AddRow(wawi, tShop.Id, artikel.WawiId);
+        }
+
+        /// <summary>
+        /// Puts the article into the shop (cInet 'Y', no removal pending); true when the row is
+        /// new or changed.
+        /// </summary>
+        private static bool AddRow(DatabaseConnector wawi, long shopId, long artikelId)
+        {
+            var row = wawi.Select<TArtikelShop>()
+                .Where(Columns.Artikel, artikelId)
+                .Where(Columns.Shop, shopId)
+                .ExecuteFirst();
+            if (row == null)
+            {
+                wawi.Insert(new TArtikelShop { Artikel = artikelId, Shop = shopId, Inet = "Y", DelInet = "N" });
+                return true;
+            }
+
+            if (row.Inet == "Y" && row.DelInet != "Y")
+                return false;
+
+            row.Inet = "Y";
+            row.DelInet = "N";
+            wawi.Update(row)
+                .Where(Columns.Shop, shopId)
+                .Where(Columns.Artikel, artikelId)
+                .Execute();
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the article back into the shop, the counterpart of TQueue.MarkArtikelForDeletion,
+        /// and writes an article log entry; a stock limit above 0 is named in it. A shop id of zero
+        /// or below does nothing.
+        /// </summary>
+        public static void AddArtikelToShop(DatabaseConnector wawi, DatabaseConnector unicorn, WawiShop wawiShop, Artikel artikel, Common.Database.Unicorn.UShop uShop, HashSet<Common.Enums.Features> supportedFeatures, int bestandsLimit)
+        {
+            if (wawiShop.WawiId <= 0)
+                return;
+
+            if (!AddRow(wawi, wawiShop.WawiId, artikel.WawiId))
+                return;
+
+            try
+            {
+                var msg = $"Artikel zu Webshop {wawiShop.Name.WithFallback(wawiShop.MarketplaceName)} (kShop = {wawiShop.WawiId}) hinzugefügt";
+                if (bestandsLimit > 0)
+                    msg += $"(aktiviert, weil verfügbarer Bestand >= {bestandsLimit})";
+                TLog.ArticleChanged(wawi, uShop, artikel, msg);
+            }
+            catch (Exception ex)
+            {
+                Log.ReleaseVerbose(ex);
+            }
         }
 
         /// <summary>
