@@ -105,11 +105,25 @@ namespace Draderel.Wawi.JTL.NewTable
         }
 
         /// <summary>
-        /// Number of articles that are no children.
+        /// Number of articles that are no children; with aktiv only the active ones.
         /// </summary>
-        public static long GetArtikelCountOhneVater(DatabaseConnector wawi)
+        public static long GetArtikelCountOhneVater(DatabaseConnector wawi, bool aktiv = true)
         {
-            return wawi.AggregateFunction<TArtikel>(0L).Count(Columns.ID).Where(Columns.VaterArtikel, 0).Execute();
+            var count = wawi.AggregateFunction<TArtikel>(0L).Count(Columns.ID).Where(Columns.VaterArtikel, 0);
+            if (aktiv)
+                count.Where(Columns.Aktiv, "Y");
+            return count.Execute();
+        }
+
+        /// <summary>
+        /// Number of articles, children included; with aktiv only the active ones.
+        /// </summary>
+        public static long GetArtikelCountMitVater(DatabaseConnector wawi, bool aktiv = true)
+        {
+            var count = wawi.AggregateFunction<TArtikel>(0L).Count(Columns.ID);
+            if (aktiv)
+                count.Where(Columns.Aktiv, "Y");
+            return count.Execute();
         }
 
         /// <summary>

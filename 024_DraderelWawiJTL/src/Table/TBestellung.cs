@@ -638,6 +638,22 @@ namespace Draderel.Wawi.JTL.Table
             return select.ExecuteFirst();
         }
         /// <summary>
+        /// The order's delivery address id; null for an unknown order.
+        /// </summary>
+        public static int? GetLieferAdresseIdById(DatabaseConnector wawi, long id)
+        {
+            return GetById(wawi, id)?.LieferAdresse;
+        }
+
+        /// <summary>
+        /// The order's customer id; null for an unknown order.
+        /// </summary>
+        public static long? GetKundeIdById(DatabaseConnector wawi, long id, bool bWithoutCache = false)
+        {
+            return GetById(wawi, id, bWithoutCache)?.Kunde_kKunde;
+        }
+
+        /// <summary>
         /// The order this add-on imported (platform 140) under the marketplace's order number.
         /// </summary>
         public static TBestellung GetByShopId(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, Bestellung bestellung)
