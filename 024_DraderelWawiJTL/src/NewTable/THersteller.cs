@@ -9,7 +9,7 @@ namespace Draderel.Wawi.JTL.NewTable
     /// Manufacturer row that can be converted to the exchange type Hersteller.
     /// </summary>
     [Serializable]
-    public sealed class THersteller : WawiTable, ITransformable<Hersteller>
+    public sealed partial class THersteller : WawiTable, ITransformable<Hersteller>
     {
         private enum Columns
         {
