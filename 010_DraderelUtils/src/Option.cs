@@ -122,5 +122,45 @@ namespace Draderel.Utils
                 ? (Option<int>)new Some<int>(i)
                 : new None<int>());
         }
+
+        /// <summary>
+        /// One option for each item of the contained sequence (none when there is no sequence).
+        /// </summary>
+        public static IEnumerable<Option<T>> Unflatten<T>(this Option<T[]> option)
+        {
+            return option.HasValue ? option.Get().Select(Option<T>.Create) : Enumerable.Empty<Option<T>>();
+        }
+
+        /// <summary>
+        /// Reads each value as a member name of the enum (ignoring case and surrounding spaces);
+        /// values that name none become empty options.
+        /// </summary>
+        public static IEnumerable<Option<TEnum>> ParseEnum<TIn, TEnum>(this IEnumerable<Option<TIn>> options) where TEnum : struct
+        {
+            foreach (var option in options)
+            {
+                if (option.HasValue && Enum.TryParse(option.Get()?.ToString().Trim(), true, out TEnum value) && Enum.IsDefined(typeof(TEnum), value))
+                {
+                    yield return Option<TEnum>.Create(value);
+                }
+                else
+                {
+                    yield return new None<TEnum>();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The values of the options that have one.
+        /// </summary>
+        public static IEnumerable<T> Flatten<T>(this IEnumerable<Option<T>> options)
+        {
+            return options.Where(o => o.HasValue).Select(o => o.Get());
+        }
+
+        public static HashSet<T> ToOwnHashSet<T>(this IEnumerable<T> items)
+        {
+            return new HashSet<T>(items);
+        }
     }
 }

@@ -20,6 +20,10 @@ namespace SqlServerStandIn
         public int LastErrorNumber;
         public string LastError;
         public int TranCount;
+        private bool _batchErrored; // an error in dynamic SQL was sent and the batch went on
+        private int _tryDepth;
+        private int _nextHandle;
+        private readonly Dictionary<int, string> _prepared = new Dictionary<int, string>();
         private static readonly bool Trace = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
         private bool _noCount;
         private readonly Dictionary<string, SqliteConnection> _connections = new Dictionary<string, SqliteConnection>(StringComparer.OrdinalIgnoreCase);
@@ -125,17 +129,40 @@ namespace SqlServerStandIn
         private bool RunScoped(string sql, Scope scope)
         {
             LastError = null;
+            _batchErrored = false;
+            _tryDepth = 0;
             try
             {
                 var tokens = Lexer.Lex(sql);
                 ExecRange(tokens, 0, tokens.Count, scope);
-                return false;
+                return _batchErrored;
             }
-            catch (ReturnSignal) { return false; }
+            catch (ReturnSignal) { return _batchErrored; }
             catch (Exception e)
             {
                 WriteError(scope, e);
                 return true;
+            }
+        }
+
+        private void RestoreDatabase(string database, TokenWriter w)
+        {
+            if (Database == database) return;
+            string old = Database;
+            Database = ServerRef.FindDatabase(database) ?? Database;
+            if (old != Database) w.EnvChange(1, Database, old);
+        }
+
+        /// <summary>Runs dynamic SQL (EXEC('..'), EXEC sp_executesql): as in SQL Server, its error goes to the client and the
+        /// outer batch goes on, unless a TRY block takes it.</summary>
+        private void ExecDynamic(List<Token> tokens, Scope inner)
+        {
+            try { ExecRange(tokens, 0, tokens.Count, inner); }
+            catch (ReturnSignal) { }
+            catch (Exception e) when (_tryDepth == 0 && !(e is BreakSignal) && !(e is ContinueSignal))
+            {
+                WriteError(inner, e);
+                _batchErrored = true;
             }
         }
 
@@ -160,9 +187,50 @@ namespace SqlServerStandIn
                 string sql = parameters.Count > 0 ? parameters[0].Value as string ?? "" : "";
                 foreach (var p in parameters.Skip(2)) scope.Vars[p.Name] = p.Value;
                 bool noCount = _noCount;
+                string database = Database;
                 error = RunScoped(sql, scope);
-                _noCount = noCount; // SET options inside dynamic SQL end with it
+                _noCount = noCount; // SET options and USE inside dynamic SQL end with it
+                RestoreDatabase(database, w);
                 WriteOutputs(parameters.Skip(2).ToList(), scope, w);
+                w.ReturnStatus(0);
+            }
+            else if (name.Equals("sp_prepexec", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase) ||
+                     name.Equals("sp_execute", StringComparison.OrdinalIgnoreCase) || name.Equals("sp_unprepare", StringComparison.OrdinalIgnoreCase))
+            {
+                // SqlCommand.Prepare: sp_prepexec(@handle OUTPUT, @params, @stmt, values..), then sp_execute(@handle, values..)
+                error = false;
+                string sql = null;
+                int first;
+                if (name.StartsWith("sp_prep", StringComparison.OrdinalIgnoreCase))
+                {
+                    int handle = ++_nextHandle;
+                    sql = parameters.Count > 2 ? parameters[2].Value as string ?? "" : "";
+                    _prepared[handle] = sql;
+                    parameters[0].Value = handle;
+                    first = 3;
+                    if (name.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase)) sql = null;
+                }
+                else
+                {
+                    int handle = parameters.Count > 0 && parameters[0].Value != null ? Convert.ToInt32(parameters[0].Value) : -1;
+                    if (name.Equals("sp_unprepare", StringComparison.OrdinalIgnoreCase)) _prepared.Remove(handle);
+                    else if (!_prepared.TryGetValue(handle, out sql))
+                    {
+                        WriteError(scope, new SqlError(8179, $"Could not find prepared statement with handle {handle}."));
+                        error = true;
+                    }
+                    first = 1;
+                }
+                var values = parameters.Skip(first).ToList();
+                if (sql != null)
+                {
+                    foreach (var p in values) scope.Vars[p.Name] = p.Value;
+                    bool noCount = _noCount;
+                    error = RunScoped(sql, scope);
+                    _noCount = noCount;
+                    foreach (var p in values) if (p.Output && scope.Vars.TryGetValue(p.Name, out var v)) p.Value = v;
+                }
+                WriteOutputs(parameters, scope, w, true);
                 w.ReturnStatus(0);
             }
             else
@@ -375,6 +443,8 @@ namespace SqlServerStandIn
                         catchEnd = MatchEnd(t, after, end);
                         after = catchEnd + 2;
                     }
+                    bool failed = false;
+                    _tryDepth++;
                     try
                     {
                         ExecRange(t, i + 2, tryEnd, scope);
@@ -384,8 +454,13 @@ namespace SqlServerStandIn
                         var err = MapError(e);
                         LastErrorNumber = err.Number;
                         LastError = err.Message;
-                        if (catchStart >= 0) ExecRange(t, catchStart + 2, catchEnd, scope);
+                        failed = true;
                     }
+                    finally
+                    {
+                        _tryDepth--;
+                    }
+                    if (failed && catchStart >= 0) ExecRange(t, catchStart + 2, catchEnd, scope);
                     return after;
                 }
                 int blockEnd = MatchEnd(t, i, end);

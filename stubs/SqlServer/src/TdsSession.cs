@@ -169,6 +169,24 @@ namespace SqlServerStandIn
             int request = BitConverter.ToUInt16(msg.Data, at);
             var w = new TokenWriter();
             byte[] descriptor = BitConverter.GetBytes((long)Id + 1);
+            try
+            {
+                TransactionRequest(request, descriptor, w);
+            }
+            catch (Exception e)
+            {
+                var err = SqlSession.MapError(e);
+                w.Message(true, err.Number, 1, err.Severity, err.Message, Server.Name, "", 1);
+                w.Done(0xFD, DoneStatus.Error, 0, 0);
+                _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
+                return;
+            }
+            w.Done(0xFD, DoneStatus.Final, 0, 0);
+            _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
+        }
+
+        private void TransactionRequest(int request, byte[] descriptor, TokenWriter w)
+        {
             switch (request)
             {
                 case 5: // begin
@@ -184,13 +202,8 @@ namespace SqlServerStandIn
                     w.EnvChangeBytes(10, new byte[0], descriptor);
                     break;
                 default:
-                    w.Message(true, 40000, 1, 16, "This transaction request is not served by the stand-in.", Server.Name, "", 1);
-                    w.Done(0xFD, DoneStatus.Error, 0, 0);
-                    _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
-                    return;
+                    throw new SqlError(40000, "This transaction request is not served by the stand-in.");
             }
-            w.Done(0xFD, DoneStatus.Final, 0, 0);
-            _tds.WriteMessage(PacketType.TabularResult, w.ToArray());
         }
 
         private void Rpc(TdsMessage msg)
@@ -205,7 +218,7 @@ namespace SqlServerStandIn
                 if (nameLength == 0xFFFF)
                 {
                     int procId = BitConverter.ToUInt16(d, at); at += 2;
-                    procName = procId == 10 ? "sp_executesql" : procId == 11 ? "sp_prepare" : procId == 13 ? "sp_prepexec" : "proc#" + procId;
+                    procName = procId == 10 ? "sp_executesql" : procId == 11 ? "sp_prepare" : procId == 12 ? "sp_execute" : procId == 13 ? "sp_prepexec" : procId == 15 ? "sp_unprepare" : "proc#" + procId;
                 }
                 else
                 {
@@ -214,8 +227,18 @@ namespace SqlServerStandIn
                 }
                 at += 2; // option flags
                 var parameters = new List<RpcParameter>();
-                while (at < d.Length && d[at] != 0x80 && d[at] != 0xFF && d[at] != 0xFE)
-                    parameters.Add(ReadParameter(d, ref at));
+                try
+                {
+                    while (at < d.Length && d[at] != 0x80 && d[at] != 0xFF && d[at] != 0xFE)
+                        parameters.Add(ReadParameter(d, ref at));
+                }
+                catch (Exception e)
+                {
+                    // a parameter type the stand-in does not read: the call fails, the session goes on
+                    w.Message(true, 8016, 1, 16, $"The incoming RPC request for {procName} could not be read: {e.Message}", Server.Name, "", 1);
+                    w.Done(0xFE, DoneStatus.Error, 0xE0, 0);
+                    break;
+                }
                 Sql.RunRpc(procName, parameters, w);
                 if (at < d.Length) at++; // batch separator
             }
