@@ -84,6 +84,35 @@ namespace Draderel.Common.Interface
         FacebookMarketplace,
         GoogleMarketplace,
         Check24Fashion,
-        Breuninger
+        Breuninger,
+        /// <summary>
+        /// The beta marketplaces the licence names (Lic.SuppressedBetaMarketplaces).
+        /// </summary>
+        API,
+        AmazonDE,
+        AmazonFBA,
+        BaseStore,
+        Blesta,
+        Country,
+        eBay,
+        eBayKleinanzeigen,
+        FinanceProduction,
+        FinanceTest,
+        GoogleApi,
+        Grover,
+        IdealoDE,
+        Language,
+        Logistics,
+        Moebelmarius,
+        MyShopsMeshTec,
+        Ordergroove,
+        PhotoArchiving,
+        PlentySystems,
+        ShareAsale,
+        ShareASale,
+        SIS365,
+        Aftership,
+        Vinegentsoftware,
+        ZumiDE
     }
 }
