@@ -231,12 +231,12 @@ namespace Draderel.Addon.Adressvalidierung
                 bestellung.Lieferanschrift = new Anschrift();
                 // The Anschrift created on the line before is replaced at once by a copy of the
                 // customer.
-                bestellung.Lieferanschrift = (Anschrift)bestellung.Kunde.DeepCopy();
+                bestellung.Lieferanschrift = (Anschrift)bestellung.Kunde.Clone();
             }
             if (bestellung.Lieferanschrift.Adresse == null)
             {
                 bestellung.Lieferanschrift.Adresse = new Adresse();
-                bestellung.Lieferanschrift.Adresse = bestellung.Kunde.Adresse.DeepCopy();
+                bestellung.Lieferanschrift.Adresse = bestellung.Kunde.Adresse.Clone();
             }
         }
 
@@ -244,12 +244,12 @@ namespace Draderel.Addon.Adressvalidierung
         {
             bestellung.LieferanschriftOriginal = new Anschrift();
             // If the copy throws, the empty Anschrift stays as the snapshot.
-            ExceptionUtils.DoCatched(() => { bestellung.LieferanschriftOriginal = bestellung.Lieferanschrift.DeepCopy(); });
+            ExceptionUtils.DoCatched(() => { bestellung.LieferanschriftOriginal = bestellung.Lieferanschrift.Clone(); });
 
             if (bestellung.LieferanschriftOriginal.Adresse == null)
             {
                 bestellung.LieferanschriftOriginal.Adresse = new Adresse();
-                ExceptionUtils.DoCatched(() => { bestellung.LieferanschriftOriginal.Adresse = bestellung.Lieferanschrift.Adresse.DeepCopy(); });
+                ExceptionUtils.DoCatched(() => { bestellung.LieferanschriftOriginal.Adresse = bestellung.Lieferanschrift.Adresse.Clone(); });
             }
         }
 

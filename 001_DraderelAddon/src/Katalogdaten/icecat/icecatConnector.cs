@@ -6,7 +6,6 @@ using System.Text;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Database.Wawi;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
@@ -14,7 +13,7 @@ using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.NewTable;
 using TLog = Draderel.Wawi.JTL.Table.TLog;
-using UnicornSettingsConnector = Draderel.Common.Database.Unicorn.SettingsConnector;
+using UnicornSettingsConnector = Draderel.Common.SettingsConnector;
 using Hersteller = Draderel.Common.Interface.Hersteller;
 using DateTimeStyles = System.Globalization.DateTimeStyles;
 

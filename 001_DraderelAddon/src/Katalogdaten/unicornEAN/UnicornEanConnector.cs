@@ -8,10 +8,7 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Processing;
 using Draderel.Common.Settings;
-using Draderel.Wawi.Features;
-using Draderel.Wawi.Features.Shop;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 
