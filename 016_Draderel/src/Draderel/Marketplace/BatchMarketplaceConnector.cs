@@ -670,7 +670,7 @@ namespace Draderel.Marketplace
         {
             // This is read before InProgress is set, so the check sees the state from before this
             // call. Moving it below InProgress would read the state after that call.
-            var actionAlreadyExecuted = UVariant.ActionNotNeededAnymore(Unicorn, Shop, vako, ActionValue.ADD);
+            var actionAlreadyExecuted = UVariant.ActionNotNeededAnymore(Unicorn, Shop, vako, ActionValue.Add);
 
             UVariant.InProgress(Unicorn, Shop, vako);
 
@@ -730,7 +730,7 @@ namespace Draderel.Marketplace
         public override void DeleteVako(Artikel artikel, VakoArtikel vakoArtikel, Action<string> onSuccess, Action<List<ItemError>> onError)
         {
             // As in AddVako, this is read before InProgress is set.
-            var actionAlreadyExecuted = UVariant.ActionNotNeededAnymore(Unicorn, Shop, vakoArtikel, ActionValue.DELETE);
+            var actionAlreadyExecuted = UVariant.ActionNotNeededAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Del);
 
             UVariant.InProgress(Unicorn, Shop, vakoArtikel);
 
@@ -770,7 +770,7 @@ namespace Draderel.Marketplace
                 {
                     // Suppression is tested again per item here, so the result decides the outcome
                     // whichever group the task fell into.
-                    if (!UVariant.ActionNotNeededAnymore(Unicorn, Shop, a.Item, ActionValue.DELETE))
+                    if (!UVariant.ActionNotNeededAnymore(Unicorn, Shop, a.Item, ActionValue.Del))
                     {
                         if (UVariant.IsSuppressed(Unicorn, Shop, a.Item))
                         {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using Draderel.Shared.Marketplace;
 using Draderel.Common;
 using Draderel.Common.Interface;
 using Draderel.Common.Enums;
 using Draderel.Common.Database.Unicorn;
+using Exceptions = Draderel.Common.Exceptions;
 
 namespace Draderel.Marketplace
 {

@@ -308,9 +308,9 @@ namespace Draderel.Marketplace
 
         public virtual void Purge()
         {
-            // With PurgeOrder.Kategorien, categories are purged both before and after the
+            // With PurgeOrder.KategorieArtikel, categories are purged both before and after the
             // articles. Otherwise they are purged only after.
-            if (PurgeOrder == PurgeOrder.Kategorien)
+            if (PurgeOrder == PurgeOrder.KategorieArtikel)
             {
                 PurgeKategorien();
             }
@@ -1017,7 +1017,7 @@ namespace Draderel.Marketplace
             {
                 // If the update is no longer needed, the method returns without invoking either
                 // callback.
-                if (UArtikel.ActionNotNeedetAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Update))
+                if (UArtikel.ActionNotNeedetAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Mod))
                 {
                     Log.ReleaseVerbose("AdddVako not needet anymore");
                     return;
@@ -1030,7 +1030,7 @@ namespace Draderel.Marketplace
             }
             else
             {
-                if (UVariant.ActionNotNeededAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Update))
+                if (UVariant.ActionNotNeededAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Mod))
                 {
                     Log.ReleaseVerbose("AdddVako not needet anymore");
                     return;
@@ -1180,7 +1180,7 @@ namespace Draderel.Marketplace
         public void DeleteeVako(Artikel artikel, VakoArtikel vakoArtikel, Action<string> onSuccess, Action<List<ItemError>> onError)
         {
             // Unlike AdddVako, a delete that is no longer needed is reported as success.
-            if (UVariant.ActionNotNeededAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Delete))
+            if (UVariant.ActionNotNeededAnymore(Unicorn, Shop, vakoArtikel, ActionValue.Del))
             {
                 onSuccess("DeleteeVako not needet anymore");
                 Log.ReleaseVerbose("DeleteeVako not needet anymore");
@@ -1409,7 +1409,7 @@ namespace Draderel.Marketplace
                 // and the caller gets success with a null id.
                 if (!kategorie.Aktiv)
                 {
-                    UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.Delete);
+                    UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.Del);
                     onSuccess(null);
                     return;
                 }
@@ -1419,7 +1419,7 @@ namespace Draderel.Marketplace
                 // same WawiKatId. It is marked InProgress and added to the list inside the lock,
                 // so a second concurrent call for the same category gets CategoryTryLaterAgain.
                 if (dbKategorie.Status != StatusValue.InProgress &&
-                    dbKategorie.Status != StatusValue.Success &&
+                    dbKategorie.Status != StatusValue.Uploaded &&
                     !UKategorie.IsSuppressed(Unicorn, Shop, kategorie) &&
                     UKategorieList.All(k => k.WawiKatId != dbKategorie.WawiKatId))
                 {

@@ -7,7 +7,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Logging;
 using Draderel.Marketplace.Dummy;
-using Draderel.Shared.Marketplace;
 
 namespace Draderel.Marketplace
 {
