@@ -489,7 +489,7 @@ namespace Draderel.Scheduler.Executor
                 {
                     Log.Method();
                 }
-            , false, Log.LogLevel.Debug);
+            , false, Log.LogLevel.Verbose);
 
             Task task = null;
 
