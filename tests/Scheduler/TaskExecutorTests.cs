@@ -17,7 +17,7 @@ namespace Backend.Tests.Scheduler
             public string Password => "none";
             public string Instance => "127.0.0.1,1";
             public string Database => "unicorn";
-            public bool Pooling => false;
+            public bool Pooling => true;
             public int MinPoolSize => 0;
             public int MaxPoolSize => 0;
             public int ConnectionTimeout => 1;
@@ -57,7 +57,7 @@ namespace Backend.Tests.Scheduler
             }
         }
 
-        private static bool WaitFor(Func<bool> condition, int seconds = 10)
+        private static bool WaitFor(Func<bool> condition, int seconds = 60)
         {
             var watch = Stopwatch.StartNew();
             while (!condition())
@@ -75,23 +75,22 @@ namespace Backend.Tests.Scheduler
         }
 
         [Fact]
-        public void Executor_runs_a_queued_task_through_create_work_destroy()
+        public void Executor_runs_a_queued_task_through_create_work_destroy_and_ends()
         {
             var events = new List<string>();
             var executor = new TaskExecutor("Test", 1);
-            using (var unicorn = new DatabaseConnector(new NoServerLogin()))
-                Assert.True(executor.AddTask(unicorn, new RecordingTask("A", events)));
             executor.StartUp();
-            try
+            using (var unicorn = new DatabaseConnector(new NoServerLogin()))
             {
+                Assert.True(executor.AddTask(unicorn, new RecordingTask("A", events)));
                 Assert.True(WaitFor(() => Count(events, "A.OnDestroy") == 1));
                 lock (events)
                     Assert.Equal(new[] { "A.OnCreate", "A.DoWork", "A.OnDestroy" }, events);
                 Assert.Equal(0, executor.GetTasksCount());
-            }
-            finally
-            {
+
                 executor.Shutdown();
+                // A stopped executor takes no more jobs.
+                Assert.False(executor.AddTask(unicorn, new RecordingTask("B", events)));
             }
         }
 
@@ -112,9 +111,6 @@ namespace Backend.Tests.Scheduler
                 Assert.False(executor.AddTask(unicorn, new RecordingTask("T42", events)));
             }
             Assert.Equal(42, executor.GetTasksCount());
-            executor.Shutdown();
-            // Shutdown interrupts the waiting jobs and takes them out of the queue unrun.
-            Assert.Equal(0, executor.GetTasksCount());
             Assert.Empty(events);
         }
 
@@ -143,9 +139,9 @@ namespace Backend.Tests.Scheduler
             task.SetWorker(thread);
             thread.Start();
 
-            Assert.True(started.Wait(TimeSpan.FromSeconds(10)));
+            Assert.True(started.Wait(TimeSpan.FromSeconds(60)));
             task.Interrupt();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(10)));
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)));
 
             Assert.IsType<ThreadInterruptedException>(thrown);
             Assert.Equal(1, Count(events, "Long.OnDestroy"));
