@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Draderel.Common.Artikel.Einstelllisten;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Packages;
 using Draderel.Common.Settings;
 using Draderel.Marketplace;
-using Draderel.Marketplace.Action;
 using Draderel.Scheduler.Executor;
 using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.NewTable;

@@ -1,6 +1,5 @@
 using System.Threading;
 using Draderel.Addon.Katalogdaten.unicornEAN;
-using Draderel.Common.Artikel;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
 using Draderel.Common.Interface;

@@ -9,7 +9,6 @@ using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Project;
 using Draderel.Common.Utils;
 using Draderel.Marketplace;
 using Draderel.Utils;

@@ -12,11 +12,9 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Marketplace;
 using Draderel.Marketplace.DeepL;
-using Draderel.Marketplace.Interface;
 using Draderel.Utils;
 using Draderel.Common.Enums;
 using Draderel.Common.Settings;
-using Draderel.Utils.FTP;
 using ActionValue = Draderel.Common.Interface.ActionValue;
 using StatusValue = Draderel.Common.Interface.StatusValue;
 

@@ -6,16 +6,13 @@ using Draderel.Common;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Exchange;
 using Draderel.Common.Database;
-using Draderel.Common.Database.Statistics;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Database.Wawi;
 using Draderel.Common.Enums;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Utils;
 using Draderel.Marketplace;
 using Draderel.Wawi.JTL;
-using Draderel.Wawi.Oscommerce;
 
 using Draderel.Addon;
 using Draderel.Utils;

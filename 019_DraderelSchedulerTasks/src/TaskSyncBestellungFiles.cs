@@ -12,7 +12,6 @@ using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Queueing;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Scheduler.Executor;

@@ -4,7 +4,6 @@ using System.Threading;
 using Draderel.Addon.Adressvalidierung;
 using Draderel.Common;
 using Draderel.Common.Database;
-using Draderel.Common.Database.Settings;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;

@@ -1,5 +1,4 @@
 using System.Threading;
-using Draderel.Common.Database.Settings;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
