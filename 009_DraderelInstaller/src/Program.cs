@@ -492,7 +492,7 @@ namespace Draderel.Installer
         {
             get
             {
-                return new Draderel.Common.Database.Unicorn.MasterLogin()
+                return new Draderel.Common.Database.MasterLogin()
                 {
                     Password = DBSaPass,
                     Instance = DBHost
@@ -507,7 +507,7 @@ namespace Draderel.Installer
         {
             get
             {
-                return new Draderel.Common.Database.Unicorn.MasterLogin()
+                return new Draderel.Common.Database.MasterLogin()
                 {
                     Password = DBSaPass,
                     Instance = DBHost,
@@ -523,7 +523,7 @@ namespace Draderel.Installer
         {
             get
             {
-                return new Draderel.Common.Database.Unicorn.MasterLogin()
+                return new Draderel.Common.Database.MasterLogin()
                 {
                     Password = DBSaPass,
                     Instance = DBHost,

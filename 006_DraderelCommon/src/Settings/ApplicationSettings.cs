@@ -16,7 +16,7 @@ namespace Draderel.Common.Settings
     /// Loaded through <see cref="SettingsConnector"/>, which keeps one cached instance per process;
     /// values not stored yet give their defaults.
     /// </summary>
-    public class ApplicationSettings : SettingsBase
+    public partial class ApplicationSettings : SettingsBase
     {
         /// <summary>
         /// Where the automatic backup is written.

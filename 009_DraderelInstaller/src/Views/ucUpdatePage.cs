@@ -8,6 +8,7 @@ namespace Draderel.Installer.Views {
     using System.Windows.Forms;
     using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
     using DevExpress.XtraEditors;
+    using Draderel.Common;
     using Draderel.Common.Database;
     using Draderel.Common.Database.Unicorn;
 

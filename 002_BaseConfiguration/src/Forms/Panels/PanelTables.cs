@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using BaseConfiguration.Properties;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Licence;
-using Draderel.Common.Database.System;
+using Draderel.Common.Database.Views;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Utils;
 using Draderel.Utils;
@@ -105,7 +105,7 @@ namespace BaseConfiguration.Forms.Panels
                 {
                     // The unicorn database is checked for every type except the licence type,
                     // which lives in the other database, and SysWaitingTasks.
-                    unicornErrors = db.CheckConsistencyExcept(typeof(ULicence), typeof(SysWaitingTasks));
+                    unicornErrors = db.CheckConsistencyExcept(typeof(ULicence), typeof(VWaitingTasks));
                 }
             }
             catch (Exception e)
