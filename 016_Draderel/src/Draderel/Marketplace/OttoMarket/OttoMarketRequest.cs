@@ -170,7 +170,7 @@ namespace Draderel.Marketplace.OttoMarket
                 {
                     // The readable text comes from the error/warning JSON in the body. If the body
                     // is empty, error stays null and is passed to handle as null.
-                    error = new ItemError(new Exception(GetMessage(body)));
+                    error = new ItemError(new Exception(GetMessage(body)), true);
                 }
                 else
                 {
@@ -220,7 +220,7 @@ namespace Draderel.Marketplace.OttoMarket
                 string body = response.Body.Get();
                 if (body.HasContent())
                 {
-                    error = new ItemError(new Exception(GetMessage(body)));
+                    error = new ItemError(new Exception(GetMessage(body)), true);
                 }
                 else
                 {
@@ -264,7 +264,7 @@ namespace Draderel.Marketplace.OttoMarket
                         // Stellen wir einmal auf einen für Marktplätze exklusiven, und womöglich früheren Zeitpunkt um, da es hier nur um die lokale Adequanz geht.
                         shopSettings.ShopSuppressUntil = DateTime.Now.AddHours(3);
 
-                        Common.Database.Unicorn.SettingsConnector.SaveSettings(unicorn, "OttoMarketConnector",
+                        Common.SettingsConnector.SaveSettings(unicorn, "OttoMarketConnector",
                             shop, shopSettings);
                         return false;
                     }
@@ -277,7 +277,7 @@ namespace Draderel.Marketplace.OttoMarket
                         shopSettings.SyncKategorien = false;
                         shopSettings.SyncBestellungen = false;
 
-                        Common.Database.Unicorn.SettingsConnector.SaveSettings(unicorn, "OttoMarketConnector",
+                        Common.SettingsConnector.SaveSettings(unicorn, "OttoMarketConnector",
                             shop, shopSettings);
                         return false;
                     }

@@ -252,7 +252,7 @@ namespace Draderel.Marketplace.Pelriro
 			{
 				string text = message.Message;
 				errorBuilder.AppendLine(message.Code + ": \t" + text);
-				itemErrors.Add(new ItemError(new Exception(text)));
+				itemErrors.Add(new ItemError(new Exception(text), true));
 			}
 			if (shop != null)
 			{
@@ -294,7 +294,7 @@ namespace Draderel.Marketplace.Pelriro
 			{
 				try
 				{
-					itemErrors.Add(new ItemError(new Exception(message.Message)));
+					itemErrors.Add(new ItemError(new Exception(message.Message), true));
 				}
 				catch (Exception e)
 				{
@@ -461,7 +461,7 @@ namespace Draderel.Marketplace.Pelriro
 			{
 				wert = artikel.Name;
 			}
-			if (wert.IsDefaultText())
+			if (Constants.IsDefaultText(wert))
 			{
 				wert = artikel.Bezeichnungen[DEFAULT_LANGUAGE].WithFallback(artikel.Name);
 			}
@@ -533,7 +533,7 @@ namespace Draderel.Marketplace.Pelriro
 			{
 				wert = artikel.Name;
 			}
-			if (wert.IsDefaultText())
+			if (Constants.IsDefaultText(wert))
 			{
 				wert = artikel.Bezeichnungen[DEFAULT_LANGUAGE].WithFallback(artikel.Name);
 			}
@@ -616,7 +616,7 @@ namespace Draderel.Marketplace.Pelriro
 			{
 				wert = artikel.Beschreibung;
 			}
-			if (wert.IsDefaultText())
+			if (Constants.IsDefaultText(wert))
 			{
 				wert = artikel.Beschreibungen[DEFAULT_LANGUAGE].WithFallback(artikel.Name);
 			}

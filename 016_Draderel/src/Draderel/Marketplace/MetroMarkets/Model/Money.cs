@@ -36,7 +36,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
             try
             {
                 Amount = amount;
-                Currency = waehrung.ToIso();
+                Currency = WaehrungsUtil.ToIso(waehrung);
             }
             catch(System.Exception e)
             {

@@ -91,7 +91,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Orders.v2 {
                 Log.Warning($"Orders.v2.Amount.GetWaehrung():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop);
                 // An unrecognised currency is silently treated as euros after logging. An amount
                 // in an unknown currency is therefore booked as EUR with no change to the number.
-                return Waehrung.EUR;
+                return Waehrung.EURO;
             }
         }
 
