@@ -10,6 +10,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
+using AddressDetails = Draderel.Marketplace.OttoMarket.Model.AddressDetails;
 
 namespace Draderel.Marketplace.MetroMarkets.Model
 {
