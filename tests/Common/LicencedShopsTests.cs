@@ -1,0 +1,65 @@
+using System.Linq;
+using Draderel.Common;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Interface;
+using Xunit;
+
+namespace Backend.Tests.Common
+{
+    /// <summary>
+    /// Which shops UShop.GetShops serves depends on the licence in the licence database
+    /// (against the SQL Server stand-in).
+    /// </summary>
+    public class LicencedShopsTests : IClassFixture<SqlStandIn>
+    {
+        private readonly SqlStandIn _server;
+
+        public LicencedShopsTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void Only_the_licenced_shops_are_served()
+        {
+            using (var db = _server.Connect())
+            {
+                db.Execute("CREATE TABLE tShop (kId INT PRIMARY KEY, kMarketplaceId INT NULL, cName VARCHAR(255) NULL)");
+                db.Insert(new UShop { Name = "A", Marketplace = Marketplaces.Etsy });
+                db.Insert(new UShop { Name = "B", Marketplace = Marketplaces.Etsy });
+                db.Insert(new UShop { Name = "C", Marketplace = Marketplaces.Hood });
+
+                using (var master = _server.Connect("master"))
+                {
+                    master.Execute("CREATE DATABASE LICENCE");
+                }
+                using (var licence = _server.Connect("LICENCE"))
+                {
+                    licence.Execute("CREATE TABLE tLicence (id INT PRIMARY KEY, cLicenceKey VARCHAR(255) NULL, cKdNr VARCHAR(255) NULL, cInhaber VARCHAR(255) NULL, cFirma VARCHAR(255) NULL, cEMail VARCHAR(255) NULL, bActive VARCHAR(255) NULL, bTrial VARCHAR(255) NULL, bStartup VARCHAR(255) NULL, cMarketplace VARCHAR(255) NULL, bBrandfree VARCHAR(255) NULL, bMultishop VARCHAR(255) NULL, bTextSpinning VARCHAR(255) NULL, ckomBASSerial VARCHAR(255) NULL, bKatalogdaten VARCHAR(255) NULL, bEANVerwaltung VARCHAR(255) NULL, bBenachrichtigung VARCHAR(255) NULL, bPreisanpassung VARCHAR(255) NULL, cInactiveReason VARCHAR(255) NULL, dLastValidate VARCHAR(255) NULL, kSyncFailure VARCHAR(255) NULL, kPruefsumme VARCHAR(255) NULL)");
+                    // No licence yet: no shop at all.
+                    Assert.Empty(UShop.GetShops(db));
+                    Assert.Equal(3, UShop.GetShops(db, fetchLicenced: false).Count);
+
+                    var row = new Draderel.Common.Database.Licence.ULicence
+                    {
+                        Active = Crypter.Encrypt("Y"),
+                        Marktplace = Crypter.Encrypt("Etsy"),
+                        Multishop = Crypter.Encrypt("N")
+                    };
+                    licence.Insert(row);
+
+                    // One marketplace without the multishop option: its first shop only.
+                    Assert.Equal(new[] { "A" }, UShop.GetShops(db).Select(s => s.Name));
+
+                    row.Multishop = Crypter.Encrypt("Y");
+                    licence.Update(row).Execute();
+                    Assert.Equal(new[] { "A", "B" }, UShop.GetShops(db).Select(s => s.Name));
+
+                    row.Active = Crypter.Encrypt("N");
+                    licence.Update(row).Execute();
+                    Assert.Empty(UShop.GetShops(db));
+                }
+            }
+        }
+    }
+}
