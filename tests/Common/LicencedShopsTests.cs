@@ -10,7 +10,8 @@ namespace Backend.Tests.Common
     /// Which shops UShop.GetShops serves depends on the licence in the licence database
     /// (against the SQL Server stand-in).
     /// </summary>
-    public class LicencedShopsTests : IClassFixture<SqlStandIn>
+    [Collection(SqlStandInCollection.Name)]
+    public class LicencedShopsTests
     {
         private readonly SqlStandIn _server;
 
@@ -22,7 +23,12 @@ namespace Backend.Tests.Common
         [Fact]
         public void Only_the_licenced_shops_are_served()
         {
-            using (var db = _server.Connect())
+            using (var master = _server.Connect("master"))
+            {
+                // The shops of this test live in a database of their own.
+                master.Execute("CREATE DATABASE LICENCETEST");
+            }
+            using (var db = _server.Connect("LICENCETEST"))
             {
                 db.Execute("CREATE TABLE tShop (kId INT PRIMARY KEY, kMarketplaceId INT NULL, cName VARCHAR(255) NULL)");
                 db.Insert(new UShop { Name = "A", Marketplace = Marketplaces.Etsy });

@@ -10,7 +10,8 @@ namespace Backend.Tests.Common
     /// The shops and their settings in the product's own database, against the SQL Server
     /// stand-in.
     /// </summary>
-    public class ShopDatabaseTests : IClassFixture<SqlStandIn>
+    [Collection(SqlStandInCollection.Name)]
+    public class ShopDatabaseTests
     {
         private readonly SqlStandIn _server;
 
