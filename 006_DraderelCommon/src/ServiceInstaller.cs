@@ -80,9 +80,20 @@ namespace Draderel.Common
             }
         }
 
+        /// <summary>
+        /// The service, or null when it is not installed or no service manager answers.
+        /// </summary>
         private static ServiceController Find(string serviceName)
         {
-            return ServiceController.GetServices().FirstOrDefault(s => string.Equals(s.ServiceName, serviceName, StringComparison.OrdinalIgnoreCase));
+            try
+            {
+                return ServiceController.GetServices().FirstOrDefault(s => string.Equals(s.ServiceName, serviceName, StringComparison.OrdinalIgnoreCase));
+            }
+            catch (Exception e)
+            {
+                Log.Verbose(e);
+                return null;
+            }
         }
 
         private static void RunSc(string arguments)
