@@ -8,7 +8,7 @@ namespace Draderel.Common
     /// <summary>
     /// The crash-report client all programs share, with the user the reports are sent for.
     /// </summary>
-    public static class Raygun
+    public static partial class Raygun
     {
         private const string ApiKey = "RAYGUN_API_KEY";
 

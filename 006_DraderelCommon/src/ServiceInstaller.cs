@@ -11,7 +11,7 @@ namespace Draderel.Common
     /// manager (sc.exe for install and removal, ServiceController for the rest). Where no service
     /// manager answers, a service counts as not found.
     /// </summary>
-    public static class ServiceInstaller
+    public static partial class ServiceInstaller
     {
         private static readonly TimeSpan WaitTime = TimeSpan.FromSeconds(30);
 

@@ -11,7 +11,7 @@ namespace Draderel.Common.Settings
     /// article and its shipping costs. A shipping group is stored as the settings of the article
     /// with the negated group number as WawiId (group 4 is WawiId -4).
     /// </summary>
-    public class ArtikelSettings : SettingsBase
+    public partial class ArtikelSettings : SettingsBase
     {
         /// <summary>
         /// Return a deep clone of this object.

@@ -15,7 +15,7 @@ namespace Draderel.Common.Upload
     /// the web address in ApplicationSettings.MediaStorageUrl; the file is posted there with the
     /// licence, hash and extension, and the answer is the file's address.
     /// </summary>
-    public class MediaUploadTask : IUploadTask
+    public partial class MediaUploadTask : IUploadTask
     {
         private readonly MediaFile _file;
         private readonly string _licence;

@@ -7,7 +7,7 @@ namespace Draderel.Common.Upload
     /// Shares the upload bandwidth among the upload tasks of the process: at most ThreadCount
     /// uploads run at once, and with an upload speed set, each upload is paced to that speed.
     /// </summary>
-    public static class UploadManager
+    public static partial class UploadManager
     {
         private static SemaphoreSlim _slots = new SemaphoreSlim(3, 3);
 

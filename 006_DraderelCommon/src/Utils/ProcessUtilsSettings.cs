@@ -7,7 +7,7 @@ namespace Draderel.Common.Utils
     /// for this process: the limits come from ApplicationSettings, the thread counts start at the
     /// counts of CoreServiceProxy and follow the throttling.
     /// </summary>
-    public static class ProcessUtilsSettings
+    public static partial class ProcessUtilsSettings
     {
         public const long MaxCpuUsagePercentAllowedMinPossible = 50;
         public const long MaxCpuUsagePercentAllowedDecreaseThreadsMinPossible = 60;

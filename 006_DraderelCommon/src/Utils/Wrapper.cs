@@ -7,7 +7,7 @@ namespace Draderel.Common.Utils
     /// <summary>
     /// Readings of the machine's free memory and processor load.
     /// </summary>
-    public static class Wrapper
+    public static partial class Wrapper
     {
         private static readonly object CounterLock = new object();
         private static PerformanceCounter _cpuCounter;

@@ -8,7 +8,7 @@ namespace Draderel.Common.Database.Unicorn
     /// of the merchandise system.
     /// </summary>
     [Serializable()]
-    public sealed class UMapping : UnicornTable
+    public sealed partial class UMapping : UnicornTable
     {
         public enum Columns
         {

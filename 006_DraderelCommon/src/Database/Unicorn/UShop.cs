@@ -16,7 +16,7 @@ namespace Draderel.Common.Database.Unicorn
     /// tEinstellungenShop (<see cref="ShopSettings"/>).
     /// </summary>
     [Serializable()]
-    public sealed class UShop : UnicornTable
+    public sealed partial class UShop : UnicornTable
     {
         /// <summary>
         /// Default pause after an upload to the marketplace, the same as a marketplace connector

@@ -5,7 +5,7 @@ namespace Draderel.Common.Database.Unicorn
     /// of the installation's instance, beside <see cref="Licence.LicenceLogin"/> and
     /// <see cref="RegistryMasterLogin"/>. The configuration tools write the values through the setters.
     /// </summary>
-    public class UnicornLogin : ILogin
+    public partial class UnicornLogin : ILogin
     {
         /// <summary>
         /// Used when the registry holds no user, like <see cref="MasterLogin"/>.

@@ -10,7 +10,7 @@ namespace Draderel.Utils.Mailer
     /// SMTP server of the program's configuration (system.net/mailSettings). Each returns null when
     /// the mail was sent, otherwise the reason it was not.
     /// </summary>
-    public static class FertigeMails
+    public static partial class FertigeMails
     {
         private const string Sender = "unicorn2@localhost";
 
