@@ -34,6 +34,11 @@ namespace Draderel.Common.Upload
             _onError = onError;
         }
 
+        public MediaUploadTask(MediaFile file, string licence, Action<string> onSuccess, Action<Exception> onError = null)
+            : this(file, licence, null, onSuccess, onError)
+        {
+        }
+
         public bool Finished { get; private set; }
 
         /// <summary>
