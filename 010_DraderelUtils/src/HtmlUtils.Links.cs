@@ -39,12 +39,5 @@ namespace Draderel.Utils
 
             return links;
         }
-
-        /// <summary> Whether the text is an absolute http or https address. </summary>
-        public static bool validateURL(string url)
-        {
-            return Uri.TryCreate(url, UriKind.Absolute, out var uri)
-                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
-        }
     }
 }
