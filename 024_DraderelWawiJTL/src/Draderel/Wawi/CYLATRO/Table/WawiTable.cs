@@ -3,6 +3,7 @@
 // The one WawiTable: the JTL.Table, JTL.NewTable and CYLATRO table classes all derive from it.
 global using WawiTable = Draderel.Wawi.CYLATRO.Table.WawiTable;
 using System;
+using System.Collections.Generic;
 using Draderel.Common.Database;
 using Draderel.Common.Logging;
 using Draderel.Wawi.JTL.Attributes;
@@ -62,6 +63,25 @@ namespace Draderel.Wawi.CYLATRO.Table
         protected void EncodeIntBool(Enum column, bool value)
         {
             EncodeIntBool(GetColumnNr(column), value);
+        }
+
+        #endregion
+
+        #region Cached queries for DatabaseExtensions
+
+        internal static List<T> CachedExecuteOf<T>(DatabaseConnector databaseConnector, SelectAction<T> selectAction) where T : TableObject, new()
+        {
+            return CachedExecute(databaseConnector, selectAction);
+        }
+
+        internal static T CachedExecuteFirstOf<T>(DatabaseConnector databaseConnector, SelectAction<T> selectAction) where T : TableObject, new()
+        {
+            return CachedExecuteFirst(databaseConnector, selectAction);
+        }
+
+        internal static long CachedExecuteOf<T>(DatabaseConnector databaseConnector, AggregateAction<long> aggregateAction) where T : TableObject, new()
+        {
+            return CachedExecute<T>(databaseConnector, aggregateAction);
         }
 
         #endregion
