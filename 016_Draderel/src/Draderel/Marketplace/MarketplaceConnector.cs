@@ -86,7 +86,7 @@ namespace Draderel.Marketplace
 
         public List<Waehrung> SupportedWaehrungen { get; } = new List<Waehrung>
         {
-            Waehrung.EUR
+            Waehrung.EURO
         };
 
         /// <summary>

@@ -13,7 +13,8 @@ using Draderel.Common.Settings.Shops;
 using Draderel.Licence;
 using Draderel.Marketplace.Enums;
 using Draderel.Utils;
-using Wawi.Data;
+using Draderel.Common.Enums;
+using Exceptions = Draderel.Common.Exceptions;
 using MappingObject = Draderel.Common.Interface.MappingObject;
 using VersandDienstleister = Draderel.Common.Interface.VersandDienstleister;
 

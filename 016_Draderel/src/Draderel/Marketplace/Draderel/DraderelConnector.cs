@@ -10,7 +10,6 @@ using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Modules;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
@@ -1269,6 +1268,24 @@ namespace Draderel.Marketplace.DraderelMarketplace
 			}
 
 			return verbindung;
+		}
+
+		/// <summary>
+		/// Only orders are built here, so no article, base or category fields are asserted.
+		/// </summary>
+		public override List<ArtikelBaseFields> AssertBase()
+		{
+			return new List<ArtikelBaseFields>();
+		}
+
+		public override List<ArtikelFields> AssertArtikel()
+		{
+			return new List<ArtikelFields>();
+		}
+
+		public override List<KategorieFields> AssertKategorien()
+		{
+			return new List<KategorieFields>();
 		}
 	}
 }
