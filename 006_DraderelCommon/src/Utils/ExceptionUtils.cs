@@ -11,7 +11,7 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
-using Draderel.Utils.Mailer;
+using static Draderel.Utils.Mailer;
 
 #endregion
 

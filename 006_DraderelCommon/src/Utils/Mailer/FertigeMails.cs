@@ -2,8 +2,10 @@ using System;
 using System.Net.Mail;
 using Draderel.Common.Logging;
 
-namespace Draderel.Utils.Mailer
+namespace Draderel.Utils
 {
+    public partial class Mailer
+    {
     /// <summary>
     /// The ready-made warning mails to the merchant. They go out through the SMTP server of the
     /// program's configuration (system.net/mailSettings); without one no mail is sent.
@@ -63,4 +65,5 @@ namespace Draderel.Utils.Mailer
             }
         }
     }
+}
 }

@@ -58,11 +58,11 @@ namespace Draderel.Marketplace.Check24
             SupportedZahlungsarten.Add(Zahlungsart.Vorkasse);
             SupportedZahlungsarten.Add(Zahlungsart.PayPal);
             SupportedZahlungsarten.Add(Zahlungsart.Kreditkarte);
-            SupportedZahlungsarten.Add(Zahlungsart.SofortUeberweisung);
+            SupportedZahlungsarten.Add(Zahlungsart.SofortÜberweisung);
             SupportedZahlungsarten.Add(Zahlungsart.Rechnung);
 
             SupportedWaehrungen.Clear();
-            SupportedWaehrungen.Add(Waehrung.Euro);
+            SupportedWaehrungen.Add(Waehrung.EURO);
 
             SupportedLanguages.Clear();
             SupportedLanguages.Add(Sprache.Deutsch);
@@ -158,7 +158,7 @@ namespace Draderel.Marketplace.Check24
         {
             try
             {
-                FeedUploadTask.Sync(FeedAction.SetFeed, _feedName.WithFallback(FeedName), LicenceKey, Shop.Id, s =>
+                FeedUploadTask.Sync(FeedAction.SetFeedName, _feedName.WithFallback(FeedName), LicenceKey, Shop.Id, s =>
                 {
                     ShopSettings.FeedNameUploaded = true;
 
@@ -180,7 +180,7 @@ namespace Draderel.Marketplace.Check24
             {
                 var purgeSuccessed = false;
 
-                FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id, s =>
+                FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id, s =>
                 {
                     purgeSuccessed = true;
                 }, Log.Warning);
@@ -211,7 +211,7 @@ namespace Draderel.Marketplace.Check24
                     {
                         ExceptionUtils.DoCatched(() =>
                         {
-                            UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Refresh, "HeaderHasChanged");
+                            UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Mod, "HeaderHasChanged");
                         });
                     }
                 }
@@ -271,7 +271,7 @@ namespace Draderel.Marketplace.Check24
                 UArtikel.CheckAlreadyUploadedImages(Unicorn, Shop, artikel);
             });
 
-            if (artikel.Condition != Condition.New)
+            if (artikel.Condition != Condition.neu)
             {
                 errors.Add(ItemError.Artikel.Allgemeines.ArticleConditionNotSupported);
             }
@@ -364,7 +364,7 @@ namespace Draderel.Marketplace.Check24
                 return;
             }
 
-            FeedUploadTask.Sync(Common.Upload.FeedAction.SetProduct, DotLiquid.Render(check24Artikel), artikel.WawiId.ToString(), LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(Common.Upload.FeedAction.AddEditFile, DotLiquid.Render(check24Artikel), artikel.WawiId.ToString(), LicenceKey, Shop.Id,
                 successUrl =>
                 {
                     // The merchandise system id is used as the feed row id, so later deletes can
@@ -448,7 +448,7 @@ namespace Draderel.Marketplace.Check24
 
             // Rows are deleted by the merchandise system id, the same key AddSetArtikelOrVako
             // uploads them under.
-            FeedUploadTask.Sync(Common.Upload.FeedAction.DeleteProduct, artikel.WawiId.ToString(), LicenceKey, Shop.Id, s =>
+            FeedUploadTask.Sync(Common.Upload.FeedAction.DeleteFile, artikel.WawiId.ToString(), LicenceKey, Shop.Id, s =>
             {
                 onSuccess(artikel.ShopId);
             }, error =>
@@ -485,7 +485,7 @@ namespace Draderel.Marketplace.Check24
         {
             Log.Verbose("Deleting vako {0}::{1}", artikel, vako);
 
-            FeedUploadTask.Sync(Common.Upload.FeedAction.DeleteProduct, vako.WawiId.ToString(), LicenceKey, Shop.Id, s =>
+            FeedUploadTask.Sync(Common.Upload.FeedAction.DeleteFile, vako.WawiId.ToString(), LicenceKey, Shop.Id, s =>
             {
                 onSuccess(vako.ShopId);
             }, error =>
@@ -535,7 +535,7 @@ namespace Draderel.Marketplace.Check24
 
         public override void Purge()
         {
-            FeedUploadTask.Sync(Common.Upload.FeedAction.Purge, LicenceKey, Shop.Id, s =>
+            FeedUploadTask.Sync(Common.Upload.FeedAction.PurgeFeed, LicenceKey, Shop.Id, s =>
             {
                 Log.Info($"Purge successed for shop {Shop}");
             }, Log.Warning);

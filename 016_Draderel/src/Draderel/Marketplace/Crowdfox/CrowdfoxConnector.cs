@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
+using Draderel.Common.Database;
 using Draderel.Common.Database.Licence;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
@@ -33,10 +34,10 @@ namespace Draderel.Marketplace.Crowdfox
 
         private static readonly Dictionary<Common.Interface.VersandDienstleister, string> AllowedLogistiker = new Dictionary<Common.Interface.VersandDienstleister, string>
         {
-            {VersandDienstleister.DHL, "DHL"},
+            {VersandDienstleister.Dhl, "DHL"},
             {VersandDienstleister.Hermes, "Hermes"},
-            {VersandDienstleister.DPD, "DPD"},
-            {VersandDienstleister.GLS, "GLS"}
+            {VersandDienstleister.Dpd, "DPD"},
+            {VersandDienstleister.Gls, "GLS"}
         };
         
         public CrowdfoxConnector(UShop shop) : base(shop, "Crowdfox", Common.Enums.Features.Bestellung, Common.Enums.Features.Versand)
@@ -131,9 +132,9 @@ namespace Draderel.Marketplace.Crowdfox
                             newOrder.ShopId = bestellung.OrderNumber;
                             newOrder.Shop = Shop.Convert();
                             newOrder.Bestelldatum = DateTime.Now;
-                            newOrder.Zahlungsart = Zahlungsart.UEBERWEISUNG;
+                            newOrder.Zahlungsart = Zahlungsart.Überweisung;
                             newOrder.Bezahlt = ShopSettings.ZahlungUebernehmen;
-                            newOrder.BestellStatus = Common.Enums.Status.offen;
+                            newOrder.BestellStatus = Common.Enums.Status.Eingegangen;
                             newOrder.Versandkosten = Decimal.Zero;
 
                             newOrder.Kunde = new Kunde

@@ -9,6 +9,7 @@ namespace Draderel.Marketplace.Crowdfox
     public class CrowdfoxOrdersCsv
     {
         public string OrderNumber { get; set; }
+        public string AccountNumber { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string Additional { get; set; }
@@ -35,6 +36,7 @@ namespace Draderel.Marketplace.Crowdfox
         public CrowdfoxCsvMap()
         {
             Map(m => m.OrderNumber).Name("orderIdentNumber", "orderNumber", "OrderNumber");
+            Map(m => m.AccountNumber).Name("accountNumber", "AccountNumber").Default(string.Empty);
             Map(m => m.FirstName).Name("firstName", "FirstName");
             Map(m => m.LastName).Name("lastName", "LastName");
             Map(m => m.Additional).Name("additional", "Additional").Default(string.Empty);

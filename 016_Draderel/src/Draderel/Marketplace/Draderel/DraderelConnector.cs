@@ -39,7 +39,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 		public DraderelConnector(UShop shop) : base(shop, "Draderel", Features.Bestellung | Features.Versand | Features.Export)
 		{
 			SupportedZahlungsarten.Clear();
-			SupportedZahlungsarten.Add(Zahlungsart.Ueberweisung);
+			SupportedZahlungsarten.Add(Zahlungsart.Überweisung);
 			SupportedZahlungsarten.Add(Zahlungsart.Lastschrift);
 		}
 
@@ -230,7 +230,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 							ShopId = shopId,
 							Versandkosten = 0.0m,
 							Lieferdatum = nowDate,
-							Zahlungsart = zahlungsarten.ContainsKey(kundenI) ? zahlungsarten[kundenI] : (reader1.GetString("cIBAN").ToUpper().Contains("CH") ? Zahlungsart.Ueberweisung : Zahlungsart.Lastschrift),
+							Zahlungsart = zahlungsarten.ContainsKey(kundenI) ? zahlungsarten[kundenI] : (reader1.GetString("cIBAN").ToUpper().Contains("CH") ? Zahlungsart.Überweisung : Zahlungsart.Lastschrift),
 							ZahlungsartIstLastschrift = true,
 							ZahlungDaten = new ZahlungDaten()
 							{
@@ -239,8 +239,8 @@ namespace Draderel.Marketplace.DraderelMarketplace
 								IBAN = reader1.GetString("cIBAN").ToUpper().Replace(" ", "").Replace("-", "").Trim(),
 								BIC = reader1.GetString("cBIC").ToUpper().Replace(" ", "").Replace("-", "").Trim()
 							},
-							Waehrung = Waehrung.EUR,
-							BestellStatus = Status.Offen,
+							Waehrung = Waehrung.EURO,
+							BestellStatus = Status.Eingegangen,
 							Bezahlt = false,
 							Händlerbemerkung = "Lizenzkey: " + licenceKeyByKunde,
 							Bestelldatum = nowDate,
@@ -249,7 +249,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 							{
 								Kundennummer = "KD" + kundennummer,
 								Debitorennummer = Convert.ToInt32("1" + kundennummer),
-								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.männlich : Geschlecht.weiblich,
+								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.Männlich : Geschlecht.Weiblich,
 								Anrede = string.Empty,
 								Titel = reader1.GetString("cTitel"),
 								Vorname = reader1.GetString("cVorname"),
@@ -261,7 +261,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 							},
 							Lieferanschrift = new Common.Interface.Anschrift
 							{
-								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.männlich : Geschlecht.weiblich,
+								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.Männlich : Geschlecht.Weiblich,
 								Titel = reader1.GetString("cTitel"),
 								Vorname = reader1.GetString("cVorname"),
 								Nachname = reader1.GetString("cNachname"),

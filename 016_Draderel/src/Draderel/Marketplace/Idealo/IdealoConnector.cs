@@ -41,18 +41,18 @@ namespace Draderel.Marketplace.Idealo
 
     private static readonly Dictionary<VersandDienstleister, string> AllowedLogistiker = new Dictionary<VersandDienstleister, string>()
         {
-            {VersandDienstleister.DeutschePost, "Deutsche Post"},
-            {VersandDienstleister.DPD, "DPD"},
+            {VersandDienstleister.Dp, "Deutsche Post"},
+            {VersandDienstleister.Dpd, "DPD"},
             {VersandDienstleister.Hermes, "Hermes"},
-            {VersandDienstleister.FEDEX, "FedEx"},
-            {VersandDienstleister.DHL, "DHL"},
-            {VersandDienstleister.UPS, "UPS"},
-            {VersandDienstleister.GLS, "GLS"},
-            {VersandDienstleister.ILOXX, "iloxx"},
+            {VersandDienstleister.Fedex, "FedEx"},
+            {VersandDienstleister.Dhl, "DHL"},
+            {VersandDienstleister.Ups, "UPS"},
+            {VersandDienstleister.Gls, "GLS"},
+            {VersandDienstleister.Iloxx, "iloxx"},
             {VersandDienstleister.GeschaeftsPaket, "GO!"},
             {VersandDienstleister.NoxxsLogistics, "Noxxs Logistic"},
             {VersandDienstleister.Midway, "Midway"},
-            {VersandDienstleister.TOMBA, "TOMBA"},
+            {VersandDienstleister.Tomba, "TOMBA"},
             {VersandDienstleister.DerCourier, "Der Courier"},
         };
 
@@ -64,11 +64,11 @@ namespace Draderel.Marketplace.Idealo
       SupportedZahlungsarten.Add(Zahlungsart.PayPal);
       SupportedZahlungsarten.Add(Zahlungsart.PayPalPlus);
       SupportedZahlungsarten.Add(Zahlungsart.PayPalExpress);
-      SupportedZahlungsarten.Add(Zahlungsart.Amazon);
+      SupportedZahlungsarten.Add(Zahlungsart.AmazonPay);
       SupportedZahlungsarten.Add(Zahlungsart.Idealo);
 
       SupportedWaehrungen.Clear();
-      SupportedWaehrungen.Add(Waehrung.Euro);
+      SupportedWaehrungen.Add(Waehrung.EURO);
 
       SupportedLanguages.Clear();
       SupportedLanguages.Add(Sprache.Deutsch);
@@ -205,7 +205,7 @@ namespace Draderel.Marketplace.Idealo
           // so a failed purge leaves the stored hash unchanged and the whole sequence is retried
           // on the next OnCreate.
           bool purgeSuccessed = false;
-          FeedUploadTask.Sync(FeedAction.PurgeHeader, LicenceKey, Shop.Id, (success) =>
+          FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id, (success) =>
           {
             purgeSuccessed = true;
           }, Log.Warning);
@@ -213,7 +213,7 @@ namespace Draderel.Marketplace.Idealo
           if(purgeSuccessed)
           {
             bool newHeaderSuccessed = false;
-            FeedUploadTask.Sync(FeedAction.SetHeaders, _dotLiquid.Header, LicenceKey, Shop.Id, (success) =>
+            FeedUploadTask.Sync(FeedAction.SetHeader, _dotLiquid.Header, LicenceKey, Shop.Id, (success) =>
             {
               newHeaderSuccessed = true;
               ShopSettings.HeaderHash = _dotLiquid.HeaderHash;
@@ -361,7 +361,7 @@ namespace Draderel.Marketplace.Idealo
         return;
       }
 
-      FeedUploadTask.Sync(FeedAction.AddProducts, _dotLiquid.Render(idealoArtikel), artikel.WawiId.ToString(), LicenceKey, Shop.Id, (successUrl) =>
+      FeedUploadTask.Sync(FeedAction.AddEditFile, _dotLiquid.Render(idealoArtikel), artikel.WawiId.ToString(), LicenceKey, Shop.Id, (successUrl) =>
       {
         // The feed row is keyed by WawiId, so the shop id is the WawiId as a string. DeleteArtikel
         // and DeleteVako send the same WawiId to remove the row.
@@ -427,7 +427,7 @@ namespace Draderel.Marketplace.Idealo
     public override void DeleteArtikel(Common.Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
     {
       Log.Verbose("Deleting artikel {0}", artikel);
-      FeedUploadTask.Sync(FeedAction.DeleteProduct, artikel.WawiId.ToString(), LicenceKey, Shop.Id, (success) =>
+      FeedUploadTask.Sync(FeedAction.DeleteFile, artikel.WawiId.ToString(), LicenceKey, Shop.Id, (success) =>
       {
         onSuccess(artikel.ShopId);
       }, (error) =>
@@ -459,7 +459,7 @@ namespace Draderel.Marketplace.Idealo
     public override void DeleteVako(Common.Artikel artikel, VakoArtikel vako, Action<string> onSuccess, Action<List<ItemError>> onError)
     {
       Log.Verbose("Deleting vako {0}::{1}", artikel, vako);
-      FeedUploadTask.Sync(FeedAction.DeleteProduct, vako.WawiId.ToString(), LicenceKey, Shop.Id, (success) =>
+      FeedUploadTask.Sync(FeedAction.DeleteFile, vako.WawiId.ToString(), LicenceKey, Shop.Id, (success) =>
       {
         onSuccess(vako.ShopId);
       }, (error) =>
@@ -503,7 +503,7 @@ namespace Draderel.Marketplace.Idealo
 
     public override void Purge()
     {
-      FeedUploadTask.Sync(FeedAction.PurgeHeader, LicenceKey, Shop.Id, (success) =>
+      FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id, (success) =>
       {
         Log.Info($"Purge successed for shop {Shop}");
       }, Log.Warning);
@@ -1071,39 +1071,39 @@ namespace Draderel.Marketplace.Idealo
     {
       switch(versandDienstleister)
       {
-        case VersandDienstleister.Cargo:
+        case VersandDienstleister.CargoInternational:
           return "Cargo";
         case VersandDienstleister.DerCourier:
           return "Der Courier";
-        case VersandDienstleister.DeutschePost:
+        case VersandDienstleister.Dp:
           return "Deutsche Post";
-        case VersandDienstleister.DHL:
+        case VersandDienstleister.Dhl:
           return "DHL";
-        case VersandDienstleister.DPD:
+        case VersandDienstleister.Dpd:
           return "DPD";
-        case VersandDienstleister.FEDEX:
+        case VersandDienstleister.Fedex:
           return "FedEx";
-        case VersandDienstleister.GLS:
+        case VersandDienstleister.Gls:
           return "GLS";
         case VersandDienstleister.GeschaeftsPaket:
           return "GO!";
         case VersandDienstleister.Hermes:
           return "Hermes";
-        case VersandDienstleister.ILOXX:
+        case VersandDienstleister.Iloxx:
           return "iloxx";
         case VersandDienstleister.Midway:
           return "Midway";
         case VersandDienstleister.NoxxsLogistics:
           return "Noxxs Logistics";
-        case VersandDienstleister.TOMBA:
+        case VersandDienstleister.Tomba:
           return "TOMBA";
-        case VersandDienstleister.UPS:
+        case VersandDienstleister.Ups:
           return "UPS";
-        case VersandDienstleister.eparcel:
+        case VersandDienstleister.EParcel:
           return "eparcel";
-        case VersandDienstleister.GdSK:
+        case VersandDienstleister.Gdsk:
           return "GdSK";
-        case VersandDienstleister.paket_ag:
+        case VersandDienstleister.PaketAgEasyLox:
           return "paket.ag";
       }
 

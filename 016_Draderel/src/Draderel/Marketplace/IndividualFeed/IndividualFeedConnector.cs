@@ -44,7 +44,7 @@ namespace Draderel.Marketplace.IndividualFeed
             this.SupportedZahlungsarten.Clear();
 
             this.SupportedWaehrungen.Clear();
-            this.SupportedWaehrungen.Add(Waehrung.EUR);
+            this.SupportedWaehrungen.Add(Waehrung.EURO);
 
             this.SupportedLanguages.Clear();
             this.SupportedLanguages.Add(Sprache.Deutsch);
@@ -157,7 +157,7 @@ namespace Draderel.Marketplace.IndividualFeed
             {
                 // The flag is set and saved only in the success callback. After a failure it stays
                 // false, and the next creation tries again.
-                FeedUploadTask.Sync(FeedAction.SetPluginName, _feedName.WithFallback(FeedName), LicenceKey, Shop.Id, success =>
+                FeedUploadTask.Sync(FeedAction.SetFeedName, _feedName.WithFallback(FeedName), LicenceKey, Shop.Id, success =>
                 {
                     ShopSettings.FeedNameUploaded = true;
                     ExceptionUtils.DoCatched(() =>
@@ -186,7 +186,7 @@ namespace Draderel.Marketplace.IndividualFeed
                 bool purgeSuccessed = false;
                 // Purge has to succeed before the new header is sent. Otherwise old rows would
                 // remain under columns they no longer match.
-                FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id, success =>
+                FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id, success =>
                 {
                     purgeSuccessed = true;
                 }, Log.Warning);
@@ -210,7 +210,7 @@ namespace Draderel.Marketplace.IndividualFeed
                     {
                         // Every product is queued again so that each row is re-rendered in the new
                         // column order.
-                        ExceptionUtils.DoCatched(() => { UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Push, "HeaderHasChanged"); });
+                        ExceptionUtils.DoCatched(() => { UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Mod, "HeaderHasChanged"); });
                     }
                 }
             }
@@ -315,7 +315,7 @@ namespace Draderel.Marketplace.IndividualFeed
             
             // The row is keyed by WawiId. That same key is returned as ShopId and used by
             // DeleteArtikel, so the three must stay the same value.
-            FeedUploadTask.Sync(FeedAction.Add, DotLiquid.Render(block), artikel.WawiId.ToString(), LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.AddEditFile, DotLiquid.Render(block), artikel.WawiId.ToString(), LicenceKey, Shop.Id,
                 successUrl =>
                 {
                     artikel.ShopId = artikel.WawiId.ToString();
@@ -385,7 +385,7 @@ namespace Draderel.Marketplace.IndividualFeed
         public override void DeleteArtikel(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
         {
             Log.Verbose("Deleting artikel {0}", artikel);
-            FeedUploadTask.Sync(FeedAction.DeleteArtikel, artikel.WawiId.ToString(), LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.DeleteFile, artikel.WawiId.ToString(), LicenceKey, Shop.Id,
                 success =>
                 {
                     onSuccess.Invoke(artikel.ShopId);
@@ -418,7 +418,7 @@ namespace Draderel.Marketplace.IndividualFeed
             Log.Verbose("Deleting vako {0}::{1}", artikel, vako);
             // Variants are deleted by their own WawiId, which matches the key they were added
             // under.
-            FeedUploadTask.Sync(FeedAction.DeleteArtikel, vako.WawiId.ToString(), LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.DeleteFile, vako.WawiId.ToString(), LicenceKey, Shop.Id,
                 success =>
                 {
                     onSuccess.Invoke(vako.ShopId);
@@ -464,7 +464,7 @@ namespace Draderel.Marketplace.IndividualFeed
 
         public override void Purge()
         {
-            FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id, success =>
+            FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id, success =>
             {
                 Log.Info($"Purge successed for shop {Shop}");
             }, Log.Warning);

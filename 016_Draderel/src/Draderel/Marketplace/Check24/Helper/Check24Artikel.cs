@@ -234,7 +234,7 @@ namespace Draderel.Marketplace.Check24.Helper
                 DeliveryMode = artikelSettings.DeliveryMode;
 
             if (artikel.Grundpreis != null)
-                PricePerUnit = artikel.Grundpreis.GetCompleteString(artikel.FinalPreis, Waehrung.EUR, true, false);
+                PricePerUnit = artikel.Grundpreis.GetCompleteString(artikel.FinalPreis, Waehrung.EURO, true, false);
 
             if (artikel.StockPolicy)
             {

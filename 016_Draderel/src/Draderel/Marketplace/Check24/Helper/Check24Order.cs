@@ -37,7 +37,7 @@ namespace Draderel.Marketplace.Check24.Helper
 					Bestelldatum = openTransOrder.OrderDate ?? DateTime.Now,
 					Bezahlt = shopSettings.ZahlungUebernehmen,
 					Zahlungsart = MapZahlungsart(openTransOrder.Payment, openTransOrder.Remarks != null && openTransOrder.Remarks.ContainsKey("payment_type") ? openTransOrder.Remarks["payment_type"] : null),
-					BestellStatus = Status.Neu
+					BestellStatus = Status.Eingegangen
 				};
 				
 				if (openTransOrder.Remarks != null && openTransOrder.Remarks.ContainsKey("payment_date"))
@@ -67,9 +67,9 @@ namespace Draderel.Marketplace.Check24.Helper
 					bestellung.Versandkosten = versandkosten;
 				}
 
-				// Card payments are mapped to Zahlungsart.Bar, so card holder, code, number and
+				// Card payments are mapped to Zahlungsart.Kreditkarte, so card holder, code, number and
 				// reference are copied here.
-				if (bestellung.Zahlungsart == Zahlungsart.Bar)
+				if (bestellung.Zahlungsart == Zahlungsart.Kreditkarte)
 				{
 					bestellung.ZahlungDaten = new ZahlungDaten();
 					if (openTransOrder.Payment != null && openTransOrder.Payment.Card != null)
@@ -98,7 +98,7 @@ namespace Draderel.Marketplace.Check24.Helper
 
 				// Bank details are copied only for account payments; fields that are empty in the
 				// order are left unset.
-				if (bestellung.Zahlungsart == Zahlungsart.Banktransfer)
+				if (bestellung.Zahlungsart == Zahlungsart.Vorkasse)
 				{
 					bestellung.ZahlungDaten = new ZahlungDaten();
 					if (openTransOrder.Payment != null && openTransOrder.Payment.Account != null)
@@ -237,7 +237,7 @@ namespace Draderel.Marketplace.Check24.Helper
 					{
 						bestellung.Artikel.Add(new Artikel
 						{
-							ArtikelType = ArtikelType.Auftrag,
+							ArtikelType = BestellposType.Freiposition,
 							Name = "Gebühren",
 							Preis = zusatzkosten,
 							GesamtPreis = zusatzkosten,
@@ -298,22 +298,22 @@ namespace Draderel.Marketplace.Check24.Helper
 
 				if (paymentTypeLower.Equals("account"))
 				{
-					return Zahlungsart.Banktransfer;
+					return Zahlungsart.Vorkasse;
 				}
 
 				if (paymentTypeLower.Equals("card"))
 				{
-					return Zahlungsart.Bar;
+					return Zahlungsart.Kreditkarte;
 				}
 
 				if (paymentTypeLower.Equals("cash"))
 				{
-					return Zahlungsart.InBar;
+					return Zahlungsart.Barzahlung;
 				}
 
 				if (paymentTypeLower.Equals("check"))
 				{
-					return Zahlungsart.Ueberweisung;
+					return Zahlungsart.Überweisung;
 				}
 
 				if (paymentTypeLower.Equals("debit"))
@@ -330,12 +330,12 @@ namespace Draderel.Marketplace.Check24.Helper
 
 			if (payment.Account != null)
 			{
-				return Zahlungsart.Banktransfer;
+				return Zahlungsart.Vorkasse;
 			}
 
 			if (payment.Card != null)
 			{
-				return Zahlungsart.Bar;
+				return Zahlungsart.Kreditkarte;
 			}
 
 			// A cash payment whose term names the marketplace is a marketplace payment; any other
@@ -360,12 +360,12 @@ namespace Draderel.Marketplace.Check24.Helper
 						return Zahlungsart.Check24;
 					}
 				}
-				return Zahlungsart.InBar;
+				return Zahlungsart.Barzahlung;
 			}
 
 			if (payment.Check != null)
 			{
-				return Zahlungsart.Ueberweisung;
+				return Zahlungsart.Überweisung;
 			}
 
 			if (payment.Debit != null)

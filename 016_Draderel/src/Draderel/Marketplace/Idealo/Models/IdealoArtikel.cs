@@ -142,7 +142,7 @@ namespace Draderel.Marketplace.Idealo.Models
             }
             if (artikel.Grundpreis != null)
             {
-                Grundpreis = artikel.Grundpreis.GetCompleteString(artikel.FinalPreis, Waehrung.Euro);
+                Grundpreis = artikel.Grundpreis.GetCompleteString(artikel.FinalPreis, Waehrung.EURO);
             }
             // Direct purchase is always enabled for rows built here.
             DirektkaufFreigabe = "ja";
