@@ -57,6 +57,23 @@ namespace Draderel.Scheduler.Tasks
         }
 
         /// <summary>
+        /// Writes what the job does right now into its record, under the executor of the last
+        /// Save; failures are only logged.
+        /// </summary>
+        protected void SetJob(string job)
+        {
+            try
+            {
+                UTask.SetJob(Unicorn, Shop, CurrentTaskType, CurrentTaskName, Split.Id, lastExecutor, job);
+            }
+            catch (Exception ex)
+            {
+                Log.Warning("Could not save task job {0} to database", job);
+                Log.Warning(ex);
+            }
+        }
+
+        /// <summary>
         /// A connection passed in stays open for the caller; only one created here is disposed.
         /// </summary>
         public override void Delete(DatabaseConnector unicorn = null)

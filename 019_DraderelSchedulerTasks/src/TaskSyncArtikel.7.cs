@@ -552,7 +552,7 @@ namespace Draderel.Scheduler.Tasks
 			}
 		}
 
-		protected void ApplyAddons(Artikel artikel, bool quick)
+		protected void ApplyAddons(Artikel artikel, bool quick = false)
 		{
 			foreach (var marketplaceSupportedSprache in marketplace.AllowedLanguages)
 			{
