@@ -11,7 +11,6 @@ using Draderel.Common.Enums;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
-using Draderel.Core.Service.Properties;
 using Draderel.Marketplace;
 using Draderel.Scheduler;
 using Draderel.Scheduler.Executor;

@@ -17,8 +17,6 @@ namespace Draderel.Core.Service
 {
     public partial class CoreService : ServiceExpander
     {
-        private static readonly UnicornLogin UnicornLogin = UnicornLogin.GetUnicornLogin();
-
         /// <summary>
         /// Counts consecutive version-check failures per shop, with the count stored in the shop
         /// settings. The second failure may start the updater and the sixth deactivates the shop. A
@@ -117,7 +115,7 @@ namespace Draderel.Core.Service
 
                                 // The "?." operators allow a null unhandled update or maximum
                                 // version, since the lookup above may have failed.
-                                Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
+                                Utils.Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
                                     shop.Marketplace.ToString(), shop.Name, unhandledWawiUpdate?.Version, unhandledWawiUpdate?.InstallationDate,
                                     VersionUtils.Standardversion.ToString(), maxUniVersion?.ToString());
                             }
@@ -308,7 +306,7 @@ namespace Draderel.Core.Service
 
                                 // maxUniVersion is non-null here, guaranteed by the check above,
                                 // so calling ToString on it directly is fine.
-                                Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
+                                Utils.Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
                                     shop.Marketplace.ToString(), shop.Name, unhandledWawiUpdate?.Version, unhandledWawiUpdate?.InstallationDate,
                                     VersionUtils.Standardversion.ToString(), maxUniVersion.ToString());
                             }

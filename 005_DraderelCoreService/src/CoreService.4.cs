@@ -17,8 +17,6 @@ using Draderel.Common.Utils;
 using Draderel.Marketplace;
 using Draderel.Scheduler;
 using Draderel.Scheduler.Executor;
-using Draderel.Scheduler.ExecutorHelper;
-using Draderel.Scheduler.TaskFactory;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
 

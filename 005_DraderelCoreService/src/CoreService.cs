@@ -18,7 +18,6 @@ using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Upload;
 using Draderel.Common.Utils;
-using Draderel.Common.Utils.ExceptionUtils;
 using Draderel.Licence;
 using Draderel.Utils;
 using JTLAccess = Draderel.Common.Settings.Access.JTLAccess;
@@ -292,6 +291,7 @@ support.example/firewall";
 		/// finishes with an upload speed of 0 and possibly empty count dictionaries.
 		/// </summary>
 		public CoreService()
+			: base(CurrentServiceName)
 		{
 			Log.Method();
 			Log.Info("Creating core service");
@@ -593,14 +593,14 @@ support.example/firewall";
 
 				try
 				{
-					service.LicenceActive = CheckLicenceActive(service);
-					service.LicenceMail = GetLicenceMail();
+					LicenceActive = CheckLicenceActive(service);
+					LicenceMail = GetLicenceMail();
 				}
 				catch (Exception ex)
 				{
 					// If the licence cannot be validated, the core is force-stopped. The timers
 					// and threads below are still set up afterwards.
-					service.LicenceActive = false;
+					LicenceActive = false;
 					Log.Error("Could not validate licence, initiate core shutdown.");
 					Log.Error(ex);
 					StopStartCore(force: true, checkLicence: false);
