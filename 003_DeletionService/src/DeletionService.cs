@@ -465,7 +465,7 @@ namespace DeletionService
 
 			ForEachActiveSyncArtikelShop("WawiShopDeactivation", (unicorn, shop, shopSettings) =>
 			{
-				if (shop.Marketplace == Marketplaces.deepl)
+				if (shop.Marketplace == Marketplaces.DeepL)
 				{
 					//ist nur eine l10n-Quelle und muss daher gar nicht aktiviert/deaktiviert werden
 					Log.Verbose(CurrentServiceName + ": Skip DeepL");
@@ -600,7 +600,7 @@ namespace DeletionService
 
 			ForEachActiveSyncArtikelShop("WawiShopReactivation", (unicorn, shop, shopSettings) =>
 			{
-				if (shop.Marketplace == Marketplaces.deepl)
+				if (shop.Marketplace == Marketplaces.DeepL)
 				{
 					//ist nur eine l10n-Quelle und muss daher gar nicht aktiviert/deaktiviert werden
 					Log.Verbose(CurrentServiceName + ": Skip DeepL");
@@ -736,7 +736,7 @@ namespace DeletionService
 			List<Task> deleteTasks = new List<Task>();
 			object deleteTasksLocker = new object();
 
-			ForEachShop(CsArtikel, quickPrioShopModulo, ActionValue.delete, (id, unicorn, shop, shopSettings) =>
+			ForEachShop(CsArtikel, quickPrioShopModulo, ActionValue.Del, (id, unicorn, shop, shopSettings) =>
 			{
 				if (!shopSettings.ShopAktiv)
 				{
@@ -761,7 +761,7 @@ namespace DeletionService
 					return;
 				}
 				
-				if (MarketplaceConnectors.Supports(shop, Features.ArticleAggregation))
+				if (MarketplaceConnectors.Supports(shop, Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch))
 				{
 					// For shops with article aggregation, the pass only runs on even minutes,
 					// which halves how often they are processed.
@@ -777,7 +777,7 @@ namespace DeletionService
 					settings = ApplicationSettings.Load(connector);
 				}
 
-				var syncTask = new TaskSyncArtikel(SyncType.artikel, shop, shopSettings, settings, new ModuloSplit(quickPrioShopModulo.Get(shop, 21), id));
+				var syncTask = new TaskSyncArtikel(SyncType.QuickDelete, shop, shopSettings, settings, new ModuloSplit(quickPrioShopModulo.Get(shop, 21), id));
 
 				lock (deleteTasksLocker)
 				{
@@ -831,7 +831,7 @@ namespace DeletionService
 			List<Task> inactiveTasks = new List<Task>();
 			object inactiveTasksLocker = new object();
 
-			ForEachShop(CsArtikel, quickPrioShopModulo, ActionValue.inactive, (id, unicorn, shop, shopSettings) =>
+			ForEachShop(CsArtikel, quickPrioShopModulo, ActionValue.Inactive, (id, unicorn, shop, shopSettings) =>
 			{
 				if (!shopSettings.ShopAktiv)
 				{
@@ -856,7 +856,7 @@ namespace DeletionService
 					return;
 				}
 				
-				if (MarketplaceConnectors.Supports(shop, Features.ArticleAggregation))
+				if (MarketplaceConnectors.Supports(shop, Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch))
 				{
 					if (!(DateTime.Now.Minute % 2 == 0))
 					{
@@ -871,7 +871,7 @@ namespace DeletionService
 					settings = ApplicationSettings.Load(connector);
 				}
 
-				var syncTask = new TaskSyncArtikel(SyncType.artikel, shop, shopSettings, settings, new ModuloSplit(quickPrioShopModulo.Get(shop, 21), id));
+				var syncTask = new TaskSyncArtikel(SyncType.QuickDelete, shop, shopSettings, settings, new ModuloSplit(quickPrioShopModulo.Get(shop, 21), id));
 				lock (inactiveTasksLocker)
 				{
 					inactiveTasks.Add(syncTask);
@@ -921,7 +921,7 @@ namespace DeletionService
 
 			ForEachActiveSyncArtikelShop("DeletionQueue", (unicorn, shop, shopSettings) =>
 			{
-				if (shop.Marketplace == Marketplaces.deepl)
+				if (shop.Marketplace == Marketplaces.DeepL)
 				{
 					//ist nur eine l10n-Quelle und muss daher gar nicht aktiviert/deaktiviert werden
 					Log.Verbose(CurrentServiceName + ": Skip DeepL");
@@ -1000,7 +1000,7 @@ namespace DeletionService
 			{
 				Log.Info($"Clear Old wawi articles for shop {shop}");
 
-				if (shop.Marketplace == Marketplaces.deepl)
+				if (shop.Marketplace == Marketplaces.DeepL)
 				{
 					//ist nur eine l10n-Quelle und muss daher gar nicht aktiviert/deaktiviert werden
 					Log.Verbose(CurrentServiceName + ": Skip DeepL");
@@ -1152,10 +1152,10 @@ namespace DeletionService
 								// quickPrioShopModulo is never filled here, so every shop uses 21.
 								var currentModulo = shopModulo.Get(shop, 21);
 								var lstArtikel =
-									unicorn.SelectModuloIds<UArtikel>(UArtikel.Columns.kShop, currentModulo,
-										CsArtikel, shop, action, StatusValue.open);
-								var lstVako = unicorn.SelectModuloIds<UVariant>(UVariant.Columns.kShop, currentModulo,
-									CsVakoArtikel, shop, action, StatusValue.open);
+									unicorn.SelectModuloIds<UArtikel>(UArtikel.Columns.WawiArtId, currentModulo,
+										CsArtikel, shop, action, StatusValue.Scheduled);
+								var lstVako = unicorn.SelectModuloIds<UVariant>(UVariant.Columns.WawiArtId, currentModulo,
+									CsVakoArtikel, shop, action, StatusValue.Scheduled);
 
 								Log.ReleaseVerbose($"{CurrentServiceName}: Found {lstArtikel.Count} {action} tasks for {shop}");
 								Log.ReleaseVerbose($"{CurrentServiceName}: Found {lstVako.Count} {action} vako tasks for {shop}");

@@ -249,22 +249,22 @@ namespace Draderel.Core.Service
 							if (TimeUtils.IsInRange(settings.AddOnlyTimeSpans))
 							{
 								List<long> selectArtikelIDsAdd = unicorn.SelectModuloIds<UArtikel>(
-									UArtikel.Columns.Datum,
+									UArtikel.Columns.WawiArtId,
 									lazyShopModulo,
 									nameof(Artikel),
 									uShop,
-									ActionValue.Insert,
-									StatusValue.Waiting);
+									ActionValue.Add,
+									StatusValue.Scheduled);
 
 								artikelIDsAdd.AddRange(selectArtikelIDsAdd);
 
 								List<long> items = unicorn.SelectModuloIds<UVariant>(
-									UVariant.Columns.Datum,
+									UVariant.Columns.WawiArtId,
 									lazyShopModulo,
 									nameof(VakoArtikel),
 									uShop,
-									ActionValue.Insert,
-									StatusValue.Waiting);
+									ActionValue.Add,
+									StatusValue.Scheduled);
 								artikelIDsAdd.AddRange(items);
 
 								// Article and variant IDs can overlap. Distinct keeps each ID
@@ -282,22 +282,22 @@ namespace Draderel.Core.Service
 							if (TimeUtils.IsInRange(settings.LazyTimeSpans))
 							{
 								List<long> selectArtikelIDsMod = unicorn.SelectModuloIds<UArtikel>(
-									UArtikel.Columns.Datum,
+									UArtikel.Columns.WawiArtId,
 									lazyShopModulo,
 									nameof(Artikel),
 									uShop,
-									ActionValue.Update,
-									StatusValue.Waiting);
+									ActionValue.Mod,
+									StatusValue.Scheduled);
 
 								artikelIDsMod.AddRange(selectArtikelIDsMod);
 
 								List<long> items = unicorn.SelectModuloIds<UVariant>(
-									UVariant.Columns.Datum,
+									UVariant.Columns.WawiArtId,
 									lazyShopModulo,
 									nameof(VakoArtikel),
 									uShop,
-									ActionValue.Update,
-									StatusValue.Waiting);
+									ActionValue.Mod,
+									StatusValue.Scheduled);
 								artikelIDsMod.AddRange(items);
 
 								artikelIDsMod = artikelIDsMod.Distinct().ToList();
@@ -323,18 +323,18 @@ namespace Draderel.Core.Service
 										if (!supportedFeatures.ContainsKey(uShop))
 											supportedFeatures.Add(uShop, new Dictionary<Features, bool>());
 
-										if (!supportedFeatures[uShop].ContainsKey(Features.UpdateGhostArticle))
-											supportedFeatures[uShop][Features.UpdateGhostArticle] = MarketplaceConnectors.Supports(uShop, Features.UpdateGhostArticle);
+										if (!supportedFeatures[uShop].ContainsKey(Features.Serial))
+											supportedFeatures[uShop][Features.Serial] = MarketplaceConnectors.Supports(uShop, Features.Serial);
 
-										// A shop that supports updating ghost articles is always
+										// A shop whose connector declares serial work is always
 										// worked serially, whatever its ForceSerial setting says.
-										if (supportedFeatures[uShop][Features.UpdateGhostArticle])
+										if (supportedFeatures[uShop][Features.Serial])
 											workSerial = true;
 
-										if (!supportedFeatures[uShop].ContainsKey(Features.ParallelSync))
-											supportedFeatures[uShop][Features.ParallelSync] = MarketplaceConnectors.Supports(uShop, Features.ParallelSync);
+										if (!supportedFeatures[uShop].ContainsKey(Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch))
+											supportedFeatures[uShop][Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch] = MarketplaceConnectors.Supports(uShop, Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch);
 
-										if (supportedFeatures[uShop][Features.ParallelSync])
+										if (supportedFeatures[uShop][Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch])
 										{
 											DateTime now = DateTime.Now;
 											// While inside the lock and the try, continue moves on
@@ -361,7 +361,7 @@ namespace Draderel.Core.Service
 								{
 
 									ModuloSplit shopModulo = new ModuloSplit(modulo, (int)articleId);
-									TaskSyncArtikel task = new TaskSyncArtikel(SyncType.Add, uShop, settings, arbeitsplatz, shopModulo);
+									TaskSyncArtikel task = new TaskSyncArtikel(SyncType.LazyAdd, uShop, settings, arbeitsplatz, shopModulo);
 									if (forceSerial)
 									{
 										lock (serialAddTaskLocker)
@@ -401,7 +401,7 @@ namespace Draderel.Core.Service
 								foreach (long articleId in artikelIDsMod)
 								{
 									ModuloSplit shopModulo = new ModuloSplit(modulo, (int)articleId);
-									TaskSyncArtikel task = new TaskSyncArtikel(SyncType.Update, uShop, settings, arbeitsplatz, shopModulo);
+									TaskSyncArtikel task = new TaskSyncArtikel(SyncType.LazyRest, uShop, settings, arbeitsplatz, shopModulo);
 									if (forceSerial)
 									{
 										lock (serialModTaskLocker)

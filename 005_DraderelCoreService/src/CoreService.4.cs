@@ -103,7 +103,7 @@ namespace Draderel.Core.Service
 
 					try
 					{
-						UArtikel.ReSchedule(unicorn, shop, ActionValue.CompleteUpdate, "CoreService.CompleteUpdate");
+						UArtikel.ReSchedule(unicorn, shop, ActionValue.Mod, "CoreService.CompleteUpdate");
 					}
 					catch (Exception ex)
 					{

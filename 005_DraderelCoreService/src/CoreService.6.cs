@@ -418,7 +418,7 @@ namespace Draderel.Core.Service
         private static readonly object timersLocker = new object();
 
         private static int threadCount = 12;
-        private static ThrottleType throttleAction = ThrottleType.NotThrottled;
+        private static ThrottleType throttleAction = ThrottleType.Nothing;
         private static bool coreAllowedToRun = true;
 
         /// <summary>

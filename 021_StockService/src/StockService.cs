@@ -372,7 +372,7 @@ namespace StockService
             try
             {
                 int? neededThreadCount = null;
-                var ThrottleAction = ThrottleType.Reduce;
+                var ThrottleAction = ThrottleType.BothDecrease;
                 var CoreAllowedToRun = true;
 
                 try
@@ -500,7 +500,7 @@ namespace StockService
 
             var appSettings = ApplicationSettings.Load();
 
-            ForEachShop("Artikel", quickShopModulo, ActionValue.Quick, (id, unicorn, shop, shopSettings) =>
+            ForEachShop("Artikel", quickShopModulo, ActionValue.ModQuick, (id, unicorn, shop, shopSettings) =>
             {
                 if (shopSettings.ShopAktiv && shopSettings.SyncArtikel)
                 {
@@ -519,7 +519,7 @@ namespace StockService
                         return;
                     }
 
-                    if (MarketplaceConnectors.Supports(shop, Features.ArticleAggregation))
+                    if (MarketplaceConnectors.Supports(shop, Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch))
                     {
                         // Shops with article aggregation are synced only in even minutes, halving
                         // how often they are processed.
@@ -532,7 +532,7 @@ namespace StockService
 
                     // The found id together with the shop's modulo selects which chunk this task
                     // handles; 21 is used when no modulo was calculated.
-                    Task newTask = new TaskSyncArtikel(SyncType.Quick, shop, shopSettings, appSettings, new ModuloSplit(quickShopModulo.Get(shop, 21), id));
+                    Task newTask = new TaskSyncArtikel(SyncType.QuickRest, shop, shopSettings, appSettings, new ModuloSplit(quickShopModulo.Get(shop, 21), id));
                     lock (restTasksLocker)
                         restTasks.Add(newTask);
                 }
@@ -582,7 +582,7 @@ namespace StockService
 
             var appSettings = ApplicationSettings.Load();
 
-            ForEachShop("Artikel", quickPrioShopModulo, ActionValue.QuickPrio, (id, unicorn, shop, shopSettings) =>
+            ForEachShop("Artikel", quickPrioShopModulo, ActionValue.ModQuickPrio, (id, unicorn, shop, shopSettings) =>
             {
                 if (shopSettings.ShopAktiv && shopSettings.SyncArtikel)
                 {
@@ -599,7 +599,7 @@ namespace StockService
                         return;
                     }
 
-                    if (MarketplaceConnectors.Supports(shop, Features.ArticleAggregation))
+                    if (MarketplaceConnectors.Supports(shop, Features.SuppresShopPeriodicallyForAggregatingArticlesOnBatch))
                     {
                         if (DateTime.Now.Minute % 2 != 0)
                         {
@@ -608,7 +608,7 @@ namespace StockService
                         }
                     }
 
-                    Task newTask = new TaskSyncArtikel(SyncType.QuickPrio, shop, shopSettings, appSettings, new ModuloSplit(quickPrioShopModulo.Get(shop, 21), id));
+                    Task newTask = new TaskSyncArtikel(SyncType.QuickRestPrio, shop, shopSettings, appSettings, new ModuloSplit(quickPrioShopModulo.Get(shop, 21), id));
                     lock (restTasksLocker)
                         restTasks.Add(newTask);
                 }
@@ -744,8 +744,8 @@ namespace StockService
                             foreach (var shop in activeShops)
                             {
                                 var modulo = shopModulo.Get(shop, 21);
-                                var articleIds = unicorn.SelectModuloIds<UArtikel>(UArtikel.Columns.erpId, modulo, typeof(Artikel).Name, shop, action, StatusValue.Open);
-                                var vakoIds = unicorn.SelectModuloIds<UVariant>(UVariant.Columns.erpId, modulo, typeof(VakoArtikel).Name, shop, action, StatusValue.Open);
+                                var articleIds = unicorn.SelectModuloIds<UArtikel>(UArtikel.Columns.WawiArtId, modulo, typeof(Artikel).Name, shop, action, StatusValue.Scheduled);
+                                var vakoIds = unicorn.SelectModuloIds<UVariant>(UVariant.Columns.WawiArtId, modulo, typeof(VakoArtikel).Name, shop, action, StatusValue.Scheduled);
 
                                 Log.ReleaseVerbose($"{CurrentServiceName}: Found {articleIds.Count} {action} tasks for {shop}");
                                 Log.ReleaseVerbose($"{CurrentServiceName}: Found {vakoIds.Count} {action} vako tasks for {shop}");

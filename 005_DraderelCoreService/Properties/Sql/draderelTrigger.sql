@@ -1,0 +1,1 @@
+-- The add-on's triggers in its database (DRADEREL) are made by the update queries (006 UpdateQueries); none more here.

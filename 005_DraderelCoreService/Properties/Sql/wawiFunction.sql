@@ -1,0 +1,1 @@
+-- The add-on calls no function of its own in the ERP (Wawi) database, so none is made.
