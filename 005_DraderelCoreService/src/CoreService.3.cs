@@ -115,7 +115,7 @@ namespace Draderel.Core.Service
 
                                 // The "?." operators allow a null unhandled update or maximum
                                 // version, since the lookup above may have failed.
-                                Utils.Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
+                                Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
                                     shop.Marketplace.ToString(), shop.Name, unhandledWawiUpdate?.Version, unhandledWawiUpdate?.InstallationDate,
                                     VersionUtils.Standardversion.ToString(), maxUniVersion?.ToString());
                             }
@@ -306,7 +306,7 @@ namespace Draderel.Core.Service
 
                                 // maxUniVersion is non-null here, guaranteed by the check above,
                                 // so calling ToString on it directly is fine.
-                                Utils.Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
+                                Mailer.FertigeMails.SendWawiZuAltMail(ApplicationSettings.Load().MailWarningMail, CoreService.LicenceMail,
                                     shop.Marketplace.ToString(), shop.Name, unhandledWawiUpdate?.Version, unhandledWawiUpdate?.InstallationDate,
                                     VersionUtils.Standardversion.ToString(), maxUniVersion.ToString());
                             }
