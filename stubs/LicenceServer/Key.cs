@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Draderel.Licence
 {
-    public static class Key
+    public static partial class Key
     {
         /// <summary>
         /// Asks the licence server about a key. The answer is the server's field list; this server knows
