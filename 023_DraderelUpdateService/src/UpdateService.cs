@@ -287,7 +287,7 @@ namespace Draderel.UpdateService
                     var timeout = DateTime.Now.AddMinutes(-180);
                     if (connector.AggregateFunction<UArtikel>()
                         .Count()
-                        .Where(UArtikel.Columns.LastChanged, ">", timeout)
+                        .Where(UArtikel.Columns.LastProcess, ">", timeout)
                         .Execute() == 0
                     )
                     {
@@ -849,7 +849,8 @@ namespace Draderel.UpdateService
                             continue;
                         }
 
-                        if (DirectoryUtils.DeleteIfExists(folder, true))
+                        DirectoryUtils.DeleteIfExists(folder, true);
+                        if (!Directory.Exists(folder))
                         {
                             Log.Info("{0} successfully deleted", folder);
                             updateFolders.Add(folder);
