@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.IO;
 using System.ServiceProcess;
+using Draderel;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
@@ -21,6 +22,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Views;
 using ExceptionUtils = Draderel.Common.Utils.ExceptionUtils;
+using Procedures = Draderel.Common.Database.Unicorn.Procedures;
 using Task = Draderel.Scheduler.Executor.Task;
 
 namespace DeletionService
