@@ -17,8 +17,6 @@ namespace Draderel.Core.Service
 {
     public partial class CoreService : ServiceExpander
     {
-        private static readonly UnicornLogin UnicornLogin = UnicornLogin.GetUnicornLogin();
-
         /// <summary>
         /// Counts consecutive version-check failures per shop, with the count stored in the shop
         /// settings. The second failure may start the updater and the sixth deactivates the shop. A
