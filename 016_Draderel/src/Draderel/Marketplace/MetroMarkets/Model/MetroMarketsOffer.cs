@@ -90,7 +90,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
                 newArtikel.ArtikelNummer = Sku;
 
                 // Lagerbestand
-                newArtikel._manualLagerbestand = Quantity;
+                newArtikel.ManualLagerbestand = Quantity;
 
                 // MPN
                 newArtikel.Mpn = Mpn;
@@ -122,19 +122,19 @@ namespace Draderel.Marketplace.MetroMarkets.Model
                     switch(BusinessModel)
                     {
                         case MetroMarketsOfferBusinessModel.All:
-                            newArtikel.KundenKategorie = KundenKategorie.Alle;
+                            newArtikel.KundenKategorie = KundenKategorie.All;
                             break;
 
                         case MetroMarketsOfferBusinessModel.B2B:
-                            newArtikel.KundenKategorie = KundenKategorie.Gewerbe;
+                            newArtikel.KundenKategorie = KundenKategorie.B2B;
                             break;
 
                         case MetroMarketsOfferBusinessModel.B2C:
-                            newArtikel.KundenKategorie = KundenKategorie.Alle;
+                            newArtikel.KundenKategorie = KundenKategorie.All;
                             break;
 
                         default:
-                            newArtikel.KundenKategorie = KundenKategorie.Alle;
+                            newArtikel.KundenKategorie = KundenKategorie.All;
                             break;
                     }
                 }
@@ -142,7 +142,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
                 {
                     // A missing business model means the offer is open to everyone, the same
                     // meaning the sending side gives to null.
-                    newArtikel.KundenKategorie = KundenKategorie.Alle;
+                    newArtikel.KundenKategorie = KundenKategorie.All;
                 }
 
                 return newArtikel;
@@ -295,15 +295,15 @@ namespace Draderel.Marketplace.MetroMarkets.Model
                 // businessModel
                 switch(artikel.KundenKategorie)
                 {
-                    case KundenKategorie.Privat:
+                    case KundenKategorie.B2C:
                         BusinessModel = MetroMarketsOfferBusinessModel.B2C;
                         break;
 
-                    case KundenKategorie.Gewerbe:
+                    case KundenKategorie.B2B:
                         BusinessModel = MetroMarketsOfferBusinessModel.B2B;
                         break;
 
-                    case KundenKategorie.Alle:
+                    case KundenKategorie.All:
                         // Null means the offer goes to both private and business customers.
                         BusinessModel = null;
                         break;
@@ -342,7 +342,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
                 }
 
                 // Price
-                Price = new Money(shop, artikel.FinalPreis + versandkosten, Waehrung.EUR);
+                Price = new Money(shop, artikel.FinalPreis + versandkosten, Waehrung.EURO);
 
                 // Vat
                 Vat = (int)artikel.MwSt.Satz;
@@ -374,7 +374,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 
                         MetroMarketsOfferVolumePrice volPrice = new MetroMarketsOfferVolumePrice();
                         volPrice.Quantity = staffelAbStueck;
-                        volPrice.Price = new Money(shop, staffelPreis + versandkosten, Waehrung.EUR);
+                        volPrice.Price = new Money(shop, staffelPreis + versandkosten, Waehrung.EURO);
 
                         // Volumenpreis darstellen
                         VolumePrices.Add(volPrice);

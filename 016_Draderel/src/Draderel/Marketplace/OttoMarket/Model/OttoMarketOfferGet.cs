@@ -39,7 +39,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
 
                 artikel.Ean = Gtin;
                 artikel.ArtikelNummer = Sku;
-                artikel._manualLagerbestand = Quantity;
+                artikel.ManualLagerbestand = Quantity;
                 artikel.Mpn = Mpn;
                 if (Manufacturer.HasContent())
                     artikel.Hersteller = new Common.Interface.Hersteller(Manufacturer);
@@ -53,19 +53,19 @@ namespace Draderel.Marketplace.OttoMarket.Model
                     switch (BusinessModel)
                     {
                         case OttoMarketOfferBusinessModel.All:
-                            artikel.KundenKategorie = Common.Interface.KundenKategorie.Alle;
+                            artikel.KundenKategorie = Common.Interface.KundenKategorie.All;
                             break;
                         case OttoMarketOfferBusinessModel.B2B:
-                            artikel.KundenKategorie = Common.Interface.KundenKategorie.Händler;
+                            artikel.KundenKategorie = Common.Interface.KundenKategorie.B2B;
                             break;
                         case OttoMarketOfferBusinessModel.B2C:
-                            artikel.KundenKategorie = Common.Interface.KundenKategorie.Endkunde;
+                            artikel.KundenKategorie = Common.Interface.KundenKategorie.B2C;
                             break;
                     }
                 }
                 else
                 {
-                    artikel.KundenKategorie = Common.Interface.KundenKategorie.Alle;
+                    artikel.KundenKategorie = Common.Interface.KundenKategorie.All;
                 }
                 
 

@@ -117,13 +117,13 @@ namespace Draderel.Marketplace.OttoMarket.Model
 
                 switch (artikel.KundenKategorie)
                 {
-                    case KundenKategorie.Endkunde:
+                    case KundenKategorie.B2C:
                         BusinessModel = OttoMarketOfferBusinessModel.B2C;
                         break;
-                    case KundenKategorie.Händler:
+                    case KundenKategorie.B2B:
                         BusinessModel = OttoMarketOfferBusinessModel.B2B;
                         break;
-                    case KundenKategorie.Alle:
+                    case KundenKategorie.All:
                         // "Alle" sends no businessModel at all.
                         BusinessModel = null;
                         break;
@@ -169,7 +169,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
 
                 // Shipping is folded into the price. Example: a final price of 19.90 plus 4.90
                 // shipping gives 24.80 EUR. The volume prices below get the same addition.
-                Price = new Money(shop, artikel.FinalPreis + versandkosten, Waehrung.Euro);
+                Price = new Money(shop, artikel.FinalPreis + versandkosten, Waehrung.EURO);
                 // The tax rate is cut down to a whole number, so 7.5 becomes 7.
                 Vat = (int)artikel.MwSt.Satz;
 
@@ -194,7 +194,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
 
                         var staffel = new OttoMarketOfferVolumePrice();
                         staffel.Quantity = quantity;
-                        staffel.Price = new Money(shop, price + versandkosten, Waehrung.Euro);
+                        staffel.Price = new Money(shop, price + versandkosten, Waehrung.EURO);
                         VolumePrices.Add(staffel);
                     }
                     catch (Exception ex)
