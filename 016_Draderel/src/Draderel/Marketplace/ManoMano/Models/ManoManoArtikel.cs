@@ -639,88 +639,88 @@ namespace Draderel.Marketplace.ManoMano.Models
             // can show as "0.00".
             if (artikel.Grundpreis != null)
             {
-                // liter1000 is scaled by 1000 and written as kilograms.
-                if (artikel.Grundpreis.Unit == Unit.liter1000)
+                // Tonnes are scaled by 1000 and written as kilograms.
+                if (artikel.Grundpreis.Unit == Unit.Tonne)
                 {
                     UnitCountType = "Kg";
                     UnitCount = (artikel.Grundpreis.Volume*1000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.kilogramm)
+                if (artikel.Grundpreis.Unit == Unit.KiloGramm)
                 {
                     UnitCountType = "Kg";
                     UnitCount = (artikel.Grundpreis.Volume).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.gramm)
+                if (artikel.Grundpreis.Unit == Unit.Gramm)
                 {
                     UnitCountType = "Kg";
                     UnitCount = (artikel.Grundpreis.Volume/1000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.milligramm)
+                if (artikel.Grundpreis.Unit == Unit.MilliGramm)
                 {
                     UnitCountType = "Kg";
                     UnitCount = (artikel.Grundpreis.Volume / 1000000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.kubikmeter)
+                if (artikel.Grundpreis.Unit == Unit.KubikMeter)
                 {
                     UnitCountType = "Kubikmeter";
                     UnitCount = (artikel.Grundpreis.Volume).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.kubikdezimeter)
+                if (artikel.Grundpreis.Unit == Unit.KubikDeziMeter)
                 {
                     UnitCountType = "Kubikmeter";
                     UnitCount = (artikel.Grundpreis.Volume/1000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.kubikzentimeter)
+                if (artikel.Grundpreis.Unit == Unit.KubikZentiMeter)
                 {
                     UnitCountType = "Kubikmeter";
                     UnitCount = (artikel.Grundpreis.Volume/1000000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.kubikmillimeter)
+                if (artikel.Grundpreis.Unit == Unit.KubikMilliMeter)
                 {
                     UnitCountType = "Kubikmeter";
                     UnitCount = (artikel.Grundpreis.Volume/1000000000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.liter)
+                if (artikel.Grundpreis.Unit == Unit.Liter)
                 {
                     UnitCountType = "Liter";
                     UnitCount = (artikel.Grundpreis.Volume).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.deziliter)
+                if (artikel.Grundpreis.Unit == Unit.DeziLiter)
                 {
                     UnitCountType = "Liter";
                     UnitCount = (artikel.Grundpreis.Volume/10).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.milliliter)
+                if (artikel.Grundpreis.Unit == Unit.Milliliter)
                 {
                     UnitCountType = "Liter";
                     UnitCount = (artikel.Grundpreis.Volume/1000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.kilometer)
+                if (artikel.Grundpreis.Unit == Unit.KiloMeter)
                 {
                     UnitCountType = "Meter";
                     UnitCount = (artikel.Grundpreis.Volume*1000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.meter)
+                if (artikel.Grundpreis.Unit == Unit.Meter)
                 {
                     UnitCountType = "Meter";
                     UnitCount = (artikel.Grundpreis.Volume).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.dezimeter)
+                if (artikel.Grundpreis.Unit == Unit.Dezimeter)
                 {
                     UnitCountType = "Meter";
                     UnitCount = (artikel.Grundpreis.Volume/10).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.zentimeter)
+                if (artikel.Grundpreis.Unit == Unit.ZentiMeter)
                 {
                     UnitCountType = "Meter";
                     UnitCount = (artikel.Grundpreis.Volume/100).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.millimeter)
+                if (artikel.Grundpreis.Unit == Unit.MilliMeter)
                 {
                     UnitCountType = "Meter";
                     UnitCount = (artikel.Grundpreis.Volume/1000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.quadratmeter)
+                if (artikel.Grundpreis.Unit == Unit.QuadratMeter)
                 {
                     // Price per m² is the final price divided by the area in m², e.g. 30.00 for
                     // 2.5 m² gives "12.00". A Volume of zero divides by zero in double arithmetic,
@@ -729,26 +729,26 @@ namespace Draderel.Marketplace.ManoMano.Models
                     UnitCountType = "Quadratmeter";
                     UnitCount = (artikel.Grundpreis.Volume).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.quadratdezimeter)
+                if (artikel.Grundpreis.Unit == Unit.QuadratDeziMeter)
                 {
                     // For dm², 100 dm² make one m², e.g. 5.00 for 50 dm² gives 10.00 per m².
                     PricePerM2VatInc = (100 * ((double)artikel.FinalPreis / artikel.Grundpreis.Volume)).ToString("F");
                     UnitCountType = "Quadratmeter";
                     UnitCount = (artikel.Grundpreis.Volume/100).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.quadratzentimeter)
+                if (artikel.Grundpreis.Unit == Unit.QuadratZentiMeter)
                 {
                     PricePerM2VatInc = (10000 * ((double)artikel.FinalPreis / artikel.Grundpreis.Volume)).ToString("F");
                     UnitCountType = "Quadratmeter";
                     UnitCount = (artikel.Grundpreis.Volume / 10000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.quadratmillimeter)
+                if (artikel.Grundpreis.Unit == Unit.QuadratMilliMeter)
                 {
                     PricePerM2VatInc = (1000000 * ((double)artikel.FinalPreis / artikel.Grundpreis.Volume)).ToString("F");
                     UnitCountType = "Quadratmeter";
                     UnitCount = (artikel.Grundpreis.Volume / 1000000).ToString("F");
                 }
-                if (artikel.Grundpreis.Unit == Unit.stueck)
+                if (artikel.Grundpreis.Unit == Unit.Stück)
                 {
                     // Piece counts are floored; below one piece no unit is written.
                     var count = (int)Math.Floor(artikel.Grundpreis.Volume);
