@@ -132,7 +132,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 		{
 			// The method in Payment takes precedence over the top-level paymentMethod; if neither
 			// is recognized the result is Keine_Zahlung.
-			return GetZahlungsartFromString(payment?.Method, shop) ?? GetZahlungsartFromString(paymentMethod, shop) ?? Zahlungsart.Keine_Zahlung;
+			return GetZahlungsartFromString(payment?.Method, shop) ?? GetZahlungsartFromString(paymentMethod, shop) ?? Zahlungsart.Unbekannt;
 		}
 
 		private Zahlungsart? GetZahlungsartFromString(string paymentMethod, UShop shop)
@@ -160,7 +160,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 						zahlungsartResult = Zahlungsart.Rechnung;
 						break;
 					case "creditcard":
-						zahlungsartResult = Zahlungsart.Kredit_Karte;
+						zahlungsartResult = Zahlungsart.Kreditkarte;
 						break;
 					default:
 						return null;
@@ -254,7 +254,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 				{
 					if (Created.Contains("+"))
 						Created = Created.Substring(0, Created.IndexOf("+", StringComparison.CurrentCultureIgnoreCase));
-					b.Bestelldatum = TextUtils.CatchParseErrors((object)Created,
+					b.Bestelldatum = TextUtils.CatchParseErrors(Created,
 						s => DateTime.ParseExact(s, "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
 						DateTime.Now);
 
@@ -303,7 +303,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 
 				// A line item that fails conversion comes back as null from ToArtikel, assuming
 				// Map keeps the null entries in the list.
-				b.Artikel = OrderLines?.Map(orderline => orderline.ToArtikel(shop)) ?? new List<Common.Artikel>();
+				b.Artikel.AddRange(OrderLines?.Map(orderline => orderline.ToArtikel(shop)) ?? new List<Common.Artikel>());
 
 				if (Total != null)
 				{

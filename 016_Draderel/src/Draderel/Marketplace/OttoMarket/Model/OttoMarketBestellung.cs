@@ -141,14 +141,14 @@ namespace Draderel.Marketplace.OttoMarket.Model
             try
             {
                 if (!paymentMethod.HasContent())
-                    return Common.Interface.Zahlungsart.KeineInformation;
+                    return Common.Interface.Zahlungsart.Unbekannt;
 
                 switch (paymentMethod.ToLower().Replace(" ", string.Empty).Replace("-", string.Empty).Replace("_", string.Empty))
                 {
                     // Ratepay is mapped to Sofortueberweisung as stated here; changing this alters
                     // how such orders are booked.
                     case "ratepay":
-                        return Common.Interface.Zahlungsart.Sofortueberweisung;
+                        return Common.Interface.Zahlungsart.SofortÜberweisung;
                     case "creditcard":
                         return Common.Interface.Zahlungsart.Kreditkarte;
                 }
@@ -158,7 +158,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
                 Log.Warning(ex, shop);
             }
 
-            return Common.Interface.Zahlungsart.KeineInformation;
+            return Common.Interface.Zahlungsart.Unbekannt;
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
                     bestellung.Bezahlt = true;
                 // EUR is the default; the first money block with a non-empty currency wins, in the
                 // order Total, SubTotal, ShippingCost, Tax.
-                bestellung.Waehrung = Common.Interface.Waehrung.EUR;
+                bestellung.Waehrung = Common.Interface.Waehrung.EURO;
                 if (Total != null && Total.Currency.HasContent())
                     bestellung.Waehrung = Common.Interface.WaehrungsUtil.MapFromIso(Total.Currency);
                 else if (SubTotal != null && SubTotal.Currency.HasContent())
@@ -234,7 +234,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
 
                 // ToArtikel returns null for a line without price or tax, so the list can hold
                 // null entries. A missing orderLines array gives an empty list rather than null.
-                bestellung.Artikel = this.OrderLines != null ? this.OrderLines.Map(orderline => orderline.ToArtikel(shop)) : new List<Common.Artikel>();
+                bestellung.Artikel.AddRange(this.OrderLines != null ? this.OrderLines.Map(orderline => orderline.ToArtikel(shop)) : new List<Common.Artikel>());
 
                 if (this.Total != null)
                     bestellung.Gesamtkosten = this.Total.Amount;
