@@ -1,0 +1,23 @@
+using Draderel.Common.Database.Unicorn;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: TestFramework("Backend.Tests.TestSetup", "Backend.Tests")]
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The programs find their instance's database login in the registry, written by the configuration tool; for the
+    /// tests it is written here, before any test touches the logging (which reads it), whatever order the tests run
+    /// in. It points at a port of this machine where nothing listens, so the logging's database writes fail at once;
+    /// the tests that need a database start the SQL Server stand-in and point the login at it.
+    /// </summary>
+    public class TestSetup : XunitTestFramework
+    {
+        public TestSetup(IMessageSink messageSink) : base(messageSink)
+        {
+            new UnicornLogin(true) { Instance = "127.0.0.1,1", User = "sa", Password = "none" };
+        }
+    }
+}
