@@ -16,7 +16,13 @@ namespace Draderel.Common.Logging
 		private static readonly MemoryCache DatabaseProviderCache = new MemoryCache("LogProvider.DatabaseProvider");
 		private static readonly TimeSpan CacheLifeTime = TimeSpan.FromMinutes(1);
 		private static readonly object Locker = new object();
-		private static readonly DatabaseConnector UnicornConnector = new DatabaseConnector(new UnicornLogin());
+		/// <summary>
+		/// Made on first use, so that Log's type initializer (which creates this provider and must
+		/// never throw) does not fail where the database login is not configured yet; until it is,
+		/// storing fails inside OnHandle's catch and is tried again on the next message.
+		/// </summary>
+		private static readonly Lazy<DatabaseConnector> UnicornConnectorLazy = new Lazy<DatabaseConnector>(() => new DatabaseConnector(new UnicornLogin()), System.Threading.LazyThreadSafetyMode.PublicationOnly);
+		private static DatabaseConnector UnicornConnector => UnicornConnectorLazy.Value;
 
 		public DatabaseProvider() : base(false)
 		{
