@@ -77,8 +77,10 @@ namespace Draderel.Common.Settings
         #endregion
 
         /// <summary>
-        /// The proxy for web requests, or null when no proxy host is set.
+        /// The proxy for web requests, or null when no proxy host is set. Built from the Proxy*
+        /// settings, so it is left out of the settings' hash.
         /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
         public WebProxy Proxy
         {
             get
