@@ -2,8 +2,10 @@ using System;
 using System.Net.Mail;
 using Draderel.Common.Logging;
 
-namespace Draderel.Utils.Mailer
+namespace Draderel.Utils
 {
+    public partial class Mailer
+    {
     /// <summary>
     /// The ready-made warning mails to the merchant (to: the warning addresses of the settings, cc:
     /// the licence holder's address; several addresses separated by ';'). They go out through the
@@ -84,4 +86,5 @@ namespace Draderel.Utils.Mailer
             }
         }
     }
+}
 }
