@@ -10,6 +10,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Utils;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Common;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

@@ -11,6 +11,7 @@ using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Common;
 
 namespace Draderel.Wawi.JTL.NewTable
 {

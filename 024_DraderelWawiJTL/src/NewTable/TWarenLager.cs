@@ -7,6 +7,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Utils;
+using Draderel.Common;
 
 namespace Draderel.Wawi.JTL.NewTable
 {
