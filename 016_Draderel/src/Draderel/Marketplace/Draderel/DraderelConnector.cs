@@ -10,7 +10,6 @@ using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
-using Draderel.Common.Modules;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
@@ -40,7 +39,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 		public DraderelConnector(UShop shop) : base(shop, "Draderel", Features.Bestellung | Features.Versand | Features.Export)
 		{
 			SupportedZahlungsarten.Clear();
-			SupportedZahlungsarten.Add(Zahlungsart.Ueberweisung);
+			SupportedZahlungsarten.Add(Zahlungsart.Überweisung);
 			SupportedZahlungsarten.Add(Zahlungsart.Lastschrift);
 		}
 
@@ -231,7 +230,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 							ShopId = shopId,
 							Versandkosten = 0.0m,
 							Lieferdatum = nowDate,
-							Zahlungsart = zahlungsarten.ContainsKey(kundenI) ? zahlungsarten[kundenI] : (reader1.GetString("cIBAN").ToUpper().Contains("CH") ? Zahlungsart.Ueberweisung : Zahlungsart.Lastschrift),
+							Zahlungsart = zahlungsarten.ContainsKey(kundenI) ? zahlungsarten[kundenI] : (reader1.GetString("cIBAN").ToUpper().Contains("CH") ? Zahlungsart.Überweisung : Zahlungsart.Lastschrift),
 							ZahlungsartIstLastschrift = true,
 							ZahlungDaten = new ZahlungDaten()
 							{
@@ -240,8 +239,8 @@ namespace Draderel.Marketplace.DraderelMarketplace
 								IBAN = reader1.GetString("cIBAN").ToUpper().Replace(" ", "").Replace("-", "").Trim(),
 								BIC = reader1.GetString("cBIC").ToUpper().Replace(" ", "").Replace("-", "").Trim()
 							},
-							Waehrung = Waehrung.EUR,
-							BestellStatus = Status.Offen,
+							Waehrung = Waehrung.EURO,
+							BestellStatus = Status.Eingegangen,
 							Bezahlt = false,
 							Händlerbemerkung = "Lizenzkey: " + licenceKeyByKunde,
 							Bestelldatum = nowDate,
@@ -250,7 +249,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 							{
 								Kundennummer = "KD" + kundennummer,
 								Debitorennummer = Convert.ToInt32("1" + kundennummer),
-								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.männlich : Geschlecht.weiblich,
+								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.Männlich : Geschlecht.Weiblich,
 								Anrede = string.Empty,
 								Titel = reader1.GetString("cTitel"),
 								Vorname = reader1.GetString("cVorname"),
@@ -262,7 +261,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 							},
 							Lieferanschrift = new Common.Interface.Anschrift
 							{
-								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.männlich : Geschlecht.weiblich,
+								Geschlecht = reader1.GetString("cGeschlecht").Equals("M") ? Geschlecht.Männlich : Geschlecht.Weiblich,
 								Titel = reader1.GetString("cTitel"),
 								Vorname = reader1.GetString("cVorname"),
 								Nachname = reader1.GetString("cNachname"),
@@ -1269,6 +1268,24 @@ namespace Draderel.Marketplace.DraderelMarketplace
 			}
 
 			return verbindung;
+		}
+
+		/// <summary>
+		/// Only orders are built here, so no article, base or category fields are asserted.
+		/// </summary>
+		public override List<ArtikelBaseFields> AssertBase()
+		{
+			return new List<ArtikelBaseFields>();
+		}
+
+		public override List<ArtikelFields> AssertArtikel()
+		{
+			return new List<ArtikelFields>();
+		}
+
+		public override List<KategorieFields> AssertKategorien()
+		{
+			return new List<KategorieFields>();
 		}
 	}
 }
