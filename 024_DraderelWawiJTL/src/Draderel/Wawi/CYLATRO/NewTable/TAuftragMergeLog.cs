@@ -186,7 +186,7 @@ namespace Draderel.Wawi.CYLATRO.NewTable
                         // Each order is checked against the ERP database of its own shop, with one
                         // connection per order.
                         using (DatabaseConnector wawi =
-                               new DatabaseConnector(ShopSettings.Load(unicorn, shop).CylatroAccess))
+                               new DatabaseConnector(ShopSettings.Load(unicorn, shop).JtlAccess))
                         {
                             // An order that still exists was not merged and keeps its id.
                             if (TAuftrag.Exists(wawi, order.WawiOrderId))
