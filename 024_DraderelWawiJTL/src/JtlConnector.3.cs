@@ -329,7 +329,7 @@ namespace Draderel.Wawi.JTL
                             , artikel.IdentifierForBestellPosition
                             , artikel.AuftragsPositionId
                             , menge
-                            , pricePerUnitNet: pricePerUnitNet);
+                            , amountUnicornGeneratedInvoice: null, pricePerUnitNet: pricePerUnitNet);
                     });
                 }
                 catch (Exception ex)

@@ -35,7 +35,7 @@ public partial class JtlConnector
                 if (Common.Statistic.SendCancelled(bestellung, licence))
                 {
                     Log.ReleaseVerbose("Bestellung set statistics, {0}", bestellung.ShopId);
-                    UBestellung.SetStatistic(unicorn, this.Shop, bestellung);
+                    UBestellung.SetStatistic(unicorn, this.Shop, bestellung, true);
                 }
             }
             else
@@ -87,13 +87,13 @@ public partial class JtlConnector
                 }
                 catch (Exception ex2)
                 {
-                    Log.Warning((object)ex2, this.Shop);
+                    Log.Warning(ex2, this.Shop);
                 }
 
                 if (Common.Statistic.Send(bestellung, licence, haendlerLand, haendlerPlz, unicorn, uShop))
                 {
                     Log.ReleaseVerbose("Bestellung set statistics, {0}", bestellung.ShopId);
-                    UBestellung.SetStatistic(unicorn, this.Shop, bestellung);
+                    UBestellung.SetStatistic(unicorn, this.Shop, bestellung, true);
                 }
             }
         }
@@ -105,7 +105,7 @@ public partial class JtlConnector
         }
         catch (Exception ex3)
         {
-            Log.Warning((object)ex3, this.Shop);
+            Log.Warning(ex3, this.Shop);
         }
 
         // If the stored order id no longer resolves, the order may have been merged; the merge log
@@ -122,7 +122,7 @@ public partial class JtlConnector
             }
             catch (Exception ex4)
             {
-                Log.Warning((object)ex4);
+                Log.Warning(ex4);
             }
         }
 
@@ -158,7 +158,7 @@ public partial class JtlConnector
                 }
                 catch (Exception ex5)
                 {
-                    Log.Warning((object)ex5, this.Shop);
+                    Log.Warning(ex5, this.Shop);
                 }
             }
 
@@ -175,7 +175,7 @@ public partial class JtlConnector
                         tAuftrag.Pending = 1;
                         tAuftrag.RueckhalteGrund = (int)tRueckhalteGrund.Id;
                         Procedures.Wawi.AuftragAendern(wawi, tAuftrag);
-                        UBestellung.SetLocked(unicorn, this.Shop, bestellung);
+                        UBestellung.SetLocked(unicorn, this.Shop, bestellung, true);
                         Log.ReleaseVerbose("Bestellung gesperrt, {0}", bestellung.ShopId);
                         TLog.OrderChanged(wawi, this.Shop, bestellung, $"[{bestellung.WawiId}] Bestellung gesperrt, wird vom Marktplatz aktuell geprüft");
                     }
@@ -196,7 +196,7 @@ public partial class JtlConnector
             }
             catch (Exception ex6)
             {
-                Log.Warning((object)ex6, this.Shop);
+                Log.Warning(ex6, this.Shop);
             }
         }
 
@@ -211,7 +211,7 @@ public partial class JtlConnector
             Log.ReleaseVerbose("Bestellung bezahlt setzen, {0}", bestellung.ShopId);
             // The paid flag is set before the payment is written, so if a later step throws, the
             // payment is not attempted again on the next run.
-            UBestellung.SetPaid(unicorn, this.Shop, bestellung);
+            UBestellung.SetPaid(unicorn, this.Shop, bestellung, true);
             decimal num = bestellung.Gesamtkosten;
             // With no usable total, one is rebuilt from the articles and shipping. A quantity of
             // zero or below counts as 1 and amounts below 0.01 are ignored. Example: 2 × 9.99 plus
@@ -274,7 +274,7 @@ public partial class JtlConnector
                 {
                     ExceptionUtils.DoCatched(delegate
                     {
-                        UBestellung.SetPaid(unicorn, this.Shop, bestellung);
+                        UBestellung.SetPaid(unicorn, this.Shop, bestellung, true);
                     }, false, Log.LogLevel.Class);
                     return;
                 }
@@ -324,7 +324,7 @@ public partial class JtlConnector
                     }
                     catch (Exception ex13)
                     {
-                        Log.Warning((object)ex13, this.Shop);
+                        Log.Warning(ex13, this.Shop);
                     }
                 }
             }
@@ -346,7 +346,7 @@ public partial class JtlConnector
             }
             catch (Exception ex14)
             {
-                Log.Warning((object)ex14, this.Shop);
+                Log.Warning(ex14, this.Shop);
             }
         }
 
@@ -458,7 +458,7 @@ public partial class JtlConnector
             }
             catch (Exception ex16)
             {
-                Log.Warning((object)ex16, this.Shop);
+                Log.Warning(ex16, this.Shop);
             }
         }
 
@@ -592,7 +592,7 @@ public partial class JtlConnector
                 }
                 catch (Exception ex18)
                 {
-                    Log.Warning((object)ex18, this.Shop);
+                    Log.Warning(ex18, this.Shop);
                 }
             }
 
@@ -733,7 +733,7 @@ public partial class JtlConnector
             }
             catch (Exception exception2)
             {
-                Log.Warning((object)exception2, this.Shop);
+                Log.Warning(exception2, this.Shop);
             }
         }
     }

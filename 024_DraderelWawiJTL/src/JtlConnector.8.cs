@@ -344,7 +344,7 @@ namespace Draderel.Wawi.JTL
 					}
 					catch (Exception ex)
 					{
-						Log.ReleaseVerbose(ex, null);
+						Log.ReleaseVerbose(ex);
 					}
 					// Each quantity is cut to a whole number when cast to long. For example, 2.7
 					// becomes 2.
@@ -440,7 +440,7 @@ namespace Draderel.Wawi.JTL
 					}
 					catch (Exception ex)
 					{
-						Log.ReleaseVerbose(ex, null);
+						Log.ReleaseVerbose(ex);
 					}
 				}
 				if (tAuftrag != null)

@@ -1313,7 +1313,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1371,7 +1371,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1499,7 +1499,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1547,7 +1547,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1592,7 +1592,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)

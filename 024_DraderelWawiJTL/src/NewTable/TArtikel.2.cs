@@ -49,7 +49,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
             // The delivery-status name is only read when a filter needs it. Otherwise Lieferstatus
             // stays empty.
-            if (filterList.Any(filter => filter.Type == FilterTyp.OnlyLieferstatusArtikel))
+            if (filterList.Any(filter => filter.Type == FilterArtikel.Lieferstatus))
             {
                 liefeStatus = TLieferStatus.GetName(wawi, LieferStatus);
             }
@@ -237,7 +237,7 @@ namespace Draderel.Wawi.JTL.NewTable
             {
                 if (filterList != null)
                 {
-                    if (filterList.Any(filter => filter.Type == FilterTyp.OnlyDropShipping))
+                    if (filterList.Any(filter => filter.Type == FilterArtikel.Dropshipping))
                     {
                         // The dropshipping supplier is only checked when an OnlyDropShipping
                         // filter exists. It uses StockPolicy, not StockPolicyWawi.
@@ -281,7 +281,7 @@ namespace Draderel.Wawi.JTL.NewTable
             {
                 if (filterList != null)
                 {
-                    if (filterList.Any(filter => filter.Type == FilterTyp.OnlyFromWarenlager))
+                    if (filterList.Any(filter => filter.Type == FilterArtikel.Lager))
                     {
                         var warenlagerPlatzArtikelIds = TWarenLagerPlatzArtikel.GetIdsByArtikelId(wawi, unicornArtikel.WawiId).ToList();
 

@@ -626,7 +626,7 @@ namespace Draderel.Wawi.JTL.NewTable
 				{
 					// A dropshipping supplier is only looked up when the Positions filter is
 					// active; otherwise the flag is false.
-					if (filterArtikelList.Any(filter => { return filter.Type == Features.Positions; }))
+					if (filterArtikelList.Any(filter => { return filter.Type == FilterArtikel.Dropshipping; }))
 					{
 						artikel.HatDropshippingLieferant =
 							TLiefartikel.ExistsDropshippingLieferant(wawi, artikel.WawiId, artikel.StockPolicy);
@@ -672,7 +672,7 @@ namespace Draderel.Wawi.JTL.NewTable
 			{
 				if (filterArtikelList != null)
 				{
-					if (filterArtikelList.Any(filter => { return filter.Type == Features.WarelocationWawi; }))
+					if (filterArtikelList.Any(filter => { return filter.Type == FilterArtikel.Lager; }))
 					{
 						var warenLagerPlatzArtikel =
 							TWarenLagerPlatzArtikel.GetIdsByArtikelId(wawi, artikel.WawiId).ToList();

@@ -127,7 +127,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
                 // The delivery status name is read only when a delivery-status filter exists;
                 // otherwise it stays empty to save a query per article.
-                if (filterArtikels.Any(x => x.Type == FilterArtikelType.Lieferstatus))
+                if (filterArtikels.Any(x => x.Type == FilterArtikel.Lieferstatus))
                     lieferStatus = TLieferStatus.GetName(wawi, artikel.LieferStatus);
 
                 Hersteller hersteller = THersteller.GetHersteller(wawi, artikel.Hersteller);

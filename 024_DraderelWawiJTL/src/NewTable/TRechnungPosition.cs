@@ -605,7 +605,7 @@ namespace Draderel.Wawi.JTL.NewTable
                             // plus this line. Example: 2 already invoiced plus Menge 3 gives 5. It
                             // is written only after the insert succeeded.
                             decimal amountInGeneratedInvoice = uKuerzen.AmountInUnicornGeneratedInvoice + rechnungspos.Menge;
-                            UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tAuftrag.Id, rechnungspos.IdentifierForBestellPosition, uKuerzen.WawiBestellposId, uKuerzen.AmountInWawi, amountInGeneratedInvoice);
+                            UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tAuftrag.Id, rechnungspos.IdentifierForBestellPosition, uKuerzen.WawiBestellposId, uKuerzen.AmountInWawi, amountInGeneratedInvoice, null);
                         }
                         catch (Exception)
                         {
@@ -613,7 +613,7 @@ namespace Draderel.Wawi.JTL.NewTable
                             // with its previous invoiced amount, so the quantity added for this
                             // line is not counted. Rows already inserted for it stay in rollupDic
                             // and are removed by Rollup.
-                            UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tAuftrag.Id, uKuerzen.MarketplaceBestellposId, uKuerzen.WawiBestellposId, uKuerzen.AmountInWawi, uKuerzen.AmountInUnicornGeneratedInvoice);
+                            UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tAuftrag.Id, uKuerzen.MarketplaceBestellposId, uKuerzen.WawiBestellposId, uKuerzen.AmountInWawi, uKuerzen.AmountInUnicornGeneratedInvoice, null);
                         }
                     }
                     catch (Exception exc)
