@@ -23,13 +23,14 @@ namespace Draderel.Marketplace.Crowdfox
         public string SKU { get; set; }
         public string ProductName { get; set; }
         public string ManufacturerName { get; set; }
-        public string Quantity { get; set; }
+        /// <summary>One piece unless the file is read with the quantity column (multi quantity).</summary>
+        public string Quantity { get; set; } = "1";
         public string Price { get; set; }
     }
 
     /// <summary>
     /// Columns by header name (camelCase as in the confirmation file, orderIdentNumber for the order number). Without
-    /// multi quantity each row is one piece, so Quantity is "1".
+    /// multi quantity each row is one piece (Quantity stays "1").
     /// </summary>
     public class CrowdfoxCsvMap : ClassMap<CrowdfoxOrdersCsv>
     {
@@ -51,7 +52,6 @@ namespace Draderel.Marketplace.Crowdfox
             Map(m => m.ProductName).Name("productName", "ProductName");
             Map(m => m.ManufacturerName).Name("manufacturerName", "ManufacturerName").Default(string.Empty);
             Map(m => m.Price).Name("price", "Price");
-            Map(m => m.Quantity).Constant("1");
         }
     }
 
@@ -60,9 +60,7 @@ namespace Draderel.Marketplace.Crowdfox
     {
         public CrowdfoxCsvMapMultiQuantity()
         {
-            var quantity = Map(m => m.Quantity);
-            quantity.Data.IsConstantSet = false;
-            quantity.Name("quantity", "Quantity");
+            Map(m => m.Quantity).Name("quantity", "Quantity");
         }
     }
 }
