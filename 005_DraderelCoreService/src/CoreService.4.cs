@@ -17,8 +17,6 @@ using Draderel.Common.Utils;
 using Draderel.Marketplace;
 using Draderel.Scheduler;
 using Draderel.Scheduler.Executor;
-using Draderel.Scheduler.ExecutorHelper;
-using Draderel.Scheduler.TaskFactory;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
 
@@ -105,7 +103,7 @@ namespace Draderel.Core.Service
 
 					try
 					{
-						UArtikel.ReSchedule(unicorn, shop, ActionValue.CompleteUpdate, "CoreService.CompleteUpdate");
+						UArtikel.ReSchedule(unicorn, shop, ActionValue.Mod, "CoreService.CompleteUpdate");
 					}
 					catch (Exception ex)
 					{
