@@ -603,7 +603,7 @@ namespace Draderel.Core.Service
 				}
 			}, false);
 
-			this.AddTimer(this.coreParameter.TruncateLogFilesIntervall, this.TruncateLogFiles, true);
+			this.AddTimer(this.coreParameter.TruncateLogFilesIntervall, TruncateLogFiles, true);
 			this.AddTimer(this.coreParameter.RescheduleOldArtikelIntervall, this.RescheduleOldArtikel, false);
 			this.AddTimer(this.coreParameter.CompleteUpdateIntervall, this.CompleteUpdate, true);
 			// Both credential checks run on the same interval setting.

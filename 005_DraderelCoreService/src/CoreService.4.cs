@@ -45,7 +45,7 @@ namespace Draderel.Core.Service
 				if (!shopSettings.SyncArtikel)
 					return;
 
-				if (shopSettings.CompleteUpdateIntervall == ShopSettings.CompleteUpdateIntervallEnum.Deactivated)
+				if (shopSettings.CompleteUpdateIntervall == ShopSettings.CompleteUpdateIntervallEnum.Disabled)
 					return;
 
 				// On first start only the next date is computed and saved. No update runs now, so
@@ -66,7 +66,7 @@ namespace Draderel.Core.Service
 						case ShopSettings.CompleteUpdateIntervallEnum.Quarterly:
 							shopSettings.NextCompleteUpdate = DateTimeUtils.Next(DateTimeUtils.NextQuarter(DateTime.Now), DayOfWeek.Saturday).AddHours(21);
 							break;
-						case ShopSettings.CompleteUpdateIntervallEnum.Deactivated:
+						case ShopSettings.CompleteUpdateIntervallEnum.Disabled:
 						default:
 							throw new ArgumentOutOfRangeException();
 					}
@@ -94,7 +94,7 @@ namespace Draderel.Core.Service
 						case ShopSettings.CompleteUpdateIntervallEnum.Quarterly:
 							shopSettings.NextCompleteUpdate = DateTimeUtils.Next(DateTimeUtils.NextQuarter(DateTime.Now), DayOfWeek.Saturday).AddHours(21);
 							break;
-						case ShopSettings.CompleteUpdateIntervallEnum.Deactivated:
+						case ShopSettings.CompleteUpdateIntervallEnum.Disabled:
 						default:
 							throw new ArgumentOutOfRangeException();
 					}

@@ -35,6 +35,15 @@ namespace Draderel.Core.Service
         /// </summary>
         private static new string LicenceMail;
 
+        /// <summary>
+        /// Whether the licence is active: the flag of ServiceExpander that the licence check task sets.
+        /// </summary>
+        private new bool LicenceActive
+        {
+            get => ServiceExpander.LicenceActive;
+            set => ServiceExpander.LicenceActive = value;
+        }
+
         #region licence
 
         /// <summary>
@@ -178,7 +187,6 @@ namespace Draderel.Core.Service
                         access.Instance = source.Instance;
                         access.User = source.User;
                         access.Password = source.Password;
-                        broken.Settings.JtlAccess = access;
                         ShopSettings.Save(unicorn, broken.Shop, broken.Settings, CurrentServiceName);
                         Log.Info("Repaired wawi access of shop {0}", broken.Shop);
                     }
@@ -188,6 +196,14 @@ namespace Draderel.Core.Service
             {
                 Log.Warning(ex);
             }
+        }
+
+        /// <summary>
+        /// Whether the Wawi database's version is one the add-on supports.
+        /// </summary>
+        private static bool CheckWawiVersion(DatabaseConnector unicorn, ShopSettings shopSettings, DatabaseConnector wawi)
+        {
+            return Wawi.JTL.Table.TVersion.CheckWawiVersion(wawi);
         }
 
         #endregion

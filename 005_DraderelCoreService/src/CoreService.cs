@@ -593,14 +593,14 @@ support.example/firewall";
 
 				try
 				{
-					LicenceActive = CheckLicenceActive(service);
+					service.LicenceActive = CheckLicenceActive(service);
 					LicenceMail = GetLicenceMail();
 				}
 				catch (Exception ex)
 				{
 					// If the licence cannot be validated, the core is force-stopped. The timers
 					// and threads below are still set up afterwards.
-					LicenceActive = false;
+					service.LicenceActive = false;
 					Log.Error("Could not validate licence, initiate core shutdown.");
 					Log.Error(ex);
 					StopStartCore(force: true, checkLicence: false);

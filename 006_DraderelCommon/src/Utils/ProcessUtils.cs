@@ -9,7 +9,7 @@ using Microsoft.VisualBasic.Devices;
 
 namespace Draderel.Common.Utils
 {
-	public static class ProcessUtils
+	public static partial class ProcessUtils
 	{
 		#region Load user limits Logic
 

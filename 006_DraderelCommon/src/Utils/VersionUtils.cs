@@ -9,7 +9,7 @@ namespace Draderel.Utils
     /// The program's versions: the running version and the releases that bring database updates
     /// or rescheduling (UpdateQueries, UpdateScheduler), oldest first.
     /// </summary>
-    public static class VersionUtils
+    public static partial class VersionUtils
     {
         private static readonly string[] Releases =
         {
