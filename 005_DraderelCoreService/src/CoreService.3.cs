@@ -7,7 +7,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Licence;
-using Draderel.Marketplace.AbstractExtensions;
 using Draderel.Marketplace.Api;
 using Draderel.Scheduler;
 using Draderel.Utils;

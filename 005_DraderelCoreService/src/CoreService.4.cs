@@ -11,7 +11,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Wawi.JTL.NewTable;
-using Draderel.Common.Model.ArtikelModel.Artikel;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Marketplace;

@@ -13,8 +13,6 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Utils;
-using Draderel.Common.Utils.Exceptions;
-using Draderel.Common.Utils.Resources.Font;
 using Draderel.Marketplace;
 using Draderel.Scheduler;
 using Draderel.Scheduler.Attribute;
