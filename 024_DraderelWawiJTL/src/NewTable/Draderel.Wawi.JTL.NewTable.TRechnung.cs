@@ -10,6 +10,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Utils;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Common;
 
 namespace Draderel.Wawi.JTL.NewTable
 {
@@ -1312,7 +1313,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1370,7 +1371,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1498,7 +1499,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1546,7 +1547,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1591,7 +1592,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
