@@ -1659,7 +1659,8 @@ namespace Draderel.Wawi.JTL.NewTable
                                         var targetYear = System.IO.Path.Combine(target, (rechnung.Erstellt ?? DateTime.Now).ToString("yyyy"));
                                         var targetMonth = System.IO.Path.Combine(targetYear, (rechnung.Erstellt ?? DateTime.Now).ToString("MM"));
 
-                                        if (DirectoryUtils.CreateIfNotExists(targetMonth))
+                                        DirectoryUtils.CreateIfNotExists(targetMonth);
+                                        if (System.IO.Directory.Exists(targetMonth))
                                         {
                                             if (DirectoryUtils.HasPermissions(targetMonth))
                                             {

@@ -696,7 +696,7 @@ namespace Draderel.Wawi.JTL.NewTable
             bool useMarketplaceOrderId = shopSettings.UseMarketplaceOrderId;
             // With the append-with-space strategy, the marketplace name is added after a blank.
             // For example, shopId "1001" and marketplace "Amazon" give "1001 Amazon".
-            bool flag = shopSettings.UseMarketplaceOrderIdStrategy == ShopSettings.UseMarketplaceOrderIdStrategyEnum.AnhaengenMitLeerzeichen;
+            bool flag = shopSettings.UseMarketplaceOrderIdStrategy == ShopSettings.UseMarketplaceOrderIdStrategyEnum.AttachToExternal;
             string shopId = bestellung.ShopId;
             // A non-empty Bestellnummer takes precedence over ShopId as the base number for every
             // candidate below.

@@ -557,7 +557,7 @@ namespace Draderel.Wawi.JTL.NewTable
             if (bWithoutCache)
                 selA.WithoutCache();
 
-            var positionTyps = new List<BestellposType>() { BestellposType.Standard, BestellposType.Artikel };
+            var positionTyps = new List<BestellposType>() { BestellposType.Freiposition, BestellposType.Artikel };
             var auftragPosition = selA
                 .ExecuteFirst(); // 0 standard, 1 artikel, 2 Gutschein, 3 Versand, 4 Fremdartikel , 5 Kupon
 

@@ -161,36 +161,6 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        ///     Random bis <see cref="MaximumSelectSize" /> Artikel
-        /// </summary>
-        public static Dictionary<Artikel, ActionValue> GetFull(DatabaseConnector wawi, long shopId)
-        {
-            var dict = new Dictionary<Artikel, ActionValue>();
-            if (shopId < 0)
-                return dict;
-
-            var rows = wawi.Select<TArtikelShop>()
-                .Top(MaximumSelectSize)
-                .ExplicitColumns(Columns.Artikel)
-                .Where(Columns.Shop, shopId)
-                .Where(Columns.Inet, "Y")
-                .Random()
-                .Execute();
-
-            foreach (var row in rows)
-                try
-                {
-                    dict.Add(new Artikel { WawiId = row.Artikel }, ActionValue.Update);
-                }
-                catch (Exception ex)
-                {
-                    Log.Verbose(ex);
-                }
-
-            return dict;
-        }
-
-        /// <summary>
         /// Marks the articles of the shop to be synced again (cInet 'Y'); the reason is logged.
         /// </summary>
         public static void ReSheduleArtikels(DatabaseConnector wawi, long shopId, List<long> artikelIds, string reason)

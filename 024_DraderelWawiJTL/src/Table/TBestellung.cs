@@ -95,6 +95,11 @@ namespace Draderel.Wawi.JTL.Table
 
         public override string TableName => "tBestellung";
 
+        /// <summary>
+        /// The platform number of the orders this add-on imports (as JtlConnector.PlatformDraderel).
+        /// </summary>
+        private const int PlatformDraderel = 140;
+
         public int Rechnung_kRechnung
         {
             get => GetValue<int>((int)Columns.Rechnung_kRechnung);
@@ -663,7 +668,7 @@ namespace Draderel.Wawi.JTL.Table
 
             return wawi.Select<TBestellung>()
                 .Where(Columns.InetBestellNr, bestellung.ShopId)
-                .Where(Columns.Platform, JtlConnector.PlatformDraderel)
+                .Where(Columns.Platform, PlatformDraderel)
                 .OrderByDesc(Columns.ID)
                 .ExecuteFirst();
         }
@@ -675,7 +680,7 @@ namespace Draderel.Wawi.JTL.Table
         {
             return wawi.Select<TBestellung>()
                 .Where(Columns.Storno, 1)
-                .Where(Columns.Platform, JtlConnector.PlatformDraderel)
+                .Where(Columns.Platform, PlatformDraderel)
                 .Where(Columns.Erstellt, ">=", DateTime.Now.Date.AddDays(-days))
                 .Execute();
         }

@@ -97,13 +97,13 @@ namespace Draderel.Wawi.CYLATRO.Table
         #region Static
 
         /// <summary>
-        /// Maps a payment method row to the Zahlungsart enum by its name. Returns Zahlungsart.Other
+        /// Maps a payment method row to the Zahlungsart enum by its name. Returns Zahlungsart.Unbekannt
         /// when the row is missing, the query fails or the name matches no enum member, so callers
         /// never see an exception.
         /// </summary>
         public static Zahlungsart GetZahlungsart(DatabaseConnector wawi, int zahlungsartId)
         {
-            Zahlungsart zahlung = Zahlungsart.Other;
+            Zahlungsart zahlung = Zahlungsart.Unbekannt;
 
             TZahlungsart data = null;
 
