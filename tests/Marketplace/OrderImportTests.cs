@@ -1,0 +1,101 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Interface;
+using Draderel.Common.Settings;
+using Draderel.Marketplace.Check24.Helper;
+using Draderel.Marketplace.Crowdfox;
+using Draderel.Marketplace.Exchange.OpenTrans.v2._1;
+using Xunit;
+
+namespace Backend.Tests.Marketplace
+{
+    public class OrderImportTests
+    {
+        private const string OpenTransOrder =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
+            "<ORDER xmlns=\"http://www.opentrans.org/XMLSchema/2.1\" xmlns:bmecat=\"http://www.bmecat.org/bmecat/2005\" version=\"2.1\" type=\"standard\">" +
+            "<ORDER_HEADER><ORDER_INFO><ORDER_ID>C24-4711</ORDER_ID><ORDER_DATE>2024-03-01T10:15:00+01:00</ORDER_DATE>" +
+            "<PARTIES>" +
+            "<PARTY><bmecat:PARTY_ID type=\"check24\">K-1</bmecat:PARTY_ID><PARTY_ROLE>invoice</PARTY_ROLE><ADDRESS>" +
+            "<bmecat:NAME>Muster GmbH</bmecat:NAME><CONTACT_DETAILS><bmecat:SURNAME>Muster</bmecat:SURNAME><bmecat:FIRST_NAME>Eva</bmecat:FIRST_NAME>" +
+            "<bmecat:EMAILS><bmecat:EMAIL>eva@example.org</bmecat:EMAIL></bmecat:EMAILS></CONTACT_DETAILS>" +
+            "<bmecat:STREET>Hauptstr. 3</bmecat:STREET><bmecat:ZIP>10115</bmecat:ZIP><bmecat:CITY>Berlin</bmecat:CITY><bmecat:COUNTRY_CODED>DE</bmecat:COUNTRY_CODED></ADDRESS></PARTY>" +
+            "<PARTY><PARTY_ROLE>delivery</PARTY_ROLE><ADDRESS><bmecat:NAME>Eva Muster</bmecat:NAME><bmecat:NAME2>Eva</bmecat:NAME2><bmecat:NAME3>Muster</bmecat:NAME3>" +
+            "<bmecat:STREET>Nebenweg 1</bmecat:STREET><bmecat:ZIP>20095</bmecat:ZIP><bmecat:CITY>Hamburg</bmecat:CITY><bmecat:COUNTRY_CODED>DE</bmecat:COUNTRY_CODED></ADDRESS></PARTY>" +
+            "</PARTIES>" +
+            "<PAYMENT><ACCOUNT><HOLDER>Eva Muster</HOLDER><BANK_ACCOUNT>DE02120300000000202051</BANK_ACCOUNT><BANK_CODE>BYLADEM1001</BANK_CODE></ACCOUNT></PAYMENT>" +
+            "<REMARKS type=\"payment_type\">account</REMARKS><REMARKS type=\"shipping_fee\">4.90</REMARKS><REMARKS type=\"additional_costs\">2.00</REMARKS>" +
+            "</ORDER_INFO></ORDER_HEADER>" +
+            "<ORDER_ITEM_LIST>" +
+            "<ORDER_ITEM><LINE_ITEM_ID>1</LINE_ITEM_ID><PRODUCT_ID><bmecat:SUPPLIER_PID>A-100</bmecat:SUPPLIER_PID></PRODUCT_ID><QUANTITY>2</QUANTITY>" +
+            "<PRODUCT_PRICE_FIX><bmecat:PRICE_AMOUNT>10.00</bmecat:PRICE_AMOUNT><TAX_DETAILS_FIX><bmecat:TAX_CATEGORY>standard_rate</bmecat:TAX_CATEGORY><bmecat:TAX>0.19</bmecat:TAX></TAX_DETAILS_FIX></PRODUCT_PRICE_FIX>" +
+            "<PRICE_LINE_AMOUNT>20.00</PRICE_LINE_AMOUNT><REMARKS type=\"product_name\">Tasse</REMARKS></ORDER_ITEM>" +
+            "<ORDER_ITEM><LINE_ITEM_ID>2</LINE_ITEM_ID><PRODUCT_ID><bmecat:SUPPLIER_IDREF>B-200</bmecat:SUPPLIER_IDREF></PRODUCT_ID><QUANTITY>1</QUANTITY>" +
+            "<PRODUCT_PRICE_FIX><bmecat:PRICE_AMOUNT>15.00</bmecat:PRICE_AMOUNT><TAX_DETAILS_FIX><bmecat:TAX_CATEGORY>reduced_rate</bmecat:TAX_CATEGORY></TAX_DETAILS_FIX></PRODUCT_PRICE_FIX></ORDER_ITEM>" +
+            "</ORDER_ITEM_LIST><ORDER_SUMMARY><TOTAL_ITEM_NUM>2</TOTAL_ITEM_NUM></ORDER_SUMMARY></ORDER>";
+
+        private static Bestellung Convert(string xml)
+        {
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
+            {
+                return Check24Order.Convert(new UShop { Id = 9201, Marketplace = Marketplaces.Check24 }, new ShopSettings(), Order.Load(stream));
+            }
+        }
+
+        [Fact]
+        public void A_Check24_openTRANS_order_becomes_an_order_with_customer_delivery_items_fees_and_total()
+        {
+            var bestellung = Convert(OpenTransOrder);
+
+            Assert.Equal("C24-4711", bestellung.ShopId);
+            Assert.Equal(Zahlungsart.Vorkasse, bestellung.Zahlungsart);
+            Assert.Equal("DE02120300000000202051", bestellung.ZahlungDaten.IBAN);
+            Assert.Equal("Eva", bestellung.Kunde.Vorname);
+            Assert.Equal("Muster", bestellung.Kunde.Nachname);
+            Assert.Equal("eva@example.org", bestellung.Kunde.Email);
+            Assert.Equal("Berlin", bestellung.Kunde.Adresse.Ort);
+            Assert.Equal("Hamburg", bestellung.Lieferanschrift.Adresse.Ort);
+            Assert.Equal(4.90m, bestellung.Versandkosten);
+
+            var tasse = bestellung.Artikel.Single(a => a.ShopId == "A-100");
+            Assert.Equal("Tasse", tasse.Name);
+            Assert.Equal(2, tasse.Menge);
+            Assert.Equal(20.00m, tasse.GesamtPreis);
+            Assert.Equal(Steuer.MwSt19, tasse.MwSt);
+            var buch = bestellung.Artikel.Single(a => a.ShopId == "B-200");
+            Assert.Equal(15.00m, buch.GesamtPreis);
+            Assert.Equal(Steuer.MwSt7, buch.MwSt);
+            Assert.Equal(2.00m, bestellung.Artikel.Single(a => a.Name == "Gebühren").GesamtPreis);
+            // without TOTAL_AMOUNT the total is shipping plus every line: 4.90 + 20 + 15 + 2
+            Assert.Equal(41.90m, bestellung.Gesamtkosten);
+        }
+
+        [Fact]
+        public void A_Check24_order_without_parties_is_not_imported()
+        {
+            var xml = OpenTransOrder.Substring(0, OpenTransOrder.IndexOf("<PARTIES>"))
+                      + OpenTransOrder.Substring(OpenTransOrder.IndexOf("</PARTIES>") + "</PARTIES>".Length);
+            Assert.Null(Convert(xml));
+        }
+
+        [Fact]
+        public void A_Crowdfox_order_file_is_read_by_column_name_and_quantity_only_with_multi_quantity()
+        {
+            const string csv = "orderIdentNumber;accountNumber;firstName;lastName;street;streetNo;postal;city;shippingcost;sku;productName;price;quantity\r\n"
+                               + "\"CF-1\";\"77\";\"Eva\";\"Muster\";\"Hauptstr.\";\"3\";\"10115\";\"Berlin\";\"4.90\";\"A-100\";\"Tasse\";\"9,95\";\"3\"\r\n";
+
+            var single = CrowdfoxConnector.ParseCrowdfoxCsv(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(csv))));
+            var multi = CrowdfoxConnector.ParseCrowdfoxCsv(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(csv))), true);
+
+            var row = Assert.Single(single);
+            Assert.Equal("CF-1", row.OrderNumber);
+            Assert.Equal("77", row.AccountNumber);
+            Assert.Equal("A-100", row.SKU);
+            Assert.Equal("9,95", row.Price);
+            Assert.Equal("1", row.Quantity);
+            Assert.Equal("3", Assert.Single(multi).Quantity);
+        }
+    }
+}
