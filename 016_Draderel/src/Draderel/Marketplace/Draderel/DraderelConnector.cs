@@ -310,8 +310,8 @@ namespace Draderel.Marketplace.DraderelMarketplace
 									// Salutation words are removed before the name is split into
 									// first and last name. Longer forms go first, so "Hr." is
 									// removed before "Hr" can leave a trailing dot.
-									var name = cAnsprechpartnerRechnung.Trim().Replace("Herr", "").Replace("Frau", "").Replace("Firma", "").Replace("Hr.", "").Replace("Hr", "").Replace("Fr.", "").Replace("Fr", "")
-										.Replace("Mr", "").Replace("Mr.", "").Replace("Ms", "").Replace("Ms.", "").SplitName();
+									var name = TextUtils.SplitName(cAnsprechpartnerRechnung.Trim().Replace("Herr", "").Replace("Frau", "").Replace("Firma", "").Replace("Hr.", "").Replace("Hr", "").Replace("Fr.", "").Replace("Fr", "")
+										.Replace("Mr", "").Replace("Mr.", "").Replace("Ms", "").Replace("Ms.", ""));
 									bestellung.Rechnungsanschrift.Vorname = name.First;
 									bestellung.Rechnungsanschrift.Nachname = name.Last;
 								}
