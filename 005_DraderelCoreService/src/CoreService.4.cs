@@ -11,7 +11,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Wawi.JTL.NewTable;
-using Draderel.Common.Model.ArtikelModel.Artikel;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Marketplace;
@@ -45,7 +44,7 @@ namespace Draderel.Core.Service
 				if (!shopSettings.SyncArtikel)
 					return;
 
-				if (shopSettings.CompleteUpdateIntervall == ShopSettings.CompleteUpdateIntervallEnum.Deactivated)
+				if (shopSettings.CompleteUpdateIntervall == ShopSettings.CompleteUpdateIntervallEnum.Disabled)
 					return;
 
 				// On first start only the next date is computed and saved. No update runs now, so
@@ -66,7 +65,7 @@ namespace Draderel.Core.Service
 						case ShopSettings.CompleteUpdateIntervallEnum.Quarterly:
 							shopSettings.NextCompleteUpdate = DateTimeUtils.Next(DateTimeUtils.NextQuarter(DateTime.Now), DayOfWeek.Saturday).AddHours(21);
 							break;
-						case ShopSettings.CompleteUpdateIntervallEnum.Deactivated:
+						case ShopSettings.CompleteUpdateIntervallEnum.Disabled:
 						default:
 							throw new ArgumentOutOfRangeException();
 					}
@@ -94,7 +93,7 @@ namespace Draderel.Core.Service
 						case ShopSettings.CompleteUpdateIntervallEnum.Quarterly:
 							shopSettings.NextCompleteUpdate = DateTimeUtils.Next(DateTimeUtils.NextQuarter(DateTime.Now), DayOfWeek.Saturday).AddHours(21);
 							break;
-						case ShopSettings.CompleteUpdateIntervallEnum.Deactivated:
+						case ShopSettings.CompleteUpdateIntervallEnum.Disabled:
 						default:
 							throw new ArgumentOutOfRangeException();
 					}
