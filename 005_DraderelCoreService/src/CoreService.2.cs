@@ -339,7 +339,7 @@ namespace Draderel.Core.Service
 											DateTime now = DateTime.Now;
 											// While inside the lock and the try, continue moves on
 											// to the next shop and releases the lock. On odd
-											// minutes, shops that support parallel sync get no
+											// minutes, shops that aggregate articles get no
 											// lazy add or mod tasks at all.
 											if (now.Minute % 2 != 0)
 											{
