@@ -13,6 +13,22 @@ namespace Draderel.Common.Enums
 		Ausbezahlt,
 		Storniert,
 		Gesperrt,
-		Retourniert
+		Retourniert,
+		// States the marketplace connectors report, appended so the earlier values stay stable.
+		// Versendet, Neu and Pruefung are other names the connectors use for Versandt,
+		// Neue_Bestellung and InPruefung.
+		Neue_Bestellung,
+		Bestellung_in_Bearbeitung,
+		Offen,
+		Bezahlt_Versand_ausständig,
+		Unbestätigt,
+		Fehlerhaft,
+		Bezahlt,
+		Blockiert,
+		Erstattet,
+		InPruefung,
+		Versendet = Versandt,
+		Neu = Neue_Bestellung,
+		Pruefung = InPruefung
 	}
 }

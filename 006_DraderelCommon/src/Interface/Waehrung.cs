@@ -48,7 +48,9 @@ namespace Draderel.Common.Interface
         LEK,
         EGYPTPOUND,
         SERBIANDINAR,
-        HRYWNA
+        HRYWNA,
+        // no currency given (appended, so stored numbers stay valid)
+        Unknown
     }
 
     #endregion
