@@ -5,6 +5,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Exceptions;
@@ -134,7 +135,7 @@ namespace Draderel.Marketplace.Metro_Markets
             }
             catch (Exception ex)
             {
-                Log.Warning($"{nameof(MetroMarketsConnector)}.{nameof(CreateRequest)}():\r\n" + ex.Message, shop);
+                Log.Warning($"MetroMarketsConnector.{nameof(CreateRequest)}():\r\n" + ex.Message, shop);
             }
             return null;
         }
@@ -210,7 +211,7 @@ namespace Draderel.Marketplace.Metro_Markets
                 }
                 else
                 {
-                    Log.Warning($"{nameof(MetroMarketsConnector)}.{nameof(Handle)}():\r\nresponse.Body.Get() konnte kein json parsen. Bitte noch ausbauen\r\nendpoint: {endpoint}" + loggingCorrelationId, shop);
+                    Log.Warning($"MetroMarketsConnector.{nameof(Handle)}():\r\nresponse.Body.Get() konnte kein json parsen. Bitte noch ausbauen\r\nendpoint: {endpoint}" + loggingCorrelationId, shop);
                 }
             }
             catch
@@ -321,7 +322,7 @@ namespace Draderel.Marketplace.Metro_Markets
                 }
                 else
                 {
-                    Log.Warning($"{nameof(MetroMarketsConnector)}.{nameof(Handle)}<T>():\r\nresponse.Body.Get() konnte kein json parsen. Bitte noch ausbauen\r\nendpoint: {endpoint}" + loggingCorrelationId, shop);
+                    Log.Warning($"MetroMarketsConnector.{nameof(Handle)}<T>():\r\nresponse.Body.Get() konnte kein json parsen. Bitte noch ausbauen\r\nendpoint: {endpoint}" + loggingCorrelationId, shop);
                 }
             }
             catch
@@ -390,7 +391,7 @@ namespace Draderel.Marketplace.Metro_Markets
                     shopSettings.ShopSuppressUntil = DateTime.Now.AddHours(3);
 
                     // Ändern und speichern
-                    SettingsConnector.SaveSettings<ShopSettings>(unicorn, nameof(MetroMarketsConnector), shop, shopSettings);
+                    SettingsConnector.SaveSettings(unicorn, "MetroMarketsConnector", shop, shopSettings);
 
                     // The settings are saved, but false is still returned, so the caller's onError
                     // also receives this error.
@@ -410,7 +411,7 @@ namespace Draderel.Marketplace.Metro_Markets
                     shopSettings.SyncBestellungen = false;
 
                     // Ändern und speichern
-                    SettingsConnector.SaveSettings<ShopSettings>(unicorn, nameof(MetroMarketsConnector), shop, shopSettings);
+                    SettingsConnector.SaveSettings(unicorn, "MetroMarketsConnector", shop, shopSettings);
                     return false;
                 }
 
@@ -442,7 +443,7 @@ namespace Draderel.Marketplace.Metro_Markets
         /// string when the header is missing; callers test the result with HasContent, so both are
         /// treated the same.
         /// </summary>
-        private static string GetCorrelationId(ApiRequest.ApiResponse response, UShop shop)
+        private static string GetCorrelationId<T>(ApiRequest.ApiResponse<T> response, UShop shop)
         {
             try
             {
@@ -463,7 +464,7 @@ namespace Draderel.Marketplace.Metro_Markets
             }
             catch (Exception ex)
             {
-                Log.Warning($"{nameof(MetroMarketsConnector)}.{nameof(GetCorrelationId)}():\r\n" + (ex.Message.WithFallback("unknown")), shop);
+                Log.Warning($"MetroMarketsConnector.{nameof(GetCorrelationId)}():\r\n" + (ex.Message.WithFallback("unknown")), shop);
             }
 
             return string.Empty;
@@ -549,7 +550,7 @@ namespace Draderel.Marketplace.Metro_Markets
                                         }
                                     }
 
-                                    var itemError =
+                                    ItemError itemError =
                                         ItemError.Sonstiges.Kommunikation.ApiCallIsInvalid;
 
                                     if (metroMarketsErrorWrapper.InvalidParams != null && metroMarketsErrorWrapper.InvalidParams.Count > 0)
@@ -635,7 +636,7 @@ namespace Draderel.Marketplace.Metro_Markets
                         }
 
                         Log.Warning(
-                            $"{nameof(MetroMarketsConnector)}.{nameof(SchlauesItemErrorMapping)}():\r\nItemError konnte nicht gematched werden. Bitte noch ausbauen\r\nendpoint: [{httpMethod.WithFallback("unknown http method")}] {endpoint.WithFallback("unknown endpoint")}"
+                            $"MetroMarketsConnector.{nameof(SchlauesItemErrorMapping)}():\r\nItemError konnte nicht gematched werden. Bitte noch ausbauen\r\nendpoint: [{httpMethod.WithFallback("unknown http method")}] {endpoint.WithFallback("unknown endpoint")}"
                             + $"{correlationIdMessage}\r\nStatuscode: {metroMarketsErrorWrapper.Status}\r\nClientKey: {clientKey.WithFallback("unknown")}\r\n{extendetInformation.WithFallback("==========\r\n" + json)}",
                             shop);
                     }
@@ -643,7 +644,7 @@ namespace Draderel.Marketplace.Metro_Markets
                 else
                 {
                     Log.Warning(
-                        $"{nameof(MetroMarketsConnector)}.{nameof(SchlauesItemErrorMapping)}():\r\nMetroMarketsErrorWrapper konnte nicht geparsed werden. Bitte noch ausbauen\r\nendpoint: [{httpMethod.WithFallback("unknown http method")}] {endpoint.WithFallback("unknown endpoint")}" +
+                        $"MetroMarketsConnector.{nameof(SchlauesItemErrorMapping)}():\r\nMetroMarketsErrorWrapper konnte nicht geparsed werden. Bitte noch ausbauen\r\nendpoint: [{httpMethod.WithFallback("unknown http method")}] {endpoint.WithFallback("unknown endpoint")}" +
                         $"{correlationIdMessage}\r\nStatuscode: {metroMarketsErrorWrapper?.Status}\r\nClientKey: {clientKey.WithFallback("unknown")}\r\njson:\r\n{json}",
                         shop);
                 }
@@ -711,7 +712,7 @@ namespace Draderel.Marketplace.Metro_Markets
                 {
                     if (sentData.HasContent())
                     {
-                        var sentDataPretty = JsonUtils.JsonPrettify(sentData);
+                        var sentDataPretty = JsonUtils.Prettify(sentData);
                         // The pretty-printed sent data is cut to 7000 characters so that the log
                         // entry and the stored information stay bounded. If prettifying fails, the
                         // raw data is used instead.
@@ -743,7 +744,7 @@ namespace Draderel.Marketplace.Metro_Markets
                 var loggingMessage = extendetInformation.WithFallback("==========\r\n" + json.WithFallback(itemError.Message)) ?? "";
 
                 Log.Warning(
-                    $"{nameof(MetroMarketsConnector)}.{nameof(SchlauesItemErrorMapping)}():\r\nendpoint: [{httpMethod.WithFallback("unknown http method")}] {endpoint.WithFallback("unknown endpoint")}" +
+                    $"MetroMarketsConnector.{nameof(SchlauesItemErrorMapping)}():\r\nendpoint: [{httpMethod.WithFallback("unknown http method")}] {endpoint.WithFallback("unknown endpoint")}" +
                     $"{correlationIdMessage}\r\nStatuscode: {statuscode}\r\nClientKey: {clientKey.WithFallback("unknown")}" +
                     (additionInformation.HasContent() ? "\r\n" + additionInformation : string.Empty) + $"\r\n{loggingMessage}",
                     shop);
