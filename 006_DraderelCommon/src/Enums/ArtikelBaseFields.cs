@@ -10,6 +10,7 @@ namespace Draderel.Common.Enums
 		Name,
 		Preis,
 		Taric,
-		Herstellungsland
+		Herstellungsland,
+		Bilder
 	}
 }

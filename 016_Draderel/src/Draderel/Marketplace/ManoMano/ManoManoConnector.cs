@@ -59,9 +59,9 @@ namespace Draderel.Marketplace.ManoMano
                                                     Features.Payment)    //supported
         {
             SupportedZahlungsarten.Clear();
-            SupportedZahlungsarten.Add(Zahlungsart.Sonstiges_Bestellplattform);
+            SupportedZahlungsarten.Add(Zahlungsart.ManoMano);
             SupportedWaehrungen.Clear();
-            SupportedWaehrungen.Add(Waehrung.Standard);
+            SupportedWaehrungen.Add(Waehrung.EURO);
             SupportedLanguages.Clear();
             SupportedLanguages.Add(Sprache.Deutsch);
             SupportedLanguages.Add(Sprache.Franzoesisch);
@@ -106,7 +106,7 @@ namespace Draderel.Marketplace.ManoMano
         {
             try
             {
-                FeedUploadTask.Sync(FeedAction.SetName, _feedName.WithFallback(FeedName), LicenceKey, Shop.Id, (Action<string>)(success =>
+                FeedUploadTask.Sync(FeedAction.SetFeedName, _feedName.WithFallback(FeedName), LicenceKey, Shop.Id, (Action<string>)(success =>
                 {
                     ShopSettings.FeedNameUploaded = true;
                     ExceptionUtils.DoCatched(() => SettingsConnector.SaveSettings(Unicorn, nameof(ManoManoConnector), Shop, ShopSettings));
@@ -125,7 +125,7 @@ namespace Draderel.Marketplace.ManoMano
                 bool purgeSuccessed = false;
                 // The feed is purged before the new header is sent. Rows rendered for the old
                 // column layout would not line up with the new header.
-                FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id,
+                FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id,
                     (Action<string>)(success => { purgeSuccessed = true; }), Log.Warning);
 
                 if (purgeSuccessed)
@@ -144,7 +144,7 @@ namespace Draderel.Marketplace.ManoMano
                     {
                         // The purge removed every row, so all articles are marked changed. This
                         // makes them rendered and uploaded again with the new header.
-                        ExceptionUtils.DoCatched(() => UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Changed, $"HeaderHasChanged"));
+                        ExceptionUtils.DoCatched(() => UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Mod, $"HeaderHasChanged"));
                     }
                 }
             }
@@ -156,7 +156,7 @@ namespace Draderel.Marketplace.ManoMano
 
         public override void Purge()
         {
-            FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id,
                 (Action<string>)(success => { Log.Info($"Purge successed for shop {Shop}"); }), Log.Warning);
         }
 
@@ -374,7 +374,7 @@ namespace Draderel.Marketplace.ManoMano
 
             // The row key is the WawiId, and after success ShopId is set to that same value.
             // DeleteArtikel and DeleteVako address rows by WawiId, so the two must stay the same.
-            FeedUploadTask.Sync(FeedAction.Add, DotLiquid.Render(manoManoArtikel), artikel.WawiId.ToString(), LicenceKey,
+            FeedUploadTask.Sync(FeedAction.AddEditFile, DotLiquid.Render(manoManoArtikel), artikel.WawiId.ToString(), LicenceKey,
                                 Shop.Id,
                                 (Action<string>)(successUrl =>
                                 {
@@ -411,7 +411,7 @@ namespace Draderel.Marketplace.ManoMano
         public override void DeleteArtikel(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
         {
             Log.Verbose("Deleting artikel {0}", artikel);
-            FeedUploadTask.Sync(FeedAction.Delete, artikel.WawiId.ToString(), LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.DeleteFile, artikel.WawiId.ToString(), LicenceKey, Shop.Id,
                                 (Action<string>)(success => { onSuccess(artikel.ShopId); }),
                                 (Action<Exception>)(error =>
                                 {
@@ -441,7 +441,7 @@ namespace Draderel.Marketplace.ManoMano
                                         Action<List<ItemError>> onError)
         {
             Log.Verbose("Deleting vako {0}::{1}", artikel, vako);
-            FeedUploadTask.Sync(FeedAction.Delete, vako.WawiId.ToString(), LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.DeleteFile, vako.WawiId.ToString(), LicenceKey, Shop.Id,
                                 (Action<string>)(success => { onSuccess(vako.ShopId); }),
                                 (Action<Exception>)(error =>
                                 {

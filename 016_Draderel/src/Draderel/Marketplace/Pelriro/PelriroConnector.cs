@@ -58,7 +58,7 @@ namespace Draderel.Marketplace.Pelriro
 			SupportedZahlungsarten.Add(Common.Interface.Zahlungsart.Shop);
 
 			SupportedWaehrungen.Clear();
-			SupportedWaehrungen.Add(Common.Interface.Waehrung.Euro);
+			SupportedWaehrungen.Add(Common.Interface.Waehrung.EURO);
 
 			SupportedLanguages.Clear();
 			SupportedLanguages.AddRange(new[] {Sprache.Deutsch, Sprache.Englisch});

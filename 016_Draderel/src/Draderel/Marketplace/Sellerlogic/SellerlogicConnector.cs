@@ -47,7 +47,7 @@ namespace Draderel.Marketplace.Sellerlogic
             SupportedWaehrungen.Clear();
             SupportedLanguages.Clear();
 
-            SupportedWaehrungen.Add(Waehrung.EUR);
+            SupportedWaehrungen.Add(Waehrung.EURO);
             SupportedLanguages.Add(Sprache.Deutsch);
 
             // Escaping and turning newlines into HTML keep free text such as descriptions inside
@@ -107,7 +107,7 @@ namespace Draderel.Marketplace.Sellerlogic
         {
             try
             {
-                FeedUploadTask.Sync(FeedAction.FeedName, _feedName, LicenceKey, Shop.Id, success =>
+                FeedUploadTask.Sync(FeedAction.SetFeedName, _feedName, LicenceKey, Shop.Id, success =>
                 {
                     ShopSettings.FeedNameUploaded = true;                    
                     ExceptionUtils.DoCatched(() => { SettingsConnector.SaveSettings(Unicorn, nameof(SellerlogicConnector), Shop, ShopSettings); });
@@ -131,13 +131,13 @@ namespace Draderel.Marketplace.Sellerlogic
                 // The flag is read right after Sync returns, so this relies on Sync invoking its
                 // callback before returning.
                 var purgeSuccessed = false;
-                FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id,
+                FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id,
                     success => { purgeSuccessed = true; }, Log.Warning);
 
                 if (purgeSuccessed)
                 {
                     var newHeaderSuccessed = false;
-                    FeedUploadTask.Sync(FeedAction.Header, DotLiquid.Header, LicenceKey,
+                    FeedUploadTask.Sync(FeedAction.SetHeader, DotLiquid.Header, LicenceKey,
                     Shop.Id,
                     success =>
                     {
@@ -152,7 +152,7 @@ namespace Draderel.Marketplace.Sellerlogic
                     // feed, so the reschedule happens only after the header upload succeeds.
                     if (newHeaderSuccessed)
                         ExceptionUtils.DoCatched(() =>
-                            UArtikel.ReSchedule(Unicorn, Shop, ActionValue.ArticleExport,
+                            UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Mod,
                                 "HeaderHasChanged"));
                 }
             }
@@ -167,7 +167,7 @@ namespace Draderel.Marketplace.Sellerlogic
         /// </summary>
         public override void Purge()
         {
-            FeedUploadTask.Sync(FeedAction.Purge, LicenceKey, Shop.Id, success =>
+            FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id, success =>
             {
                 Log.Info($"Purge successed for shop {Shop}");
             }, Log.Warning);            
@@ -230,7 +230,7 @@ namespace Draderel.Marketplace.Sellerlogic
 
             // WawiId is the row key in the feed. DeleteArtikel and DeleteVako remove rows by the
             // same key, so the two must stay in step.
-            FeedUploadTask.Sync(FeedAction.ArticleAdd,
+            FeedUploadTask.Sync(FeedAction.AddEditFile,
                 DotLiquid.Render(sbArtikel), artikel.WawiId.ToString(),
                 LicenceKey, Shop.Id,
                 successUrl =>
@@ -272,7 +272,7 @@ namespace Draderel.Marketplace.Sellerlogic
 
             // The delete key is WawiId, matching the key used by AddSetArtikelOrVako. The reported
             // id is artikel.ShopId.
-            FeedUploadTask.Sync(FeedAction.ArticleDelete, artikel.WawiId.ToString(),
+            FeedUploadTask.Sync(FeedAction.DeleteFile, artikel.WawiId.ToString(),
                 LicenceKey, Shop.Id,
                 success =>
                 {
@@ -305,7 +305,7 @@ namespace Draderel.Marketplace.Sellerlogic
 
             // Variants are deleted by their own WawiId, because each variant is a separate row in
             // the feed.
-            FeedUploadTask.Sync(FeedAction.ArticleDelete, vako.WawiId.ToString(),
+            FeedUploadTask.Sync(FeedAction.DeleteFile, vako.WawiId.ToString(),
                 LicenceKey, Shop.Id,
                 success =>
                 {

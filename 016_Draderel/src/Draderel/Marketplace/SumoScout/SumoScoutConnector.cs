@@ -23,10 +23,10 @@ namespace Draderel.Marketplace.SumoScout
         public SumoScoutConnector(UShop shop)
            : base(shop, "SumoScout", Features.ExportArtikel, Features.ImportStorno)
             {
-                // Only Zahlungsart.Other is supported, which is also the value imported orders
+                // Only Zahlungsart.SumoScout is supported, which is also the value imported orders
                 // receive.
                 SupportedZahlungsarten.Clear();
-                SupportedZahlungsarten.Add(Zahlungsart.Other);
+                SupportedZahlungsarten.Add(Zahlungsart.SumoScout);
             }
 
         public override void OnCreate()
@@ -386,7 +386,7 @@ namespace Draderel.Marketplace.SumoScout
                 BestellStatus = transaction.shipped > 0 ? Status.Versendet : transaction.paid > 0 ? Status.Bezahlt : Status.Neu,
                 Bestelldatum = DateTime.Parse(transaction.checkout_time),
                 Gesamtkosten = (decimal)transaction.totals.price,
-                Zahlungsart = Zahlungsart.Other,
+                Zahlungsart = Zahlungsart.SumoScout,
             };
 
             foreach (var item in transaction.items)

@@ -149,7 +149,7 @@ namespace Draderel.Marketplace.ManoMano.Models
             // value throws.
             bestellung.Gesamtkosten = decimal.Parse(o.TotalPrice, CultureInfo.InvariantCulture);
             bestellung.Versandkosten = decimal.Parse(o.ShippingPrice, CultureInfo.InvariantCulture);
-            bestellung.Waehrung = Waehrung.Euro;
+            bestellung.Waehrung = Waehrung.EURO;
 
             // If the first address line yields no house number, the second and then the third line
             // are appended in turn and the split retried, because the number is often entered on a
