@@ -7,6 +7,10 @@ namespace Draderel.Common.Enums
 	{
 		Artikel,
 		Variant,
-		VakoArtikel
+		VakoArtikel,
+		// Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+		Wawi,
+		WawiVariationKind,
+		WawiVariationsVater
 	}
 }

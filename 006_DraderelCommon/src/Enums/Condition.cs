@@ -48,6 +48,21 @@ namespace Draderel.Common.Enums
         gemäßBeschreibung,
 
         [Description("Unvollständig")]
-        unvollständig
+        unvollständig,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        NewOther,
+        NewWithDefects,
+        Used,
+        UsedPoor,
+        None = k_A,
+        New = neu,
+        Refurbished = überholt,
+        UsedLikeNew = wieNeu,
+        UsedVeryGood = sehrGut,
+        UsedGood = gut,
+        UsedAcceptable = akzeptabel,
+        VeryGood = sehrGut,
+        Good = gut,
+        Acceptable = akzeptabel
     }
 }

@@ -202,6 +202,25 @@ namespace Draderel.Common.Enums
 		Versandmeldung,
 		Versendet,
 
-		All
+		All,
+		// Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+		Querverweise,
+		ArtikelAnJTLShopSenden,
+		Versandgewichtsvorsprung,
+		Stock,
+		SupportsStockConfigZero,
+		MarketplaceBestandUndZulaessigeLieferzeitNegativ,
+		SetNullstockProductsToNotPurchasable,
+		ExportArtikelAuchBeiWenigemLagerbestand,
+		AutoEan13 = AutoConvertEan13,
+		AutoEan14 = AutoConvertEan14,
+		AutoEan13Convert = AutoConvertEan13,
+		AutoEan14Convert = AutoConvertEan14,
+		EanAutoConvert13 = AutoConvertEan13,
+		EanAutoConvert14 = AutoConvertEan14,
+		AutomatischEan13Konversion = AutoConvertEan13,
+		AutomatischEan14Konversion = AutoConvertEan14,
+		EanExtend13 = AutoConvertEan13,
+		EanExtend14 = AutoConvertEan14
 	}
 }

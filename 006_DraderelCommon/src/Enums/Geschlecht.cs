@@ -7,6 +7,13 @@ namespace Draderel.Common.Enums
 	{
 		Neutral,
 		Männlich,
-		Weiblich
+		Weiblich,
+		// Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+		Undefined = Neutral,
+		unbekannt = Neutral,
+		Male = Männlich,
+		männlich = Männlich,
+		Female = Weiblich,
+		weiblich = Weiblich
 	}
 }

@@ -13,6 +13,20 @@ namespace Draderel.Common.Enums
 		Ausbezahlt,
 		Storniert,
 		Gesperrt,
-		Retourniert
+		Retourniert,
+		// Names the ERP tables (024) and the order models (016) use; where a meaning stands above, the name takes its value.
+		Paid,
+		NotPaid,
+		InPruefung,
+		Offen,
+		onHold,
+		Fehler,
+		Ready,
+		Neue_Bestellung,
+		Unbestätigt,
+		Fehlerhaft,
+		Freigegeben = EingegangenUndFreigegeben,
+		Versendet = Versandt,
+		Bezahlt = Paid
 	}
 }

@@ -12,5 +12,22 @@ namespace Draderel.Common.Interface
         ModQuickPrio,
         Del,
         Inactive,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        Lazy,
+        LazyAdd,
+        Replicate,
+        Reset,
+        Rebuild,
+        ForceAll,
+        Config,
+        ForceInsert,
+        Unknown,
+        Info,
+        Wawi,
+        OutputOnly,
+        NoWawiAction,
+        Insert = Add,
+        Update = Mod,
+        Delete = Del
     }
 }

@@ -16,6 +16,12 @@ namespace Draderel.Common.Interface
         Neukundenkupon = 7,
         Nachnahmegebühr = 8,
         Geschenkverpackung = 9,
-        Gratisgeschenk = 11
+        Gratisgeschenk = 11,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        StandardArtikel = Artikel,
+        Coupon = Kupon,
+        Artikelvariante = 12,
+        Artikel_ohne_Lagerbestand = 13,
+        UNDEFINED = -1
     }
 }

@@ -12,6 +12,9 @@ namespace Draderel.Common.Interface
         MarketplaceError,
         MarketplaceAssert,
         AssertError,
-        DataBaseError
+        DataBaseError,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        NoValidArticle,
+        NotValid = Invalid
     }
 }

@@ -113,6 +113,8 @@ namespace Draderel.Common.Interface
         SIS365,
         Aftership,
         Vinegentsoftware,
-        ZumiDE
+        ZumiDE,
+        // The payment provider 024 checks a shop against when it decides the tax rate.
+        VR_PAY
     }
 }

@@ -21,6 +21,17 @@ namespace Draderel.Common.Interface
         CancelledByMarketplace,
         DelayedInventory,
         ProductExchange,
-        Undefined
+        Undefined,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        StorniertLiegtAmZollamt,
+        FehlendHend,
+        KundenSeitigeStornierung = CancelledByCustomer,
+        KundenWunsch = CustomerAgreement,
+        StorniertKaeufer = CancelledByCustomer,
+        StorniertKeinVersandziel = ShippingAddressUndeliverable,
+        StorniertNichtMehrZustellbar = ShippingAddressUndeliverable,
+        StorniertNichtVorhanden = LowStock,
+        StorniertNichtAufLagerstandGeprueft = DelayedInventory,
+        StorniertPreisfindung = WrongPrice
     }
 }

@@ -203,6 +203,9 @@ namespace Draderel.Common.Interface
         [System.ComponentModel.Description("Other Forwarder")]
         OtherForwarder,
         [System.ComponentModel.Description("Other")]
-        Other
+        Other,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        FromEbay,
+        Unknown = Other
     }
 }

@@ -48,7 +48,12 @@ namespace Draderel.Common.Interface
         LEK,
         EGYPTPOUND,
         SERBIANDINAR,
-        HRYWNA
+        HRYWNA,
+        // Names the ERP tables (024) and the order models (016) use for a currency that is not known.
+        Unknown,
+        Undefined = Unknown,
+        NICHT_DEFINIERT = Unknown,
+        UnknownWaehrung = Unknown
     }
 
     #endregion

@@ -200,7 +200,7 @@ namespace Draderel.Common.Interface
             return iso;
         }
 
-        public static string ToIso(Waehrung waehrung)
+        public static string ToIso(this Waehrung waehrung)
         {
             // Falls back to "EUR" for unmapped enum values. Callers cannot tell a real euro from a
             // missing mapping.

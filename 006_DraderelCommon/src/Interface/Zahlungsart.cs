@@ -92,5 +92,13 @@ namespace Draderel.Common.Interface
         HoodPay,
         NachnahmePackstation,
         NachnahmePaketdienst,
+        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        Keine,
+        UNI,
+        AMAZON,
+        AMAZON_CV2,
+        AMAZON_PAYMENTS,
+        AMAZON_PAYMENTS_PREMIUM,
+        Unknown = Unbekannt
     }
 }

@@ -45,6 +45,11 @@ namespace Draderel.Common.Logging
             Exception,
             [EnumMember(Value = "FATAL")]
             Wtf,
+            // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+            Class,
+            ReleaseVerbose,
+            All = Transaction,
+            Warn = Warning
         }
 
         #region logger

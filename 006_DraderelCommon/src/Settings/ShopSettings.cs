@@ -4995,7 +4995,10 @@ namespace Draderel.Common.Settings
         public enum UseMarketplaceOrderIdStrategyEnum
         {
             AttachToInternal = 0,
-            AttachToExternal = 1
+            AttachToExternal = 1,
+            // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+            Replace,
+            Onlyorderid
         }
 
         public enum BestellungArtEnum
@@ -5016,7 +5019,10 @@ namespace Draderel.Common.Settings
         public enum VarkombiBildReihenfolgeEnum
         {
             VaterKind = 0,
-            KindVater = 1
+            KindVater = 1,
+            // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+            VaterKindVater,
+            KindVaterKind
         }
 
         public enum CompleteUpdateIntervallEnum
@@ -5031,7 +5037,11 @@ namespace Draderel.Common.Settings
         {
             None = 0,
             OnlyFather = 1,
-            AsVariants = 2
+            AsVariants = 2,
+            // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+            PERHAPS,
+            Vakos,
+            ExcludeInJtlWawi
         }
     }
 }

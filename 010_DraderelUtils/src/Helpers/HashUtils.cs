@@ -6,7 +6,7 @@ namespace Draderel.Utils
     /// <summary>
     /// Hashes of texts and objects, to see whether something changed.
     /// </summary>
-    public static class HashUtils
+    public static partial class HashUtils
     {
         /// <summary>
         /// The MD5 hash of the UTF-8 text as lower-case hex; null for null.

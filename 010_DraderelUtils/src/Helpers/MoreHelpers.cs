@@ -185,3 +185,20 @@ namespace System
         }
     }
 }
+
+namespace Draderel.Utils
+{
+    public static partial class HashUtils
+    {
+        /// <summary> The MD5 hash of the bytes, as lower-case hexadecimal digits (null for null). </summary>
+        public static string CalculateMd5Hash(byte[] input)
+        {
+            if (input == null)
+                return null;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                return string.Concat(md5.ComputeHash(input).Select(b => b.ToString("x2")));
+            }
+        }
+    }
+}
