@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Backend.Tests.Scheduler
 {
+    [Collection("Scheduler")]
     public class TaskExecutorTests
     {
         /// <summary> A login to a port where nothing listens: the job records can not be written, which the jobs only log. </summary>
@@ -39,6 +40,15 @@ namespace Backend.Tests.Scheduler
             }
 
             public void Check() => CheckForInterruptFlag();
+
+            // The job's record is left out here, so the tests need no database.
+            public override void Save(DatabaseConnector unicorn, string executor, string status)
+            {
+            }
+
+            public override void Delete(DatabaseConnector unicorn = null)
+            {
+            }
 
             protected override int DoWork()
             {
