@@ -7,7 +7,6 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Licence;
-using Draderel.Marketplace.AbstractExtensions;
 using Draderel.Marketplace.Api;
 using Draderel.Scheduler;
 using Draderel.Utils;
@@ -17,8 +16,6 @@ namespace Draderel.Core.Service
 {
     public partial class CoreService : ServiceExpander
     {
-        private static readonly UnicornLogin UnicornLogin = UnicornLogin.GetUnicornLogin();
-
         /// <summary>
         /// Counts consecutive version-check failures per shop, with the count stored in the shop
         /// settings. The second failure may start the updater and the sixth deactivates the shop. A

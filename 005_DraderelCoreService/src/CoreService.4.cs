@@ -11,14 +11,11 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Wawi.JTL.NewTable;
-using Draderel.Common.Model.ArtikelModel.Artikel;
 using Draderel.Common.Settings;
 using Draderel.Common.Utils;
 using Draderel.Marketplace;
 using Draderel.Scheduler;
 using Draderel.Scheduler.Executor;
-using Draderel.Scheduler.ExecutorHelper;
-using Draderel.Scheduler.TaskFactory;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
 
@@ -47,7 +44,7 @@ namespace Draderel.Core.Service
 				if (!shopSettings.SyncArtikel)
 					return;
 
-				if (shopSettings.CompleteUpdateIntervall == ShopSettings.CompleteUpdateIntervallEnum.Deactivated)
+				if (shopSettings.CompleteUpdateIntervall == ShopSettings.CompleteUpdateIntervallEnum.Disabled)
 					return;
 
 				// On first start only the next date is computed and saved. No update runs now, so
@@ -68,7 +65,7 @@ namespace Draderel.Core.Service
 						case ShopSettings.CompleteUpdateIntervallEnum.Quarterly:
 							shopSettings.NextCompleteUpdate = DateTimeUtils.Next(DateTimeUtils.NextQuarter(DateTime.Now), DayOfWeek.Saturday).AddHours(21);
 							break;
-						case ShopSettings.CompleteUpdateIntervallEnum.Deactivated:
+						case ShopSettings.CompleteUpdateIntervallEnum.Disabled:
 						default:
 							throw new ArgumentOutOfRangeException();
 					}
@@ -96,7 +93,7 @@ namespace Draderel.Core.Service
 						case ShopSettings.CompleteUpdateIntervallEnum.Quarterly:
 							shopSettings.NextCompleteUpdate = DateTimeUtils.Next(DateTimeUtils.NextQuarter(DateTime.Now), DayOfWeek.Saturday).AddHours(21);
 							break;
-						case ShopSettings.CompleteUpdateIntervallEnum.Deactivated:
+						case ShopSettings.CompleteUpdateIntervallEnum.Disabled:
 						default:
 							throw new ArgumentOutOfRangeException();
 					}
@@ -105,7 +102,7 @@ namespace Draderel.Core.Service
 
 					try
 					{
-						UArtikel.ReSchedule(unicorn, shop, ActionValue.CompleteUpdate, "CoreService.CompleteUpdate");
+						UArtikel.ReSchedule(unicorn, shop, ActionValue.Mod, "CoreService.CompleteUpdate");
 					}
 					catch (Exception ex)
 					{

@@ -13,8 +13,6 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Utils;
-using Draderel.Common.Utils.Exceptions;
-using Draderel.Common.Utils.Resources.Font;
 using Draderel.Marketplace;
 using Draderel.Scheduler;
 using Draderel.Scheduler.Attribute;
@@ -418,7 +416,7 @@ namespace Draderel.Core.Service
         private static readonly object timersLocker = new object();
 
         private static int threadCount = 12;
-        private static ThrottleType throttleAction = ThrottleType.NotThrottled;
+        private static ThrottleType throttleAction = ThrottleType.Nothing;
         private static bool coreAllowedToRun = true;
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Draderel.Common.Upload
     /// the web address in ApplicationSettings.MediaStorageUrl; the file is posted there with the
     /// licence, hash and extension, and the answer is the file's address.
     /// </summary>
-    public class MediaUploadTask : IUploadTask
+    public partial class MediaUploadTask : IUploadTask
     {
         private readonly MediaFile _file;
         private readonly string _licence;
@@ -32,6 +32,11 @@ namespace Draderel.Common.Upload
             _pictureFileSize = pictureFileSize ?? PictureFileSize.Undefined;
             _onSuccess = onSuccess;
             _onError = onError;
+        }
+
+        public MediaUploadTask(MediaFile file, string licence, Action<string> onSuccess, Action<Exception> onError = null)
+            : this(file, licence, null, onSuccess, onError)
+        {
         }
 
         public bool Finished { get; private set; }

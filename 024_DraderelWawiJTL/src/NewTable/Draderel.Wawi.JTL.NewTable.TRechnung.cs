@@ -10,6 +10,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Utils;
 using Draderel.Wawi.JTL.Table;
+using Draderel.Common;
 
 namespace Draderel.Wawi.JTL.NewTable
 {
@@ -1312,7 +1313,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1370,7 +1371,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1498,7 +1499,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1546,7 +1547,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1591,7 +1592,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                                 {
                                                     UBestellungPosition.InsertOrUpdate(unicorn, shop, bestellung.ShopId, tauftrag.Id,
                                                         bestellPosToShopBestellPos.MarketplaceBestellposId, bestellPosToShopBestellPos.WawiBestellposId,
-                                                        bestellPosToShopBestellPos.AmountInWawi, amount);
+                                                        bestellPosToShopBestellPos.AmountInWawi, amount, null);
                                                 }
                                             }
                                             catch (Exception)
@@ -1658,7 +1659,8 @@ namespace Draderel.Wawi.JTL.NewTable
                                         var targetYear = System.IO.Path.Combine(target, (rechnung.Erstellt ?? DateTime.Now).ToString("yyyy"));
                                         var targetMonth = System.IO.Path.Combine(targetYear, (rechnung.Erstellt ?? DateTime.Now).ToString("MM"));
 
-                                        if (DirectoryUtils.CreateIfNotExists(targetMonth))
+                                        DirectoryUtils.CreateIfNotExists(targetMonth);
+                                        if (System.IO.Directory.Exists(targetMonth))
                                         {
                                             if (DirectoryUtils.HasPermissions(targetMonth))
                                             {

@@ -9,6 +9,7 @@ namespace Draderel.Marketplace.Crowdfox
     public class CrowdfoxOrdersCsv
     {
         public string OrderNumber { get; set; }
+        public string AccountNumber { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string Additional { get; set; }
@@ -22,19 +23,21 @@ namespace Draderel.Marketplace.Crowdfox
         public string SKU { get; set; }
         public string ProductName { get; set; }
         public string ManufacturerName { get; set; }
-        public string Quantity { get; set; }
+        /// <summary>One piece unless the file is read with the quantity column (multi quantity).</summary>
+        public string Quantity { get; set; } = "1";
         public string Price { get; set; }
     }
 
     /// <summary>
     /// Columns by header name (camelCase as in the confirmation file, orderIdentNumber for the order number). Without
-    /// multi quantity each row is one piece, so Quantity is "1".
+    /// multi quantity each row is one piece (Quantity stays "1").
     /// </summary>
     public class CrowdfoxCsvMap : ClassMap<CrowdfoxOrdersCsv>
     {
         public CrowdfoxCsvMap()
         {
             Map(m => m.OrderNumber).Name("orderIdentNumber", "orderNumber", "OrderNumber");
+            Map(m => m.AccountNumber).Name("accountNumber", "AccountNumber").Default(string.Empty);
             Map(m => m.FirstName).Name("firstName", "FirstName");
             Map(m => m.LastName).Name("lastName", "LastName");
             Map(m => m.Additional).Name("additional", "Additional").Default(string.Empty);
@@ -49,7 +52,6 @@ namespace Draderel.Marketplace.Crowdfox
             Map(m => m.ProductName).Name("productName", "ProductName");
             Map(m => m.ManufacturerName).Name("manufacturerName", "ManufacturerName").Default(string.Empty);
             Map(m => m.Price).Name("price", "Price");
-            Map(m => m.Quantity).Constant("1");
         }
     }
 
@@ -58,9 +60,7 @@ namespace Draderel.Marketplace.Crowdfox
     {
         public CrowdfoxCsvMapMultiQuantity()
         {
-            var quantity = Map(m => m.Quantity);
-            quantity.Data.IsConstantSet = false;
-            quantity.Name("quantity", "Quantity");
+            Map(m => m.Quantity).Name("quantity", "Quantity");
         }
     }
 }
