@@ -76,7 +76,7 @@ namespace Draderel.Scheduler.Tasks
 
         protected override int DoWork()
         {
-            ExceptionUtils.DoCatched(new Action(() => Log.Method()), writeToFile: true, level: Log.LogLevel.ERROR);
+            ExceptionUtils.DoCatched(new Action(() => Log.Method()), useLog: true, logLevel: Log.LogLevel.Error);
             try
             {
                 using (DatabaseConnector unicorn = new DatabaseConnector(UnicornLogin))
