@@ -1,0 +1,45 @@
+using Backend.Tests.Common;
+using Draderel.Common;
+using Draderel.Common.Database.Licence;
+using Draderel.Licence;
+using Xunit;
+
+namespace Backend.Tests.Licence
+{
+    /// <summary>
+    /// The licence rules as they refuse, on a licence database of the SQL Server stand-in; the licence
+    /// server (stubs/LicenceServer) refuses every key.
+    /// </summary>
+    [Collection(SqlStandInCollection.Name)]
+    public class LicDatabaseTests
+    {
+        private readonly SqlStandIn _server;
+
+        public LicDatabaseTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void A_changed_licence_row_and_a_refused_key_leave_the_licence_inactive()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE LICTEST");
+            }
+            using (var licence = _server.Connect("LICTEST"))
+            {
+                licence.Execute("CREATE TABLE tLicence (id INT PRIMARY KEY, cLicenceKey NVARCHAR(255) NULL, cKdNr NVARCHAR(255) NULL, cInhaber NVARCHAR(255) NULL, cFirma NVARCHAR(255) NULL, cEMail NVARCHAR(255) NULL, bActive NVARCHAR(255) NULL, bTrial NVARCHAR(255) NULL, bStartup NVARCHAR(255) NULL, cMarketplace NVARCHAR(255) NULL, bBrandfree NVARCHAR(255) NULL, bMultishop NVARCHAR(255) NULL, bTextSpinning NVARCHAR(255) NULL, ckomBASSerial NVARCHAR(255) NULL, bKatalogdaten NVARCHAR(255) NULL, bEANVerwaltung NVARCHAR(255) NULL, bBenachrichtigung NVARCHAR(255) NULL, bPreisanpassung NVARCHAR(255) NULL, cInactiveReason NVARCHAR(255) NULL, dLastValidate NVARCHAR(255) NULL, kSyncFailure NVARCHAR(255) NULL, kPruefsumme NVARCHAR(255) NULL)");
+
+                // A row written past the licence (its checksum does not match) is refused.
+                licence.Insert(new ULicence { Multishop = Crypter.Encrypt("Y") });
+                Assert.False(Lic.Validate(licence));
+
+                // The server refuses the key: the first check fails and counts a failed sync.
+                Assert.False(Lic.CheckFullLicence(licence, "1111-2222-3333-4444", true));
+                Assert.False(Lic.IsActive(licence));
+                Assert.Equal("1", Crypter.Decrypt(licence.Select<ULicence>().ExecuteFirst().SyncFailure));
+            }
+        }
+    }
+}
