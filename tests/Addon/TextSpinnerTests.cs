@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Draderel.Addon.TextSpinning.ASW2;
+using Draderel.Common;
+using Draderel.Common.Interface;
+using Xunit;
+
+namespace Backend.Tests.Addon
+{
+    public class TextSpinnerTests
+    {
+        private static Artikel Article(string beschreibung, string deutsch) => new Artikel
+        {
+            Beschreibung = beschreibung,
+            Beschreibungen = new Dictionary<Sprache, string> { { Sprache.Deutsch, deutsch } }
+        };
+
+        [Theory]
+        [InlineData(true, "Schon übersetzt", "Ein {schöner|guter} Stuhl")]
+        [InlineData(false, "Ein {schöner|guter} Stuhl", "Ein {schöner|guter} Stuhl")]
+        public void Spins_only_the_german_description_and_only_when_spinning_is_on(bool active, string beschreibung, string deutsch)
+        {
+            // Neither case may reach the description store (there is none here).
+            var spinner = new TextSpinner(null, null) { textspinningActive = active };
+            var artikel = Article(beschreibung, deutsch);
+
+            spinner.Apply(null, null, artikel);
+
+            Assert.Equal(beschreibung, artikel.Beschreibung);
+        }
+    }
+}
