@@ -35,14 +35,14 @@ namespace Draderel.Marketplace.Api.Lokal
             {
                 // This is the look-back window in days, counted back from midnight today. For
                 // example, a value of 7 on the 10th fetches orders from the 3rd onward.
-                int days = ShopSettings.BestellungZeitraum;
+                int days = (int)ShopSettings.BestellungZeitraum;
 
                 var result = new List<Common.Interface.Bestellung>();
 
                 // The "Neu" setting fetches only new orders. Any other setting fetches open
                 // orders.
                 foreach (var order in _plugin.GetBestellungen(
-                    ShopSettings.BestellungArt == ShopSettings.BestellungArtEnum.Neu ? Bestellstate.New : Bestellstate.Open, DateTime.Today.AddDays(-days)))
+                    ShopSettings.BestellungArt == Common.Settings.ShopSettings.BestellungArtEnum.Pending ? Bestellstate.Open : Bestellstate.Editable, DateTime.Today.AddDays(-days)))
                 {
                     order.Shop = Shop.Convert();
 
@@ -297,7 +297,7 @@ namespace Draderel.Marketplace.Api.Lokal
                         }
                         // The settings are saved before the licence check, so Herausgeber, Version
                         // and the new flag keys are kept even when the licence is rejected below.
-                        Common.Database.Unicorn.SettingsConnector.SaveSettings(Unicorn, "", Shop, ShopSettings);
+                        Common.SettingsConnector.SaveSettings(Unicorn, "", Shop, ShopSettings);
 
                         // An invalid licence throws out of OnCreate, so the features are never
                         // registered and the connector cannot be used.
@@ -305,7 +305,7 @@ namespace Draderel.Marketplace.Api.Lokal
                         {
                             var exceptionLicenceMessage = "Pluginlicence not valid for Plugin " + _plugin.Name;
                             Log.Warning(exceptionLicenceMessage);
-                            throw new LicenceException(Common.Exceptions.LicenceError.LicenceNotValid, exceptionLicenceMessage);
+                            throw new LicenceException(Common.Exceptions.LicenceError.NotValid, exceptionLicenceMessage);
                         }
                     }
                 }
