@@ -13,6 +13,7 @@ using Draderel.Common.Settings;
 using Draderel.Common.Settings.Shops;
 using Draderel.Marketplace.Enums;
 using Draderel.Wawi.JTL.NewTable;
+using Draderel.Wawi.JTL.Table;
 using BestellungsInfo = Draderel.Common.Interface.BestellungsInfo;
 
 
