@@ -224,7 +224,7 @@ namespace Draderel.Marketplace
                     return;
                 }
 
-                var waehrungStandard = standartWaehrung.EAMapping.MapFromIso();
+                var waehrungStandard = WaehrungsUtil.MapFromIso(standartWaehrung.EAMapping);
                 // The default currency is skipped. With EUR as default and SupportedWaehrungen EUR
                 // and CHF, only CHF is updated. One failed currency does not stop the others.
                 foreach (var waehrung in SupportedWaehrungen.Where(w => w != waehrungStandard))
@@ -440,7 +440,7 @@ namespace Draderel.Marketplace
                 {
                     try
                     {
-                        TArtikelBildContent.LoadImageData(this.Wawi, Shop, artikelBild,
+                        TArtikelBildContent.LoadImageData(this.Wawi, Shop, artikelBild, artikelBild.ArtikelWawiId,
                             onlyLoadAvailablePictures, removeTransparency);
                     }
                     catch (Exception e)
@@ -461,7 +461,7 @@ namespace Draderel.Marketplace
                     {
                         try
                         {
-                            TArtikelBildContent.LoadImageData(this.Wawi, Shop, artikelBild,
+                            TArtikelBildContent.LoadImageData(this.Wawi, Shop, artikelBild, artikelBild.ArtikelWawiId,
                                 onlyLoadAvailablePictures, removeTransparency);
                         }
                         catch (Exception e)

@@ -315,7 +315,7 @@ namespace Draderel.Marketplace.Check24
 
                 if (bild.Image == null)
                 {
-                    TArtikelBildContent.LoadImageData(Wawi, Shop, bild, false, true);
+                    TArtikelBildContent.LoadImageData(Wawi, Shop, bild, bild.ArtikelWawiId, false, true);
                 }
 
                 if (bild.Image == null)

@@ -284,7 +284,7 @@ namespace Draderel.Marketplace.IndividualFeed
                 if (!pic.Url.HasContent())
                 {
                     if (pic.Image == null)
-                        Draderel.Wawi.JTL.NewTable.TArtikelBildContent.LoadImageData(Wawi, Shop, pic);
+                        Draderel.Wawi.JTL.NewTable.TArtikelBildContent.LoadImageData(Wawi, Shop, pic, pic.ArtikelWawiId);
 
                     // Images whose data cannot be loaded are skipped without an error, and the
                     // product is still published.
