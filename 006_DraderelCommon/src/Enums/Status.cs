@@ -14,20 +14,25 @@ namespace Draderel.Common.Enums
 		Storniert,
 		Gesperrt,
 		Retourniert,
-		// States the marketplace connectors report, appended so the earlier values stay stable.
-		// Versendet, Neu and Pruefung are other names the connectors use for Versandt,
-		// Neue_Bestellung and InPruefung.
-		Neue_Bestellung,
-		Bestellung_in_Bearbeitung,
+		// Names the ERP tables (024) and the order models (016) use; where a meaning stands above, the name takes its value.
+		Paid,
+		NotPaid,
+		InPruefung,
 		Offen,
-		Bezahlt_Versand_ausständig,
+		onHold,
+		Fehler,
+		Ready,
+		Neue_Bestellung,
 		Unbestätigt,
 		Fehlerhaft,
-		Bezahlt,
+		Freigegeben = EingegangenUndFreigegeben,
+		Versendet = Versandt,
+		Bezahlt = Paid,
+		// further states the connectors report (016 second half); Neu and Pruefung are other names for Neue_Bestellung and InPruefung.
+		Bestellung_in_Bearbeitung,
+		Bezahlt_Versand_ausständig,
 		Blockiert,
 		Erstattet,
-		InPruefung,
-		Versendet = Versandt,
 		Neu = Neue_Bestellung,
 		Pruefung = InPruefung
 	}

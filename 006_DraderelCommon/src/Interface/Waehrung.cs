@@ -49,8 +49,11 @@ namespace Draderel.Common.Interface
         EGYPTPOUND,
         SERBIANDINAR,
         HRYWNA,
-        // no currency given (appended, so stored numbers stay valid)
-        Unknown
+        // Names the ERP tables (024) and the order models (016) use for a currency that is not known.
+        Unknown,
+        Undefined = Unknown,
+        NICHT_DEFINIERT = Unknown,
+        UnknownWaehrung = Unknown
     }
 
     #endregion
