@@ -306,7 +306,7 @@ namespace Draderel.Marketplace.ManoMano
                     {
                         // An image with no URL and no loaded data is read from the Wawi so it can
                         // be uploaded.
-                        Draderel.Wawi.JTL.NewTable.TArtikelBildContent.LoadImageData(Wawi, Shop, image);
+                        Draderel.Wawi.JTL.NewTable.TArtikelBildContent.LoadImageData(Wawi, Shop, image, image.ArtikelWawiId);
                     }
 
                     if (image.Image != null)

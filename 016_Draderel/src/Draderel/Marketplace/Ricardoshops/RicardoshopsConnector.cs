@@ -37,6 +37,9 @@ namespace Draderel.Marketplace.Ricardoshops
       SupportedWaehrungen.Add(Waehrung.Eur);
     }
 
+    // The connector only lists articles; it imports no orders.
+    public override List<Bestellung> Bestellungen => new List<Bestellung>();
+
     public override void OnCreate()
     {
       base.OnCreate();
