@@ -14,19 +14,27 @@ namespace Draderel.Common.Enums
 		Storniert,
 		Gesperrt,
 		Retourniert,
-		// Names the ERP tables (024) and the order models (016) use; where a meaning stands above, the name takes its value.
-		Paid,
-		NotPaid,
-		InPruefung,
+		// States the marketplace connectors and the ERP tables report, appended so the earlier values stay stable.
+		// Versendet, Freigegeben, Neu and Pruefung are other names for Versandt, EingegangenUndFreigegeben,
+		// Neue_Bestellung and InPruefung.
+		Neue_Bestellung,
+		Bestellung_in_Bearbeitung,
 		Offen,
+		Bezahlt_Versand_ausständig,
+		Unbestätigt,
+		Fehlerhaft,
+		Bezahlt,
+		Blockiert,
+		Erstattet,
+		InPruefung,
+		NotPaid,
 		onHold,
 		Fehler,
 		Ready,
-		Neue_Bestellung,
-		Unbestätigt,
-		Fehlerhaft,
+		Paid = Bezahlt,
 		Freigegeben = EingegangenUndFreigegeben,
 		Versendet = Versandt,
-		Bezahlt = Paid
+		Neu = Neue_Bestellung,
+		Pruefung = InPruefung
 	}
 }

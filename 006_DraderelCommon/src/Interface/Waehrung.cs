@@ -49,7 +49,7 @@ namespace Draderel.Common.Interface
         EGYPTPOUND,
         SERBIANDINAR,
         HRYWNA,
-        // Names the ERP tables (024) and the order models (016) use for a currency that is not known.
+        // No currency given, appended so stored numbers stay valid; the other names are those the ERP tables (024) use.
         Unknown,
         Undefined = Unknown,
         NICHT_DEFINIERT = Unknown,
