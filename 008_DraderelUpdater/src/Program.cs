@@ -566,7 +566,7 @@ namespace Draderel.Updater
             ApplicationSettings.Save(unicornDb, settings, nameof(Updater));
           }
         }
-        Common.VersionUtils.Version = version;
+        VersionUtils.Version = version;
         return true;
       }
       catch (Exception)

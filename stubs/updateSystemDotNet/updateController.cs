@@ -132,6 +132,9 @@ namespace updateSystemDotNet.Core.Types
         public long packageSize { get; set; }
         public bool isServicePack { get; set; }
         public string Description { get; set; }
+
+        /// <summary> The fields the publisher adds to a package (e.g. MinWawiVersion). </summary>
+        public Dictionary<string, string> customFields { get; set; } = new Dictionary<string, string>();
     }
 
     /// <summary> The changes of an update. </summary>

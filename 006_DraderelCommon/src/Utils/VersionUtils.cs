@@ -19,10 +19,16 @@ namespace Draderel.Utils
 
         public static IReadOnlyList<Version> Versions { get; } = Releases.Select(Version.Parse).OrderBy(v => v).ToList();
 
+        private static Version _version;
+
         /// <summary>
-        /// The version of the running program.
+        /// The version of the running program, unless set (the updater sets the version it installed).
         /// </summary>
-        public static Version Version => (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
+        public static Version Version
+        {
+            get => _version ?? (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
+            set => _version = value;
+        }
 
         public static Version Standardversion => Version;
     }
