@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using Backend.Tests.Common;
+using Draderel.BackupManager;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace Backend.Tests.Tools2
+{
+    [Collection(SqlStandInCollection.Name)]
+    public class BackupManagerTests
+    {
+        private readonly SqlStandIn _server;
+
+        public BackupManagerTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void Backup_zips_both_databases_the_program_files_and_the_registry_but_no_dumps_or_temp_files()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                try { master.Execute("CREATE DATABASE LICENCE"); } catch (Exception) { }
+            }
+            // Not below the temp folder: the backup skips every path with "temp" in it.
+            var root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "backuptest-" + Guid.NewGuid().ToString("N"));
+            var program = Path.Combine(root, "program");
+            Directory.CreateDirectory(Path.Combine(program, "temp"));
+            Directory.CreateDirectory(Path.Combine(program, "Plugins"));
+            File.WriteAllText(Path.Combine(program, "Core.exe"), "core");
+            File.WriteAllText(Path.Combine(program, "Plugins", "Otto.dll"), "otto");
+            File.WriteAllText(Path.Combine(program, "update.sql"), "select 1");
+            File.WriteAllText(Path.Combine(program, "temp", "Core.exe"), "old");
+            try
+            {
+                var zipFile = Manager.Backup(Path.Combine(root, "backups"), program);
+
+                using (var zip = new ZipFile(zipFile))
+                {
+                    var names = zip.Cast<ZipEntry>().Select(e => e.Name.Replace('\\', '/')).OrderBy(n => n).ToList();
+                    Assert.Equal(new[] { "Core.exe", "DRADEREL.bak", "LICENCE.bak", "Plugins/Otto.dll", "registry.json" }, names);
+                }
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
