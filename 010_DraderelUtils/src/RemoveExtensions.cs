@@ -23,6 +23,15 @@ namespace Draderel.Utils
         /// </summary>
         public static string RemoveStrings(this string text, params string[] parts)
         {
+            return Remove(text, parts);
+        }
+
+        /// <summary>
+        /// The same as RemoveStrings, e.g. an IBAN "DE12 3456-7890" without " " and "-" is
+        /// "DE1234567890".
+        /// </summary>
+        public static string Remove(this string text, string[] parts)
+        {
             if (text == null) return null;
             foreach (var part in parts)
             {

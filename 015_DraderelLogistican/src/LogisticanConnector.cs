@@ -5,7 +5,6 @@ using System.Net;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Exchange;
 using Draderel.Common.Interface;
@@ -26,7 +25,7 @@ namespace Draderel.Logistican
     /// </summary>
     public abstract class LogisticanConnector
     {
-        protected LogisticanConnector(UShop shop, Features feature)
+        protected LogisticanConnector(UShop shop, Enums.Features feature)
         {
             Shop = shop;
             Feature = feature;
@@ -34,7 +33,7 @@ namespace Draderel.Logistican
 
         public UShop Shop { get; }
 
-        public Features Feature { get; }
+        public Enums.Features Feature { get; }
 
         protected ShopSettings ShopSettings { get; private set; }
 

@@ -46,9 +46,9 @@ namespace Draderel.Logistican
                 {
                     // Each step is caught on its own so a failing timer does not keep the others
                     // from being stopped.
-                    ExceptionUtils.DoCatched(() => { timer.Stop(); }, false, Log.LogLevel.VERBOSE);
-                    ExceptionUtils.DoCatched(() => { timer.Close(); }, false, Log.LogLevel.VERBOSE);
-                    ExceptionUtils.DoCatched(() => { timer.Dispose(); }, false, Log.LogLevel.VERBOSE);
+                    ExceptionUtils.DoCatched(() => { timer.Stop(); }, false, Log.LogLevel.Verbose);
+                    ExceptionUtils.DoCatched(() => { timer.Close(); }, false, Log.LogLevel.Verbose);
+                    ExceptionUtils.DoCatched(() => { timer.Dispose(); }, false, Log.LogLevel.Verbose);
                 }
             }
             catch

@@ -106,7 +106,7 @@ namespace Draderel.Logistican
             // Set before interrupting so each worker's loop exits instead of picking up another
             // task.
             interrupted = true;
-            ExceptionUtils.DoCatched(Interrupt, false, Log.LogLevel.VERBOSE);
+            ExceptionUtils.DoCatched(Interrupt, false, Log.LogLevel.Verbose);
             if (threads != null && threads.Count > 0)
             {
                 // The 30 s budget is split across workers, e.g. 3 workers wait up to 10000 ms

@@ -17,12 +17,36 @@ namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form
     {
+        public XtraForm() { Appearance = AppearanceBinding.Bind(this); }
+
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        public AppearanceObject Appearance { get; private set; }
     }
 
     public class XtraUserControl : UserControl
     {
+        public XtraUserControl() { Appearance = AppearanceBinding.Bind(this); }
+
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        public AppearanceObject Appearance { get; private set; }
+    }
+
+    /// <summary>Hands an appearance's font and colours on to its control when their Use options are set.</summary>
+    internal static class AppearanceBinding
+    {
+        internal static AppearanceObject Bind(Control control)
+        {
+            var appearance = new AppearanceObject();
+            appearance.Changed += (s, e) =>
+            {
+                if (appearance.Options.UseFont && appearance.Font != null) control.Font = appearance.Font;
+                if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) control.ForeColor = appearance.ForeColor;
+                if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) control.BackColor = appearance.BackColor;
+            };
+            return appearance;
+        }
     }
 
     /// <summary>Global editor settings; kept as values only.</summary>
@@ -37,13 +61,7 @@ namespace DevExpress.XtraEditors
     {
         public SimpleButton()
         {
-            Appearance = new AppearanceObject();
-            Appearance.Changed += (s, e) =>
-            {
-                if (Appearance.Options.UseFont && Appearance.Font != null) Font = Appearance.Font;
-                if (Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty) ForeColor = Appearance.ForeColor;
-                if (Appearance.Options.UseBackColor && !Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor;
-            };
+            Appearance = AppearanceBinding.Bind(this);
             UseVisualStyleBackColor = true;
         }
 

@@ -51,7 +51,7 @@ namespace Draderel.Utils
         }
     }
 
-    public static class HttpUtils
+    public static partial class HttpUtils
     {
         /// <summary>
         /// The body of a GET request.
