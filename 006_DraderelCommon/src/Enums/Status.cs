@@ -13,6 +13,28 @@ namespace Draderel.Common.Enums
 		Ausbezahlt,
 		Storniert,
 		Gesperrt,
-		Retourniert
+		Retourniert,
+		// States the marketplace connectors and the ERP tables report, appended so the earlier values stay stable.
+		// Versendet, Freigegeben, Neu and Pruefung are other names for Versandt, EingegangenUndFreigegeben,
+		// Neue_Bestellung and InPruefung.
+		Neue_Bestellung,
+		Bestellung_in_Bearbeitung,
+		Offen,
+		Bezahlt_Versand_ausständig,
+		Unbestätigt,
+		Fehlerhaft,
+		Bezahlt,
+		Blockiert,
+		Erstattet,
+		InPruefung,
+		NotPaid,
+		onHold,
+		Fehler,
+		Ready,
+		Paid = Bezahlt,
+		Freigegeben = EingegangenUndFreigegeben,
+		Versendet = Versandt,
+		Neu = Neue_Bestellung,
+		Pruefung = InPruefung
 	}
 }

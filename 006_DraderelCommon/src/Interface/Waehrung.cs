@@ -48,7 +48,12 @@ namespace Draderel.Common.Interface
         LEK,
         EGYPTPOUND,
         SERBIANDINAR,
-        HRYWNA
+        HRYWNA,
+        // No currency given, appended so stored numbers stay valid; the other names are those the ERP tables (024) use.
+        Unknown,
+        Undefined = Unknown,
+        NICHT_DEFINIERT = Unknown,
+        UnknownWaehrung = Unknown
     }
 
     #endregion
