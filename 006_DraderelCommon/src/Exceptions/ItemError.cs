@@ -149,7 +149,7 @@ namespace Draderel.Common.Exceptions
         /// Ad-hoc error wrapping an exception's message with code -1. With lookup true it still
         /// registers, which overwrites whatever is stored under -1 and under that message text.
         /// </summary>
-        public ItemError(Exception exception, bool lookup)
+        public ItemError(Exception exception, bool lookup = true)
           : this(-1, exception.Message, lookup) { ErrorType = ErrorValue.MarketplaceError; }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace Draderel.Common.Interface
     /// </summary>
     public static class WaehrungExtensions
     {
-        public static string ToIso(this Waehrung waehrung)
+        public static string ToIso(Waehrung waehrung)
         {
             return WaehrungsUtil.ToIso(waehrung);
         }

@@ -139,6 +139,12 @@ namespace commercetools.Common
         {
         }
 
+        /// <summary>A reference names the same resource by its kind and id.</summary>
+        public static implicit operator ResourceIdentifier(Reference reference)
+        {
+            return reference == null ? null : new ResourceIdentifier { TypeId = reference.ReferenceType, Id = reference.Id };
+        }
+
         /// <summary>Reads typeId, id and key from data (an object or a JSON object); a typeId that names no
         /// kind of reference is left unset.</summary>
         public ResourceIdentifier(object data)
@@ -234,11 +240,11 @@ namespace commercetools.Common
         [JsonProperty("currencyCode")]
         public string CurrencyCode { get; set; }
         [JsonProperty("centAmount")]
-        public long CentAmount { get; set; }
+        public long? CentAmount { get; set; }
         [JsonProperty("fractionDigits", NullValueHandling = NullValueHandling.Ignore)]
         public int? FractionDigits { get; set; }
 
-        public decimal Amount => CentAmount / (decimal)Math.Pow(10, FractionDigits ?? 2);
+        public decimal Amount => (CentAmount ?? 0) / (decimal)Math.Pow(10, FractionDigits ?? 2);
     }
 
     public class Address

@@ -73,7 +73,7 @@ namespace commercetools.ProductTypes
         public AttributeType Type { get; set; }
         public string Name { get; set; }
         public LocalizedString Label { get; set; }
-        public bool IsRequired { get; set; }
+        public bool? IsRequired { get; set; }
         [JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
         public AttributeConstraint AttributeConstraint { get; set; }
         public LocalizedString InputTip { get; set; }
@@ -216,7 +216,7 @@ namespace commercetools.Carts
         public Products.ProductVariant Variant { get; set; }
         public Products.Price Price { get; set; }
         public Money TotalPrice { get; set; }
-        public int Quantity { get; set; }
+        public int? Quantity { get; set; }
         public List<Orders.ItemState> State { get; set; }
         public Reference TaxCategory { get; set; }
     }
@@ -268,7 +268,7 @@ namespace commercetools.Orders
 
     public class ItemState
     {
-        public int Quantity { get; set; }
+        public int? Quantity { get; set; }
         public Reference State { get; set; }
     }
 
@@ -447,7 +447,7 @@ namespace commercetools.Orders.UpdateActions
     public class AddDeliveryAction : UpdateAction
     {
         public List<DeliveryItem> Items { get; set; }
-        public List<ParcelDraft> Parcels { get; set; }
+        public List<Parcel> Parcels { get; set; }
 
         public AddDeliveryAction(List<DeliveryItem> items)
         {

@@ -30,6 +30,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Type = commercetools.Types.Type;
 using Attribute = commercetools.Products.Attribute;
+using UpdateAction = commercetools.Common.UpdateAction;
 
 namespace Draderel.Marketplace.Pelriro
 {
@@ -2933,7 +2934,7 @@ namespace Draderel.Marketplace.Pelriro
 		{
 			switch (str)
 			{
-				case "EUR": return Waehrung.Euro;
+				case "EUR": return Waehrung.EURO;
 				case "USD": return Waehrung.Useless_Fantasy_Money;
 
 				default:    return WaehrungsUtil.MapFromIso(str);
@@ -3028,7 +3029,7 @@ namespace Draderel.Marketplace.Pelriro
 				else
 				{
 					if (artikelBild.Image == null)
-						TArtikelBildContent.LoadImageData(wawi, uShop, artikelBild, false, true);
+						TArtikelBildContent.LoadImageData(wawi, uShop, artikelBild, artikelBild.ArtikelWawiId, false, true);
 					if (artikelBild.Image != null)
 					{
 						new ArtikelBildUploadTask(artikelBild, licenceKey).OnCreate();
