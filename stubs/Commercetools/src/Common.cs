@@ -207,6 +207,18 @@ namespace commercetools.Common
             set { Values[language] = value; }
         }
 
+        /// <summary>The text in one language, or null when it has none.</summary>
+        public string GetValue(string language)
+        {
+            return this[language];
+        }
+
+        /// <summary>True when no language holds a text.</summary>
+        public bool IsEmpty()
+        {
+            return Values.Count == 0;
+        }
+
         public override bool Equals(object obj)
         {
             if (!(obj is LocalizedString other)) return false;

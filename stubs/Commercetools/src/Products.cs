@@ -91,6 +91,14 @@ namespace commercetools.Products
         public DateTime? ValidFrom { get; set; }
         public DateTime? ValidUntil { get; set; }
         public CustomFields.CustomFields Custom { get; set; }
+        public DiscountedPrice Discounted { get; set; }
+    }
+
+    /// <summary>The price a product discount gives, with the discount that gave it.</summary>
+    public class DiscountedPrice
+    {
+        public Money Value { get; set; }
+        public Reference Discount { get; set; }
     }
 
     public class PriceDraft
