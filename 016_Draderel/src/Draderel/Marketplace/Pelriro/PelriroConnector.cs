@@ -56,7 +56,7 @@ namespace Draderel.Marketplace.Pelriro
 		public PelriroConnector(UShop shop) : base(shop, "Pelriro", Features.AutoImport, Features.MarketplaceAuftragsbestätigung, Features.MarketplaceImages, Features.MarketplaceTags)
 		{
 			SupportedZahlungsarten.Clear();
-			SupportedZahlungsarten.Add(Common.Interface.Zahlungsart.Shop);
+			SupportedZahlungsarten.Add(Common.Interface.Zahlungsart.Pelriro);
 
 			SupportedWaehrungen.Clear();
 			SupportedWaehrungen.Add(Common.Interface.Waehrung.EURO);
@@ -76,14 +76,14 @@ namespace Draderel.Marketplace.Pelriro
 				case VersandDienstleister.Other:
 					return "Deutsche-Post";
 				case VersandDienstleister.Ups:
-				case VersandDienstleister.DPD:
-				case VersandDienstleister.GLS:
+				case VersandDienstleister.Dpd:
+				case VersandDienstleister.Gls:
 				case VersandDienstleister.Hermes:
 				case VersandDienstleister.Ersatz:
 					return versandDienstleister.ToString().ToUpper();
 				case VersandDienstleister.Spedition:
 					return versandDienstleister.ToString();
-				case VersandDienstleister.DHL_EXPRESS:
+				case VersandDienstleister.Dhlexpress:
 					return "DHL-Express";
 				default:
 					return "Unknown";
@@ -924,7 +924,7 @@ namespace Draderel.Marketplace.Pelriro
 				// its main-source images.
 				if (vakoArtikle == 0 & calledFromGroupChild)
 				{
-					bilder = bilder.FindAll(x => x.Source == ArtikelBildSource.Main);
+					bilder = bilder.FindAll(x => x.Source == ArtikelBildSource.Artikel);
 				}
 
 				// A product is never created without at least one image with a URL.
@@ -1385,7 +1385,7 @@ namespace Draderel.Marketplace.Pelriro
 
 				if (vakoArtikle == 0 & calledFromGroupChild)
 				{
-					bilder = bilder.FindAll(x => x.Source == ArtikelBildSource.Main);
+					bilder = bilder.FindAll(x => x.Source == ArtikelBildSource.Artikel);
 				}
 
 				if (bilder.Count == 0)
@@ -2006,7 +2006,7 @@ namespace Draderel.Marketplace.Pelriro
 
 			if (order == null)
 			{
-				onError(ItemError.Bestellungen.UnknownOrderBestellungen.ToList());
+				onError(ItemError.Bestellungen.OrderNotFound.ToList());
 				return;
 			}
 
@@ -2210,7 +2210,7 @@ namespace Draderel.Marketplace.Pelriro
 
 			if (order == null)
 			{
-				onError(ItemError.Bestellungen.UnknownOrderBestellungen.ToList());
+				onError(ItemError.Bestellungen.OrderNotFound.ToList());
 				return;
 			}
 
@@ -2407,7 +2407,7 @@ namespace Draderel.Marketplace.Pelriro
 
 			if (order == null)
 			{
-				onError(ItemError.Bestellungen.UnknownOrderBestellungen.ToList());
+				onError(ItemError.Bestellungen.OrderNotFound.ToList());
 				return;
 			}
 
@@ -2503,7 +2503,7 @@ namespace Draderel.Marketplace.Pelriro
 
 			if (order == null)
 			{
-				onError(ItemError.Bestellungen.UnknownOrderBestellungen.ToList());
+				onError(ItemError.Bestellungen.OrderNotFound.ToList());
 				return;
 			}
 
@@ -2697,7 +2697,7 @@ namespace Draderel.Marketplace.Pelriro
 			{
 				bestellung.Kunde = AddressToKunde(order.BillingAddress, customerEmail) ?? AddressToKunde(order.ShippingAddress, customerEmail);
 			}
-			bestellung.Zahlungsart = Zahlungsart.Shop;
+			bestellung.Zahlungsart = Zahlungsart.Pelriro;
             bestellung.Artikel.AddRange(LineItemsToArtikels(order.LineItems));
 
 			return bestellung;
@@ -2828,7 +2828,7 @@ namespace Draderel.Marketplace.Pelriro
 		{
 			switch (orderState)
 			{
-				case OrderState.Open:        return Status.Novalue;
+				case OrderState.Open:        return Status.Eingegangen;
 				case OrderState.Confirmed:   return Status.Neu;
 				case OrderState.Complete:    return Status.Versendet;
 				case OrderState.Cancelled:   return Status.Storniert;
@@ -2935,7 +2935,7 @@ namespace Draderel.Marketplace.Pelriro
 			switch (str)
 			{
 				case "EUR": return Waehrung.EURO;
-				case "USD": return Waehrung.Useless_Fantasy_Money;
+				case "USD": return Waehrung.USDOLLAR;
 
 				default:    return WaehrungsUtil.MapFromIso(str);
 			}
@@ -3331,20 +3331,20 @@ namespace Draderel.Marketplace.Pelriro
 
 				case "text":
 				{
-					marketplaceAttr.Type = MarketplaceAttributeType.Freitext;
+					marketplaceAttr.Type = MarketplaceAttributeType.FreieEingabe;
 					break;
 				}
 
 				case "ltext":
 				{
-					marketplaceAttr.Type = MarketplaceAttributeType.Freitext;
+					marketplaceAttr.Type = MarketplaceAttributeType.FreieEingabe;
 					break;
 				}
 
 				case "enum":
 				{
 					EnumType enumType = (EnumType) type;
-					marketplaceAttr.Type = MarketplaceAttributeType.Liste;
+					marketplaceAttr.Type = MarketplaceAttributeType.DropDown;
 					marketplaceAttr.Values.Add(DEFAULT_LANGUAGE, new List<global::Draderel.Common.Interface.MarketplaceAttributeValue>(enumType.Values.Select(x => new global::Draderel.Common.Interface.MarketplaceAttributeValue(x.Key, x.Label))));
 					break;
 				}
@@ -3352,7 +3352,7 @@ namespace Draderel.Marketplace.Pelriro
 				case "lenum":
 				{
 					LocalizableEnumType localEnum = (LocalizableEnumType) type;
-					marketplaceAttr.Type = MarketplaceAttributeType.Liste;
+					marketplaceAttr.Type = MarketplaceAttributeType.DropDown;
 					foreach (LocalizedEnumValue localEnumValue in localEnum.Values)
 					{
 						string key = localEnumValue.Key;
