@@ -1,0 +1,21 @@
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Interface;
+using Draderel.Marketplace;
+using Draderel.Marketplace.ManoMano;
+using Draderel.Marketplace.MeinPaket;
+using Draderel.Marketplace.SumoScout;
+using Xunit;
+
+namespace Backend.Tests.Marketplace2
+{
+    public class ConnectorChoiceTests
+    {
+        [Fact]
+        public void ManoMano_MeinPaket_and_SumoScout_shops_get_their_connectors()
+        {
+            Assert.IsType<ManoManoConnector>(MarketplaceConnectors.Create(new UShop { Id = 9201, Marketplace = Marketplaces.ManoMano }));
+            Assert.IsType<MeinPaketConnector>(MarketplaceConnectors.Create(new UShop { Id = 9202, Marketplace = Marketplaces.MeinPaket }));
+            Assert.IsType<SumoScoutConnector>(MarketplaceConnectors.Create(new UShop { Id = 9203, Marketplace = Marketplaces.SumoScout }));
+        }
+    }
+}
