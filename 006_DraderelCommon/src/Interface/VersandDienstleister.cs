@@ -206,6 +206,11 @@ namespace Draderel.Common.Interface
         Other,
         // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
         FromEbay,
+        // Carriers Pelriro names (016); appended so stored numbers stay valid.
+        [System.ComponentModel.Description("Ersatz")]
+        Ersatz,
+        [System.ComponentModel.Description("Spedition")]
+        Spedition,
         Unknown = Other
     }
 }
