@@ -3,6 +3,7 @@ using Draderel.Common.Interface;
 using Draderel.Marketplace;
 using Draderel.Marketplace.ManoMano;
 using Draderel.Marketplace.MeinPaket;
+using Draderel.Marketplace.Pelriro;
 using Draderel.Marketplace.SumoScout;
 using Xunit;
 
@@ -11,11 +12,12 @@ namespace Backend.Tests.Marketplace2
     public class ConnectorChoiceTests
     {
         [Fact]
-        public void ManoMano_MeinPaket_and_SumoScout_shops_get_their_connectors()
+        public void ManoMano_MeinPaket_SumoScout_and_Pelriro_shops_get_their_connectors()
         {
             Assert.IsType<ManoManoConnector>(MarketplaceConnectors.Create(new UShop { Id = 9201, Marketplace = Marketplaces.ManoMano }));
             Assert.IsType<MeinPaketConnector>(MarketplaceConnectors.Create(new UShop { Id = 9202, Marketplace = Marketplaces.MeinPaket }));
             Assert.IsType<SumoScoutConnector>(MarketplaceConnectors.Create(new UShop { Id = 9203, Marketplace = Marketplaces.SumoScout }));
+            Assert.IsType<PelriroConnector>(MarketplaceConnectors.Create(new UShop { Id = 9204, Marketplace = Marketplaces.Pelriro }));
         }
     }
 }
