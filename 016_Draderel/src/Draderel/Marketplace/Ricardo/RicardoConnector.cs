@@ -102,8 +102,8 @@ namespace Draderel.Marketplace.Ricardo
             SupportedLanguages.Add(Sprache.Franzoesisch);
 
             SupportedWaehrungen.Clear();
-            SupportedWaehrungen.Add(Waehrung.Euro);
-            SupportedWaehrungen.Add(Waehrung.UsDollar);
+            SupportedWaehrungen.Add(Waehrung.EURO);
+            SupportedWaehrungen.Add(Waehrung.USDOLLAR);
 
             SupportedZahlungsarten.Clear();
             SupportedZahlungsarten.Add(Zahlungsart.Ueberweisung);
@@ -349,22 +349,22 @@ namespace Draderel.Marketplace.Ricardo
                         // so the amount shown in the text matches the listed BuyNowPrice branch.
                         if (artikel.PreisReduziert >= 0.01m && artikel.PreisReduziert < artikel.Preis - 0.01m)
                         {
-                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.Euro))
+                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 // This mirrors the 1.1 fallback in the price calculation, so the
                                 // text and the listed price use the same rate when no rate is
                                 // configured.
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.Euro];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 // For example, 55.00 at a rate of 1.1 gives 50.00 in the text.
                                 // FinalPreis stores the undivided listed amount, not the divided
                                 // one.
@@ -376,57 +376,57 @@ namespace Draderel.Marketplace.Ricardo
                                 // it as the order price.
                                 artikel.FinalPreis = euroPreis;
                             }
-                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.UsDollar))
+                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.UsDollar] * kurs;
-                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.UsDollar];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
+                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.Euro))
+                        else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.Euro];
+                            decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.UsDollar))
+                        else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.UsDollar] * kurs;
-                            decimal usdPreis = artikel.Preise[Waehrung.UsDollar];
+                            decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
+                            decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
@@ -453,75 +453,75 @@ namespace Draderel.Marketplace.Ricardo
                     {
                         if (artikel.PreisReduziert >= 0.01m && artikel.PreisReduziert < artikel.Preis - 0.01m)
                         {
-                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.Euro))
+                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.Euro];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 decimal usdPreis = euroPreis / kurs;
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
-                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.UsDollar))
+                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.UsDollar] * kurs;
-                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.UsDollar];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
+                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.Euro))
+                        else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.Euro];
+                            decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.UsDollar))
+                        else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.UsDollar] * kurs;
-                            decimal usdPreis = artikel.Preise[Waehrung.UsDollar];
+                            decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
+                            decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
@@ -934,75 +934,75 @@ namespace Draderel.Marketplace.Ricardo
                     {
                         if (artikel.PreisReduziert >= 0.01m && artikel.PreisReduziert < artikel.Preis - 0.01m)
                         {
-                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.Euro))
+                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.Euro];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 decimal usdPreis = euroPreis / kurs;
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
-                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.UsDollar))
+                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.UsDollar] * kurs;
-                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.UsDollar];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
+                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.Euro))
+                        else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.Euro];
+                            decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.UsDollar))
+                        else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.UsDollar] * kurs;
-                            decimal usdPreis = artikel.Preise[Waehrung.UsDollar];
+                            decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
+                            decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte überweisen Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
@@ -1030,75 +1030,75 @@ namespace Draderel.Marketplace.Ricardo
                     {
                         if (artikel.PreisReduziert >= 0.01m && artikel.PreisReduziert < artikel.Preis - 0.01m)
                         {
-                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.Euro))
+                            if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.Euro];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 decimal usdPreis = euroPreis / kurs;
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
-                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.UsDollar))
+                            else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                     else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 }
 
                                 if (kurs <= 0) kurs = 1.1m;
-                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.UsDollar] * kurs;
-                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.UsDollar];
+                                decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
+                                decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                                 zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                                 artikel.FinalPreis = euroPreis;
                             }
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.Euro))
+                        else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.Euro];
+                            decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
                         }
-                        else if (artikel.Preise.ContainsKey(Waehrung.UsDollar))
+                        else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.Euro);
+                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                                 else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                             }
 
                             if (kurs <= 0) kurs = 1.1m;
-                            decimal euroPreis = artikel.Preise[Waehrung.UsDollar] * kurs;
-                            decimal usdPreis = artikel.Preise[Waehrung.UsDollar];
+                            decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
+                            decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
                             zahlungsarten += $"Bitte senden Sie {usdPreis:0.00} EUR pro Artikel zzgl. evtl. anfallender Versandkosten.<br>";
                             artikel.FinalPreis = euroPreis;
@@ -1569,35 +1569,35 @@ namespace Draderel.Marketplace.Ricardo
                 // Currency precedence: an explicit Euro price is taken as it is. An explicit
                 // US-dollar price is multiplied by the rate. Otherwise the base price is converted
                 // from the Wawi default currency.
-                if (artikel.PreiseReduziert.ContainsKey(Waehrung.Euro))
+                if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                 {
-                    preis = artikel.PreiseReduziert[Waehrung.Euro];
+                    preis = artikel.PreiseReduziert[Waehrung.EURO];
                 }
-                else if (artikel.PreiseReduziert.ContainsKey(Waehrung.UsDollar))
+                else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                 {
-                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, wawiWaehrung: Waehrung.Euro);
+                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, wawiWaehrung: Waehrung.EURO);
                     // A rate of exactly 1 or a non-positive rate from UKurs is treated as unset.
                     // The Wawi table is queried instead, using the legacy or new schema depending
                     // on the Wawi version.
                     if (usdToEurExchangeRate == 1 || usdToEurExchangeRate <= 0)
                     {
                         if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                            usdToEurExchangeRate = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                            usdToEurExchangeRate = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                         else
-                            usdToEurExchangeRate = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                            usdToEurExchangeRate = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                     }
 
                     // If neither source yields a positive rate, the fixed factor 1.1 is used so
                     // that the price is never multiplied by zero or a negative value.
                     if (usdToEurExchangeRate <= 0) usdToEurExchangeRate = 1.1m;
-                    preis = artikel.PreiseReduziert[Waehrung.UsDollar];
+                    preis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                     preis *= Convert.ToDecimal(usdToEurExchangeRate);
                 }
                 else // Default Waehrung
                 {
                     // Defaults to UsDollar when the Wawi has no default currency or the lookup
                     // throws. The exception is only logged.
-                    Waehrung defaultWaehrung = Waehrung.UsDollar;
+                    Waehrung defaultWaehrung = Waehrung.USDOLLAR;
                     try
                     {
                         DatabaseConnector.DoWith(wawi =>
@@ -1624,42 +1624,42 @@ namespace Draderel.Marketplace.Ricardo
                     // A default currency other than Euro and UsDollar is first converted to Euro
                     // and then passed through the Euro→UsDollar conversion. A UsDollar default
                     // skips the first step. A Euro default keeps preis unchanged.
-                    if (defaultWaehrung != Waehrung.Euro)
+                    if (defaultWaehrung != Waehrung.EURO)
                     {
-                        if (defaultWaehrung != Waehrung.UsDollar)
+                        if (defaultWaehrung != Waehrung.USDOLLAR)
                         {
                             DatabaseConnector.DoWith(wawi => { preis = Addon.Currency.Converter.ConvertToEuro(unicorn, preis, defaultWaehrung, wawi, shop); }, ShopSettings.JtlAccess);
                         }
 
-                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.Euro, Wawi, shop, wawiShopWaehrung: Waehrung.UsDollar);
+                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.EURO, Wawi, shop, wawiShopWaehrung: Waehrung.USDOLLAR);
                     }
                 }
             }
             else
             {
                 preis = artikel.Preis;
-                if (artikel.Preise.ContainsKey(Waehrung.Euro))
+                if (artikel.Preise.ContainsKey(Waehrung.EURO))
                 {
-                    preis = artikel.Preise[Waehrung.Euro];
+                    preis = artikel.Preise[Waehrung.EURO];
                 }
-                else if (artikel.Preise.ContainsKey(Waehrung.UsDollar))
+                else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                 {
-                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, wawiWaehrung: Waehrung.Euro);
+                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, wawiWaehrung: Waehrung.EURO);
                     if (usdToEurExchangeRate == 1 || usdToEurExchangeRate <= 0)
                     {
                         if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                            usdToEurExchangeRate = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                            usdToEurExchangeRate = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                         else
-                            usdToEurExchangeRate = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.Euro));
+                            usdToEurExchangeRate = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
                     }
 
                     if (usdToEurExchangeRate <= 0) usdToEurExchangeRate = 1.1m;
-                    preis = artikel.Preise[Waehrung.UsDollar];
+                    preis = artikel.Preise[Waehrung.USDOLLAR];
                     preis *= Convert.ToDecimal(usdToEurExchangeRate);
                 }
                 else // Default Waehrung
                 {
-                    Waehrung defaultWaehrung = Waehrung.UsDollar;
+                    Waehrung defaultWaehrung = Waehrung.USDOLLAR;
                     try
                     {
                         DatabaseConnector.DoWith(wawi =>
@@ -1683,14 +1683,14 @@ namespace Draderel.Marketplace.Ricardo
                         Log.Warning(ex, Shop);
                     }
 
-                    if (defaultWaehrung != Waehrung.Euro)
+                    if (defaultWaehrung != Waehrung.EURO)
                     {
-                        if (defaultWaehrung != Waehrung.UsDollar)
+                        if (defaultWaehrung != Waehrung.USDOLLAR)
                         {
                             DatabaseConnector.DoWith(wawi => { preis = Addon.Currency.Converter.ConvertToEuro(unicorn, preis, defaultWaehrung, wawi, shop); }, ShopSettings.JtlAccess);
                         }
 
-                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.Euro, Wawi, shop, wawiShopWaehrung: Waehrung.UsDollar);
+                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.EURO, Wawi, shop, wawiShopWaehrung: Waehrung.USDOLLAR);
                     }
                 }
             }
@@ -2835,7 +2835,7 @@ namespace Draderel.Marketplace.Ricardo
                 Gesamtkosten = Convert.ToDecimal(soldArticleResult.DeliveryCost + (soldArticleResult.Transaction.BuyerQuantity * (soldArticleResult.WinningBidPrice ?? (soldArticleResult.BuyNowPrice ?? 0m)))),
                 Zahlungsart = aktivZahlungsarten.Count == 1 ? aktivZahlungsarten[0] : Zahlungsart.Abholung,
                 Bestelldatum = soldArticleResult.EndDate,
-                Waehrung = Waehrung.Euro,
+                Waehrung = Waehrung.EURO,
                 Kunde = new Kunde
                 {
                     Kundennummer = buyer.BuyerId.ToString(),
@@ -2933,7 +2933,7 @@ namespace Draderel.Marketplace.Ricardo
                 {
                     besArtikel.Preis = finalpreis;
                     besArtikel.GesamtPreis = besArtikel.Menge * finalpreis;
-                    bestellung.Waehrung = Waehrung.UsDollar;
+                    bestellung.Waehrung = Waehrung.USDOLLAR;
                 }
             }
             catch (Exception ex)
@@ -3025,7 +3025,7 @@ namespace Draderel.Marketplace.Ricardo
             {
                 if (_shopSettings.HinweisZahlungInEuro)
                 {
-                    bestellung.OriginalWaehrung = Waehrung.Euro;
+                    bestellung.OriginalWaehrung = Waehrung.EURO;
                     bestellung.OriginalGesamtkosten = preis + bestellung.Versandkosten;
                     // In Euro-notice mode the shipping is divided by the same fixed 1.1 factor
                     // used as the rate fallback. The original total keeps the undivided

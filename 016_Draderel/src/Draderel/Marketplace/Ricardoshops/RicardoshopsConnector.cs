@@ -34,7 +34,7 @@ namespace Draderel.Marketplace.Ricardoshops
       SupportedLanguages.Add(Sprache.Franzoesisch);
 
       SupportedWaehrungen.Clear();
-      SupportedWaehrungen.Add(Waehrung.Eur);
+      SupportedWaehrungen.Add(Waehrung.EURO);
     }
 
     // The connector only lists articles; it imports no orders.
@@ -166,14 +166,14 @@ namespace Draderel.Marketplace.Ricardoshops
                 // Preis reported as EUR. A branch is taken only when its entry exists and is above
                 // zero.
                 if ((artikel.Preise != null)
-                  && artikel.Preise.ContainsKey(Waehrung.Eur)
-                  && artikel.Preise[Waehrung.Eur] > 0)
+                  && artikel.Preise.ContainsKey(Waehrung.EURO)
+                  && artikel.Preise[Waehrung.EURO] > 0)
                 {
-                  product.price.currency = Waehrung.Eur.ToIso();
+                  product.price.currency = Waehrung.EURO.ToIso();
                   // en-US formatting with "F" always gives a dot decimal separator and two places,
                   // e.g. 12.5 becomes "12.50", whatever the server's culture.
-                  product.price.value = artikel.Preise[Waehrung.Eur].ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
-                  if (artikel.PreisUvp > artikel.Preise[Waehrung.Eur])
+                  product.price.value = artikel.Preise[Waehrung.EURO].ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
+                  if (artikel.PreisUvp > artikel.Preise[Waehrung.EURO])
                     product.price.originalPrice = artikel.PreisUvp.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                   // The discount is computed from Preis even in the EUR and CHF branches, e.g.
                   // Preis 20, PreisReduziert 15 gives absoluteDiscount "5.00".
@@ -184,12 +184,12 @@ namespace Draderel.Marketplace.Ricardoshops
                 }
                 else
                   if ((artikel.Preise != null)
-                    && artikel.Preise.ContainsKey(Waehrung.Chf)
-                    && artikel.Preise[Waehrung.Chf] > 0)
+                    && artikel.Preise.ContainsKey(Waehrung.SWISSFRANC)
+                    && artikel.Preise[Waehrung.SWISSFRANC] > 0)
                 {
-                  product.price.currency = Waehrung.Chf.ToIso();
-                  product.price.value = artikel.Preise[Waehrung.Chf].ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
-                  if (artikel.PreisUvp > artikel.Preise[Waehrung.Chf])
+                  product.price.currency = Waehrung.SWISSFRANC.ToIso();
+                  product.price.value = artikel.Preise[Waehrung.SWISSFRANC].ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
+                  if (artikel.PreisUvp > artikel.Preise[Waehrung.SWISSFRANC])
                     product.price.originalPrice = artikel.PreisUvp.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                   if (artikel.PreisReduziert > 0 && artikel.PreisReduziert < artikel.Preis)
                   {
@@ -198,7 +198,7 @@ namespace Draderel.Marketplace.Ricardoshops
                 }
                 else
                 {
-                  product.price.currency = Waehrung.Eur.ToIso();
+                  product.price.currency = Waehrung.EURO.ToIso();
                   product.price.value = artikel.Preis.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                   if (artikel.PreisUvp > artikel.Preis)
                     product.price.originalPrice = artikel.PreisUvp.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
@@ -252,7 +252,7 @@ namespace Draderel.Marketplace.Ricardoshops
                     // Preise is indexed directly here, so an article without a EUR entry in Preise
                     // throws; the surrounding catch then leaves noDeliveryCosts false and the
                     // lookup falls through to the versandgruppe and default settings.
-                    product.deliveryCosts.currency = (artikel.Preise[Waehrung.Eur] > 0 ? Waehrung.Eur : Waehrung.Chf).ToIso();
+                    product.deliveryCosts.currency = (artikel.Preise[Waehrung.EURO] > 0 ? Waehrung.EURO : Waehrung.SWISSFRANC).ToIso();
                     product.deliveryCosts.Text = value.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                     noDeliveryCosts = true;
                   }
@@ -282,7 +282,7 @@ namespace Draderel.Marketplace.Ricardoshops
                             value = 0.0;
 
                           product.deliveryCosts = new deliveryCosts();
-                          product.deliveryCosts.currency = (artikel.Preise[Waehrung.Eur] > 0 ? Waehrung.Eur : Waehrung.Chf).ToIso();
+                          product.deliveryCosts.currency = (artikel.Preise[Waehrung.EURO] > 0 ? Waehrung.EURO : Waehrung.SWISSFRANC).ToIso();
                           product.deliveryCosts.Text = value.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                           noDeliveryCosts = true;
                         }
@@ -318,7 +318,7 @@ namespace Draderel.Marketplace.Ricardoshops
                         value = 0.0;
 
                       product.deliveryCosts = new deliveryCosts();
-                      product.deliveryCosts.currency = (artikel.Preise[Waehrung.Eur] > 0 ? Waehrung.Eur : Waehrung.Chf).ToIso();
+                      product.deliveryCosts.currency = (artikel.Preise[Waehrung.EURO] > 0 ? Waehrung.EURO : Waehrung.SWISSFRANC).ToIso();
                       product.deliveryCosts.Text = value.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                     }
                     catch

@@ -322,18 +322,18 @@ namespace Draderel.Marketplace.Wish
             if (price > 0)
             {
                 // Kurs holen
-                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EUR);
+                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
 
                 // Wenn man das Kursmapping EUR auf word steht, die erstbeste Währung zurückgeliefert wird
                 if (kurs == 1 || kurs <= 0)
                 {
                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
                     {
-                        kurs = Convert.ToDecimal(TableWaehrung.GetKurs(Wawi, Waehrung.EUR));
+                        kurs = Convert.ToDecimal(TableWaehrung.GetKurs(Wawi, Waehrung.EURO));
                     }
                     else
                     {
-                        kurs = Convert.ToDecimal(NewTableWaehrung.GetKurs(Wawi, Waehrung.EUR));
+                        kurs = Convert.ToDecimal(NewTableWaehrung.GetKurs(Wawi, Waehrung.EURO));
                     }
                 }
 
@@ -382,24 +382,24 @@ namespace Draderel.Marketplace.Wish
             {
                 // Sonderpreis aktiv, du EUR?
                 nettoPreisReduziert = nettoPreisReduziertRaw;
-                if (nettoPreiseReduziert.ContainsKey(Waehrung.EUR))
+                if (nettoPreiseReduziert.ContainsKey(Waehrung.EURO))
                 {
-                    nettoPreisReduziert = nettoPreiseReduziert[Waehrung.EUR];
+                    nettoPreisReduziert = nettoPreiseReduziert[Waehrung.EURO];
                 }
 
                 // EUR nicht da, irgendeine Währung isAktiv?
-                else if (nettoPreiseReduziert.ContainsKey(Waehrung.Keine))
+                else if (nettoPreiseReduziert.ContainsKey(Waehrung.Unknown))
                 {
-                    var eur = UKurs.GetKurs(Unicorn, Waehrung.EUR);
+                    var eur = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                     if (eur == 1 || eur <= 0)
                     {
                         if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
                         {
-                            eur = Convert.ToDecimal(TableWaehrung.GetKurs(Wawi, Waehrung.EUR));
+                            eur = Convert.ToDecimal(TableWaehrung.GetKurs(Wawi, Waehrung.EURO));
                         }
                         else
                         {
-                            eur = Convert.ToDecimal(NewTableWaehrung.GetKurs(Wawi, Waehrung.EUR));
+                            eur = Convert.ToDecimal(NewTableWaehrung.GetKurs(Wawi, Waehrung.EURO));
                         }
                     }
 
@@ -408,7 +408,7 @@ namespace Draderel.Marketplace.Wish
                         eur = 1.1m;
                     }
 
-                    nettoPreisReduziert = nettoPreiseReduziert[Waehrung.Keine];
+                    nettoPreisReduziert = nettoPreiseReduziert[Waehrung.Unknown];
                     // The Keine price is multiplied by the EUR rate, using the same fallbacks as
                     // ConvertEuroPriceToDollarString: table lookup when the rate is 1 or less,
                     // then 1.1.
@@ -420,7 +420,7 @@ namespace Draderel.Marketplace.Wish
                 {
                     // Stays Keine when the lookup fails or no default currency is set. In that
                     // case only the final Convert below runs.
-                    Waehrung defaultWaehrung = Waehrung.Keine;
+                    Waehrung defaultWaehrung = Waehrung.Unknown;
                     try
                     {
                         DatabaseConnector.DoWith(wawi =>
@@ -449,16 +449,16 @@ namespace Draderel.Marketplace.Wish
                         Log.Warning(ex, Shop);
                     }
 
-                    if (defaultWaehrung != Waehrung.EUR)
+                    if (defaultWaehrung != Waehrung.EURO)
                     {
-                        if (defaultWaehrung != Waehrung.Keine)
+                        if (defaultWaehrung != Waehrung.Unknown)
                         {
                             // A known non-EUR default currency first brings netPrice to euros. In
                             // this branch, however, it is nettoPreisReduziert that gets converted
                             // afterwards, not netPrice.
                             DatabaseConnector.DoWith(wawi => { netPrice = Converter.ConvertToEuro(Unicorn, netPrice, defaultWaehrung, wawi, Shop); }, ShopSettings.JtlAccess);
                         }
-                        nettoPreisReduziert = Converter.Convert(Unicorn, nettoPreisReduziert, Waehrung.EUR, Wawi, Shop);
+                        nettoPreisReduziert = Converter.Convert(Unicorn, nettoPreisReduziert, Waehrung.EURO, Wawi, Shop);
                     }
                 }
             }
@@ -467,24 +467,24 @@ namespace Draderel.Marketplace.Wish
             else
             {
                 // Regulär EUR?
-                if (nettoPreise.ContainsKey(Waehrung.EUR))
+                if (nettoPreise.ContainsKey(Waehrung.EURO))
                 {
-                    nettoPreisReduziert = nettoPreise[Waehrung.EUR];
+                    nettoPreisReduziert = nettoPreise[Waehrung.EURO];
                 }
 
                 // regulär was anderes?
-                else if (nettoPreise.ContainsKey(Waehrung.Keine))
+                else if (nettoPreise.ContainsKey(Waehrung.Unknown))
                 {
-                    var eur = UKurs.GetKurs(Unicorn, Waehrung.EUR);
+                    var eur = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                     if (eur == 1 || eur <= 0)
                     {
                         if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
                         {
-                            eur = Convert.ToDecimal(TableWaehrung.GetKurs(Wawi, Waehrung.EUR));
+                            eur = Convert.ToDecimal(TableWaehrung.GetKurs(Wawi, Waehrung.EURO));
                         }
                         else
                         {
-                            eur = Convert.ToDecimal(NewTableWaehrung.GetKurs(Wawi, Waehrung.EUR));
+                            eur = Convert.ToDecimal(NewTableWaehrung.GetKurs(Wawi, Waehrung.EURO));
                         }
                     }
 
@@ -493,14 +493,14 @@ namespace Draderel.Marketplace.Wish
                         eur = 1.1m;
                     }
 
-                    nettoPreisReduziert = nettoPreise[Waehrung.Keine];
+                    nettoPreisReduziert = nettoPreise[Waehrung.Unknown];
                     nettoPreisReduziert *= Convert.ToDecimal(eur);
                 }
 
                 // oder standart
                 else
                 {
-                    Waehrung defaultWaehrung = Waehrung.Keine;
+                    Waehrung defaultWaehrung = Waehrung.Unknown;
                     try
                     {
                         DatabaseConnector.DoWith(wawi =>
@@ -529,15 +529,15 @@ namespace Draderel.Marketplace.Wish
                         Log.Warning(ex, Shop);
                     }
 
-                    if (defaultWaehrung != Waehrung.EUR)
+                    if (defaultWaehrung != Waehrung.EURO)
                     {
-                        if (defaultWaehrung != Waehrung.Keine)
+                        if (defaultWaehrung != Waehrung.Unknown)
                         {
                             DatabaseConnector.DoWith(wawi => { netPrice = Converter.ConvertToEuro(Unicorn, netPrice, defaultWaehrung, wawi, Shop); }, ShopSettings.JtlAccess);
                         }
                         // In the regular-price branch it is netPrice, possibly already converted
                         // to euros above, that gets converted.
-                        nettoPreisReduziert = Converter.Convert(Unicorn, netPrice, Waehrung.EUR, Wawi, Shop);
+                        nettoPreisReduziert = Converter.Convert(Unicorn, netPrice, Waehrung.EURO, Wawi, Shop);
                     }
                 }
             }

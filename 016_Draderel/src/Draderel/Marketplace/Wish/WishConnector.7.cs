@@ -45,45 +45,45 @@ namespace Draderel.Marketplace.Wish
         /// </summary>
         private decimal ToDollars(decimal preis, IDictionary<Waehrung, decimal> preise)
         {
-            if (preise.ContainsKey(Waehrung.USD))
+            if (preise.ContainsKey(Waehrung.USDOLLAR))
             {
-                return preise[Waehrung.USD];
+                return preise[Waehrung.USDOLLAR];
             }
-            if (preise.ContainsKey(Waehrung.EUR))
+            if (preise.ContainsKey(Waehrung.EURO))
             {
-                return preise[Waehrung.EUR] * GetDollarKurs();
+                return preise[Waehrung.EURO] * GetDollarKurs();
             }
 
             Waehrung defaultWaehrung = GetDefaultWaehrung();
             // If the default currency is already USD, the base price is returned unchanged.
-            if (defaultWaehrung != Waehrung.USD)
+            if (defaultWaehrung != Waehrung.USDOLLAR)
             {
-                if (defaultWaehrung != Waehrung.EUR)
+                if (defaultWaehrung != Waehrung.EURO)
                 {
                     DatabaseConnector.DoWith(wawi =>
                     {
                         preis = Converter.ConvertToEuro(Unicorn, preis, defaultWaehrung, wawi, Shop);
                     }, ShopSettings.JtlAccess);
                 }
-                preis = Converter.Convert(Unicorn, preis, Waehrung.USD, Wawi, Shop, Waehrung.EUR);
+                preis = Converter.Convert(Unicorn, preis, Waehrung.USDOLLAR, Wawi, Shop, Waehrung.EURO);
             }
             return preis;
         }
 
         private decimal GetDollarKurs()
         {
-            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.USD);
+            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.USDOLLAR);
             // A rate of exactly 1 or a non-positive rate is treated as unset, and the rate is then
             // read from the currency table that matches the inventory system version.
             if (kurs == decimal.One || kurs <= decimal.Zero)
             {
                 if (OldTable.TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
                 {
-                    kurs = Convert.ToDecimal(OldTable.TWaehrung.GetKurs(Wawi, Waehrung.USD));
+                    kurs = Convert.ToDecimal(OldTable.TWaehrung.GetKurs(Wawi, Waehrung.USDOLLAR));
                 }
                 else
                 {
-                    kurs = Convert.ToDecimal(NewTable.TWaehrung.GetKurs(Wawi, Waehrung.USD));
+                    kurs = Convert.ToDecimal(NewTable.TWaehrung.GetKurs(Wawi, Waehrung.USDOLLAR));
                 }
             }
             if (kurs <= decimal.Zero)
@@ -100,7 +100,7 @@ namespace Draderel.Marketplace.Wish
         /// </summary>
         private Waehrung GetDefaultWaehrung()
         {
-            Waehrung defaultWaehrung = Waehrung.EUR;
+            Waehrung defaultWaehrung = Waehrung.EURO;
             try
             {
                 DatabaseConnector.DoWith(wawi =>
@@ -312,14 +312,14 @@ namespace Draderel.Marketplace.Wish
             {
                 if (currencyCode.IsNullOrEmpty(false))
                 {
-                    return Waehrung.USD;
+                    return Waehrung.USDOLLAR;
                 }
                 return WaehrungsUtil.MapFromIso(currencyCode);
             }
             catch (Exception ex)
             {
                 Log.Warning(ex, Shop);
-                return Waehrung.USD;
+                return Waehrung.USDOLLAR;
             }
         }
 

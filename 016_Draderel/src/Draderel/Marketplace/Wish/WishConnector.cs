@@ -165,8 +165,8 @@ namespace Draderel.Marketplace.Wish
             SupportedLanguages.Add(Sprache.Weissrussisch);
 
             SupportedWaehrungen.Clear();
-            SupportedWaehrungen.Add(Waehrung.EUR);
-            SupportedWaehrungen.Add(Waehrung.USD);
+            SupportedWaehrungen.Add(Waehrung.EURO);
+            SupportedWaehrungen.Add(Waehrung.USDOLLAR);
 
             // PayPal is the only payment method declared.
             SupportedZahlungsarten.Clear();
