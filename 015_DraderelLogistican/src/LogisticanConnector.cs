@@ -13,6 +13,7 @@ using Draderel.Common.Settings;
 using Draderel.Logistican.shipcloud;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
+using NewTable = Draderel.Wawi.JTL.NewTable;
 
 namespace Draderel.Logistican
 {

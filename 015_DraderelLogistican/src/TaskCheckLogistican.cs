@@ -15,6 +15,7 @@ using Draderel.Logistican;
 using Draderel.Scheduler.Executor;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
+using NewTable = Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.Views;
 
@@ -95,7 +96,7 @@ namespace Draderel.Logistican
                                                 var logistiker2 = LogistikerUtils.GetLogistiker(uShop, tLogistik.Name);
                                                 if (logistiker2 != null && allowedLogistiker.Any(p => p.Name.Equals(logistiker2.Name)))
                                                 {
-                                                    foreach (var tVersandart in wawi.Select<TVersandart>().Where(TVersandart.Columns.LogistikId, tLogistik.Id, false).Execute())
+                                                    foreach (var tVersandart in wawi.Select<TVersandart>().Where(TVersandart.Columns.Logistik, tLogistik.Id, false).Execute())
                                                     {
                                                         tVersandart.AdressExportVorlage = Convert.ToInt32(template);
                                                         wawi.Save(tVersandart);
