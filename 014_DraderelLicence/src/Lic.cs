@@ -973,7 +973,7 @@ namespace Draderel.Licence
             return _getKomBasSerial;
         }
 
-        public static string GetKdNr(DatabaseConnector licence)
+        public static string GetKdNr(this DatabaseConnector licence)
         {
             if (_getKdNr != null)
             {
@@ -985,7 +985,7 @@ namespace Draderel.Licence
             return _getKdNr;
         }
 
-        public static string GetFirma(DatabaseConnector licence)
+        public static string GetFirma(this DatabaseConnector licence)
         {
             if (_getFirma != null)
             {
@@ -997,7 +997,7 @@ namespace Draderel.Licence
             return _getFirma;
         }
 
-        public static string GetInhaber(DatabaseConnector licence)
+        public static string GetInhaber(this DatabaseConnector licence)
         {
             if (_getInhaber != null)
             {
@@ -1009,7 +1009,7 @@ namespace Draderel.Licence
             return _getInhaber;
         }
 
-        public static string GetEMail(DatabaseConnector licence)
+        public static string GetEMail(this DatabaseConnector licence)
         {
             if (_getEMail != null)
             {
@@ -1021,7 +1021,7 @@ namespace Draderel.Licence
             return _getEMail;
         }
 
-        public static string GetLicence(DatabaseConnector licence)
+        public static string GetLicence(this DatabaseConnector licence)
         {
             return Crypter.Decrypt(GetULicence(licence).LicenceKey);
         }
