@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Draderel.Common;
+using Draderel;
 
 namespace ShopComparer
 {
