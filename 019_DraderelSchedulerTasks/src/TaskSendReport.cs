@@ -135,7 +135,7 @@ namespace Draderel.Scheduler.Tasks
                                         // article is reported once. This happens even when no
                                         // report gets sent later on, and even when its message was
                                         // filtered out.
-                                        UArtikel.ReplaceFlag(unicorn, uShop, artikel, ArtikelFlag.Error, ArtikelFlag.ExportFailed);
+                                        UArtikel.ReplaceFlag(unicorn, uShop, artikel, ArtikelFlag.Error, ArtikelFlag.ExportFailed, null);
                                     }
                                 if (0 < knownErrorCodes.Count)
                                     globalKnownErrors.Add(uShop, knownErrorCodes);
@@ -571,7 +571,7 @@ namespace Draderel.Scheduler.Tasks
                         try
                         {
                             artikelList = uArtikelList.Select(
-                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.Id, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
+                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.ID, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
                                 CreateArtikel(wawi, unicorn, uShop, tArtikel)).Where(artikel => artikel != null).ToList();
                         }
                         catch (Exception e)
@@ -635,7 +635,7 @@ namespace Draderel.Scheduler.Tasks
                         try
                         {
                             artikelList = uArtikelList.Select(
-                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.Id, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
+                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.ID, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
                                 CreateArtikel(wawi, unicorn, uShop, tArtikel)).Where(artikel => artikel != null).ToList();
                         }
                         catch (Exception e)
@@ -682,7 +682,7 @@ namespace Draderel.Scheduler.Tasks
                         try
                         {
                             artikelList = uArtikelList.Select(
-                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.Id, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
+                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.ID, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
                                 CreateArtikel(wawi, unicorn, uShop, tArtikel)).Where(artikel => artikel != null).ToList();
                         }
                         catch (Exception e)
@@ -733,7 +733,7 @@ namespace Draderel.Scheduler.Tasks
                         try
                         {
                             artikelList = uArtikelList.Select(
-                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.Id, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
+                                uArtikel => wawi.Select<TArtikel2>().Where(TArtikel2.Columns.ID, uArtikel.WawiArtId).ExecuteFirst()).Select(tArtikel =>
                                 CreateArtikel(wawi, unicorn, uShop, tArtikel)).Where(artikel => artikel != null).ToList();
                         }
                         catch (Exception e)

@@ -26,6 +26,7 @@ namespace Draderel.Common.Enums
 		Waiting,
 		WaitingForAsyncUploadResult,
 		None,
-		Upload
+		Upload,
+		ExportFailed
 	}
 }
