@@ -147,7 +147,7 @@ namespace Draderel.Scheduler.Tasks
                                     // For this marketplace the quick pass does not check actions
                                     // and only clears the change markers, so quick changes are
                                     // left to the missing-item handling.
-                                    if (shop.Marketplace == Marketplaces.KaufLand) onlyMissingUploadAndOut = true;
+                                    if (shop.Marketplace == Marketplaces.Hitmeister) onlyMissingUploadAndOut = true;
 
                                     var unsetables = new List<long>();
 

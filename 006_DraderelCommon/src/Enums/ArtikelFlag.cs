@@ -27,6 +27,7 @@ namespace Draderel.Common.Enums
 		WaitingForAsyncUploadResult,
 		None,
 		Upload,
-		ExportFailed
+		ExportFailed,
+		ApiDataCreated
 	}
 }

@@ -212,6 +212,8 @@ namespace Draderel.Common.Enums
 		MarketplaceBestandUndZulaessigeLieferzeitNegativ,
 		SetNullstockProductsToNotPurchasable,
 		ExportArtikelAuchBeiWenigemLagerbestand,
+		VariationsWithoutOwnUrl,
+		ChildItemsInSeparateColors,
 		AutoEan13 = AutoConvertEan13,
 		AutoEan14 = AutoConvertEan14,
 		AutoEan13Convert = AutoConvertEan13,
@@ -221,6 +223,13 @@ namespace Draderel.Common.Enums
 		AutomatischEan13Konversion = AutoConvertEan13,
 		AutomatischEan14Konversion = AutoConvertEan14,
 		EanExtend13 = AutoConvertEan13,
-		EanExtend14 = AutoConvertEan14
+		EanExtend14 = AutoConvertEan14,
+		// Names the scheduler tasks (019) use; where a meaning stands above, the name takes its value.
+		Vakos = EmulatedVako,
+		PseudoVariant = ManualEmulatedVakos,
+		ForceEmulatedVakos = ManualEmulatedVakos,
+		GetOrderStatusFromMarketplace = DetectStatus,
+		Artikels = Artikel,
+		DownloadAsyncResultProcessed = AsyncUploadResult
 	}
 }

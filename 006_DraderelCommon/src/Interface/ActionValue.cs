@@ -28,6 +28,12 @@ namespace Draderel.Common.Interface
         NoWawiAction,
         Insert = Add,
         Update = Mod,
-        Delete = Del
+        Delete = Del,
+        // Names the scheduler tasks (019) use for the same meanings.
+        DELETE = Del,
+        UPDATE = Mod,
+        New = Add,
+        Upload = Add,
+        Deactivate = Inactive
     }
 }

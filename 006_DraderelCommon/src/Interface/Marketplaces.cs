@@ -115,6 +115,8 @@ namespace Draderel.Common.Interface
         Vinegentsoftware,
         ZumiDE,
         // The payment provider 024 checks a shop against when it decides the tax rate.
-        VR_PAY
+        VR_PAY,
+        // The shop system 019 passes over when it looks for untracked articles.
+        Shopify
     }
 }
