@@ -85,7 +85,11 @@ namespace Draderel.Common.Database.Unicorn
             Option1,
             Option2,
             Option3,
-            Option4
+            Option4,
+            // What the scheduler's async upload check (019) keeps in the article's free options.
+            AsyncUploadRequestId = Option2,
+            AsyncUploadTimestamp = Option3,
+            AsyncUploadSuppressTimestamp = Option4
         }
 
 
@@ -914,7 +918,7 @@ namespace Draderel.Common.Database.Unicorn
         /// <summary>
         /// A null option is stored as an empty string. Any failure is only logged.
         /// </summary>
-        public static void SetOption(DatabaseConnector unicorn, UShop shop, Artikel artikel, OptionNumber number, object option, DateTime? suppressUntil, bool serialize = true)
+        public static void SetOption(DatabaseConnector unicorn, UShop shop, Artikel artikel, OptionNumber number, object option, DateTime? suppressUntil = null, bool serialize = true)
         {
             string serialized;
 
