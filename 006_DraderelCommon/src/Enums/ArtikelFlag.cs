@@ -26,6 +26,8 @@ namespace Draderel.Common.Enums
 		Waiting,
 		WaitingForAsyncUploadResult,
 		None,
-		Upload
+		Upload,
+		ExportFailed,
+		ApiDataCreated
 	}
 }
