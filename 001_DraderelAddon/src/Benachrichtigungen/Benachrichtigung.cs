@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Draderel.Addon.Benachrichtigungen.Carrier;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Sex;
 using Draderel.Common.Database.Unicorn;
@@ -257,7 +258,7 @@ namespace Draderel.Addon.Benachrichtigungen
                             {
                                 int? kLieferadresse = oldWawi
                                                           ? TBestellung.GetLieferAdresseIdById(wawi, kBestellungValue)
-                                                          : NewTable.TBestellung.GetLieferAdresseIdById(wawi,
+                                                          : NewTable.TAuftrag.GetLieferAdresseIdById(wawi,
                                                                                                         kBestellungValue);
 
                                 if (kLieferadresse.HasValue)

@@ -14,6 +14,10 @@ namespace Draderel.Common.Enums
 		Male = Männlich,
 		männlich = Männlich,
 		Female = Weiblich,
-		weiblich = Weiblich
+		weiblich = Weiblich,
+		// Short names the shipping notices (001) use.
+		NA = Neutral,
+		M = Männlich,
+		W = Weiblich
 	}
 }

@@ -8,7 +8,7 @@ using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
-using Hersteller = Draderel.Wawi.JTL.Table.THersteller;
+using Hersteller = Draderel.Wawi.JTL.NewTable.THersteller;
 
 namespace Draderel.Addon.Katalogdaten.codecheck
 {

@@ -5,6 +5,7 @@ using System.Text;
 using Draderel.Addon.Katalogdaten.unicornEAN.Communication;
 using System.Web;
 using Draderel.Utils;
+using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
 using Draderel.Common.Database;
