@@ -9,6 +9,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 using Hersteller = Draderel.Wawi.JTL.NewTable.THersteller;
+using TAttribut = Draderel.Wawi.JTL.Table.TAttribut;
 
 namespace Draderel.Addon.Katalogdaten.codecheck
 {
@@ -167,7 +168,7 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 				try
 				{
 					dbAttribut = wawi.Select<TAttribut>()
-						.Where(TAttribut.Columns.ArtikelId, artikel.WawiId)
+						.Where(TAttribut.Columns.Artikel, artikel.WawiId)
 						.Where(TAttribut.Columns.Name, attribut.Titel)
 						.ExecuteFirst();
 				}
@@ -223,7 +224,7 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 					try
 					{
 						textAttribut = wawi.Select<TTextattr>()
-							.Where(TTextattr.Columns.Id, dbAttribut.Text)
+							.Where(TTextattr.Columns.ID, dbAttribut.Text)
 							.ExecuteFirst();
 					}
 					catch (Exception ex)

@@ -16,6 +16,7 @@ using TLog = Draderel.Wawi.JTL.Table.TLog;
 using UnicornSettingsConnector = Draderel.Common.SettingsConnector;
 using Hersteller = Draderel.Common.Interface.Hersteller;
 using DateTimeStyles = System.Globalization.DateTimeStyles;
+using TAttribut = Draderel.Wawi.JTL.Table.TAttribut;
 
 namespace Draderel.Addon.Katalogdaten.icecat
 {
@@ -272,7 +273,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
                         TAttribut tAttribut = new TAttribut();
                         try
                         {
-                            tAttribut = wawi.Select<TAttribut>().Where(TAttribut.Columns.kArtikel, artikel.WawiId).Where(TAttribut.Columns.cName, icecatAttribut.Titel).ExecuteFirst();
+                            tAttribut = wawi.Select<TAttribut>().Where(TAttribut.Columns.Artikel, artikel.WawiId).Where(TAttribut.Columns.Name, icecatAttribut.Titel).ExecuteFirst();
                         }
                         catch (Exception e)
                         {
@@ -292,7 +293,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
                             TTextattr firstOrDefault = new TTextattr();
                             try
                             {
-                                firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.Cwert, "LIKE", icecatAttribut.Wert).ExecuteFirst();
+                                firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.Value, "LIKE", icecatAttribut.Wert).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -313,7 +314,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
                             TTextattr newTextAttribs = new TTextattr();
                             try
                             {
-                                newTextAttribs = wawi.Select<TTextattr>().Where(TTextattr.Columns.Id, tAttribut.Text).ExecuteFirst();
+                                newTextAttribs = wawi.Select<TTextattr>().Where(TTextattr.Columns.ID, tAttribut.Text).ExecuteFirst();
 
                             }
                             catch (Exception e)
@@ -335,7 +336,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
                                 TTextattr firstOrDefault = new TTextattr();
                                 try
                                 {
-                                    firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.Cwert, "LIKE", icecatAttribut.Wert).ExecuteFirst();
+                                    firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.Value, "LIKE", icecatAttribut.Wert).ExecuteFirst();
                                 }
                                 catch (Exception e)
                                 {
@@ -365,7 +366,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
                     {
                         // One picture per article and size; a picture whose size in KB is already
                         // stored for this article is skipped.
-                        if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.KArtikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                        if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
                         {
                             TArtikelBildFull wawiBild = new TArtikelBildFull();
                             wawiBild.Artikel = Convert.ToInt32(artikel.WawiId);
@@ -384,9 +385,9 @@ namespace Draderel.Addon.Katalogdaten.icecat
                             wawiBild.MainArtikelBild = 0;
                             #endregion
 
-                            if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.KArtikel, artikel.WawiId).ExecuteFirst() != null)
+                            if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).ExecuteFirst() != null)
                             {
-                                long max = wawi.AggregateFunction<TArtikelBildFull>().Max(TArtikelBildFull.Columns.Nr).Where(TArtikelBildFull.Columns.KArtikel, artikel.WawiId).Execute();
+                                long max = wawi.AggregateFunction<TArtikelBildFull>().Max(TArtikelBildFull.Columns.Nr).Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Execute();
                                 if (max > 0)
                                 {
                                     // Nr is a byte, so Convert.ToByte throws once the highest
@@ -398,15 +399,15 @@ namespace Draderel.Addon.Katalogdaten.icecat
                                     wawiBild.Nr = 1;
                                 }
 
-                                if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.KArtikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                                if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
                                 {
                                     wawiBild.InetPict = "01";
                                 }
-                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.KArtikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
                                 {
                                     wawiBild.InetPict = "02";
                                 }
-                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.KArtikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
                                 {
                                     wawiBild.InetPict = "03";
                                 }

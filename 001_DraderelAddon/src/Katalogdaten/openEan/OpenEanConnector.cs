@@ -1,4 +1,5 @@
 using System;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
@@ -6,6 +7,7 @@ using Draderel.Common.Settings;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
+using TAttribut = Draderel.Wawi.JTL.Table.TAttribut;
 
 namespace Draderel.Addon.Katalogdaten.openEan
 {
@@ -60,7 +62,7 @@ namespace Draderel.Addon.Katalogdaten.openEan
             {
                 Log.Info(string.Format("Get openEAN Data for Artikel: {0} / EAN: {1}", artikel.Name, artikel.Ean));
                 var data = Request(artikel.Ean);
-                if (data.Success == OpenEanResponse.ResponseState.Success)
+                if (data.Success == SuccessValue.OK)
                 {
                     VerarbeiteResponse(wawi, artikel, data);
                     SendToWawi(wawi, artikel);
@@ -71,7 +73,7 @@ namespace Draderel.Addon.Katalogdaten.openEan
             {
                 Log.Info(string.Format("Get openEAN Data for Artikel: {0}", artikel.Name));
                 var dataEAn = RequestEan(artikel.Name);
-                if (dataEAn.Success == OpenEanResponse.ResponseState.Success)
+                if (dataEAn.Success == SuccessValue.OK)
                 {
                     var data = new OpenEanResponse
                     {
@@ -204,8 +206,8 @@ namespace Draderel.Addon.Katalogdaten.openEan
                 try
                 {
                     wawiAttribute = wawi.Select<TAttribut>()
-                        .Where(TAttribut.Columns.ArtikelId, artikel.WawiId)
-                        .Where(TAttribut.Columns.NAME, attribut.Titel)
+                        .Where(TAttribut.Columns.Artikel, artikel.WawiId)
+                        .Where(TAttribut.Columns.Name, attribut.Titel)
                         .ExecuteFirst();
                 }
                 catch (Exception ex)
@@ -227,7 +229,7 @@ namespace Draderel.Addon.Katalogdaten.openEan
                     try
                     {
                         textAttrSelect = wawi.Select<TTextattr>()
-                            .Where(TTextattr.Columns.VALUE, "LIKE", attribut.Wert)
+                            .Where(TTextattr.Columns.Value, "LIKE", attribut.Wert)
                             .ExecuteFirst();
                     }
                     catch (Exception ex)
@@ -291,7 +293,7 @@ namespace Draderel.Addon.Katalogdaten.openEan
                     try
                     {
                         textAttrSelect = wawi.Select<TTextattr>()
-                            .Where(TTextattr.Columns.VALUE, "LIKE", attribut.Wert)
+                            .Where(TTextattr.Columns.Value, "LIKE", attribut.Wert)
                             .ExecuteFirst();
                     }
                     catch (Exception ex)

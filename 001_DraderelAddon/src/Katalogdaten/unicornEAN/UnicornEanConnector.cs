@@ -11,6 +11,7 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
+using TAttribut = Draderel.Wawi.JTL.Table.TAttribut;
 
 namespace Draderel.Addon.Katalogdaten.unicornEAN
 {
@@ -162,7 +163,7 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
                             var str = new TString();
                             try
                             {
-                                str = wawi.Select<TString>().Where(TString.Columns.Id, att.String).ExecuteFirst();
+                                str = wawi.Select<TString>().Where(TString.Columns.ID, att.String).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -178,7 +179,7 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
                             var str = new TTextattr();
                             try
                             {
-                                str = wawi.Select<TTextattr>().Where(TTextattr.Columns.Id, att.Text).ExecuteFirst();
+                                str = wawi.Select<TTextattr>().Where(TTextattr.Columns.ID, att.Text).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -194,7 +195,7 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
                             var str = new TInt();
                             try
                             {
-                                str = wawi.Select<TInt>().Where(TInt.Columns.Id, att.Int).ExecuteFirst();
+                                str = wawi.Select<TInt>().Where(TInt.Columns.ID, att.Int).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -203,7 +204,7 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
                             try
                             {
-                                str.Value = Convert.ToInt64(attr.Wert);
+                                str.Value = Convert.ToInt32(attr.Wert);
                                 wawi.Save(str);
                             }
                             catch
@@ -221,7 +222,7 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
                             var str = new TFloat();
                             try
                             {
-                                str = wawi.Select<TFloat>().Where(TFloat.Columns.Id, att.Float).ExecuteFirst();
+                                str = wawi.Select<TFloat>().Where(TFloat.Columns.ID, att.Float).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -230,7 +231,7 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
                             try
                             {
-                                str.Value = (float) Convert.ToDouble(attr.Wert);
+                                str.Value = (decimal) Convert.ToDouble(attr.Wert);
                                 wawi.Save(str);
                             }
                             catch
