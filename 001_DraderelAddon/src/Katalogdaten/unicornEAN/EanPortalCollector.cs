@@ -134,18 +134,16 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
                 string pValue;
                 if (artikel.FunktionsAttribute.TryGetValue("portal", out pValue))
                 {
-                    // A null portal name is passed as an empty string.
-                    var portalValue = artikel.PortalName ?? string.Empty;
-                    UPortal.Save(unicorn, Shop.Marketplace.ToString(), artikel, pValue, portalValue);
+                    UPortalNeu.InsertIfNotExists(unicorn, new UPortalNeu { Marketplace = Shop.Marketplace.ToString(), PortalId = pValue, Ean = artikel.Ean, Sync = false });
                 }
 
                 // EBAY
-                var ebayItem = wawi.Select<TEbayItem>().Where(TEbayItem.Columns.kArtikel, artikel.WawiId).ExecuteFirst();
+                var ebayItem = wawi.Select<TEbayItem>().Where(TEbayItem.Columns.WawiID, artikel.WawiId).ExecuteFirst();
                 if (ebayItem != null)
                 {
                     // The eBay category assignment uses the primary category id from the eBay item
                     // linked to the article.
-                    UPortal.Save(unicorn, "ebay", artikel, ebayItem.PrimaryCategoryId.ToString(), null);
+                    UPortalNeu.InsertIfNotExists(unicorn, new UPortalNeu { Marketplace = "ebay", PortalId = ebayItem.PrimaryCategoryId.ToString(), Ean = artikel.Ean, Sync = false });
                 }
             }
             catch (Exception ex)
