@@ -9,6 +9,7 @@ using Draderel.Marketplace;
 using Draderel.Scheduler.Executor;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
+using Draderel.Wawi.JTL.Table;
 using System;
 using System.Collections.Generic;
 using System.Linq;

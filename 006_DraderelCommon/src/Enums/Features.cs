@@ -214,6 +214,8 @@ namespace Draderel.Common.Enums
 		ExportArtikelAuchBeiWenigemLagerbestand,
 		VariationsWithoutOwnUrl,
 		ChildItemsInSeparateColors,
+		AsyncPreparations,
+		DoNotAddArtikelPrefixOnDelete,
 		AutoEan13 = AutoConvertEan13,
 		AutoEan14 = AutoConvertEan14,
 		AutoEan13Convert = AutoConvertEan13,
@@ -230,6 +232,7 @@ namespace Draderel.Common.Enums
 		ForceEmulatedVakos = ManualEmulatedVakos,
 		GetOrderStatusFromMarketplace = DetectStatus,
 		Artikels = Artikel,
-		DownloadAsyncResultProcessed = AsyncUploadResult
+		DownloadAsyncResultProcessed = AsyncUploadResult,
+		SyncLogistiker = Logistiker
 	}
 }

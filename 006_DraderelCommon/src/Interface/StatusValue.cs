@@ -15,5 +15,9 @@ namespace Draderel.Common.Interface
         Uploaded,           // Wurde an den anderen Endpunkt übertragen.
         None,               // Noch nicht bearbeitet
         Unknown,            // Unbekannt
+        // What the scheduler's ghost detection (019) counts as settled.
+        Ignore,
+        Ok,
+        Error,
     }
 }
