@@ -13,6 +13,7 @@ using Draderel.Scheduler.Executor;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.NewTable;
+using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Views;
 
