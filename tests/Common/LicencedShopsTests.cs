@@ -37,7 +37,8 @@ namespace Backend.Tests.Common
 
                 using (var master = _server.Connect("master"))
                 {
-                    master.Execute("CREATE DATABASE LICENCE");
+                    // The backup test may have made it already: the tests share one stand-in.
+                    try { master.Execute("CREATE DATABASE LICENCE"); } catch (System.Exception) { }
                 }
                 using (var licence = _server.Connect("LICENCE"))
                 {

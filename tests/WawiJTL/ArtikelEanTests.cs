@@ -9,7 +9,8 @@ using Xunit;
 namespace Backend.Tests.WawiJTL
 {
     /// <summary> The EAN that the connectors send, read from the ERP's article table on the SQL Server stand-in. </summary>
-    public class ArtikelEanTests : IClassFixture<SqlStandIn>
+    [Collection(SqlStandInCollection.Name)]
+    public class ArtikelEanTests
     {
         private readonly SqlStandIn _server;
 
