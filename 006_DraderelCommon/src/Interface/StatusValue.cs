@@ -19,5 +19,8 @@ namespace Draderel.Common.Interface
         Ignore,
         Ok,
         Error,
+        // Upload states the shop comparer (020) reads: skipped by the upload, and parked until it goes on.
+        UploadSkip,
+        UploadParked
     }
 }
