@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Backend.Tests.Tools2
+{
+    public class ShopComparerTests
+    {
+        [Fact]
+        public void The_single_shop_comparer_asks_for_a_shop_id_before_it_touches_a_database()
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                ShopComparer.Program.MainOld(new string[0]);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Equal("ShopComparer [ShopId]", output.ToString().Trim());
+        }
+    }
+}
