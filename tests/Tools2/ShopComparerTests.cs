@@ -21,7 +21,8 @@ namespace Backend.Tests.Tools2
                 Console.SetOut(console);
             }
 
-            Assert.Equal("ShopComparer [ShopId]", output.ToString().Trim());
+            // Other tests may log to the console meanwhile, so the usage line is looked for in what was written.
+            Assert.Contains("ShopComparer [ShopId]", output.ToString());
         }
     }
 }
