@@ -299,7 +299,11 @@ CREATE TABLE ""tLinkCache"" (
 CREATE TABLE ""tLogMessage"" (
     ""kId"" INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ""cMessage"" NVARCHAR(MAX) NULL,
-    ""cHash"" NVARCHAR(MAX) NULL,
+    ""cHash"" NVARCHAR(MAX) NULL
+);
+
+CREATE TABLE ""tLog"" (
+    ""kId"" INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ""kLogType"" BIGINT NULL,
     ""dOccurred"" DATETIME NULL,
     ""kMessage"" BIGINT NULL,
