@@ -5,6 +5,8 @@ using Xunit;
 
 namespace Backend.Tests.EasterEgg
 {
+    /// <summary> Runs apart from the other tests that take over the console. </summary>
+    [Collection("Console")]
     public class GameTests
     {
         private static void Play(string keys)

@@ -4,6 +4,8 @@ using Xunit;
 
 namespace Backend.Tests.Tools2
 {
+    /// <summary> Runs apart from the other tests that take over the console. </summary>
+    [Collection("Console")]
     public class ShopComparerTests
     {
         [Fact]

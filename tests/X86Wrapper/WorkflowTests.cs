@@ -5,6 +5,8 @@ using Xunit;
 
 namespace Backend.Tests.X86Wrapper
 {
+    /// <summary> Runs apart from the other tests that take over the console. </summary>
+    [Collection("Console")]
     public class WorkflowTests
     {
         private static readonly string Library = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JTLwawiExtern.dll");
