@@ -58,10 +58,7 @@ namespace Draderel.Utils
         /// </summary>
         public static string Get(string url)
         {
-            using (var client = new WebClient { Proxy = ProxyUtils.DefaultProxy, Encoding = Encoding.UTF8 })
-            {
-                return client.DownloadString(url);
-            }
+            return Get(url, Encoding.UTF8);
         }
 
         /// <summary>
