@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
@@ -195,7 +196,7 @@ namespace Draderel.Scheduler.Tasks
 
             var deletedArticel = wawi
                 .Select<VExistingShopArtikel>()
-                .Where(VExistingShopArtikel.Columns.IsActive, shopSettings.ShopInsteadOfTrigger)
+                .Where(VExistingShopArtikel.Columns.Shop, shopSettings.ShopInsteadOfTrigger)
                 .Execute();
 
             Log.Info("Found {0} still existing article for shop {1}", deletedArticel.Count, shop.Id);
@@ -221,15 +222,13 @@ namespace Draderel.Scheduler.Tasks
                 UArtikel.CheckAction(unicorn,
                     shop,
                     artikel,
-                    uploadedArticleCountGreatequalMarketplaceArticleCount: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
-                    actionValue: ActionValue.Delete,
-                    singleAction: false,
-                    forceOverrideToEintragen: false,
-                    SupportedFeatures: marketplaceConnector.SupportedFeatures,
-                    fromTriggerCheckArticel: true,
-                    UArtikelOld: aid,
-                    whoCalls: "TaskDetectUntrackedArtikel.Check (at existing article)",
-                    onlyAllowSetPreview: true);
+                    maxArtikelLimitReached: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
+                    action: ActionValue.Delete,
+                    useShopInsteafOfTrigger: _useShopInsteadOfTrigger,
+                    supportsVariantEmulation: false,
+                    supportedFeatureses: marketplaceConnector.SupportedFeatures,
+                    uArtikel: aid,
+                    caller: "TaskDetectUntrackedArtikel.Check (at existing article)");
 
             }
 
@@ -255,7 +254,7 @@ namespace Draderel.Scheduler.Tasks
 
             var notExistingArtikel = wawi
                 .Select<VNotExistingArtikel>()
-                .Where(VNotExistingArtikel.Columns.Max, " % " + _max.ToString() + " = ", _id)
+                .Where(VNotExistingArtikel.Columns.ID, " % " + _max.ToString() + " = ", _id)
                 .Execute();
 
             Log.Info("Found {0} not existing article for shop {1}", notExistingArtikel.Count, shop.Id);
@@ -267,15 +266,13 @@ namespace Draderel.Scheduler.Tasks
                 if (UArtikel.CheckAction(unicorn,
                         shop,
                         new Artikel { WawiId = vNotExisting.Id },
-                        uploadedArticleCountGreatequalMarketplaceArticleCount: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
-                        actionValue: ActionValue.New,
-                        singleAction: false, // so that it will not be processed instantly
-                        forceOverrideToEintragen: false,
-                        SupportedFeatures: marketplaceConnector.SupportedFeatures,
-                        fromTriggerCheckArticel: true,
-                        UArtikelOld: null,
-                        whoCalls: "TaskDetectUntrackedArtikel.Check (at NOT existing article)",
-                        onlyAllowSetPreview: true) == ActionValue.New)
+                        maxArtikelLimitReached: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
+                        action: ActionValue.New,
+                        useShopInsteafOfTrigger: _useShopInsteadOfTrigger,
+                        supportsVariantEmulation: false,
+                        supportedFeatureses: marketplaceConnector.SupportedFeatures,
+                        uArtikel: null,
+                        caller: "TaskDetectUntrackedArtikel.Check (at NOT existing article)") == ActionValue.New)
                 {
                     // A successful New counts toward the marketplace limit straight away, so later
                     // articles in this run see the updated total.
@@ -292,7 +289,7 @@ namespace Draderel.Scheduler.Tasks
 
             var deletedArticel = wawi
                  .Select<VExistingArtikel>()
-                 .Where(VExistingArtikel.Columns.Max, " % " + _max.ToString() + " = ", _id)
+                 .Where(VExistingArtikel.Columns.ID, " % " + _max.ToString() + " = ", _id)
                  .Execute();
 
             Log.Info("Found {0} still existing article for shop {1}", deletedArticel.Count, shop.Id);
@@ -314,15 +311,13 @@ namespace Draderel.Scheduler.Tasks
                     UArtikel.CheckAction(unicorn,
                         shop,
                         artikel,
-                        uploadedArticleCountGreatequalMarketplaceArticleCount: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
-                        actionValue: ActionValue.Delete,
-                        singleAction: false,
-                        forceOverrideToEintragen: false,
-                        SupportedFeatures: marketplaceConnector.SupportedFeatures,
-                        fromTriggerCheckArticel: true,
-                        UArtikelOld: aid,
-                        whoCalls: "TaskDetectUntrackedArtikel.Check (at existing article)",
-                        onlyAllowSetPreview: true);
+                        maxArtikelLimitReached: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
+                        action: ActionValue.Delete,
+                        useShopInsteafOfTrigger: _useShopInsteadOfTrigger,
+                        supportsVariantEmulation: false,
+                        supportedFeatureses: marketplaceConnector.SupportedFeatures,
+                        uArtikel: aid,
+                        caller: "TaskDetectUntrackedArtikel.Check (at existing article)");
                 }
             }
 

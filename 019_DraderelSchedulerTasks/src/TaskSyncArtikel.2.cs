@@ -7,6 +7,7 @@ using Draderel.Common.Interface;
 using Draderel.Marketplace;
 using Draderel.Marketplace.DeepL;
 using Draderel.Wawi.JTL.NewTable;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;

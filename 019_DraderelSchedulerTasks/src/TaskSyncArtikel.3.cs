@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Draderel.Common;
@@ -63,7 +64,7 @@ namespace Draderel.Scheduler.Tasks
             {
                 artikel.ShopId = shopArtikel.ShopId;
                 UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
-                    error: "TaskSyncArtikel.AddArtikel().shopArtikel != null");
+                    source: "TaskSyncArtikel.AddArtikel().shopArtikel != null");
                 // The listing already exists, so instead of adding, one variant update is
                 // scheduled to bring it in line.
                 UArtikel.ReSchedule(Unicorn, artikel, Shop, ActionValue.Variante,
@@ -99,7 +100,7 @@ namespace Draderel.Scheduler.Tasks
                         Log.Info(reasonInfo);
 
                         UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
-                            error: "TaskSyncArtikel.AddArtikel().SettArtikel().OnSuccess()");
+                            source: "TaskSyncArtikel.AddArtikel().SettArtikel().OnSuccess()");
                         SetJob(reasonInfo);
                     },
                     errors =>
@@ -190,7 +191,7 @@ namespace Draderel.Scheduler.Tasks
                             artikel.ShopId = shopId;
 
                         UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
-                            error: "TaskSyncArtikel.AddArtikel().AdddArtikel().OnSuccess()");
+                            source: "TaskSyncArtikel.AddArtikel().AdddArtikel().OnSuccess()");
                     }
 
                     if (marketplace.Supports(Features.VarianteIsArtikel))
@@ -248,7 +249,7 @@ namespace Draderel.Scheduler.Tasks
                         marketplace.UploadedArticleCount++;
                         artikel.ShopId = restoredArtikel.ShopId;
                         UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
-                            error: "TaskSyncArtikel.AddArtikel().AdddArtikel().OnError()");
+                            source: "TaskSyncArtikel.AddArtikel().AdddArtikel().OnError()");
                         UArtikel.ReSchedule(Unicorn, artikel, Shop, ActionValue.Variante,
                             "TaskSyncArtikel.AddArtikel().shopArtikel != null, er war also schon auf dem Marktplatz, daher brauchen wir nicht mehr hinzufügen, aber wir updaten sicherheitshalber 1x nun.");
                     }
@@ -342,6 +343,98 @@ namespace Draderel.Scheduler.Tasks
                     }
                 }
             );
+        }
+
+        /// <summary>
+        ///     Full update of an article already on the marketplace; the rest of it follows on success.
+        /// </summary>
+        private void SetArtikel(Artikel artikel, ActionValue action)
+        {
+            Update(artikel, action, false);
+        }
+
+        /// <summary>
+        ///     Quick update (price and stock) of an article already on the marketplace.
+        /// </summary>
+        private void SetArtikelQuick(Artikel artikel, ActionValue action)
+        {
+            Update(artikel, action, true);
+        }
+
+        private void Update(Artikel artikel, ActionValue action, bool quick)
+        {
+            var method = $"{(quick ? nameof(SetArtikelQuick) : nameof(SetArtikel))}({artikel})";
+            Log.Verbose(method);
+            SetJob(method);
+
+            var hashArtikel = marketplace.Supports(Features.AddInfoForHashCalculation) ? string.Empty : HashUtils.CalculateUnicornHash(artikel);
+
+            CalculateBestandsstaffelung(artikel);
+            CheckNoStockPolicyDefaultStock(artikel);
+
+            Action<string> onSuccess = shopId =>
+            {
+                Log.Transaction($"Updated[{Shop.Marketplace}] {artikel}");
+                if (shopId != null)
+                    artikel.ShopId = shopId;
+                UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop, source: "TaskSyncArtikel." + method);
+                if (quick)
+                    CheckVakos(artikel, action);
+                else
+                    CheckRest(artikel, action);
+            };
+            Action<List<ItemError>> onError = errors =>
+            {
+                var errorsSolid = ItemError.ClearDuplicates(errors);
+                Log.Warning($"Could not update[{Shop.Marketplace}] {artikel}: {errorsSolid.AsString()}", Shop);
+                UArtikel.Error(Unicorn, Shop, artikel, errorsSolid);
+                CheckVakos(artikel, action);
+            };
+
+            if (quick)
+                marketplace.SettArtikelQuick(artikel, onSuccess, onError);
+            else
+                marketplace.SettArtikel(artikel, onSuccess, onError);
+        }
+
+        /// <summary>
+        ///     Removes an article from the marketplace and from the unicorn database.
+        /// </summary>
+        private void Delete(Artikel artikel)
+        {
+            marketplace.DeleteeArtikel(artikel,
+                _ =>
+                {
+                    UArtikel.Delete(Unicorn, Shop, artikel);
+                    Log.Info("Successfully deleted Artikel {0}", artikel);
+                    SetJob($"Successfully deleted Artikel {artikel}");
+                },
+                errors => CouldNotDelete(artikel, errors));
+        }
+
+        /// <summary>
+        ///     Once an article stands on the marketplace: its category links, cross-sellings,
+        ///     attributes, images and variation children.
+        /// </summary>
+        private void CheckRest(Artikel artikel, ActionValue action)
+        {
+            CheckKategorieLink(artikel);
+            CheckCrossselling(artikel);
+            CheckAttribute(artikel);
+            CheckArtikelBilder(artikel, 0);
+            CheckVakos(artikel, action);
+        }
+
+        /// <summary>
+        ///     Hands an active article (for a variation child: one whose values are all active) to
+        ///     onActive, any other to onInactive.
+        /// </summary>
+        private void FilterInactive<T>(T artikel, Action<T> onActive, Action<T> onInactive) where T : Artikel
+        {
+            if (artikel.Aktiv)
+                onActive(artikel);
+            else
+                onInactive(artikel);
         }
     }
 }

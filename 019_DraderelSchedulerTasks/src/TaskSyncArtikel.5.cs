@@ -230,7 +230,7 @@ namespace Draderel.Scheduler.Tasks
                                         Log.Warning(e.Message, Shop);
                                     }
 
-                                    UArtikel.Success(Unicorn, Shop, artikel, add, artikelHash: artikelHash);
+                                    UArtikel.Success(Unicorn, Shop, artikel, add, hashArtikel: artikelHash);
     
                                     string msg =
                                         String.Format("Successfully addet Artikelbild({0}: {1})", artikel, artikelBild);
@@ -349,7 +349,7 @@ namespace Draderel.Scheduler.Tasks
             bool hasPictureOnline = false;
             // Only records in ACTION or IN_PROGRESS state are counted, and only those whose image
             // has a WawiId above zero. Errored uploads do not count as a picture online.
-            UArtikel.ForAll(Unicorn, Shop, artikel, (UArtikel uArtikel) =>
+            UArtikel.ForAll<ArtikelBild>(Unicorn, Shop, artikel, (UArtikel uArtikel) =>
             {
                 try
                 {
@@ -427,7 +427,7 @@ namespace Draderel.Scheduler.Tasks
                                     dummyArtikelBild.ShopId = shopId;
                                 // Success is recorded so the next run finds the placeholder
                                 // through GetFromWawiId.
-                                UArtikel.Success(Unicorn, Shop, artikel, dummyArtikelBild, artikelHash: artikelHash);
+                                UArtikel.Success(Unicorn, Shop, artikel, dummyArtikelBild, hashArtikel: artikelHash);
                                 SetJob(String.Format("Successfully addet Dummyartikelbild for artikel {0}: {1}", artikel, dummyArtikelBild));
                             }
                             catch (Exception e)
@@ -499,8 +499,8 @@ namespace Draderel.Scheduler.Tasks
                 {
                     List<VakoArtikel> changed = new List<VakoArtikel>();
 
-                    // deleteFile is passed to UVariant.CheckAction. It is false when the
-                    // marketplace handles variants natively or is DeepL.
+                    // deleteFile is false when the marketplace handles variants natively or is DeepL;
+                    // UVariant.CheckAction takes no such flag, so nothing reads it.
                     bool deleteFile = true;
                     
                     try
@@ -552,7 +552,7 @@ namespace Draderel.Scheduler.Tasks
                                 {
                                     // #4863 Forcierte Vako Kindartikel löschen
                                     // check if VarKom child has changed
-                                    UVariant.CheckAction(Unicorn, Shop, sub, action, attributeOverride: true, deleteFile: deleteFile);
+                                    UVariant.CheckAction(Unicorn, Shop, sub, action);
                                     // CheckAction runs before HasChanged, so the change check sees
                                     // the action just recorded.
                                     if (UVariant.HasChanged(Unicorn, Shop, sub))

@@ -15,6 +15,7 @@ using Draderel.Marketplace.DeepL;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.NewTable;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 using VakoArtikel = Draderel.Common.Interface.VakoArtikel;
 
 namespace Draderel.Scheduler.Tasks
@@ -307,7 +308,7 @@ namespace Draderel.Scheduler.Tasks
 									md5,
 									ActionValue.Add,
 									true,
-                                    $"{nameof(TaskSyncArtikel)}.{nameof(Add)}().{nameof(RestClientPlugin.AdddVako)}().OnSuccess().VakoParent");
+                                    $"{nameof(TaskSyncArtikel)}.{nameof(Add)}().{nameof(MarketplaceConnector.AdddVako)}().OnSuccess().VakoParent");
 							}
 						}
 						catch (Exception ex)
@@ -327,7 +328,7 @@ namespace Draderel.Scheduler.Tasks
 									md5 = HashUtils.CalculateUnicornHash(vako.Parent);
 								}
 
-								UArtikel.Success(Unicorn, Shop, vako, md5, ActionValue.Add, true, $"{nameof(TaskSyncArtikel)}.{nameof(Add)}().{nameof(RestClientPlugin.AdddVako)}().OnSuccess().Vako");
+								UArtikel.Success(Unicorn, Shop, vako, md5, ActionValue.Add, true, $"{nameof(TaskSyncArtikel)}.{nameof(Add)}().{nameof(MarketplaceConnector.AdddVako)}().OnSuccess().Vako");
 							}
 						}
 						catch (Exception ex)
@@ -456,7 +457,7 @@ namespace Draderel.Scheduler.Tasks
 								md5,
 								ActionValue.Set,
 								true,
-								$"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(RestClientPlugin.SettVako)}().VakoParent");
+								$"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(MarketplaceConnector.SettVako)}().VakoParent");
 						}
 					}
 					catch (Exception ex)
@@ -477,7 +478,7 @@ namespace Draderel.Scheduler.Tasks
                                     md5 = HashUtils.CalculateUnicornHash(vako.Parent);
                                 }
 
-                                UArtikel.Success(Unicorn, Shop, vako, md5, ActionValue.Set, true, $"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(RestClientPlugin.SettVako)}().Vako");
+                                UArtikel.Success(Unicorn, Shop, vako, md5, ActionValue.Set, true, $"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(MarketplaceConnector.SettVako)}().Vako");
 							}
 						}
 						catch (Exception ex)
@@ -572,7 +573,7 @@ namespace Draderel.Scheduler.Tasks
 						}
 						else
 						{
-							UArtikel.Success(Unicorn, Shop, vako, string.Empty, ActionValue.None, uploaded: true, $"{nameof(TaskSyncArtikel)}.{nameof(Delete)}().{nameof(RestClientPlugin.DeleteeVako)}().OnSuccess()");
+							UArtikel.Success(Unicorn, Shop, vako, string.Empty, ActionValue.None, suppress: true, $"{nameof(TaskSyncArtikel)}.{nameof(Delete)}().{nameof(MarketplaceConnector.DeleteeVako)}().OnSuccess()");
 						}
 					}
 

@@ -11,7 +11,6 @@ namespace Draderel.Scheduler.Tasks
 	using Draderel.Common.Enums;
 	using Draderel.Common.Exceptions;
 	using Draderel.Common.Interface;
-	using Draderel.Common.IO;
 	using Draderel.Common.Logging;
 	using Draderel.Common.Utils;
 

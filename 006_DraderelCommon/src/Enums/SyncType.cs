@@ -9,6 +9,19 @@ namespace Draderel.Common.Enums
 		LazyRest,
 		QuickDelete,
 		QuickRestPrio,
-		QuickRest
+		QuickRest,
+		// Names the article sync task (019) uses: the partial syncs, and the services' kinds under the task's names.
+		Full,
+		Price,
+		Stock,
+		Images,
+		Meta,
+		NewArticle = LazyAdd,
+		ResyncArticle = LazyRest,
+		SyncLazy = LazyRest,
+		Sync = QuickRest,
+		QuickSync = QuickRestPrio,
+		Set = QuickRestPrio,
+		Delete = QuickDelete
 	}
 }

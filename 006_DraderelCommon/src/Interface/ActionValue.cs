@@ -34,6 +34,18 @@ namespace Draderel.Common.Interface
         UPDATE = Mod,
         New = Add,
         Upload = Add,
-        Deactivate = Inactive
+        Deactivate = Inactive,
+        Nop = None,
+        NoAction = None,
+        Set = Mod,
+        delete = Del,
+        Variante,
+        ignore,
+        Full,
+        Price,
+        UpdateStock,
+        UpdateSoldStock,
+        UpdatePictures,
+        UpdateMeta
     }
 }

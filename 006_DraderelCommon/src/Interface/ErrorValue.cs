@@ -15,6 +15,10 @@ namespace Draderel.Common.Interface
         DataBaseError,
         // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
         NoValidArticle,
-        NotValid = Invalid
+        NotValid = Invalid,
+        // Names the article sync task (019) uses; where a meaning stands above, the name takes its value.
+        AssertingError = AssertError,
+        AssertFail = AssertError,
+        AddFail
     }
 }

@@ -117,6 +117,8 @@ namespace Draderel.Common.Interface
         // The payment provider 024 checks a shop against when it decides the tax rate.
         VR_PAY,
         // The shop system 019 passes over when it looks for untracked articles.
-        Shopify
+        Shopify,
+        // The test marketplace for which 019 applies the DeepL add-on even when automatic translation is off.
+        UnicornTester
     }
 }

@@ -21,6 +21,14 @@ namespace Draderel.Common.Interface
         Error,
         // Upload states the shop comparer (020) reads: skipped by the upload, and parked until it goes on.
         UploadSkip,
-        UploadParked
+        UploadParked,
+        // Names the article sync task (019) uses; where a meaning stands above, the name takes its value.
+        Undefined = Unknown,
+        ACTION = Scheduled,
+        IN_PROGRESS = InProgress,
+        Successful = Uploaded,
+        Delete,
+        NotFound,
+        NeedsDelete
     }
 }

@@ -122,5 +122,12 @@ namespace Draderel.Common.Settings
         {
             SettingsConnector.SaveSettings(unicorn, user, shop, artikel, settings);
         }
+
+        /// <summary>Upper bound of the stock sent for this article; 0 leaves the shop's MaximumStock in force.</summary>
+        public long MaxMenge
+        {
+            get => GetIntSetting("MaxMenge", 0);
+            set => SetSetting("MaxMenge", value);
+        }
     }
 }

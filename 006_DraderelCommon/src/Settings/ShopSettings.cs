@@ -5022,7 +5022,10 @@ namespace Draderel.Common.Settings
             KindVater = 1,
             // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
             VaterKindVater,
-            KindVaterKind
+            KindVaterKind,
+            // Names the article sync task (019) uses: the parent's images first, or the variations' first.
+            KindFirst = VaterKind,
+            VariationFirst = KindVater
         }
 
         public enum CompleteUpdateIntervallEnum

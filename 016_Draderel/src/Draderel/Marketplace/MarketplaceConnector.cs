@@ -1930,5 +1930,15 @@ namespace Draderel.Marketplace
         {
             return categoryNameOrId;
         }
+
+        /// <summary>
+        /// Asks the marketplace for the result of an upload it processes later (Features.AsyncUploadResult).
+        /// Returns true when a result was there and onSuccess or onError has run, false while there is none;
+        /// a connector without such uploads never has one.
+        /// </summary>
+        public virtual bool HandleAsyncResult(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
+        {
+            return false;
+        }
     }
 }
