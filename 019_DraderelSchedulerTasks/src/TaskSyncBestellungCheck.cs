@@ -45,7 +45,7 @@ namespace Draderel.Scheduler.Tasks
       var marketplace = shop.Marketplace.ToString();
 
       var bestellungen = MarketplaceConnector.Bestellungen;
-      bestellungen.ShuffleEins();
+      bestellungen.Shuffle();
 
       var versandnamen = Wawi.Select<TVersandart>().Execute().ConvertAll(x => x.Name);
 
@@ -80,7 +80,7 @@ namespace Draderel.Scheduler.Tasks
           }
         }
 
-        var existingTBestellungs = TBestellung.GetAllByShopId(Wawi, Unicorn, shop,
+        var existingTBestellungs = TAuftrag.GetAllByShopId(Wawi, Unicorn, shop,
           best, marketplace);
 
         // With no matching order in the merchandise system, nothing is recorded and the order is
@@ -121,9 +121,9 @@ namespace Draderel.Scheduler.Tasks
 
           var tbestellung = existingTBestellungs[0];
 
-          var bestPosSearchList = new List<TBestellpos>();
+          var bestPosSearchList = new List<TAuftragPosition>();
 
-          var bestellpos = TBestellpos.GetByBestellungId(Wawi,
+          var bestellpos = TAuftragPosition.GetByBestellungId(Wawi,
             tbestellung.Id, false, false, false);
 
           // Passed by ref so each added line item can move it on for the next one.
@@ -139,15 +139,15 @@ namespace Draderel.Scheduler.Tasks
             {
               // Shipping lines named after a known shipping method and "Coupon" vouchers are
               // excluded from matching.
-              case BestellposType.Versand when versandnamen.Contains(bpos.String):
-              case BestellposType.Gutschein when bpos.String == "Coupon":
+              case BestellposType.Versand when versandnamen.Contains(bpos.Name):
+              case BestellposType.Gutschein when bpos.Name == "Coupon":
               {
                 continue;
               }
             }
 
 
-            if(Environment.MachineName == "host01.example" && bpos.ArtNr == "A-1324" && bpos.String == "Flyer Shoperöffnung demoshop.example")
+            if(Environment.MachineName == "host01.example" && bpos.ArtNr == "A-1324" && bpos.Name == "Flyer Shoperöffnung demoshop.example")
             {
               continue;
             }
@@ -157,7 +157,7 @@ namespace Draderel.Scheduler.Tasks
 
           foreach(var bestellungMarketplace in best.Artikel)
           {
-            var conditionBestpos = new Dictionary<TBestellpos, int>();
+            var conditionBestpos = new Dictionary<TAuftragPosition, int>();
 
             foreach(var bPos in bestPosSearchList)
             {
@@ -176,7 +176,7 @@ namespace Draderel.Scheduler.Tasks
                 bestPosRule += 5;
               }
 
-              if(bestellungMarketplace.Name == bPos.String)
+              if(bestellungMarketplace.Name == bPos.Name)
                 bestPosRule += 5;
 
               conditionBestpos.Add(bPos, bestPosRule);
@@ -186,11 +186,11 @@ namespace Draderel.Scheduler.Tasks
             // preferred, then name only, then price only.
             var position = bestPosSearchList.FirstOrDefault(x =>
               x.ArtNr == bestellungMarketplace.ArtikelNummer && x.Anzahl == bestellungMarketplace.Menge &&
-              x.String == bestellungMarketplace.Name &&
+              x.Name == bestellungMarketplace.Name &&
               x.VKPreis == bestellungMarketplace.Preis)
               ?? bestPosSearchList.FirstOrDefault(x =>
                 x.ArtNr == bestellungMarketplace.ArtikelNummer && x.Anzahl == bestellungMarketplace.Menge &&
-                x.String == bestellungMarketplace.Name)
+                x.Name == bestellungMarketplace.Name)
               ?? bestPosSearchList.FirstOrDefault(x =>
                 x.ArtNr == bestellungMarketplace.ArtikelNummer && x.Anzahl == bestellungMarketplace.Menge &&
                 x.VKPreis == bestellungMarketplace.Preis)

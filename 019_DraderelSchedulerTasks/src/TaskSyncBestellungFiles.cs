@@ -18,6 +18,7 @@ using Draderel.Scheduler.Executor;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
+using Task = System.Threading.Tasks.Task;
 
 namespace Draderel.Scheduler.Tasks
 {
@@ -811,7 +812,7 @@ namespace Draderel.Scheduler.Tasks
                                             {
                                                 ShopId = uBestellungShopArtId
                                             });
-                                        },logLevel: Log.LogLevel.Sonstiges);
+                                        });
                                     }
                                 }
 
@@ -874,7 +875,7 @@ namespace Draderel.Scheduler.Tasks
                                                // named after the PDF, so repeated failures add to
                                                // the same report.
                                                var errorDirectory = Path.Combine(invoiceWatcherPath, "invalid");
-                                               errorDirectory.CreateIfNotExists(true);
+                                               DirectoryUtils.CreateIfNotExists(errorDirectory, true);
 
                                                var fileName = Path.GetFileName(filePath);
                                                if (fileName.IsNullOrEmpty())
@@ -1047,7 +1048,7 @@ namespace Draderel.Scheduler.Tasks
                                             try
                                             {
                                                 var errorDirectory = Path.Combine(refundWatcherPath, "invalid");
-                                                errorDirectory.CreateIfNotExists(true);
+                                                DirectoryUtils.CreateIfNotExists(errorDirectory, true);
 
                                                 var fileName = Path.GetFileName(filePath);
                                                 if (fileName.IsNullOrEmpty())

@@ -18,6 +18,8 @@ using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Procedures;
 using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.Views;
+using Draderel.Wawi.CYLATRO.NewTable;
+using THintergrundDienst = Draderel.Wawi.JTL.NewTable.THintergrundDienst;
 using WawiProcedures = Draderel.Wawi.JTL.Procedures.Wawi;
 
 namespace Draderel.Scheduler.Tasks
@@ -163,13 +165,13 @@ namespace Draderel.Scheduler.Tasks
 							// A missing order may have been merged into another one in the wawi.
 							// The merge log is followed once to find the surviving order before
 							// the local record is given up.
-							TAuftrag tAuftrag = TAuftrag.GetById(Wawi, uBestellung.WawiOrderId, allowSoftDeleted: false);
+							TAuftrag tAuftrag = TAuftrag.GetById(Wawi, uBestellung.WawiOrderId);
 							if (tAuftrag == null)
 							{
 								int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(Wawi, uBestellung.WawiOrderId);
 								if (newWawiOrderId > 0)
 								{
-									tAuftrag = TAuftrag.GetById(Wawi, newWawiOrderId, allowSoftDeleted: false);
+									tAuftrag = TAuftrag.GetById(Wawi, newWawiOrderId);
 								}
 							}
 							// With no matching wawi order even after the merge lookup, only the
@@ -256,7 +258,7 @@ namespace Draderel.Scheduler.Tasks
 								count++;
 								try
 								{
-									UBestellung.SetPaid(Unicorn, shop, bestellung);
+									UBestellung.SetPaid(Unicorn, shop, bestellung, true);
 									TLog.OrderSetPaid(Wawi, shop, bestellung, "[task::setPaid(wa->mp), 1]");
 								}
 								catch (Exception ex7)
@@ -270,7 +272,7 @@ namespace Draderel.Scheduler.Tasks
 								// locally so it is not sent again.
 								if (errors.Any((ItemError x) => x.Code == ItemError.Bestellungen.OrderStateAlreadySet.Code || x.Code == ItemError.Bestellungen.OrderAlreadyPaid.Code))
 								{
-									UBestellung.SetPaid(Unicorn, shop, bestellung);
+									UBestellung.SetPaid(Unicorn, shop, bestellung, true);
 									TLog.OrderSetPaid(Wawi, shop, bestellung, "[task::setPaid(wa->mp), 2]");
 								}
 								else
@@ -314,7 +316,7 @@ namespace Draderel.Scheduler.Tasks
 								count++;
 								try
 								{
-									UBestellung.SetCanceled(Unicorn, shop, bestellung);
+									UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 								}
 								catch (Exception ex9)
 								{
@@ -327,7 +329,7 @@ namespace Draderel.Scheduler.Tasks
 								count++;
 								try
 								{
-									UBestellung.SetCanceled(Unicorn, shop, bestellung);
+									UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 								}
 								catch (Exception ex12)
 								{
@@ -337,7 +339,7 @@ namespace Draderel.Scheduler.Tasks
 							{
 								if (errors.Any((ItemError x) => x.Code == ItemError.Bestellungen.OrderAlreadyCancelled.Code || x.Code == ItemError.Bestellungen.OrderStateAlreadySet.Code))
 								{
-									UBestellung.SetCanceled(Unicorn, shop, bestellung);
+									UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 								}
 								else
 								{
@@ -365,7 +367,7 @@ namespace Draderel.Scheduler.Tasks
 												count++;
 												try
 												{
-													UBestellung.SetCanceled(Unicorn, shop, bestellung);
+													UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 												}
 												catch (Exception ex11)
 												{
@@ -375,7 +377,7 @@ namespace Draderel.Scheduler.Tasks
 											{
 												if (errorsInner.Any((ItemError x) => x.Code == ItemError.Bestellungen.OrderAlreadyCancelled.Code || x.Code == ItemError.Bestellungen.OrderStateAlreadySet.Code))
 												{
-													UBestellung.SetCanceled(Unicorn, shop, bestellung);
+													UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 												}
 												else
 												{
@@ -488,14 +490,14 @@ namespace Draderel.Scheduler.Tasks
 								MarketplaceConnector.SettFeedback(bestellung, feedbackText, delegate
 								{
 									count++;
-									UBestellung.SetFeedback(Unicorn, shop, bestellung);
+									UBestellung.SetFeedback(Unicorn, shop, bestellung, true);
 								}, delegate(List<ItemError> errors)
 								{
 									// An order already in the target state counts as having
 									// feedback, so it is not retried.
 									if (errors.Any((ItemError x) => x.Code == ItemError.Bestellungen.OrderStateAlreadySet.Code))
 									{
-										UBestellung.SetFeedback(Unicorn, shop, bestellung);
+										UBestellung.SetFeedback(Unicorn, shop, bestellung, true);
 									}
 									else
 									{
@@ -576,7 +578,7 @@ namespace Draderel.Scheduler.Tasks
 								// Only positions handled by the merchant are taken, shipping costs
 								// included. They are added to the rebuilt order so each returned
 								// line can be matched to an original article by its wawi id.
-								List<(int, decimal)> positionen = TAuftragPosition.GetArtikelIdAnzahlByBestellungId(Wawi, retourBestellung.WawiId, onlyMerchantHandled: true, withShippingCosts: true);
+								List<(int, decimal)> positionen = TAuftragPosition.GetArtikelIdAnzahlByBestellungId(Wawi, retourBestellung.WawiId);
 								if (positionen.Count == 0)
 								{
 									Log.Warning($"Could not find any bestellpos for {retourBestellung}", shop);
@@ -599,7 +601,7 @@ namespace Draderel.Scheduler.Tasks
 										Artikel artikel = tArtikel.CreateArtikel(Wawi, Unicorn, shop, new List<Sprache>
 										{
 											Sprache.Deutsch
-										}, new HashSet<Features>(), 1);
+										}, new HashSet<Features>(), 1, MarketplaceConnector.SteuerRelevantesLand);
 										// For bill-of-materials articles, each child is attached
 										// with its own quantity from the parts list.
 										if (tArtikel.Stueckliste > 0)
@@ -612,7 +614,7 @@ namespace Draderel.Scheduler.Tasks
 													Artikel kindArtikel = kindTArtikel.CreateArtikel(Wawi, Unicorn, shop, new List<Sprache>
 													{
 														Sprache.Deutsch
-													}, new HashSet<Features>(), 1);
+													}, new HashSet<Features>(), 1, MarketplaceConnector.SteuerRelevantesLand);
 													if (kindArtikel != null)
 													{
 														kindArtikel.Menge = stuecklistenPosition.Anzahl;

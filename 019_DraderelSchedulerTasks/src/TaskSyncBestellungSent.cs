@@ -18,6 +18,8 @@ using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 using System.Threading;
 using Draderel.Marketplace.OttoMarket;
+using TVersand = Draderel.Wawi.JTL.NewTable.TVersand;
+using THintergrundDienst = Draderel.Wawi.JTL.NewTable.THintergrundDienst;
 
 namespace Draderel.Scheduler.Tasks
 {
@@ -229,7 +231,7 @@ namespace Draderel.Scheduler.Tasks
             {
                 if (   MarketplaceConnector.Supports(Features.RetourenNachverfolgung)
                     && MarketplaceConnector.Supports(Features.LastschriftMarkierenZuruckerstattung)
-                    && MarketplaceConnector is OttoMarketConnector
+                    && MarketplaceConnector.Shop.Marketplace == Marketplaces.OttoMarket
                     && shopSettings != null
                     && shopSettings.RetourenTrackingPoolCarrier != null
                     && shopSettings.RetourenTrackingPoolCarrier.HasContent()
@@ -311,7 +313,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() => 
                             UBestellung.SetCheckInvoiceDownload(Unicorn, shop, bestellVersandInfo.Bestellung, true),
-                            logVerbose: Log.LogLevel.ReleaseVerbose
+                            useLog: true, logLevel: Log.LogLevel.Verbose
                         );
                     }
                 }
@@ -371,7 +373,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() => 
                             UBestellung.SetCheckInvoiceDownload(Unicorn, shop, bestellVersandInfo.Bestellung, true),
-                            logVerbose: Log.LogLevel.ReleaseVerbose
+                            useLog: true, logLevel: Log.LogLevel.Verbose
                         );
                     }
                 }
@@ -431,7 +433,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() => 
                             UBestellung.SetCheckInvoiceDownload(Unicorn, shop, bestellVersandInfo.Bestellung, true),
-                            logVerbose: Log.LogLevel.ReleaseVerbose
+                            useLog: true, logLevel: Log.LogLevel.Verbose
                         );
                     }
                 }
@@ -653,7 +655,7 @@ namespace Draderel.Scheduler.Tasks
                             bestellVersandInfo.Complete == true
                         )
                         {
-                            UBestellung.SetSend(Unicorn, shop, bestellung, true);
+                            UBestellung.SetSend(Unicorn, shop, bestellung, true, trackingIdFound);
                         }
                     }
                     catch
@@ -703,7 +705,7 @@ namespace Draderel.Scheduler.Tasks
                         err.Code == ItemError.Logistican.TrackingAlreadySet.Code
                     ))
                     {
-                        UBestellung.SetSend(Unicorn, shop, bestellung, true);
+                        UBestellung.SetSend(Unicorn, shop, bestellung, true, trackingIdFound);
 
                         try
                         {

@@ -233,6 +233,21 @@ namespace Draderel.Common.Enums
 		GetOrderStatusFromMarketplace = DetectStatus,
 		Artikels = Artikel,
 		DownloadAsyncResultProcessed = AsyncUploadResult,
-		SyncLogistiker = Logistiker
+		SyncLogistiker = Logistiker,
+		// Names the order-sync tasks (019) use; where a meaning stands above, the name takes its value.
+		RETURNS = Retoure,
+		RetourenNachverfolgung = NeedsRetourenTrackingIdsOnShipment,
+		SyncAuftragsbestätigung = AuftragsbestätigungDurchHändler,
+		SyncStorno = AutoStornoOnLowStock,
+		TaskSySBestellungOldCheck,
+		OrderConfirmationRemoveCustomerAddress,
+		OrderConfirmationRequired,
+		BestellungIstBereitsDirektMarkiert,
+		LastschriftMarkierenZuruckerstattung,
+		RechnungsdatenVorhanden,
+		AGBVorhanden,
+		UploadDirectRechnung,
+		DownloadDirektRechnungLink,
+		WKS_SHOP_INFORMATION_AGB_URL
 	}
 }

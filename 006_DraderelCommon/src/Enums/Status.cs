@@ -35,6 +35,10 @@ namespace Draderel.Common.Enums
 		Freigegeben = EingegangenUndFreigegeben,
 		Versendet = Versandt,
 		Neu = Neue_Bestellung,
-		Pruefung = InPruefung
+		Pruefung = InPruefung,
+		// States the order-sync tasks (019) set and read.
+		SyncActionCancel,
+		SyncActionComplete,
+		ZahlungsFreigabe
 	}
 }

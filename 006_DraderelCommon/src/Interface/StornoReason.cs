@@ -32,6 +32,10 @@ namespace Draderel.Common.Interface
         StorniertNichtMehrZustellbar = ShippingAddressUndeliverable,
         StorniertNichtVorhanden = LowStock,
         StorniertNichtAufLagerstandGeprueft = DelayedInventory,
-        StorniertPreisfindung = WrongPrice
+        StorniertPreisfindung = WrongPrice,
+        // Names the order-sync tasks (019) use; where a meaning stands above, the name takes its value.
+        ArticleStockout = LowStock,
+        JtlAutomatik = AutomaticCancellation,
+        Logistician_WawiStornoReason
     }
 }

@@ -1728,5 +1728,10 @@ namespace Draderel.Common.Interface
                   };
 
         #endregion
+
+        /// <summary>
+        /// The carrier that stands for none set: an empty carrier text maps to it.
+        /// </summary>
+        public static readonly VersandDienstleister UnsetVersandDienstleister = VersandDienstleister.Other;
     }
 }

@@ -99,6 +99,8 @@ namespace Draderel.Common.Interface
         AMAZON_CV2,
         AMAZON_PAYMENTS,
         AMAZON_PAYMENTS_PREMIUM,
-        Unknown = Unbekannt
+        Unknown = Unbekannt,
+        // Name the order-sync task (019) uses.
+        Default = Unbekannt
     }
 }

@@ -662,5 +662,10 @@ namespace Draderel.Wawi.JTL.NewTable
 
             Wawi.AuftragPositionAendern(wawi, tAuftragPosition);
         }
+
+        /// <summary>
+        /// Gross price of one unit (VKNetto with MwSt), to the cent, as the marketplaces give an order line's price.
+        /// </summary>
+        public decimal VKPreis => Math.Round(Steuer.CalcBrutto(VKNetto, MwSt), 2);
     }
 }

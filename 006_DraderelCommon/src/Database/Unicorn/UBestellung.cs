@@ -912,7 +912,13 @@ namespace Draderel.Common.Database.Unicorn
             Error = 1,
             NotChecked = 2,
             Checking = 3,
-            Checked = 4
+            Checked = 4,
+            // Names the order check task (019) uses: no check yet, several ERP orders match, the one
+            // matching ERP order is being completed, its missing positions are added.
+            Unchecked = NotChecked,
+            Rejected = Error,
+            Orginal = Checking,
+            Fixed = Checked
         }
 
         /// <summary>

@@ -1930,5 +1930,55 @@ namespace Draderel.Marketplace
         {
             return categoryNameOrId;
         }
+
+        /// <summary>
+        /// SettStorno that can hand a cancellation the marketplace does not implement on to the caller as
+        /// NotImplementedException, instead of reporting it as done.
+        /// </summary>
+        public void SettStorno(Storno info, Action<string> onSuccess, Action<List<ItemError>> onError, bool autoRefund = true, bool throwNotImplementedException = false)
+        {
+            var notImplemented = false;
+            SettStorno(info, s =>
+            {
+                if (throwNotImplementedException && s == "notImplemented")
+                    notImplemented = true;
+                else
+                    onSuccess(s);
+            }, onError, autoRefund);
+            if (notImplemented)
+                throw new NotImplementedException();
+        }
+
+        #region DownloadInvoices
+
+        /// <summary>
+        /// Fetches the marketplace's invoices of a stored order; ids in alreadyImportedIds are left out.
+        /// A connector that calls neither callback gives MissingActionCall.
+        /// </summary>
+        public void DownloaddInvoices(UBestellung bestellung, List<string> alreadyImportedIds, Action<List<Rechnung>> onSuccess, Action<List<ItemError>> onError)
+        {
+            var actionCalled = false;
+            DownloadInvoices(bestellung, alreadyImportedIds, r =>
+            {
+                actionCalled = true;
+                onSuccess(r);
+            }, rawErrorList =>
+            {
+                actionCalled = true;
+                onError(HandleError("DownloadInvoices", rawErrorList));
+            });
+
+            if (!actionCalled)
+            {
+                Log.Warning($"MissingActionCall from {nameof(DownloaddInvoices)} for {bestellung}", Shop);
+                onError(ItemError.Sonstiges.MissingActionCall.ToList());
+            }
+        }
+
+        public virtual void DownloadInvoices(UBestellung bestellung, List<string> alreadyImportedIds, Action<List<Rechnung>> onSuccess, Action<List<ItemError>> onError)
+        {
+        }
+
+        #endregion DownloadInvoices
     }
 }

@@ -9,6 +9,10 @@ namespace Draderel.Marketplace.Enums
         LagerbestandVerfuegbar = 0,
         BeiVersand = 1,
         ManuellDurchHändler = 2,
-        Immer = 3
+        Immer = 3,
+        // Names the order-sync tasks (019) use; where a meaning stands above, the name takes its value.
+        OrderConfirmation = LagerbestandVerfuegbar,
+        OrderConfirmationWhenShipped = BeiVersand,
+        FloServerÜbernimmt = 4
     }
 }
