@@ -269,6 +269,21 @@ namespace Draderel.Common.Enums
 		VarianteInBasketFehlermeldungUnzulaessig,
 		VariationsWithThemeVariationProperties,
 		VakoArtikelAktivierenUndPreisAbfragen,
-		SetCategoryOnArticle = KategorienProArtikel
+		SetCategoryOnArticle = KategorienProArtikel,
+		// Names the order-sync tasks (019) use; where a meaning stands above, the name takes its value.
+		RETURNS = Retoure,
+		RetourenNachverfolgung = NeedsRetourenTrackingIdsOnShipment,
+		SyncAuftragsbestätigung = AuftragsbestätigungDurchHändler,
+		SyncStorno = AutoStornoOnLowStock,
+		TaskSySBestellungOldCheck,
+		OrderConfirmationRemoveCustomerAddress,
+		OrderConfirmationRequired,
+		BestellungIstBereitsDirektMarkiert,
+		LastschriftMarkierenZuruckerstattung,
+		RechnungsdatenVorhanden,
+		AGBVorhanden,
+		UploadDirectRechnung,
+		DownloadDirektRechnungLink,
+		WKS_SHOP_INFORMATION_AGB_URL
 	}
 }
