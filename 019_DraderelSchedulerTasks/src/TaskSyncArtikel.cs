@@ -321,6 +321,22 @@ namespace Draderel.Scheduler.Tasks
 					case SyncType.Meta:
 						done += Check(ActionValue.UpdateMeta);
 						break;
+					// The kinds the services start: each works the articles scheduled with its action.
+					case SyncType.LazyAdd:
+						done += Check(ActionValue.Add);
+						break;
+					case SyncType.LazyRest:
+						done += Check(ActionValue.Mod);
+						break;
+					case SyncType.QuickRest:
+						done += Check(ActionValue.ModQuick);
+						break;
+					case SyncType.QuickRestPrio:
+						done += Check(ActionValue.ModQuickPrio);
+						break;
+					case SyncType.QuickDelete:
+						done += Check(ActionValue.Del);
+						break;
 					default:
 						// A SyncType added without a case here is thrown, then caught and logged
 						// below, so the task ends with done = 0 rather than crashing.
