@@ -1935,7 +1935,7 @@ namespace Draderel.Marketplace
         /// SettStorno that can hand a cancellation the marketplace does not implement on to the caller as
         /// NotImplementedException, instead of reporting it as done.
         /// </summary>
-        public void SettStorno(Storno info, Action<string> onSuccess, Action<List<ItemError>> onError, bool autoRefund = true, bool throwNotImplementedException = false)
+        public void SettStorno(Storno info, Action<string> onSuccess, Action<List<ItemError>> onError, bool throwNotImplementedException, bool autoRefund = true)
         {
             var notImplemented = false;
             SettStorno(info, s =>
