@@ -64,5 +64,14 @@ namespace Draderel.Common
         {
             return new ArtikelBild() { WawiId = -99, Beschreibung = Constants.DummyImage, Url = "http://support.vendor.example/gfx/no_picture.png", DefaultImage = true, AutoVisible = true, Size = 190 };
         }
+
+        /// <summary>
+        /// The picture's data as a media file, its type read from the first bytes; null when the
+        /// picture holds no data.
+        /// </summary>
+        public Upload.MediaFile ToFile()
+        {
+            return Image == null ? null : new Upload.MediaFile(Upload.ArtikelBildUploadTask.TypeOf(this), Image, Hash, WawiId, Size);
+        }
     }
 }

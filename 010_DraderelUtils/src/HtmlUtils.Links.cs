@@ -8,7 +8,7 @@ namespace Draderel.Utils
     /// <summary> Links and plain text out of HTML descriptions. </summary>
     public static partial class HtmlUtils
     {
-        private static readonly Regex AnchorRegex = new Regex(
+        internal static readonly Regex AnchorRegex = new Regex(
             "<a\\s[^>]*?href\\s*=\\s*(?:\"(?<url>[^\"]*)\"|'(?<url>[^']*)'|(?<url>[^\\s>]+))[^>]*>(?<name>.*?)</a\\s*>",
             RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
 
@@ -38,6 +38,34 @@ namespace Draderel.Utils
             }
 
             return links;
+        }
+
+        private static readonly Regex BodyRegex = new Regex("<body[^>]*>(?<body>.*?)(?:</body\\s*>|$)",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
+
+        /// <summary>
+        /// The part of the HTML between its body tags (to the end when the closing tag is missing);
+        /// text without a body tag is given back whole, null stays null.
+        /// </summary>
+        public static string ExtractBody(string html)
+        {
+            if (string.IsNullOrEmpty(html))
+                return html;
+
+            var match = BodyRegex.Match(html);
+            return match.Success ? match.Groups["body"].Value : html;
+        }
+    }
+}
+
+namespace System
+{
+    public static partial class StringExtensions
+    {
+        /// <summary> The HTML with each link (a href) replaced by its link text; null stays null. </summary>
+        public static string RemoveLinks(this string html)
+        {
+            return string.IsNullOrEmpty(html) ? html : Draderel.Utils.HtmlUtils.AnchorRegex.Replace(html, "${name}");
         }
     }
 }

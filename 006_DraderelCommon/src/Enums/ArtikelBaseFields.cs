@@ -11,6 +11,9 @@ namespace Draderel.Common.Enums
 		Preis,
 		Taric,
 		Herstellungsland,
-		Bilder
+		Bilder,
+		Kurzbeschreibung,
+		ArtikelId,
+		MwSt
 	}
 }

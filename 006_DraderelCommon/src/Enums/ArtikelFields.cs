@@ -8,6 +8,7 @@ namespace Draderel.Common.Enums
 		Beschreibung,
 		KategorienMax30,
 		PortalId,
-		Gewicht
+		Gewicht,
+		Kurzbeschreibung
 	}
 }

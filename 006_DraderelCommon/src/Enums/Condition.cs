@@ -63,6 +63,13 @@ namespace Draderel.Common.Enums
         UsedAcceptable = akzeptabel,
         VeryGood = sehrGut,
         Good = gut,
-        Acceptable = akzeptabel
+        Acceptable = akzeptabel,
+        // Conditions Ricardo tells apart, numbered on after UsedPoor.
+        reconditioned = UsedPoor + 1,
+        refurbished_professionally,
+        refurbished_manufacturer,
+        non_functional_with_protective_Seal,
+        slightly_used,
+        other
     }
 }

@@ -99,6 +99,10 @@ namespace Draderel.Common.Interface
         AMAZON_CV2,
         AMAZON_PAYMENTS,
         AMAZON_PAYMENTS_PREMIUM,
-        Unknown = Unbekannt
+        Unknown = Unbekannt,
+        // Ricardo's own payment types, numbered on after AMAZON_PAYMENTS_PREMIUM.
+        PayPalPlus = AMAZON_PAYMENTS_PREMIUM + 1,
+        SalariumPayment,
+        Abholung
     }
 }

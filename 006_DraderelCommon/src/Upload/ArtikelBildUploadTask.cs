@@ -26,7 +26,7 @@ namespace Draderel.Common.Upload
         /// <summary>
         /// The picture format from the first bytes of the data (JPG when unknown).
         /// </summary>
-        private static MediaFileType TypeOf(ArtikelBild artikelBild)
+        internal static MediaFileType TypeOf(ArtikelBild artikelBild)
         {
             var data = artikelBild?.Image;
             if (data == null || data.Length < 4)

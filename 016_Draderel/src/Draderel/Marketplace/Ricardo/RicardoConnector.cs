@@ -27,6 +27,7 @@ using Draderel.Utils;
 using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.NewTable;
 using TVersion = Draderel.Wawi.JTL.Table.TVersion;
+using LanguageCode = Marketplace.RicardoSell.LanguageCode;
 
 namespace Draderel.Marketplace.Ricardo
 {
@@ -106,7 +107,7 @@ namespace Draderel.Marketplace.Ricardo
             SupportedWaehrungen.Add(Waehrung.USDOLLAR);
 
             SupportedZahlungsarten.Clear();
-            SupportedZahlungsarten.Add(Zahlungsart.Ueberweisung);
+            SupportedZahlungsarten.Add(Zahlungsart.Überweisung);
             SupportedZahlungsarten.Add(Zahlungsart.PayPal);
             SupportedZahlungsarten.Add(Zahlungsart.PayPalPlus);
             SupportedZahlungsarten.Add(Zahlungsart.SalariumPayment);
@@ -302,7 +303,7 @@ namespace Draderel.Marketplace.Ricardo
                 // even when it is active.
                 if (zahlungsart != Zahlungsart.Abholung)
                 {
-                    ZahlungsartEinstellung ezart = new ZahlungsartEinstellung() { Zahlungsart = zahlungsart };
+                    ZahlungsartEinstellung ezart = new ZahlungsartEinstellung(zahlungsart);
                     foreach (ZahlungsartEinstellung einstellung in ShopSettings.ZahlungsartEinstellungen)
                     {
                         // The last matching stored setting wins. Types without a stored setting
@@ -337,7 +338,7 @@ namespace Draderel.Marketplace.Ricardo
                 zahlungsarten += "</ul><br><br>";
             }
 
-            if (aktivZahlungsarten.Any(za => za.Zahlungsart == Zahlungsart.Ueberweisung))
+            if (aktivZahlungsarten.Any(za => za.Zahlungsart == Zahlungsart.Überweisung))
             {
                 zahlungsarten += "<u><b>Hinweise zur Zahlung per <i>Überweisung (Vorkasse)</i>:</b></u><br><br>";
                 if (_shopSettings.HinweisZahlungInEuro)
@@ -351,7 +352,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -378,7 +379,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -397,7 +398,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -415,7 +416,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -455,7 +456,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -473,7 +474,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -492,7 +493,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -510,7 +511,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -746,7 +747,7 @@ namespace Draderel.Marketplace.Ricardo
                     {
                         if (zahlungsart != Zahlungsart.Abholung)
                         {
-                            ZahlungsartEinstellung ezart = new ZahlungsartEinstellung() { Zahlungsart = zahlungsart };
+                            ZahlungsartEinstellung ezart = new ZahlungsartEinstellung(zahlungsart);
                             foreach (ZahlungsartEinstellung einstellung in ShopSettings.ZahlungsartEinstellungen)
                             {
                                 if (einstellung.Zahlungsart == zahlungsart)
@@ -894,7 +895,7 @@ namespace Draderel.Marketplace.Ricardo
             {
                 if (zahlungsart != Zahlungsart.Abholung)
                 {
-                    ZahlungsartEinstellung ezart = new ZahlungsartEinstellung() { Zahlungsart = zahlungsart };
+                    ZahlungsartEinstellung ezart = new ZahlungsartEinstellung(zahlungsart);
                     foreach (ZahlungsartEinstellung einstellung in ShopSettings.ZahlungsartEinstellungen)
                     {
                         if (einstellung.Zahlungsart == zahlungsart)
@@ -924,7 +925,7 @@ namespace Draderel.Marketplace.Ricardo
             }
 
             #region set after upload Payment Infos
-            if (aktivZahlungsarten.Any(za => za.Zahlungsart == Zahlungsart.Ueberweisung))
+            if (aktivZahlungsarten.Any(za => za.Zahlungsart == Zahlungsart.Überweisung))
             {
                 zahlungsarten += "<u><b>Hinweise zur Zahlung per <i>Überweisung</i>:</b></u><br><br>";
                 if (_shopSettings.HinweisZahlungInEuro)
@@ -936,7 +937,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -954,7 +955,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -973,7 +974,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -991,7 +992,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -1032,7 +1033,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -1050,7 +1051,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                                 if (kurs == 1 || kurs <= 0)
                                 {
                                     if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -1069,7 +1070,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -1087,7 +1088,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, wawiWaehrung: Waehrung.EURO);
+                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
                             if (kurs == 1 || kurs <= 0)
                             {
                                 if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -1532,18 +1533,18 @@ namespace Draderel.Marketplace.Ricardo
             // Unlisted conditions and "other" both map to 1, which is also the initial value.
             switch (artikel.Condition)
             {
-                case Draderel.Common.Enums.Condition.simply_new:
+                case Draderel.Common.Enums.Condition.neu:
                     condition = 0;
                     break;
                 case Draderel.Common.Enums.Condition.reconditioned:
                 case Draderel.Common.Enums.Condition.refurbished_professionally:
                 case Draderel.Common.Enums.Condition.refurbished_manufacturer:
-                case Draderel.Common.Enums.Condition.refurbished:
+                case Draderel.Common.Enums.Condition.überholt:
                 case Draderel.Common.Enums.Condition.non_functional_with_protective_Seal:
-                case Draderel.Common.Enums.Condition.non_functional:
+                case Draderel.Common.Enums.Condition.defekt:
                     condition = 3;
                     break;
-                case Draderel.Common.Enums.Condition.used:
+                case Draderel.Common.Enums.Condition.Used:
                     condition = 4;
                     break;
                 case Draderel.Common.Enums.Condition.slightly_used:
@@ -1575,7 +1576,7 @@ namespace Draderel.Marketplace.Ricardo
                 }
                 else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                 {
-                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, wawiWaehrung: Waehrung.EURO);
+                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, Waehrung.EURO);
                     // A rate of exactly 1 or a non-positive rate from UKurs is treated as unset.
                     // The Wawi table is queried instead, using the legacy or new schema depending
                     // on the Wawi version.
@@ -1631,7 +1632,7 @@ namespace Draderel.Marketplace.Ricardo
                             DatabaseConnector.DoWith(wawi => { preis = Addon.Currency.Converter.ConvertToEuro(unicorn, preis, defaultWaehrung, wawi, shop); }, ShopSettings.JtlAccess);
                         }
 
-                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.EURO, Wawi, shop, wawiShopWaehrung: Waehrung.USDOLLAR);
+                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.EURO, Wawi, shop, quelle: Waehrung.USDOLLAR);
                     }
                 }
             }
@@ -1644,7 +1645,7 @@ namespace Draderel.Marketplace.Ricardo
                 }
                 else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                 {
-                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, wawiWaehrung: Waehrung.EURO);
+                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, Waehrung.EURO);
                     if (usdToEurExchangeRate == 1 || usdToEurExchangeRate <= 0)
                     {
                         if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
@@ -1690,7 +1691,7 @@ namespace Draderel.Marketplace.Ricardo
                             DatabaseConnector.DoWith(wawi => { preis = Addon.Currency.Converter.ConvertToEuro(unicorn, preis, defaultWaehrung, wawi, shop); }, ShopSettings.JtlAccess);
                         }
 
-                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.EURO, Wawi, shop, wawiShopWaehrung: Waehrung.USDOLLAR);
+                        preis = Addon.Currency.Converter.Convert(unicorn, preis, Waehrung.EURO, Wawi, shop, quelle: Waehrung.USDOLLAR);
                     }
                 }
             }
@@ -1773,7 +1774,7 @@ namespace Draderel.Marketplace.Ricardo
                         var zart = zahlungsart.Zahlungsart;
                         switch (zart)
                         {
-                            case Zahlungsart.Ueberweisung:
+                            case Zahlungsart.Überweisung:
                                 if (!paymentConditionIds.Contains((byte)PaymentCondition.AgainstIBAN))
                                     paymentConditionIds.Add((byte)PaymentCondition.AgainstIBAN);
 
@@ -1837,7 +1838,7 @@ namespace Draderel.Marketplace.Ricardo
                     var zart = zahlungsart.Zahlungsart;
                     switch (zart)
                     {
-                        case Zahlungsart.Ueberweisung:
+                        case Zahlungsart.Überweisung:
                             if (!paymentConditionIds.Contains((byte)PaymentCondition.AgainstIBAN))
                                 paymentConditionIds.Add((byte)PaymentCondition.AgainstIBAN);
 
@@ -2109,15 +2110,15 @@ namespace Draderel.Marketplace.Ricardo
                     bool hasFormatAllowed = false;
                     switch (newImage.ToFile().Type)
                     {
-                        case MediaFileType.Png:
+                        case MediaFileType.PNG:
                             pictureExtension = PictureExtension.png;
                             hasFormatAllowed = true;
                             break;
-                        case MediaFileType.Jpg:
+                        case MediaFileType.JPG:
                             pictureExtension = PictureExtension.jpg;
                             hasFormatAllowed = true;
                             break;
-                        case MediaFileType.Gif:
+                        case MediaFileType.GIF:
                             pictureExtension = PictureExtension.gif;
                             hasFormatAllowed = true;
                             break;
@@ -2441,7 +2442,7 @@ namespace Draderel.Marketplace.Ricardo
                 // Abholung.
                 foreach (Zahlungsart zahlungsart in SupportedZahlungsarten)
                 {
-                    ZahlungsartEinstellung ezart = new ZahlungsartEinstellung() { Zahlungsart = zahlungsart };
+                    ZahlungsartEinstellung ezart = new ZahlungsartEinstellung(zahlungsart);
                     foreach (ZahlungsartEinstellung einstellung in ShopSettings.ZahlungsartEinstellungen)
                     {
                         if (einstellung.Zahlungsart == zahlungsart)
@@ -2551,7 +2552,7 @@ namespace Draderel.Marketplace.Ricardo
             List<Zahlungsart> aktivZahlungsarten = new List<Zahlungsart>();
             foreach (Zahlungsart zahlungsart in SupportedZahlungsarten)
             {
-                ZahlungsartEinstellung ezart = new ZahlungsartEinstellung() { Zahlungsart = zahlungsart };
+                ZahlungsartEinstellung ezart = new ZahlungsartEinstellung(zahlungsart);
                 foreach (ZahlungsartEinstellung einstellung in ShopSettings.ZahlungsartEinstellungen)
                 {
                     if (einstellung.Zahlungsart == zahlungsart)
@@ -2588,7 +2589,7 @@ namespace Draderel.Marketplace.Ricardo
                 foreach (SoldArticleResult soldArticleResult in getSoldArticlesResult.SoldArticles)
                 {
                     if (soldArticleResult.Transaction.IsTransactionCancelled)
-                        stornos.Add(new Storno(CreateBestellung(soldArticleResult, aktivZahlungsarten), StornoReason.Kaeufer));
+                        stornos.Add(new Storno(CreateBestellung(soldArticleResult, aktivZahlungsarten), StornoReason.CancelledByCustomer));
                 }
             }
             catch (FaultException fex)
@@ -2975,7 +2976,7 @@ namespace Draderel.Marketplace.Ricardo
 
                         while (besArtikel.Menge > 0)
                         {
-                            Bestellung curBestellung = bestellung.DeepCopy();
+                            Bestellung curBestellung = bestellung.Clone();
                             curBestellung.Artikel.Clear();
                             // Follow-up orders carry no shipping cost. Their total is only the
                             // goods value of their chunk.

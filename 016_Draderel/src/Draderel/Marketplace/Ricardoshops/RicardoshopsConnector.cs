@@ -120,7 +120,7 @@ namespace Draderel.Marketplace.Ricardoshops
               product.refNumber = artikel.WawiId.ToString();
               // Del uploads carry only the reference number and the delete status; every other
               // field is left at its default.
-              product.status = type == UploadType.Del ? RicardoshopsStatus.delete : RicardoshopsStatus.active;
+              product.status = type == UploadType.Del ? RicardoshopsStatus.DELETE : RicardoshopsStatus.ACTIVE;
               if (type != UploadType.Del)
               {
                 product.name.Add(new translation(Locale.de, artikel.Name.Cut(60, Points.To, true)));
@@ -559,7 +559,7 @@ namespace Draderel.Marketplace.Ricardoshops
       return new List<ArtikelBaseFields>
       {
         ArtikelBaseFields.ArtikelId,
-        ArtikelBaseFields.Bezeichnung,
+        ArtikelBaseFields.Name,
         ArtikelBaseFields.Preis,
         ArtikelBaseFields.MwSt
       };

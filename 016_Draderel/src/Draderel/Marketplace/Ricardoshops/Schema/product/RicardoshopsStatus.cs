@@ -10,5 +10,7 @@ namespace Draderel.Marketplace.Ricardoshops.Schema.product
         ACTIVE,
 
         INACTIVE,
+
+        DELETE,
     }
 }
