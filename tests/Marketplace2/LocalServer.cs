@@ -15,6 +15,7 @@ namespace Backend.Tests.Marketplace2
 
         public string Url { get; }
         public string RequestPath { get; private set; }
+        public string RequestQuery { get; private set; }
         public string RequestBody { get; private set; }
         public string Authorization { get; private set; }
         public string SoapAction { get; private set; }
@@ -32,6 +33,7 @@ namespace Backend.Tests.Marketplace2
             {
                 var context = _listener.GetContext();
                 RequestPath = context.Request.Url.AbsolutePath;
+                RequestQuery = context.Request.Url.Query;
                 Authorization = context.Request.Headers["Authorization"];
                 SoapAction = context.Request.Headers["SOAPAction"];
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))

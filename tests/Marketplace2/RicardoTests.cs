@@ -1,8 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.ServiceModel;
 using System.Text;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Enums;
+using Draderel.Common.Exceptions;
+using Draderel.Common.Interface;
+using Draderel.Marketplace;
 using Draderel.Marketplace.Ricardo;
 using Marketplace.RicardoSell;
+using SellerTransactionResult = Marketplace.RicardoSellerAccount.SellerTransactionResult;
+using SoldArticleResult = Marketplace.RicardoSellerAccount.SoldArticleResult;
 using Xunit;
 
 namespace Backend.Tests.Marketplace2
@@ -81,6 +90,44 @@ namespace Backend.Tests.Marketplace2
                 Assert.Equal(77, result.ArticleId);
                 Assert.True(result.IsClosed);
             }
+        }
+
+        private static object CallPrivate(string name, params object[] args)
+        {
+            return typeof(RicardoConnector).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+        }
+
+        [Fact]
+        public void A_Ricardo_shop_gets_its_connector()
+        {
+            Assert.IsType<RicardoConnector>(MarketplaceConnectors.Create(new UShop { Id = 9301, Marketplace = Marketplaces.Ricardo }));
+        }
+
+        [Fact]
+        public void Known_error_codes_of_an_answer_become_item_errors_and_others_are_left_to_the_caller()
+        {
+            var errors = new List<ItemError>();
+            Action<List<ItemError>> onError = errors.AddRange;
+
+            Assert.True((bool)CallPrivate("HandleKnownErrorCode", onError, 106));
+            Assert.True((bool)CallPrivate("HandleKnownErrorCode", onError, 10));
+            Assert.False((bool)CallPrivate("HandleKnownErrorCode", onError, 999999));
+
+            Assert.Equal(new ItemError[] { ItemError.Artikel.Allgemeines.ArticleNotFound, ItemError.Artikel.Preise.PriceTooHigh }, errors);
+        }
+
+        [Fact]
+        public void A_sold_article_cancelled_wins_over_paid_and_paid_over_sent()
+        {
+            Func<bool, bool, bool, Status> map = (cancelled, paid, sent) => (Status)CallPrivate("MapStatus", new SoldArticleResult
+            {
+                Transaction = new SellerTransactionResult { IsTransactionCancelled = cancelled, IsPaymentReceived = paid, IsArticleSent = sent }
+            });
+
+            Assert.Equal(Status.Storniert, map(true, true, true));
+            Assert.Equal(Status.Bezahlt, map(false, true, true));
+            Assert.Equal(Status.Versendet, map(false, false, true));
+            Assert.Equal(Status.Offen, map(false, false, false));
         }
     }
 }
