@@ -101,6 +101,10 @@ namespace Draderel.Common.Interface
         AMAZON_PAYMENTS_PREMIUM,
         Unknown = Unbekannt,
         // Name the order-sync task (019) uses.
-        Default = Unbekannt
+        Default = Unbekannt,
+        // Ricardo's own payment types, numbered on after AMAZON_PAYMENTS_PREMIUM.
+        PayPalPlus = AMAZON_PAYMENTS_PREMIUM + 1,
+        SalariumPayment,
+        Abholung
     }
 }
