@@ -914,5 +914,52 @@ namespace Draderel.Common
 
             return ret;
         }
+
+        /// <summary>
+        /// The marketplace token stored for the merchant in the token store (table wish_token): of its
+        /// rows the access token that expires last. Null when there is none or the query fails.
+        /// </summary>
+        public WithTokenEntry GetWishToken(string merchantId)
+        {
+            try
+            {
+                if (connection.State != ConnectionState.Open)
+                {
+                    this.OpenConnection();
+                }
+
+                using (MySqlCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT merchant_id, merchant_user_id, expiry_time, token_type, access_token, refresh_token FROM wish_token WHERE merchant_id = @merchantId ORDER BY expiry_time DESC";
+                    command.Parameters.AddWithValue("@merchantId", merchantId);
+
+                    using (MySqlDataReader reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var entry = new WithTokenEntry
+                            {
+                                MerchantId = reader.GetValue(0)?.ToString(),
+                                MerchantUserId = reader.GetValue(1)?.ToString(),
+                                ExpiryTime = Convert.ToDateTime(reader.GetValue(2)),
+                                TokenType = WithTokenEntry.ParseTokenType(reader.GetValue(3)?.ToString() ?? string.Empty),
+                                AccessToken = reader.GetValue(4)?.ToString(),
+                                RefreshToken = reader.GetValue(5)?.ToString()
+                            };
+                            if (entry.TokenType == WishTokenType.AccessToken)
+                            {
+                                return entry;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Draderel.Common.Logging.Log.Warning(ex);
+            }
+
+            return null;
+        }
     }
 }

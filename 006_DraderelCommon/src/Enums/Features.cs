@@ -233,6 +233,16 @@ namespace Draderel.Common.Enums
 		GetOrderStatusFromMarketplace = DetectStatus,
 		Artikels = Artikel,
 		DownloadAsyncResultProcessed = AsyncUploadResult,
-		SyncLogistiker = Logistiker
+		SyncLogistiker = Logistiker,
+		// Names the Wish connector (016) declares; where a meaning stands above, the name takes its value.
+		RateLimitations = DoNotAddArtikelPrefixOnDelete + 1,
+		OnDeleteVako,
+		OnGetArtikel = GetArtikel,
+		OnAddVako = AddVakoArtikel,
+		OnSetVako = UpdateVakoArtikel,
+		OnSetArtikel = Artikelpflege,
+		OnSetArtikelQuick = ConnectorQuickUpdate,
+		OnDeleteArtikel = ConnectorDelete,
+		OnCreateOrder = Bestellung
 	}
 }

@@ -89,7 +89,9 @@ namespace Draderel.Common.Database.Unicorn
             // What the scheduler's async upload check (019) keeps in the article's free options.
             AsyncUploadRequestId = Option2,
             AsyncUploadTimestamp = Option3,
-            AsyncUploadSuppressTimestamp = Option4
+            AsyncUploadSuppressTimestamp = Option4,
+            // The Wish connector (016) keeps there the stock it sent per warehouse.
+            LagerbestandJson = Option1
         }
 
 

@@ -41,10 +41,10 @@ namespace Draderel.Marketplace.Wish
                 createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item);
                 if(createResponse.StatusCode == (int)HttpStatusCode.BadRequest)
                 {
-                    this.HandleApiResponse(null, errors =>
+                    this.HandleApiResponse(createResponse, errors =>
                     {
                         foreach(var e in errors) { Log.Warning(e.Message, Shop); }
-                    });
+                    }, success => { });
                 }
             }
             else if(createResponse.StatusCode == (int)HttpStatusCode.BadRequest)
@@ -131,10 +131,10 @@ namespace Draderel.Marketplace.Wish
                 createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item);
                 if(createResponse.StatusCode == (int)HttpStatusCode.BadRequest)
                 {
-                    this.HandleApiResponse(null, errors =>
+                    this.HandleApiResponse(createResponse, errors =>
                     {
                         foreach(var e in errors) { Log.Warning(e.Message, Shop); }
-                    });
+                    }, success => { });
                 }
             }
 

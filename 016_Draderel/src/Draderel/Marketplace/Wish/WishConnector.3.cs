@@ -399,7 +399,7 @@ namespace Draderel.Marketplace.Wish
                 }
             }
 
-            UVariant.SetOption(Unicorn, Shop, vako, UArtikel.OptionNumber.LagerbestandJson, lagerbestandBuilder);
+            UVariant.SetOption(Unicorn, Shop, vako, UArtikel.OptionNumber.LagerbestandJson, lagerbestandBuilder, null);
 
             return result;
         }

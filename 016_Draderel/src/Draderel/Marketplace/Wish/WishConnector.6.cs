@@ -13,6 +13,7 @@ using Draderel.Common.Settings.Shops;
 using Draderel.Common.Upload;
 using Draderel.Marketplace.Wish.Exchange;
 using Draderel.Utils;
+using Draderel.Addon.Currency;
 using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;

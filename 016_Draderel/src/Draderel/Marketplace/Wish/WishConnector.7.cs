@@ -10,6 +10,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Marketplace.Wish.Exchange;
 using Draderel.Utils;
+using Draderel.Addon.Currency;
 using Draderel.Wawi.JTL;
 using OldTable = Draderel.Wawi.JTL.Table;
 using NewTable = Draderel.Wawi.JTL.NewTable;
@@ -246,7 +247,7 @@ namespace Draderel.Marketplace.Wish
                         i--;
                     }
                 }
-                tags += TextUtils.Implode(words, ",");
+                tags += words.Implode(",");
             }
 
             try
@@ -483,7 +484,7 @@ namespace Draderel.Marketplace.Wish
                             Log.Warning(ex, Shop);
                         }
 
-                        bestellung.Artikel = new List<Artikel> { artikel };
+                        bestellung.Artikel.Add(artikel);
                         // Shipping is charged per unit, so with 3 units at 2.50 shipping each, the
                         // order's shipping cost is 7.50.
                         bestellung.Versandkosten = wishBestellung.Shipping * wishBestellung.Quantity;

@@ -80,7 +80,7 @@ namespace Draderel.Marketplace.Wish {
                                     if (!bestellungen.Any(best => best.ShopId.Equals(bestellung.ShopId))) {
                                         ExceptionUtils.DoCatched(() => {
                                             bestellungen.Add(bestellung);
-                                        }, false, Log.LogLevel.ERROR);
+                                        }, false, Log.LogLevel.Error);
                                     }
                                 }
                             });
@@ -139,7 +139,7 @@ namespace Draderel.Marketplace.Wish {
                                         if (bestellungen != null) {
                                             foreach (var bestellung in bestellungen) {
                                                 if (bestellung.BestellStatus == Status.Storniert) {
-                                                    var storno = new Storno(bestellung, reason: StornoReason.Unbestimmt_sonstige);
+                                                    var storno = new Storno(bestellung, reason: StornoReason.Undefined);
                                                     
                                                     try {
                                                         // The marketplace's refund reason, when present,
@@ -209,6 +209,28 @@ namespace Draderel.Marketplace.Wish {
         #endregion Storno setzen
 
         #region Versanddaten setzen
+
+        /// <summary>
+        /// The carriers the marketplace takes for a shipment to these countries, by the name it knows them by.
+        /// </summary>
+        private static readonly Dictionary<Land, Dictionary<VersandDienstleister, string>> AllowedLogistikerPerCountry = new Dictionary<Land, Dictionary<VersandDienstleister, string>>
+        {
+            { Land.DE, new Dictionary<VersandDienstleister, string> { { VersandDienstleister.Dhl, "DHLGermany" }, { VersandDienstleister.Dp, "DeutschePost" }, { VersandDienstleister.Dpd, "DPD" }, { VersandDienstleister.Gls, "GLS" }, { VersandDienstleister.Hermes, "Hermes" }, { VersandDienstleister.Ups, "UPS" } } },
+            { Land.US, new Dictionary<VersandDienstleister, string> { { VersandDienstleister.Usps, "USPS" }, { VersandDienstleister.Ups, "UPS" }, { VersandDienstleister.Fedex, "FedEx" }, { VersandDienstleister.Dhlexpress, "DHL" } } }
+        };
+
+        /// <summary>
+        /// The carriers taken for every other country.
+        /// </summary>
+        private static readonly Dictionary<VersandDienstleister, string> AllowedLogistikerFallback = new Dictionary<VersandDienstleister, string>
+        {
+            { VersandDienstleister.Dhl, "DHL" }, { VersandDienstleister.Dhlexpress, "DHL" }, { VersandDienstleister.Dp, "DeutschePost" },
+            { VersandDienstleister.Dpd, "DPD" }, { VersandDienstleister.Gls, "GLS" }, { VersandDienstleister.Hermes, "Hermes" },
+            { VersandDienstleister.Ups, "UPS" }, { VersandDienstleister.Fedex, "FedEx" }, { VersandDienstleister.Tnt, "TNT" },
+            { VersandDienstleister.Usps, "USPS" }, { VersandDienstleister.Öp, "AustrianPost" }, { VersandDienstleister.Sp, "SwissPost" },
+            { VersandDienstleister.PostNl, "PostNL" }, { VersandDienstleister.RoyalMail, "RoyalMail" }, { VersandDienstleister.Colissimo, "Colissimo" },
+            { VersandDienstleister.PostItaliane, "PosteItaliane" }, { VersandDienstleister.Correos, "Correos" }, { VersandDienstleister.BPost, "BPost" }
+        };
 
         /// <summary>
         /// Teilt dem Marketplace mit, dass die Bestellung Versendet wurde.
@@ -392,15 +414,15 @@ namespace Draderel.Marketplace.Wish {
                 .WithQueryParameter("access_token", _access.AccessToken);
         }
 
-        private static void HandleApiResponse(ApiRequest.ApiResponse response, Action<List<ItemError>> onError) {
+        private void HandleApiResponse(ApiRequest.ApiResponse response, Action<List<ItemError>> onError) {
             HandleApiResponse(response, onError, () => { });
         }
 
-        private static void HandleApiResponse(ApiRequest.ApiResponse response, Action<List<ItemError>> onError, Action success) {
+        private void HandleApiResponse(ApiRequest.ApiResponse response, Action<List<ItemError>> onError, Action success) {
             HandleApiResponse(response, onError, success, validationException => false);
         }
 
-        private static void HandleApiResponse(ApiRequest.ApiResponse response, Action<List<ItemError>> onError, Action success, Func<ItemError, bool> handle) {
+        private void HandleApiResponse(ApiRequest.ApiResponse response, Action<List<ItemError>> onError, Action success, Func<ItemError, bool> handle) {
             // A 204 counts as success only for responses without a body. The typed overload below
             // accepts just 200 and 201, because it needs an entity.
             if (response.StatusCode == 200 || response.StatusCode == 201 || response.StatusCode == 204) {
@@ -417,11 +439,11 @@ namespace Draderel.Marketplace.Wish {
             }
         }
 
-        private static void HandleApiResponse<T>(ApiRequest.ApiResponse<T> response, Action<List<ItemError>> onError, Action<T> success) {
+        private void HandleApiResponse<T>(ApiRequest.ApiResponse<T> response, Action<List<ItemError>> onError, Action<T> success) {
             HandleApiResponse(response, onError, success, validationException => false);
         }
 
-        private static void HandleApiResponse<T>(ApiRequest.ApiResponse<T> response, Action<List<ItemError>> onError, Action<T> success, Func<ItemError, bool> handle) {
+        private void HandleApiResponse<T>(ApiRequest.ApiResponse<T> response, Action<List<ItemError>> onError, Action<T> success, Func<ItemError, bool> handle) {
             if (response.StatusCode == 200 || response.StatusCode == 201) {
                 // A success status without a parsable entity is reported as an error, not passed
                 // to success.

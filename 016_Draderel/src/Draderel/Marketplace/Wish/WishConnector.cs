@@ -170,7 +170,7 @@ namespace Draderel.Marketplace.Wish
 
             // PayPal is the only payment method declared.
             SupportedZahlungsarten.Clear();
-            SupportedZahlungsarten.Add(Zahlungsart.PAYPAL);
+            SupportedZahlungsarten.Add(Zahlungsart.PayPal);
         }
 
         /// <summary>
