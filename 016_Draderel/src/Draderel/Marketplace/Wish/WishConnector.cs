@@ -403,7 +403,6 @@ namespace Draderel.Marketplace.Wish
             foreach (var item in vakoArtikelList)
             {
                 SendDisableVakoRequest(item.Item, item.OnSuccess, item.OnError, true);
-                return;
             }
         }
 
