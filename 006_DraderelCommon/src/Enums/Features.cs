@@ -284,6 +284,16 @@ namespace Draderel.Common.Enums
 		AGBVorhanden,
 		UploadDirectRechnung,
 		DownloadDirektRechnungLink,
-		WKS_SHOP_INFORMATION_AGB_URL
+		WKS_SHOP_INFORMATION_AGB_URL,
+		// Names the Wish connector (016) declares; where a meaning stands above, the name takes its value.
+		RateLimitations = DoNotAddArtikelPrefixOnDelete + 1,
+		OnDeleteVako,
+		OnGetArtikel = GetArtikel,
+		OnAddVako = AddVakoArtikel,
+		OnSetVako = UpdateVakoArtikel,
+		OnSetArtikel = Artikelpflege,
+		OnSetArtikelQuick = ConnectorQuickUpdate,
+		OnDeleteArtikel = ConnectorDelete,
+		OnCreateOrder = Bestellung
 	}
 }

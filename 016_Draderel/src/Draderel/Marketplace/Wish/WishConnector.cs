@@ -170,7 +170,7 @@ namespace Draderel.Marketplace.Wish
 
             // PayPal is the only payment method declared.
             SupportedZahlungsarten.Clear();
-            SupportedZahlungsarten.Add(Zahlungsart.PAYPAL);
+            SupportedZahlungsarten.Add(Zahlungsart.PayPal);
         }
 
         /// <summary>
@@ -403,7 +403,6 @@ namespace Draderel.Marketplace.Wish
             foreach (var item in vakoArtikelList)
             {
                 SendDisableVakoRequest(item.Item, item.OnSuccess, item.OnError, true);
-                return;
             }
         }
 
