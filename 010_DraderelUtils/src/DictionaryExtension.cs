@@ -477,5 +477,15 @@ namespace Draderel.Utils
             dict.TryGetValue( key, out var value );
             return value;
         }
+
+        /// <summary>
+        /// The value under the key, none when the key is missing.
+        /// </summary>
+        public static Option<TValue> GetOption<TKey, TValue>( this Dictionary<TKey, TValue> from, TKey key )
+        {
+            if ( from == null ) throw new System.ArgumentNullException( "from" );
+            TValue value;
+            return key != null && from.TryGetValue( key, out value ) ? Option<TValue>.Create( value ) : new None<TValue>();
+        }
     }
 }

@@ -162,5 +162,15 @@ namespace Draderel.Utils
         {
             return new HashSet<T>(items);
         }
+
+        /// <summary>
+        /// The value read as a number; a decimal comma counts as a point.
+        /// </summary>
+        public static Option<decimal> ParseDecimal(this Option<string> value)
+        {
+            return value.Map(s => decimal.TryParse(s?.Trim().Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var d)
+                ? (Option<decimal>)new Some<decimal>(d)
+                : new None<decimal>());
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Marketplace;
+using Draderel.Marketplace.Idealo;
 using Draderel.Marketplace.Check24;
 using Draderel.Marketplace.Crowdfox;
 using Draderel.Marketplace.Dummy;
@@ -22,6 +23,7 @@ namespace Backend.Tests.Marketplace
             Assert.IsType<Check24Connector>(For(9101, Marketplaces.Check24));
             Assert.IsType<CrowdfoxConnector>(For(9102, Marketplaces.Crowdfox));
             Assert.IsType<IndividualFeedConnector>(For(9103, Marketplaces.IndividualFeed));
+            Assert.IsType<IdealoConnector>(For(9105, Marketplaces.Idealo));
             Assert.Same(For(9101, Marketplaces.Check24), For(9101, Marketplaces.Check24));
         }
 

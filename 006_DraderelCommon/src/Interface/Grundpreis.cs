@@ -771,5 +771,13 @@ namespace Draderel.Common.Interface
 		}
 
 		#endregion
+
+		/// <summary>
+		/// As above, without the merchant's reference volume.
+		/// </summary>
+		public string GetCompleteString(decimal preis, Waehrung waehrung = Waehrung.EURO)
+		{
+			return GetCompleteString(preis, waehrung, false);
+		}
 	}
 }

@@ -99,6 +99,8 @@ namespace Draderel.Common.Interface
         AMAZON_CV2,
         AMAZON_PAYMENTS,
         AMAZON_PAYMENTS_PREMIUM,
+        // Payment the Idealo and Ricardo connectors (016) name; appended so stored numbers stay valid.
+        PayPalPlus,
         Unknown = Unbekannt
     }
 }

@@ -4631,5 +4631,31 @@ namespace Draderel.Common.Database.Unicorn
                 Log.Warning(e);
             }
         }
+
+        /// <summary>
+        /// Every article row of the shop as an article with its variants (null for a negative shopId).
+        /// </summary>
+        public static List<Artikel> GetAll(DatabaseConnector unicorn, long shopId)
+        {
+            var uArtikels = GetAll(unicorn, shopId, CsArtikel);
+            if (uArtikels == null)
+            {
+                return null;
+            }
+
+            var artikels = new List<Artikel>();
+            foreach (var uArtikel in uArtikels)
+            {
+                var aArtikel = uArtikel.ToArtikel();
+                var aVakos = UVariant.GetAllCached(unicorn, shopId, aArtikel);
+                if (aVakos != null)
+                {
+                    aArtikel.VakoArtikel.AddRange(aVakos);
+                }
+                artikels.Add(aArtikel);
+            }
+
+            return artikels;
+        }
     }
 }

@@ -174,7 +174,7 @@ namespace Draderel.Marketplace.Auvito
                 if (uploaders.Count > 0)
                 {
                     var uploader = LinkedUploadTask.LinkNodes(uploaders);
-                    UploadManager.Addd(uploader);
+                    UploadManager.Run(uploader);
 
                     while (!uploader.Finished) { }
 

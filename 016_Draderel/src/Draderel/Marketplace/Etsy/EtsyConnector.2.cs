@@ -9,7 +9,6 @@ using Draderel.Common.Logging;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
-using Draderel.Common.Processes;
 using Newtonsoft.Json;
 using RestSharp;
 using System.Diagnostics;

@@ -21,7 +21,7 @@ namespace Draderel.Marketplace.Etsy
     /// single listing product or for a variant set, and deactivates or deletes listings and single
     /// variants.
     /// </summary>
-    public class EtsyConnector : BatchMarketplaceConnector
+    public partial class EtsyConnector : BatchMarketplaceConnector
     {
         #region Fields
 

@@ -1,5 +1,4 @@
 using Draderel.Common.Interface;
-using Draderel.Marketplace.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,9 +9,6 @@ using Draderel.Common;
 using Draderel.Wawi;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Extension;
-using Draderel.Common.Model;
-using Draderel.Common.Objects.Pools;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Shops;
 using Draderel.Common.Upload;

@@ -21,7 +21,7 @@ using Draderel.Common.Upload;
 using Draderel.Common.Utils;
 using Draderel.Marketplace.Hitmeister.Exchange;
 using Draderel.Utils;
-using Draderel.Utils.ApiRequest;
+using static Draderel.Utils.ApiRequest;
 using Draderel.Wawi.JTL.NewTable;
 using Category = Draderel.Common.Interface.Kategorie;
 

@@ -49,7 +49,7 @@ namespace Draderel.Marketplace.Idealo
             {VersandDienstleister.Ups, "UPS"},
             {VersandDienstleister.Gls, "GLS"},
             {VersandDienstleister.Iloxx, "iloxx"},
-            {VersandDienstleister.GeschaeftsPaket, "GO!"},
+            {VersandDienstleister.Go, "GO!"},
             {VersandDienstleister.NoxxsLogistics, "Noxxs Logistic"},
             {VersandDienstleister.Midway, "Midway"},
             {VersandDienstleister.Tomba, "TOMBA"},
@@ -77,7 +77,7 @@ namespace Draderel.Marketplace.Idealo
       {
         try
         {
-          var buildTime = Assembly.GetExecutingAssembly().GetBuildTimeUtc();
+          var buildTime = DateTimeUtils.GetBuildTimeUtc(Assembly.GetExecutingAssembly());
           // A build time more than ten years in the past is treated as implausible, and no version
           // string is set. The header is then sent with no value.
           if(buildTime > DateTime.Now.AddYears(-10))
@@ -306,7 +306,7 @@ namespace Draderel.Marketplace.Idealo
         else
         {
           if(bild.Image == null)
-            Draderel.Wawi.JTL.NewTable.TArtikelBildContent.LoadImageData(Wawi, Shop, bild);
+            Draderel.Wawi.JTL.NewTable.TArtikelBildContent.LoadImageData(Wawi, Shop, bild, bild.ArtikelWawiId);
           if(bild.Image != null)
           {
             new ArtikelBildUploadTask(bild, LicenceKey).OnCreate();
@@ -1085,7 +1085,7 @@ namespace Draderel.Marketplace.Idealo
           return "FedEx";
         case VersandDienstleister.Gls:
           return "GLS";
-        case VersandDienstleister.GeschaeftsPaket:
+        case VersandDienstleister.Go:
           return "GO!";
         case VersandDienstleister.Hermes:
           return "Hermes";

@@ -6,7 +6,6 @@ using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
-using Draderel.Common.Factories;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
@@ -14,7 +13,7 @@ using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
 using Draderel.Marketplace.InternationalMarketplaceNetwork.Model;
 using Draderel.Utils;
-using Draderel.Utils.ApiRequest;
+using static Draderel.Utils.ApiRequest;
 using Status = Draderel.Common.Enums.Status;
 
 namespace Draderel.Marketplace.InternationalMarketplaceNetwork

@@ -333,13 +333,13 @@ namespace Draderel.Marketplace.Idealo.Models
                     }
                     catch (Exception ex)
                     {
-                        Logging.Log.Warning(ex, uShop);
+                        Common.Logging.Log.Warning(ex, uShop);
                     }
                 }
             }
             catch (Exception e)
             {
-                Logging.Log.Warning(e, uShop);
+                Common.Logging.Log.Warning(e, uShop);
             }
 
         }
@@ -394,7 +394,7 @@ namespace Draderel.Marketplace.Idealo.Models
             }
             catch (Exception e)
             {
-                Logging.Log.Warning(e);
+                Common.Logging.Log.Warning(e);
             }
             // When the addition is zero, negative or throws, the range falls back to start plus
             // one day, e.g. "3-4 Tage".
