@@ -11,6 +11,7 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings;
 using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
+using Draderel.Marketplace.Enums;
 using Draderel.Marketplace.InternationalMarketplaceNetwork.Model;
 using Draderel.Utils;
 using static Draderel.Utils.ApiRequest;
@@ -69,11 +70,11 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
         /// </summary>
         private static readonly Dictionary<string, Zahlungsart> MARKETPLACE_ZAHLUNGSARTEN = new Dictionary<string, Zahlungsart>
         {
-            { "E1", Zahlungsart.InternationalMarketplaceNetwork_ePrice},
-            { "C1", Zahlungsart.InternationalMarketplaceNetwork_CDiscount},
-            { "E2", Zahlungsart.InternationalMarketplaceNetwork_eMag},
-            { "R1", Zahlungsart.InternationalMarketplaceNetwork_real},
-            { "B1", Zahlungsart.InternationalMarketplaceNetwork_bol},
+            { "E1", Zahlungsart.InternationalMarketplaceNetworkEPrice},
+            { "C1", Zahlungsart.InternationalMarketplaceNetworkCDiscount},
+            { "E2", Zahlungsart.InternationalMarketplaceNetworkEMag},
+            { "R1", Zahlungsart.InternationalMarketplaceNetworkReal},
+            { "B1", Zahlungsart.InternationalMarketplaceNetworkBol},
         };
 
         public InternationalMarketplaceNetworkConnector(UShop shop)
