@@ -105,6 +105,9 @@ namespace Draderel.Common.Interface
         // Ricardo's own payment types, numbered on after AMAZON_PAYMENTS_PREMIUM.
         PayPalPlus = AMAZON_PAYMENTS_PREMIUM + 1,
         SalariumPayment,
-        Abholung
+        Abholung,
+        // Payment the Idealo and Ricardo connectors (016) name; appended so stored numbers stay valid.
+        PayPalPlus,
+        Unknown = Unbekannt
     }
 }
