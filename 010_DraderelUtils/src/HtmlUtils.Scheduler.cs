@@ -44,15 +44,6 @@ namespace Draderel.Utils
             return result;
         }
 
-        /// <summary>The inner part of the body element, or the whole text when it has none.</summary>
-        public static string ExtractBody(string html)
-        {
-            if (string.IsNullOrEmpty(html))
-                return html;
-            var m = Regex.Match(html, @"<body\b[^>]*>(.*?)(</body\s*>|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            return m.Success ? m.Groups[1].Value : html;
-        }
-
         /// <summary>
         /// Removes the tags in disallowedTags, and when onlyAllowedTags is not empty every tag not
         /// in it; the text between the tags stays.

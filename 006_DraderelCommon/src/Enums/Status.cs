@@ -37,7 +37,7 @@ namespace Draderel.Common.Enums
 		Neu = Neue_Bestellung,
 		Pruefung = InPruefung,
 		// States the order-sync tasks (019) set and read.
-		SyncActionCancel,
+		SyncActionCancel = Ready + 1,
 		SyncActionComplete,
 		ZahlungsFreigabe
 	}

@@ -39,7 +39,7 @@ namespace Draderel.Common.Interface
         NoAction = None,
         Set = Mod,
         delete = Del,
-        Variante,
+        Variante = NoWawiAction + 1,
         ignore,
         Full,
         Price,

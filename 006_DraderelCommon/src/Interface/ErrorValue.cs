@@ -19,6 +19,6 @@ namespace Draderel.Common.Interface
         // Names the article sync task (019) uses; where a meaning stands above, the name takes its value.
         AssertingError = AssertError,
         AssertFail = AssertError,
-        AddFail
+        AddFail = NoValidArticle + 1
     }
 }

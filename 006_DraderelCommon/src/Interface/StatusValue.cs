@@ -27,7 +27,7 @@ namespace Draderel.Common.Interface
         ACTION = Scheduled,
         IN_PROGRESS = InProgress,
         Successful = Uploaded,
-        Delete,
+        Delete = UploadParked + 1,
         NotFound,
         NeedsDelete
     }

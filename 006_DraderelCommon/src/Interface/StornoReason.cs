@@ -36,6 +36,6 @@ namespace Draderel.Common.Interface
         // Names the order-sync tasks (019) use; where a meaning stands above, the name takes its value.
         ArticleStockout = LowStock,
         JtlAutomatik = AutomaticCancellation,
-        Logistician_WawiStornoReason
+        Logistician_WawiStornoReason = FehlendHend + 1
     }
 }

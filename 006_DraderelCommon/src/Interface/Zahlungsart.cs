@@ -105,9 +105,6 @@ namespace Draderel.Common.Interface
         // Ricardo's own payment types, numbered on after AMAZON_PAYMENTS_PREMIUM.
         PayPalPlus = AMAZON_PAYMENTS_PREMIUM + 1,
         SalariumPayment,
-        Abholung,
-        // Payment the Idealo and Ricardo connectors (016) name; appended so stored numbers stay valid.
-        PayPalPlus,
-        Unknown = Unbekannt
+        Abholung
     }
 }
