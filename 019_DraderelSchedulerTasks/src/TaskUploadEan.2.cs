@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
@@ -59,7 +60,7 @@ namespace Draderel.Scheduler.Tasks
             if (ExplicitArticle == null)
             {
                 // Only products flagged for data upload are taken, at most uploadCount of them.
-                uArtikelList = UArtikel.WithFlag(unicorn, uShop, ArtikelFlag.Data, true, uploadCount);
+                uArtikelList = UArtikel.WithFlag(unicorn, uShop, ArtikelFlag.Upload, true, uploadCount);
             }
             else
             {
@@ -161,7 +162,7 @@ namespace Draderel.Scheduler.Tasks
         {
             try
             {
-                return Wawi.JTL.Table.TArtikel2.CreateArtikel(wawi, unicorn, shop, tArtikel, allowedLanguages, new HashSet<Features>());
+                return tArtikel.CreateArtikel(wawi, unicorn, shop, allowedLanguages, new HashSet<Features>());
             }
             catch (ArgumentException)
             {
@@ -190,7 +191,6 @@ namespace Draderel.Scheduler.Tasks
                             uShop,
                             b,
                             artikel.WawiId,
-                            onlyFirstImage: true,
                             removeTransparency: removeTransparency);
                     }, false, Log.LogLevel.Verbose);
                 });
@@ -207,7 +207,6 @@ namespace Draderel.Scheduler.Tasks
                                 uShop,
                                 b,
                                 artikel.WawiId,
-                                onlyFirstImage: true,
                                 removeTransparency: removeTransparency);
                         }, false, Log.LogLevel.Verbose);
                     });

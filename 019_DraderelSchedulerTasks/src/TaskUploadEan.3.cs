@@ -82,14 +82,14 @@ namespace Draderel.Scheduler.Tasks
             var desc = artikel.KurzBeschreibung.WithFallback(artikel.Suchbegriffe.WithFallbackStringEmpty(), false);
             desc = desc.Replace(Constants.KurzBeschreibungFolgt(), string.Empty);
             desc = desc.Replace(Constants.BeschreibungFolgt(), string.Empty);
-            desc = desc.StripTag("xml");
+            desc = HtmlUtils.StripTagsExtension(desc, new List<string> { "xml" }, null);
             desc = desc.Replace("\n", String.Empty).Replace("\r", String.Empty);
             xmlData.Add(desc);
 
             var description = artikel.Beschreibung.WithFallbackStringEmpty();
             description = description.Replace(Constants.KurzBeschreibungFolgt(), string.Empty);
             description = description.Replace(Constants.BeschreibungFolgt(), string.Empty);
-            description = description.StripTag("xml");
+            description = HtmlUtils.StripTagsExtension(description, new List<string> { "xml" }, null);
             description = description.Replace("\n", String.Empty).Replace("\r", String.Empty);
             xmlData.Add(description);
 
@@ -128,11 +128,11 @@ namespace Draderel.Scheduler.Tasks
                         grundpreis = artikel.Grundpreis.Volume.ToString("0.####") + "l";
                         break;
 
-                    case Unit.FluidOunce:
+                    case Unit.Floz:
                         grundpreis = artikel.Grundpreis.Volume.ToString("0.####") + " fl oz";
                         break;
 
-                    case Unit.Gallone:
+                    case Unit.Gal:
                         grundpreis = artikel.Grundpreis.Volume.ToString("0.####") + "gal";
                         break;
                 }
@@ -154,15 +154,15 @@ namespace Draderel.Scheduler.Tasks
                             weight = artikel.Grundpreis.Volume.ToString("0.####") + "g";
                             break;
 
-                        case Unit.Kilogramm:
+                        case Unit.KiloGramm:
                             weight = artikel.Grundpreis.Volume.ToString("0.####") + "kg";
                             break;
 
-                        case Unit.Ounce:
+                        case Unit.Oz:
                             weight = artikel.Grundpreis.Volume.ToString("0.####") + "oz";
                             break;
 
-                        case Unit.Pound:
+                        case Unit.Lbs:
                             weight = artikel.Grundpreis.Volume.ToString("0.####") + "lbs";
                             break;
                     }
@@ -179,11 +179,11 @@ namespace Draderel.Scheduler.Tasks
                 {
                     switch (artikel.Grundpreis.Unit)
                     {
-                        case Unit.Millimeter:
+                        case Unit.MilliMeter:
                             dimension = artikel.Grundpreis.Volume.ToString("0.####") + "mm";
                             break;
 
-                        case Unit.Zentimeter:
+                        case Unit.ZentiMeter:
                             dimension = artikel.Grundpreis.Volume.ToString("0.####") + "cm";
                             break;
 
@@ -191,7 +191,7 @@ namespace Draderel.Scheduler.Tasks
                             dimension = artikel.Grundpreis.Volume.ToString("0.####") + "m";
                             break;
 
-                        case Unit.Kilometer:
+                        case Unit.KiloMeter:
                             dimension = artikel.Grundpreis.Volume.ToString("0.####") + "km";
                             break;
 
@@ -218,11 +218,11 @@ namespace Draderel.Scheduler.Tasks
             {
                 switch (artikel.Grundpreis.Unit)
                 {
-                    case Unit.Squaremeter:
+                    case Unit.QuadratMeter:
                         baseDimension = artikel.Grundpreis.Volume.ToString("0.####") + "m²";
                         break;
 
-                    case Unit.Kubikmeter:
+                    case Unit.KubikMeter:
                         baseDimension = artikel.Grundpreis.Volume.ToString("0.####") + "m³";
                         break;
                 }
@@ -238,7 +238,7 @@ namespace Draderel.Scheduler.Tasks
                 {
                     switch (artikel.Grundpreis.Unit)
                     {
-                        case Unit.Stueck:
+                        case Unit.Stück:
                             // Piece counts are written without a unit suffix.
                             baseQuantity = artikel.Grundpreis.Volume.ToString("0.####");
                             break;
@@ -356,7 +356,7 @@ namespace Draderel.Scheduler.Tasks
                                 wasOnline = true;
                             }
                             else
-                            if (!bild.Url.validateURL())
+                            if (!HtmlUtils.validateURL(bild.Url))
                             {
                                 wasOnline = false;
                             }

@@ -19,5 +19,12 @@ namespace Backend.Tests.Marketplace2
             Assert.IsType<SumoScoutConnector>(MarketplaceConnectors.Create(new UShop { Id = 9203, Marketplace = Marketplaces.SumoScout }));
             Assert.IsType<PelriroConnector>(MarketplaceConnectors.Create(new UShop { Id = 9204, Marketplace = Marketplaces.Pelriro }));
         }
+
+        [Fact]
+        public void MetroMarkets_and_CDiscount_shops_get_their_connectors()
+        {
+            Assert.IsType<Draderel.Marketplace.MetroMarkets.MetroMarketsConnector>(MarketplaceConnectors.Create(new UShop { Id = 9205, Marketplace = Marketplaces.MetroMarkets }));
+            Assert.IsType<Draderel.Marketplace.CDiscount.CdiscountConnector>(MarketplaceConnectors.Create(new UShop { Id = 9206, Marketplace = Marketplaces.CDiscount }));
+        }
     }
 }

@@ -294,6 +294,8 @@ namespace Draderel.Common.Enums
 		OnSetArtikel = Artikelpflege,
 		OnSetArtikelQuick = ConnectorQuickUpdate,
 		OnDeleteArtikel = ConnectorDelete,
-		OnCreateOrder = Bestellung
+		OnCreateOrder = Bestellung,
+		// Name the product data upload (019 TaskUploadEan) checks; the article properties.
+		ArtikelEigenschaften = Attribute
 	}
 }

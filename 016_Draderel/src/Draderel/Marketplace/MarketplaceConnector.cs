@@ -1990,5 +1990,8 @@ namespace Draderel.Marketplace
         }
 
         #endregion DownloadInvoices
+
+        /// <summary>The size range the marketplace takes for a picture file (any by default).</summary>
+        public virtual PictureFileSize MaxPictureFileSize => PictureFileSize.Undefined;
     }
 }
