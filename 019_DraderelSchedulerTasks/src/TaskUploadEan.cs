@@ -279,12 +279,10 @@ namespace Draderel.Scheduler.Tasks
                             metroMarketsConnector, articlePreprocessor);
                         break;
 
-#if HITMEISTER_CONNECTOR // until 016's HitmeisterConnector builds; then drop this line, the #endif and TaskUploadEan.Real.cs from `not compiling yet`
                     case HitmeisterConnector hitmeisterConnector:
                         UploadRealProductData(unicorn, uShop, appSettings, licenceKey, shopSettings,
                             hitmeisterConnector, articlePreprocessor);
                         break;
-#endif
 
                     case CdiscountConnector cdiscountConnector:
                         UploadCdiscountProductData(unicorn, uShop, appSettings, licenceKey, shopSettings,
