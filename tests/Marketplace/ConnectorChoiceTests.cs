@@ -2,6 +2,9 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Marketplace;
 using Draderel.Marketplace.Idealo;
+using Draderel.Marketplace.Auvito;
+using Draderel.Marketplace.Hitmeister;
+using Draderel.Marketplace.InternationalMarketplaceNetwork;
 using Draderel.Marketplace.Check24;
 using Draderel.Marketplace.Crowdfox;
 using Draderel.Marketplace.Dummy;
@@ -24,6 +27,9 @@ namespace Backend.Tests.Marketplace
             Assert.IsType<CrowdfoxConnector>(For(9102, Marketplaces.Crowdfox));
             Assert.IsType<IndividualFeedConnector>(For(9103, Marketplaces.IndividualFeed));
             Assert.IsType<IdealoConnector>(For(9105, Marketplaces.Idealo));
+            Assert.IsType<HitmeisterConnector>(For(9106, Marketplaces.Hitmeister));
+            Assert.IsType<InternationalMarketplaceNetworkConnector>(For(9107, Marketplaces.InternationalMarketplaceNetwork));
+            Assert.IsType<AuvitoConnector>(For(9108, Marketplaces.Auvito));
             Assert.Same(For(9101, Marketplaces.Check24), For(9101, Marketplaces.Check24));
         }
 

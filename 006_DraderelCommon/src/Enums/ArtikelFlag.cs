@@ -28,6 +28,8 @@ namespace Draderel.Common.Enums
 		None,
 		Upload,
 		ExportFailed,
-		ApiDataCreated
+		ApiDataCreated,
+		// The Hitmeister connector (016) marks an article whose EAN is missing.
+		EAN_MISSING
 	}
 }

@@ -211,6 +211,23 @@ namespace Draderel.Common.Interface
         Ersatz,
         [System.ComponentModel.Description("Spedition")]
         Spedition,
-        Unknown = Other
+        Unknown = Other,
+        // Carriers the Hitmeister connector (016) names; appended so stored numbers stay valid.
+        [System.ComponentModel.Description("LSD")]
+        LSD = Spedition + 1,
+        [System.ComponentModel.Description("Swiship")]
+        Swiship,
+        [System.ComponentModel.Description("Nightstar")]
+        Nightstar,
+        [System.ComponentModel.Description("Streamsupply")]
+        Streamsupply,
+        [System.ComponentModel.Description("MRW")]
+        MRW,
+        [System.ComponentModel.Description("Time4you")]
+        Time4you,
+        [System.ComponentModel.Description("DBS")]
+        DBS,
+        [System.ComponentModel.Description("EuroMail")]
+        EuroMail
     }
 }

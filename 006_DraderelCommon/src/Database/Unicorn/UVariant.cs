@@ -2883,7 +2883,9 @@ namespace Draderel.Common.Database.Unicorn
             UploadEan,
             EanUploaded,
             UploadReport,
-            ReportUploaded
+            ReportUploaded,
+            // The Hitmeister connector (016) marks a variant whose EAN is missing.
+            EAN_MISSING
         }
     }
 }

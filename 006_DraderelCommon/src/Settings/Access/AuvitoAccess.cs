@@ -69,5 +69,20 @@ namespace Draderel.Common.Settings.Access
                 SetSetting("providerPassword", value, false);
             }
         }
+
+        /// <summary>
+        /// The address of Auvito's web service (the sources name none); like ApiWebAccess's apiUrl it is kept plain.
+        /// </summary>
+        public string Url
+        {
+            get
+            {
+                return GetSetting("url", false);
+            }
+            set
+            {
+                SetSetting("url", value, false);
+            }
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace Draderel.Marketplace.Auvito
 {
     public class AuvitoConnector : MarketplaceConnector
     {
-        readonly serverPortTypeClient _client = new serverPortTypeClient();
+        serverPortTypeClient _client;
         readonly LoginInformation _login = new LoginInformation();
 
         public AuvitoConnector(UShop shop)
@@ -36,6 +36,14 @@ namespace Draderel.Marketplace.Auvito
             _login.AuctionPassword = access.Password.CalculateMd5Hash();
             _login.ServiceProvider = access.Provider;
             _login.ServicePassword = access.ProviderPassword.CalculateMd5Hash();
+            // No client configuration file names the endpoint: the shop's setting gives the address.
+            var url = access.Url;
+            if (url.HasContent())
+            {
+                var binding = new System.ServiceModel.BasicHttpBinding(url.StartsWith("https", StringComparison.OrdinalIgnoreCase)
+                    ? System.ServiceModel.BasicHttpSecurityMode.Transport : System.ServiceModel.BasicHttpSecurityMode.None);
+                _client = new serverPortTypeClient(binding, new System.ServiceModel.EndpointAddress(url));
+            }
             // With TestSpecified false, XmlSerializer leaves the Test element out of the request
             // entirely.
             _login.Test = false;

@@ -388,7 +388,7 @@ namespace Draderel.Marketplace.Hitmeister
             : base(shop, "Hitmeister", Features.SupportsCategories, Features.SupportsCategoriesWithAttributes, Features.SupportsMarketplaceVersandKlassen, Features.SupportsMarketplaceZahlungsarten, Features.SupportsShopVersandKlassen, Features.SupportsShopZahlungsarten, Features.SupportsVariations, Features.SupportsPropertyAdmin, Features.SupportsLocalVat, Features.MergeOfferOnUpload, Features.SupportsWeight, Features.SupportsManufacturers, Features.SupportsFsk18, Features.SupportsBom)
         {
             SupportedZahlungsarten.Clear();
-            SupportedZahlungsarten.Add(Zahlungsart.UEBERWEISUNG);
+            SupportedZahlungsarten.Add(Zahlungsart.Überweisung);
         }
 
         public override void OnCreate()
@@ -430,14 +430,14 @@ namespace Draderel.Marketplace.Hitmeister
         {
             try
             {
-                FeedUploadTask.Sync(FeedAction.SET_FEEDNAME, FeedName, LicenceKey, Shop.Id,
+                FeedUploadTask.Sync(FeedAction.SetFeedName, FeedName, LicenceKey, Shop.Id,
                     success =>
                     {
                         ShopSettings.FeedNameUploaded = true;
                         ExceptionUtils.DoCatched(
                             () =>
                                 SettingsConnector.SaveSettings(Unicorn, "HitmeisterConnector", Shop,
-                                   ShopSettings, true), false, Log.LogLevel.ERROR);
+                                   ShopSettings, true), false, Log.LogLevel.Error);
                     }, error => Log.Warning(error));
             }
             catch (Exception ex)
@@ -452,14 +452,14 @@ namespace Draderel.Marketplace.Hitmeister
             {
                 var purgeSuccessed = false;
 
-                FeedUploadTask.Sync(FeedAction.PURGE, LicenceKey, Shop.Id,
+                FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id,
                     success => { purgeSuccessed = true; }, error => Log.Warning(error));
 
                 if (purgeSuccessed)
                 {
                     var newHeaderSuccessed = false;
 
-                    FeedUploadTask.Sync(FeedAction.SET_HEADER, DotLiquid.Header, LicenceKey, Shop.Id,
+                    FeedUploadTask.Sync(FeedAction.SetHeader, DotLiquid.Header, LicenceKey, Shop.Id,
                         success =>
                         {
                             newHeaderSuccessed = true;
@@ -467,7 +467,7 @@ namespace Draderel.Marketplace.Hitmeister
                             ExceptionUtils.DoCatched(
                                 () =>
                                     SettingsConnector.SaveSettings(Unicorn, "HitmeisterConnector", Shop,
-                                       ShopSettings, true), false, Log.LogLevel.ERROR);
+                                       ShopSettings, true), false, Log.LogLevel.Error);
                         }, error => Log.Warning(error));
 
                     if (newHeaderSuccessed)
@@ -475,8 +475,8 @@ namespace Draderel.Marketplace.Hitmeister
                         ExceptionUtils.DoCatched(
                             () =>
                                 UArtikel.ReSchedule(Unicorn, Shop, 
-                               ActionValue.INSERT_UPDATE,
-                                "HeaderHasChanged"), false, Log.LogLevel.ERROR);
+                               ActionValue.Add,
+                                "HeaderHasChanged"), false, Log.LogLevel.Error);
                     }
                 }
             }
@@ -493,7 +493,7 @@ namespace Draderel.Marketplace.Hitmeister
                 return;
             }
 
-            FeedUploadTask.Sync(FeedAction.PURGE, LicenceKey, Shop.Id,
+            FeedUploadTask.Sync(FeedAction.PurgeFeed, LicenceKey, Shop.Id,
                 success => { Log.Info($"Purge successed for shop {Shop}"); }, error => Log.Warning(error));
         }
 
@@ -559,7 +559,7 @@ namespace Draderel.Marketplace.Hitmeister
                     var marketplaceAttribut = new MarketplaceAttribute(possibleAttribute.Key);
                     marketplaceAttribut.Description = possibleAttribute.Value;
                     marketplaceAttribut.IsRequired = false;
-                    marketplaceAttribut.Type = MarketplaceAttributeType.STRING;
+                    marketplaceAttribut.Type = MarketplaceAttributeType.FreieEingabe;
                     marketplaceAttributes.Add(marketplaceAttribut);
                 }
             }
@@ -644,7 +644,7 @@ namespace Draderel.Marketplace.Hitmeister
                 if (invalidFields.Count > 0)
                 {
                     onError(invalidFields);
-                    UArtikel.Error(Unicorn, Shop, artikel, ErrorValue.UNSCHLUESSIG, invalidFields.Map(error => error.Message).Implode("; "), invalidFields.Map(error => error.Code));
+                    UArtikel.Error(Unicorn, Shop, artikel, ErrorValue.AssertError, invalidFields.Map(error => error.Message).Implode("; "), invalidFields.Map(error => (long) error.Code));
                     return;
                 }
 
@@ -655,10 +655,10 @@ namespace Draderel.Marketplace.Hitmeister
 
                     try
                     {
-                        var realArtikel = new HitmeisterCreateArtikel(artikel, retry, MarketplaceSettings, Shop, ShopSettings, IsBrandfree, LicenceKey);
+                        var feedArtikel = new HitmeisterCreateArtikel(artikel, retry, MarketplaceSettings, Shop, ShopSettings, IsBrandfree, LicenceKey);
 
-                        FeedUploadTask.Sync(FeedAction.POST_ITEM,
-                            DotLiquid.Render(realArtikel).Replace(Environment.NewLine, string.Empty).Replace("\r\n", string.Empty),
+                        FeedUploadTask.Sync(FeedAction.AddEditFile,
+                            DotLiquid.Render(feedArtikel).Replace(Environment.NewLine, string.Empty).Replace("\r\n", string.Empty),
                             artikel.WawiId.ToString(),
                             LicenceKey,
                             Shop.Id,
@@ -675,7 +675,7 @@ namespace Draderel.Marketplace.Hitmeister
                                     ExceptionUtils.DoCatched(
                                         () =>
                                            SettingsConnector.SaveSettings(Unicorn, "Check24Connector", Shop, ShopSettings, true),
-                                        false, Log.LogLevel.ERROR);
+                                        false, Log.LogLevel.Error);
 
                                     SetFeedName();
                                 }
@@ -686,7 +686,7 @@ namespace Draderel.Marketplace.Hitmeister
                                     ExceptionUtils.DoCatched(
                                         () =>
                                            SettingsConnector.SaveSettings(Unicorn, "Check24Connector", Shop, ShopSettings, true),
-                                        false, Log.LogLevel.ERROR);
+                                        false, Log.LogLevel.Error);
 
                                     SetHeader();
                                 }
@@ -839,9 +839,9 @@ namespace Draderel.Marketplace.Hitmeister
 
                 if (update && hasEan)
                 {
-                    if (!UArtikel.HasFlag(unicorn, uShop, artikel, ArtikelFlag.EAN_CHANGED))
+                    if (!UArtikel.HasFlag(unicorn, uShop, artikel, ArtikelFlag.UploadEan))
                     {
-                        UArtikel.AddFlag(unicorn, uShop, artikel, ArtikelFlag.EAN_CHANGED, supressUntil);
+                        UArtikel.AddFlag(unicorn, uShop, artikel, ArtikelFlag.UploadEan, supressUntil);
                     }
                 }
 
@@ -857,9 +857,9 @@ namespace Draderel.Marketplace.Hitmeister
 
                 if (update && hasEan)
                 {
-                    if (!UVariant.HasFlag(unicorn, uShop, vakoArtikel, UVariant.Flag.EAN_CHANGED))
+                    if (!UVariant.HasFlag(unicorn, uShop, vakoArtikel, UVariant.Flag.UploadEan))
                     {
-                        UVariant.AddFlag(unicorn, uShop, vakoArtikel, UVariant.Flag.EAN_CHANGED, supressUntil);
+                        UVariant.AddFlag(unicorn, uShop, vakoArtikel, UVariant.Flag.UploadEan, supressUntil);
                     }
                 }
 
@@ -905,7 +905,7 @@ namespace Draderel.Marketplace.Hitmeister
                         {
                             try
                             {
-                                var artikelCopy = artikel.DeepCopy();
+                                var artikelCopy = artikel.Clone();
 
                                 artikelCopy.ShopId = hitmeisterArtikel.UnitId;
                                 if (hitmeisterArtikel.Condition.HasContent())
@@ -1077,7 +1077,7 @@ namespace Draderel.Marketplace.Hitmeister
                 {
                     var realArtikel = new HitmeisterCreateArtikel(artikel, retry, MarketplaceSettings, Shop, ShopSettings, IsBrandfree, LicenceKey);
 
-                    FeedUploadTask.Sync(FeedAction.POST_ITEM,
+                    FeedUploadTask.Sync(FeedAction.AddEditFile,
                         DotLiquid.Render(realArtikel).Replace(Environment.NewLine, string.Empty).Replace("\r\n", string.Empty),
                         artikel.WawiId.ToString(),
                         LicenceKey,
@@ -1113,7 +1113,7 @@ namespace Draderel.Marketplace.Hitmeister
                                 ExceptionUtils.DoCatched(
                                     () =>
                                        SettingsConnector.SaveSettings(Unicorn, "Check24Connector", Shop, ShopSettings, true),
-                                    false, Log.LogLevel.ERROR);
+                                    false, Log.LogLevel.Error);
 
                                 SetFeedName();
                             }
@@ -1124,7 +1124,7 @@ namespace Draderel.Marketplace.Hitmeister
                                 ExceptionUtils.DoCatched(
                                     () =>
                                        SettingsConnector.SaveSettings(Unicorn, "Check24Connector", Shop, ShopSettings, true),
-                                    false, Log.LogLevel.ERROR);
+                                    false, Log.LogLevel.Error);
 
                                 SetHeader();
                             }
@@ -1171,13 +1171,13 @@ namespace Draderel.Marketplace.Hitmeister
 
                                     artikel.ShopId = addSuccess;
                                     UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                        ActionValue.INSERT_UPDATE);
+                                        ActionValue.Add);
 
                                     onSuccessOriginal(artikel.ShopId);
 
 
                                     UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                        ActionValue.INSERT_UPDATE);
+                                        ActionValue.Add);
                                 },
                                 addError =>
                                 {
@@ -1213,13 +1213,13 @@ namespace Draderel.Marketplace.Hitmeister
 
                             artikel.ShopId = addSuccess;
                             UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                ActionValue.INSERT_UPDATE);
+                                ActionValue.Add);
 
                             onSuccess(artikel.ShopId);
 
 
                             UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                ActionValue.INSERT_UPDATE);
+                                ActionValue.Add);
                         },
                         addError =>
                         {
@@ -1283,13 +1283,13 @@ namespace Draderel.Marketplace.Hitmeister
 
                                 artikel.ShopId = addSuccess;
                                 UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                    ActionValue.INSERT_UPDATE);
+                                    ActionValue.Add);
 
                                 onSuccess(artikel.ShopId);
 
 
                                 UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                    ActionValue.INSERT_UPDATE);
+                                    ActionValue.Add);
                             },
                             addError =>
                             {
@@ -1320,13 +1320,13 @@ namespace Draderel.Marketplace.Hitmeister
 
                                     artikel.ShopId = addSuccess;
                                     UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                        ActionValue.INSERT_UPDATE);
+                                        ActionValue.Add);
 
                                     onSuccess(artikel.ShopId);
 
 
                                     UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                        ActionValue.INSERT_UPDATE);
+                                        ActionValue.Add);
                                 },
                                 addError =>
                                 {
@@ -1356,13 +1356,13 @@ namespace Draderel.Marketplace.Hitmeister
 
                                         artikel.ShopId = addSuccess;
                                         UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                            ActionValue.INSERT_UPDATE);
+                                            ActionValue.Add);
 
                                         onSuccess(artikel.ShopId);
 
 
                                         UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                            ActionValue.INSERT_UPDATE);
+                                            ActionValue.Add);
                                     },
                                     addError =>
                                     {
@@ -1393,13 +1393,13 @@ namespace Draderel.Marketplace.Hitmeister
 
                                             artikel.ShopId = addSuccess;
                                             UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                                ActionValue.INSERT_UPDATE);
+                                                ActionValue.Add);
 
                                             onSuccess(artikel.ShopId);
 
 
                                             UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel),
-                                                ActionValue.INSERT_UPDATE);
+                                                ActionValue.Add);
                                         },
                                         addError =>
                                         {
@@ -1464,7 +1464,7 @@ namespace Draderel.Marketplace.Hitmeister
             {
                 if (useInventoryFeed)
                 {
-                    FeedUploadTask.Sync(FeedAction.DELETE_ITEM, artikel.WawiId.ToString(), LicenceKey, Shop.Id,
+                    FeedUploadTask.Sync(FeedAction.DeleteFile, artikel.WawiId.ToString(), LicenceKey, Shop.Id,
                         success =>
                         {
                             try
@@ -1518,7 +1518,7 @@ namespace Draderel.Marketplace.Hitmeister
                                 ExceptionUtils.DoCatched(
                                     () =>
                                         SettingsConnector.SaveSettings(Unicorn, "Check24Connector",
-                                            Shop, ShopSettings, true), false, Log.LogLevel.ERROR);
+                                            Shop, ShopSettings, true), false, Log.LogLevel.Error);
 
                                 SetFeedName();
                             }
@@ -1529,7 +1529,7 @@ namespace Draderel.Marketplace.Hitmeister
                                 ExceptionUtils.DoCatched(
                                     () =>
                                         SettingsConnector.SaveSettings(Unicorn, "Check24Connector",
-                                            Shop, ShopSettings, true), false, Log.LogLevel.ERROR);
+                                            Shop, ShopSettings, true), false, Log.LogLevel.Error);
 
                                 SetHeader();
                             }
@@ -2033,7 +2033,7 @@ namespace Draderel.Marketplace.Hitmeister
                                     {
                                         UArtikel.Load(Unicorn, Shop, artikel);
 
-                                        var versandInfo = lieferscheinVersandInfo.GetFirstVersandInfoWithTrachingUrl();
+                                        var versandInfo = lieferscheinVersandInfo.GetFirstVersandInfoWithTrackingUrl();
                                         if (versandInfo.TrackingNummer.HasContent())
                                         {
                                             versandInfo.TrackingNummer = versandInfo.TrackingNummer.Replace(" ", string.Empty);
@@ -2104,7 +2104,7 @@ namespace Draderel.Marketplace.Hitmeister
                 {
                     if (lieferscheinVersandInfo != null)
                     {
-                        var versandInfo = lieferscheinVersandInfo.GetFirstVersandInfoWithTrachingUrl();
+                        var versandInfo = lieferscheinVersandInfo.GetFirstVersandInfoWithTrackingUrl();
 
                         if (versandInfo != null)
                         {
@@ -2123,7 +2123,7 @@ namespace Draderel.Marketplace.Hitmeister
                             {
                                 if (carrier != "Deutsche Post" && carrier != "Other")
                                 {
-                                    carrier = MapVersandDienstleister(VersandDienstleister.Sonstiger);
+                                    carrier = MapVersandDienstleister(VersandDienstleister.Other);
                                 }
 
                                 patchSend = new { carrier, tracking_number = string.Empty };
@@ -2131,7 +2131,7 @@ namespace Draderel.Marketplace.Hitmeister
                         }
                         else
                         {
-                            patchSend = new { carrier = MapVersandDienstleister(VersandDienstleister.Sonstiger), tracking_number = string.Empty };
+                            patchSend = new { carrier = MapVersandDienstleister(VersandDienstleister.Other), tracking_number = string.Empty };
                         }
                     }
 
@@ -2308,7 +2308,7 @@ namespace Draderel.Marketplace.Hitmeister
                             {
                                 if (carrier != "Deutsche Post" && carrier != "Other")
                                 {
-                                    carrier = MapVersandDienstleister(VersandDienstleister.Sonstiger);
+                                    carrier = MapVersandDienstleister(VersandDienstleister.Other);
                                 }
 
                                 patchSend = new { carrier, tracking_number = string.Empty };
@@ -2316,7 +2316,7 @@ namespace Draderel.Marketplace.Hitmeister
                         }
                         else
                         {
-                            patchSend = new { carrier = MapVersandDienstleister(VersandDienstleister.Sonstiger), tracking_number = string.Empty };
+                            patchSend = new { carrier = MapVersandDienstleister(VersandDienstleister.Other), tracking_number = string.Empty };
                         }
 
                         Log.ReleaseVerbose(JsonConvert.SerializeObject(patchSend));
@@ -2408,18 +2408,19 @@ namespace Draderel.Marketplace.Hitmeister
         {
             switch (versandDienstleister)
             {
-                case VersandDienstleister.GLS:
-                case VersandDienstleister.UPS:
-                case VersandDienstleister.DPD:
+                case VersandDienstleister.Gls:
+                case VersandDienstleister.Ups:
+                case VersandDienstleister.Dpd:
                 case VersandDienstleister.Hermes:
-                case VersandDienstleister.HLG:
+                case VersandDienstleister.Hlg:
                 case VersandDienstleister.LSD:
+                case VersandDienstleister.Tnt:
+                case VersandDienstleister.Dhl:
                     return versandDienstleister.ToString().ToUpper();
-                case VersandDienstleister.TNT:
+                case VersandDienstleister.Fedex:
+                    return "FedEx";
                 case VersandDienstleister.Hellmann:
-                case VersandDienstleister.DHL:
                 case VersandDienstleister.Swiship:
-                case VersandDienstleister.FedEx:
                 case VersandDienstleister.Nightstar:
                 case VersandDienstleister.Chronopost:
                 case VersandDienstleister.Streamsupply:
@@ -2430,23 +2431,23 @@ namespace Draderel.Marketplace.Hitmeister
                     return versandDienstleister.ToString();
                 case VersandDienstleister.EuroMail:
                     return versandDienstleister.ToString("G").ToLower();
-                case VersandDienstleister.Deutsche_Post:
+                case VersandDienstleister.Dp:
                     return "Deutsche Post";
-                case VersandDienstleister.trans_o_flex:
+                case VersandDienstleister.Tof:
                     return "trans-o-flex";
-                case VersandDienstleister.Kuehne_Nagel:
+                case VersandDienstleister.KuehneNagel:
                     return "Kuehne & Nagel";
-                case VersandDienstleister.Spedition_Guettler:
+                case VersandDienstleister.SpeditionGuettler:
                     return "Spedition Guettler";
-                case VersandDienstleister.Andere_Spedition:
+                case VersandDienstleister.OtherForwarder:
                     return "Other Hauler";
-                case VersandDienstleister.IDS_Logistik:
+                case VersandDienstleister.Ids:
                     return "IDS Logistik";
-                case VersandDienstleister.Post_Italiane:
+                case VersandDienstleister.PostItaliane:
                     return "Post Italiane";
-                case VersandDienstleister.Trans_FM:
+                case VersandDienstleister.TransFm:
                     return "Trans FM";
-                case VersandDienstleister.Sonstiger:
+                case VersandDienstleister.Other:
                     return "Other";
                 default:
                     return "Other";

@@ -541,62 +541,60 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
         {
             switch (versandDienstleister)
             {
-                case VersandDienstleister.DeutschePost: return nameof(VersandDienstleister.DeutschePost);
-                case VersandDienstleister.GLS: return nameof(VersandDienstleister.GLS);
-                case VersandDienstleister.TNT: return nameof(VersandDienstleister.TNT);
-                case VersandDienstleister.UPS: return nameof(VersandDienstleister.UPS);
-                case VersandDienstleister.DPD: return nameof(VersandDienstleister.DPD);
-                case VersandDienstleister.FEDEX: return nameof(VersandDienstleister.FEDEX);
+                case VersandDienstleister.Dp: return "DeutschePost";
+                case VersandDienstleister.Gls: return "GLS";
+                case VersandDienstleister.Tnt: return "TNT";
+                case VersandDienstleister.Ups: return "UPS";
+                case VersandDienstleister.Dpd: return "DPD";
+                case VersandDienstleister.Fedex: return "FEDEX";
 
-                // DHL and SuperPaket are both reported as "DHL".
-                case VersandDienstleister.DHL:
-                case VersandDienstleister.SuperPaket: return "DHL";
+                case VersandDienstleister.Dhl: return "DHL";
                 case VersandDienstleister.Hermes: return nameof(VersandDienstleister.Hermes);
                 //https://sellerportal.int-mkp-prod.com/api_docs/v1.0/view.html #/Shipping%20methods
-                case VersandDienstleister._4PX: return "4PX";
-                case VersandDienstleister.Bpost: return nameof(VersandDienstleister.Bpost);
-                case VersandDienstleister.ChinaEMSePacket: return nameof(VersandDienstleister.ChinaEMSePacket);
+                case VersandDienstleister.FourPx: return "4PX";
+                case VersandDienstleister.BPost: return "Bpost";
+                case VersandDienstleister.ChinaEms: return "ChinaEMSePacket";
                 case VersandDienstleister.ChinaPost: return nameof(VersandDienstleister.ChinaPost);
                 case VersandDienstleister.Chronopost: return nameof(VersandDienstleister.Chronopost);
-                case VersandDienstleister.CNEExpress: return nameof(VersandDienstleister.CNEExpress);
+                case VersandDienstleister.CneExpress: return "CNEExpress";
                 case VersandDienstleister.ColisPrive: return nameof(VersandDienstleister.ColisPrive);
                 case VersandDienstleister.Colissimo: return nameof(VersandDienstleister.Colissimo);
-                case VersandDienstleister.GEODIS: return nameof(VersandDienstleister.GEODIS);
-                case VersandDienstleister.LaPosteCourrier: return nameof(VersandDienstleister.LaPosteCourrier);
+                case VersandDienstleister.Geodis: return "GEODIS";
+                case VersandDienstleister.LaPoste: return "LaPosteCourrier";
                 case VersandDienstleister.MalaysiaPost: return nameof(VersandDienstleister.MalaysiaPost);
                 case VersandDienstleister.MondialRelay: return nameof(VersandDienstleister.MondialRelay);
-                case VersandDienstleister.PostNL: return nameof(VersandDienstleister.PostNL);
+                case VersandDienstleister.PostNl: return "PostNL";
                 case VersandDienstleister.RelaisColis: return nameof(VersandDienstleister.RelaisColis);
                 case VersandDienstleister.RoyalMail: return nameof(VersandDienstleister.RoyalMail);
-                case VersandDienstleister.SFExpress: return nameof(VersandDienstleister.SFExpress);
-                case VersandDienstleister.SFCService: return nameof(VersandDienstleister.SFCService);
+                case VersandDienstleister.SfExpress: return "SFExpress";
+                case VersandDienstleister.SfcService: return "SFCService";
                 case VersandDienstleister.SingaporePost: return nameof(VersandDienstleister.SingaporePost);
-                case VersandDienstleister.USPS: return nameof(VersandDienstleister.USPS);
+                case VersandDienstleister.Usps: return "USPS";
                 case VersandDienstleister.Yanwen: return nameof(VersandDienstleister.Yanwen);
 
-                case VersandDienstleister.AMATI: return nameof(VersandDienstleister.AMATI);
-                case VersandDienstleister.BRTID: return nameof(VersandDienstleister.BRTID);
-                case VersandDienstleister.BRTRIFMIT: return nameof(VersandDienstleister.BRTRIFMIT);
-                case VersandDienstleister.BRTSPED: return nameof(VersandDienstleister.BRTSPED);
-                case VersandDienstleister.CORREOS: return nameof(VersandDienstleister.CORREOS);
-                case VersandDienstleister.ENERGO: return nameof(VersandDienstleister.ENERGO);
-                case VersandDienstleister.FERCAM: return nameof(VersandDienstleister.FERCAM);
-                case VersandDienstleister.NEXIVE: return nameof(VersandDienstleister.NEXIVE);
-                case VersandDienstleister.ItalianPost: return nameof(VersandDienstleister.ItalianPost);
-                case VersandDienstleister.SDA: return nameof(VersandDienstleister.SDA);
-                case VersandDienstleister.SGTFlyer: return nameof(VersandDienstleister.SGTFlyer);
-                case VersandDienstleister.TECNOTRANS: return nameof(VersandDienstleister.TECNOTRANS);
+                case VersandDienstleister.Amati: return "AMATI";
+                case VersandDienstleister.Brtid: return "BRTID";
+                case VersandDienstleister.Brtrifmit: return "BRTRIFMIT";
+                case VersandDienstleister.Brtsped: return "BRTSPED";
+                case VersandDienstleister.Correos: return "CORREOS";
+                case VersandDienstleister.Energo: return "ENERGO";
+                case VersandDienstleister.Fercam: return "FERCAM";
+                case VersandDienstleister.Nexive: return "NEXIVE";
+                case VersandDienstleister.PostItaliane: return "ItalianPost";
+                case VersandDienstleister.Sda: return "SDA";
+                case VersandDienstleister.SgtFlyer: return "SGTFlyer";
+                case VersandDienstleister.Tecnotrans: return "TECNOTRANS";
 
                 case VersandDienstleister.Bursped: return nameof(VersandDienstleister.Bursped);
                 case VersandDienstleister.Cargoline: return nameof(VersandDienstleister.Cargoline);
-                case VersandDienstleister.Computeruniverse: return nameof(VersandDienstleister.Computeruniverse);
+                case VersandDienstleister.ComputerUniverse: return "Computeruniverse";
                 case VersandDienstleister.Dachser: return nameof(VersandDienstleister.Dachser);
-                case VersandDienstleister.DHLFreight: return nameof(VersandDienstleister.DHLFreight);
-                case VersandDienstleister.dtl: return nameof(VersandDienstleister.dtl);
+                case VersandDienstleister.DhlFreight: return "DHLFreight";
+                case VersandDienstleister.Dtl: return "dtl";
                 case VersandDienstleister.Emons: return nameof(VersandDienstleister.Emons);
-                case VersandDienstleister.GEL: return nameof(VersandDienstleister.GEL);
+                case VersandDienstleister.Gel: return "GEL";
                 case VersandDienstleister.Hellmann: return nameof(VersandDienstleister.Hellmann);
-                case VersandDienstleister.IDSLogistik: return nameof(VersandDienstleister.IDSLogistik);
+                case VersandDienstleister.Ids: return "IDSLogistik";
                 case VersandDienstleister.Iloxx: return nameof(VersandDienstleister.Iloxx);
                 case VersandDienstleister.KuehneNagel: return nameof(VersandDienstleister.KuehneNagel);
                 case VersandDienstleister.Rhenus: return nameof(VersandDienstleister.Rhenus);
@@ -717,10 +715,10 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
                     {
                         //Fallback
                         var customCarrier = trackingNumberProvider;
-                        // For Sonstige, the provider text from the shipping info is used as the
+                        // For Other, the provider text from the shipping info is used as the
                         // carrier name. Otherwise the enum description is used, or the enum name
                         // if there is no description.
-                        if (versanddienstleister != VersandDienstleister.Sonstige)
+                        if (versanddienstleister != VersandDienstleister.Other)
                         {
                             customCarrier = versanddienstleister.GetDescription().WithFallback(versanddienstleister.ToString());
                         }
@@ -899,20 +897,16 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
                 // a listed match, including new enum values, becomes "Other".
                 switch (storno.Reason)
                 {
-                    case StornoReason.NichtVerfügbar: imnStorno = "NoInventory"; break;
-                    case StornoReason.AktionAbgelaufen: imnStorno = "BuyerCancelled"; break;
-                    case StornoReason.ArtikelNichtFührbar: imnStorno = "Other"; break;
-                    case StornoReason.FalscherPreisInDerArtikelbeschreibung: imnStorno = "Other"; break;
-                    case StornoReason.Ladenpreis: imnStorno = "Other"; break;
-                    case StornoReason.PreisAnbieterÄndert: imnStorno = "Other"; break;
-                    case StornoReason.AnAdresseNichtZustellbar: imnStorno = "ShippingAddressUndeliverable"; break;
-                    case StornoReason.AdresseHatUngültigeZeichen: imnStorno = "ShippingAddressUndeliverable"; break;
-                    case StornoReason.FalscherHAPreis: imnStorno = "WrongPrice"; break;
-                    case StornoReason.FalschePackageInfos: imnStorno = "WrongProductInfo"; break;
-                    case StornoReason.EinigungMitKäufer: imnStorno = "BuyerAgreement"; break;
-                    case StornoReason.KäuferHatGekündigt: imnStorno = "Other"; break;
-                    case StornoReason.FraudulentOrder: imnStorno = "Other"; break;
-                    case StornoReason.AdresseVergessen: imnStorno = "ShippingAddressUndeliverable"; break;
+                    // The reasons 006 names; the German names written here stood for these:
+                    // NichtVerfügbar; AnAdresseNichtZustellbar, AdresseHatUngültigeZeichen, AdresseVergessen;
+                    // FalscherHAPreis; FalschePackageInfos; EinigungMitKäufer. KäuferHatGekündigt and
+                    // FraudulentOrder were sent as "Other", as the default does; AktionAbgelaufen ("BuyerCancelled")
+                    // and the price/listing reasons (sent as "Other") have no reason in 006.
+                    case StornoReason.LowStock: imnStorno = "NoInventory"; break;
+                    case StornoReason.ShippingAddressUndeliverable: imnStorno = "ShippingAddressUndeliverable"; break;
+                    case StornoReason.WrongPrice: imnStorno = "WrongPrice"; break;
+                    case StornoReason.WrongProductData: imnStorno = "WrongProductInfo"; break;
+                    case StornoReason.CustomerAgreement: imnStorno = "BuyerAgreement"; break;
                     default: imnStorno = "Other"; break;
                 }
                 var filter = new
