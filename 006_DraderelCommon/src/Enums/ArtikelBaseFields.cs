@@ -14,6 +14,9 @@ namespace Draderel.Common.Enums
 		Bilder,
 		Kurzbeschreibung,
 		ArtikelId,
-		MwSt
+		MwSt,
+		// Names the Etsy connector (016) asserts: the title and the long description.
+		Kurztext = Name,
+		Langtext = MwSt + 1
 	}
 }

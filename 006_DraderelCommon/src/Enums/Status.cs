@@ -39,6 +39,8 @@ namespace Draderel.Common.Enums
 		// States the order-sync tasks (019) set and read.
 		SyncActionCancel = Ready + 1,
 		SyncActionComplete,
-		ZahlungsFreigabe
+		ZahlungsFreigabe,
+		// Name the Etsy connector (016) sets on imported orders.
+		Unbearbeitet = Offen
 	}
 }

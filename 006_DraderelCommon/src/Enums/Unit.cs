@@ -38,5 +38,11 @@ namespace Draderel.Common.Enums
         Zoll,
 		Pfund,
 		Tonne,
+		// Short names the Etsy connector (016) uses.
+		mm = MilliMeter,
+		cm = ZentiMeter,
+		dm = Dezimeter,
+		m = Meter,
+		yd = Yard,
 	}
 }

@@ -36,6 +36,8 @@ namespace Draderel.Common.Interface
         // Names the order-sync tasks (019) use; where a meaning stands above, the name takes its value.
         ArticleStockout = LowStock,
         JtlAutomatik = AutomaticCancellation,
-        Logistician_WawiStornoReason = FehlendHend + 1
+        Logistician_WawiStornoReason = FehlendHend + 1,
+        // Etsy (016): the payment was refunded.
+        Refund = Logistician_WawiStornoReason + 1
     }
 }

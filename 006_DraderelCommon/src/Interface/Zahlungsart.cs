@@ -105,6 +105,10 @@ namespace Draderel.Common.Interface
         // Ricardo's own payment types, numbered on after AMAZON_PAYMENTS_PREMIUM.
         PayPalPlus = AMAZON_PAYMENTS_PREMIUM + 1,
         SalariumPayment,
-        Abholung
+        Abholung,
+        // The Etsy connector's (016) placeholders for payment types the ERP has no own name for.
+        Platzhalter1 = Abholung + 1,
+        Platzhalter2,
+        Platzhalter3
     }
 }

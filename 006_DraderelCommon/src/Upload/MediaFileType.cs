@@ -18,6 +18,7 @@ namespace Draderel.Common.Upload
         unknown,
         URLPLAIN,
         URLHTML,
+        Undefiniert = unknown,
 
     }
 }

@@ -102,5 +102,10 @@ namespace Draderel.Common.Settings.Shops
             get { return GetBoolSetting("GetArticleOnlyWithTitleAndSku"); }
             set { SetSetting("GetArticleOnlyWithTitleAndSku", value, false); }
         }
+        public bool RenewAutomatic
+        {
+            get { return GetBoolSetting("RenewAutomatic"); }
+            set { SetSetting("RenewAutomatic", value, false); }
+        }
     }
 }

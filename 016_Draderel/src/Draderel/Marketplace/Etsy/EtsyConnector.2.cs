@@ -14,9 +14,9 @@ using RestSharp;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Draderel.Marketplace.Etsy.Models;
+using EtsyProps = Draderel.Marketplace.Etsy.Models.EtsyProps;
 using Draderel.Common.Exceptions;
 using System.Security.Cryptography;
-using ListingFileModel = Draderel.Marketplace.Etsy.Models.ListingFile;
 using ListingImageModel = Draderel.Marketplace.Etsy.Models.ListingImage;
 
 namespace Draderel.Marketplace.Etsy
@@ -155,7 +155,7 @@ namespace Draderel.Marketplace.Etsy
             {
                 foreach (var b in artikel.ArtikelBilder.DistinctBy(x => x.Hash).Take(MaxPicturesOnMarketplace))
                 {
-                    AddArtikelBild(artikel, b);
+                    AddArtikelBild(artikel, b, s => { }, errors => Log.Warning(string.Join("; ", errors), Shop));
                 }
             }
 
@@ -446,11 +446,11 @@ namespace Draderel.Marketplace.Etsy
                          description: thisDescription,
                          tags: tagChanged ? tags : null,
                          materials: materialChanged ? materials : null,
-                         should_auto_renew: renew,
+                         renew: renew,
                          shipping_template_id: thisShippingTemplateId,
                          shop_section_id: thisShopSectionId,
                          state: shouldState,
-                         customizable: thisCustomizable,
+                         is_customizable: thisCustomizable,
                          non_taxable: thisIsVat,
                          taxonomy_id: thistaxonomy,
                          is_supply: thisSupply,

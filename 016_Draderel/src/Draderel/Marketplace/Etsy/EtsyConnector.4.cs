@@ -95,7 +95,7 @@ namespace Draderel.Marketplace.Etsy
             // empty.
             if (artikelBild.Image == null)
             {
-                TArtikelBildContent.LoadImageData(Wawi, Shop, artikelBild);
+                TArtikelBildContent.LoadImageData(Wawi, Shop, artikelBild, artikelBild.ArtikelWawiId);
             }
 
             if (artikelBild.Image == null)
@@ -150,7 +150,7 @@ namespace Draderel.Marketplace.Etsy
             // Missing file data ends the call before any remote lookup.
             if (artikelBild.Image == null)
             {
-                TArtikelBildContent.LoadImageData(Wawi, Shop, artikelBild);
+                TArtikelBildContent.LoadImageData(Wawi, Shop, artikelBild, artikelBild.ArtikelWawiId);
 
                 if (artikelBild.Image == null)
                 {

@@ -9,6 +9,7 @@ using Draderel.Common.Logging;
 using Draderel.Common.Settings.Shops;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
+using Draderel.Wawi.JTL.Table;
 using Draderel.Marketplace.Etsy.Models;
 
 namespace Draderel.Marketplace.Etsy

@@ -8,6 +8,7 @@ using Draderel.Common.Interface;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings.Shops;
 using Draderel.Marketplace.Etsy.Models;
+using EtsyProps = Draderel.Marketplace.Etsy.Models.EtsyProps;
 
 namespace Draderel.Marketplace.Etsy
 {
