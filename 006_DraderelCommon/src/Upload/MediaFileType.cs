@@ -19,6 +19,7 @@ namespace Draderel.Common.Upload
         URLPLAIN,
         URLHTML,
         ZIP,
+        Undefiniert = unknown,
 
     }
 }
