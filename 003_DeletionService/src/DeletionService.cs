@@ -24,6 +24,7 @@ using Draderel.Wawi.JTL.Views;
 using ExceptionUtils = Draderel.Common.Utils.ExceptionUtils;
 using Procedures = Draderel.Common.Database.Unicorn.Procedures;
 using Task = Draderel.Scheduler.Executor.Task;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 
 namespace DeletionService
 {
@@ -534,16 +535,16 @@ namespace DeletionService
 								VUnicornLagerbestandEx.Columns.VaterArtikel,
 								VUnicornLagerbestandEx.Columns.ArtNr)
 							
-							.Where(VUnicornLagerbestandEx.Columns.ShopId, wawiShop.WawiId)
-							.Where(VUnicornLagerbestandEx.Columns.Bestand, "<", deactivationLimit);
+							.Where(VUnicornLagerbestandEx.Columns.Shop, wawiShop.WawiId)
+							.Where(VUnicornLagerbestandEx.Columns.Verfuegbar, "<", deactivationLimit);
 
 						// With stock policy on, only articles that show stock and do not allow
 						// negative stock are deactivated.
 						if (considerStockPolicy)
 						{
 							query
-								.Where(VUnicornLagerbestandEx.Columns.LagerAnzeigen, 'Y')
-								.Where(VUnicornLagerbestandEx.Columns.LagerNegAnzeigen, 'N');
+								.Where(VUnicornLagerbestandEx.Columns.LagerAktiv, 'Y')
+								.Where(VUnicornLagerbestandEx.Columns.LagerKleinerNull, 'N');
 						}
 
 						foreach (var vUnicornLagerbestandEx in query.Execute())

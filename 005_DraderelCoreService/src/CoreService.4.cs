@@ -18,6 +18,7 @@ using Draderel.Scheduler;
 using Draderel.Scheduler.Executor;
 using Draderel.Utils;
 using Draderel.Wawi.JTL;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 
 namespace Draderel.Core.Service
 {

@@ -22,6 +22,7 @@ using Draderel.Wawi.JTL.NewTable;
 using Draderel.Wawi.JTL.Table;
 using System.IO;
 using Task = System.Threading.Tasks.Task;
+using TShop = Draderel.Wawi.JTL.NewTable.TShop;
 
 namespace Draderel.Core.Service
 {

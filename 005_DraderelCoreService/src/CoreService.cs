@@ -22,7 +22,7 @@ using Draderel.Licence;
 using Draderel.Utils;
 using JTLAccess = Draderel.Common.Settings.Access.JTLAccess;
 using TArtikel = Draderel.Wawi.JTL.NewTable.TArtikel;
-using TArtikelShop = Draderel.Wawi.JTL.NewTable.TArtikelShop;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 using CoreServiceProxy = Draderel.Common.CoreServiceProxy;
 using Timer = System.Timers.Timer;
 

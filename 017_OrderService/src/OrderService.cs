@@ -157,6 +157,7 @@ namespace OrderService
             GenerateThreadOrderFiles();
             GenerateThreadOrderSent();
             GenerateThreadOrderGet();
+            GenerateThreadOrdersCheck();
             GenerateThreadModifyWorker();
             GenerateThreadRestartApplication();
 
@@ -183,6 +184,7 @@ namespace OrderService
             StartThread(this.threadOrderRest, "rest");
             StartThread(this.threadOrderFiles, "files");
             StartThread(this.threadOrderSetOldFinished, "set old finished");
+            StartThread(this.threadOrdersCheck, "check");
 
             Log.Info("Started order service");
 

@@ -21,6 +21,7 @@ using Draderel.Scheduler.Executor;
 using Draderel.Scheduler.Tasks;
 using Draderel.Utils;
 using Draderel.Wawi.JTL.NewTable;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 
 namespace StockService
 {
