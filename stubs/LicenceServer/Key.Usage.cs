@@ -31,7 +31,7 @@ namespace Draderel.Licence
                 throw new ArgumentNullException(nameof(content));
             }
             var answer = LicenceServer.Validate(licenceKey);
-            if (!success(answer))
+            if (!active(answer))
             {
                 throw new InvalidOperationException($"The licence server refused the {report}: {answer["inactivereason"]}");
             }

@@ -10,7 +10,7 @@ namespace Draderel.Licence
     {
         /// <summary>
         /// Asks the licence server about a key. The answer is the server's field list; this server knows
-        /// no key, so it answers success = false, active = false.
+        /// no key, so it answers success = true, active = false.
         /// </summary>
         public static Dictionary<string, string> validate(string licenceKey)
         {

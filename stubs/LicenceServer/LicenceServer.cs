@@ -8,13 +8,14 @@ namespace Draderel.Licence
     internal static class LicenceServer
     {
         /// <summary>
-        /// The answer to a key: not known, not active.
+        /// The answer to a key: the request is answered (success), the key is not active. (An answer
+        /// without success reads to the product as a server fault, which it bridges for a while.)
         /// </summary>
         internal static Dictionary<string, string> Validate(string licenceKey)
         {
             return new Dictionary<string, string>
             {
-                ["success"] = "false",
+                ["success"] = "true",
                 ["active"] = "false",
                 ["state"] = string.Empty,
                 ["inactivereason"] = string.IsNullOrWhiteSpace(licenceKey)

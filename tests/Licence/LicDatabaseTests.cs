@@ -35,10 +35,10 @@ namespace Backend.Tests.Licence
                 licence.Insert(new ULicence { Multishop = Crypter.Encrypt("Y") });
                 Assert.False(Lic.Validate(licence));
 
-                // The server refuses the key: the first check fails and counts a failed sync.
+                // The server refuses the key on the first check and on each later one.
                 Assert.False(Lic.CheckFullLicence(licence, "1111-2222-3333-4444", true));
+                Assert.False(Lic.CheckFullLicence(licence, "1111-2222-3333-4444"));
                 Assert.False(Lic.IsActive(licence));
-                Assert.Equal("1", Crypter.Decrypt(licence.Select<ULicence>().ExecuteFirst().SyncFailure));
             }
         }
     }
