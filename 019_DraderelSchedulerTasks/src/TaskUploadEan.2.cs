@@ -60,7 +60,7 @@ namespace Draderel.Scheduler.Tasks
             if (ExplicitArticle == null)
             {
                 // Only products flagged for data upload are taken, at most uploadCount of them.
-                uArtikelList = UArtikel.WithFlag(unicorn, uShop, ArtikelFlag.Upload, true, uploadCount);
+                uArtikelList = UArtikel.WithFlag(unicorn, uShop, ArtikelFlag.UploadEan, true, uploadCount);
             }
             else
             {

@@ -74,7 +74,7 @@ namespace Draderel.Scheduler.Tasks
         private List<Artikel> LoadProductData(DatabaseConnector unicorn, UShop uShop, ApplicationSettings appSettings, string licenceKey, ShopSettings shopSettings, MarketplaceConnector connector, Action<Artikel> articlePreprocessor, int limit)
         {
             var uArtikelList = ExplicitArticle == null
-                ? UArtikel.WithFlag(unicorn, uShop, ArtikelFlag.Upload, true, limit)
+                ? UArtikel.WithFlag(unicorn, uShop, ArtikelFlag.UploadEan, true, limit)
                 : new List<UArtikel> { ExplicitArticle };
             SetJob(unicorn, uShop, $"Found {uArtikelList.Count} products on database marked for uploading productdata");
 
@@ -142,7 +142,7 @@ namespace Draderel.Scheduler.Tasks
         {
             foreach (var artikel in artikelList)
             {
-                UArtikel.ReplaceFlag(unicorn, uShop, artikel, ArtikelFlag.Upload, ArtikelFlag.EanUploaded, null);
+                UArtikel.ReplaceFlag(unicorn, uShop, artikel, ArtikelFlag.UploadEan, ArtikelFlag.EanUploaded, null);
             }
 
             if (ExplicitArticle != null)

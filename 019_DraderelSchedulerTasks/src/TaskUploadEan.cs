@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using Draderel.Addon;
+using Draderel.Addon.Currency;
 using Draderel.Addon.Translator;
 using Draderel.Common;
 using Draderel.Common.Database;

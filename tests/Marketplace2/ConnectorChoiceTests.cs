@@ -23,8 +23,8 @@ namespace Backend.Tests.Marketplace2
         [Fact]
         public void MetroMarkets_and_CDiscount_shops_get_their_connectors()
         {
-            Assert.IsType<Draderel.Marketplace.MetroMarkets.MetroMarketsConnector>(MarketplaceConnectors.Create(new UShop { Id = 9205, Marketplace = Marketplaces.MetroMarkets }));
-            Assert.IsType<Draderel.Marketplace.CDiscount.CdiscountConnector>(MarketplaceConnectors.Create(new UShop { Id = 9206, Marketplace = Marketplaces.CDiscount }));
+            Assert.IsType<Draderel.Marketplace.MetroMarkets.MetroMarketsConnector>(MarketplaceConnectors.Create(new UShop { Id = 9207, Marketplace = Marketplaces.MetroMarkets }));
+            Assert.IsType<Draderel.Marketplace.CDiscount.CdiscountConnector>(MarketplaceConnectors.Create(new UShop { Id = 9208, Marketplace = Marketplaces.CDiscount }));
         }
     }
 }

@@ -3,10 +3,12 @@ using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Xml.Linq;
+using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Logging;
+using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.NewTable;
 
 namespace Draderel.Addon.Currency
@@ -14,9 +16,24 @@ namespace Draderel.Addon.Currency
     /// <summary>
     /// Exchange rates of the currencies the marketplaces sell in. A rate is stored in tKurs (UKurs) as units of the
     /// currency per euro and fetched from the daily reference rates of the European Central Bank (RatesUrl).
+    /// As an add-on it converts an article's prices into its first supported currency.
     /// </summary>
-    public static class Converter
+    public class Converter : AddonConnector
     {
+        public Converter(UShop shop, ShopSettings shopSettings) : base(shop, shopSettings)
+        {
+        }
+
+        /// <summary>The prices, given in the ERP's default currency, in the article's first supported currency.</summary>
+        public override void Apply(DatabaseConnector wawi, DatabaseConnector unicorn, Artikel artikel)
+        {
+            var ziel = artikel.SupportedWaehrungen[0];
+            artikel.Preis = Convert(unicorn, artikel.Preis, ziel, wawi, Shop);
+            artikel.PreisReduziert = Convert(unicorn, artikel.PreisReduziert, ziel, wawi, Shop);
+            artikel.PreisUvp = Convert(unicorn, artikel.PreisUvp, ziel, wawi, Shop);
+            artikel.Preise[ziel] = artikel.Preis;
+        }
+
         /// <summary>The daily euro reference rates (XML, Cube currency="USD" rate="1.08").</summary>
         public static string RatesUrl { get; set; } = "https://www.ecb.europa.eu/stats/eurofxref/eurofxref-daily.xml";
 

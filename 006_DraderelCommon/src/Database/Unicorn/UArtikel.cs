@@ -680,7 +680,7 @@ namespace Draderel.Common.Database.Unicorn
                 uArtikel.LastCheck = artikel.LastCheck ?? DateTime.Now;
                 uArtikel.LastProcess = DateTime.Now;
 
-                if (flag == ArtikelFlag.Upload)
+                if (flag == ArtikelFlag.UploadEan)
                 {
                     uArtikel.Message = "Artikel wurde für Produktdatenupload vorgemerkt.";
                 }
