@@ -4,6 +4,8 @@ using Xunit.Abstractions;
 using Xunit.Sdk;
 
 [assembly: TestFramework("Backend.Tests.TestSetup", "Backend.Tests")]
+// The parts keep process-wide state (database caches, connector caches, settings): one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Backend.Tests
 {
