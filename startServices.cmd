@@ -1,7 +1,0 @@
-net start "draderelwawi main"
-net start "draderelressources main"
-net start "draderelupdate main"
-net start "draderelorder main"
-net start "draderelstock main"
-net start "dradereldeletion main"
-net start "draderelcore main"
