@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Draderel.Common;
+using Draderel.Common.Exceptions;
 using Backend.Tests.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
@@ -69,6 +73,23 @@ namespace Backend.Tests.Marketplace
             Assert.Equal("T-1", artikel.ArtikelNummer);
             Assert.Equal(42, artikel.WawiId);
             Assert.Equal(20m, artikel.GesamtPreis);
+        }
+
+        [Fact]
+        public void A_new_article_without_a_numeric_taxonomy_or_a_shipping_class_is_refused_before_any_request()
+        {
+            var connector = new EtsyConnector(new UShop { Id = 9503, Name = "Etsy", Marketplace = Marketplaces.Etsy });
+            var settings = new EtsyShopSettings { WhoMadeFallback = "i_did" };
+            typeof(MarketplaceConnector).GetProperty("ShopSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, settings);
+            typeof(EtsyConnector).GetField("_shopSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, settings);
+            var errors = new List<ItemError>();
+            string shopId = null;
+
+            connector.AddArtikel(new Artikel { Name = "Tasse", Preis = 10m, PortalFallbackId = "Keramik", VersandKlasse = 7 }, id => shopId = id, errors.AddRange);
+
+            Assert.Null(shopId);
+            Assert.Equal(new[] { ItemError.Versandklassen.ShippingClassNotFound.Code, ItemError.Artikel.Allgemeines.PortalCategoryNotFound.Code },
+                errors.Select(e => e.Code));
         }
     }
 }

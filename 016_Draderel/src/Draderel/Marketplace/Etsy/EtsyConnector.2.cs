@@ -50,6 +50,90 @@ namespace Draderel.Marketplace.Etsy
             });
         }
 
+        /// <summary>
+        /// Creates the listing (as a draft) with the fields SetArtikel writes; the new listing id becomes
+        /// the ShopId. Translations, exact price, stock and variations follow as after SetArtikel.
+        /// </summary>
+        public override void AddArtikel(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
+        {
+            if (artikel is null)
+            {
+                throw new ArgumentNullException(nameof(artikel));
+            }
+
+            Log.Transaction($"{Shop}.{nameof(AddArtikel)}({artikel})");
+
+            if (DateTime.Now < _suppressedByApiDailyLimitUntil)
+            {
+                UArtikel.SetSuppressedByApiDailyLimit(Unicorn, Shop, 2);
+                onError(ItemError.Sonstiges.Kommunikation.DailyApiLimitReached.ToList());
+                return;
+            }
+
+            var itemErrorArtikel = CheckArtikelPricing(artikel, ShopSettings);
+            var shippingTemplateId = GetShippingTemplateId(artikel, _shopSettings, ShopSettings, MarketplaceSettings);
+            if (shippingTemplateId == -1)
+            {
+                itemErrorArtikel.Add(ItemError.Versandklassen.ShippingClassNotFound);
+            }
+            if (!long.TryParse(artikel.PortalId, out var categoryId))
+            {
+                itemErrorArtikel.Add(ItemError.Artikel.Allgemeines.PortalCategoryNotFound);
+            }
+            // who_made is required for a new listing (SetArtikel only leaves it out).
+            EtsyProps.WhoMade whoMade = GetWhoMade(artikel, _shopSettings);
+            if (whoMade == null)
+            {
+                itemErrorArtikel.Add(ItemError.Artikel.Attribute.AttributeValueMissing);
+            }
+            if (itemErrorArtikel.Count > 0)
+            {
+                onError(itemErrorArtikel);
+                return;
+            }
+
+            EtsyProps.WhenMade whenMade = GetWhenMade(artikel, _shopSettings);
+            int dayLimitProcessing = artikel.Lieferzeit == 0 ? 1 : artikel.Lieferzeit;
+            var grundpreisPrefix = GetGrundpreisPrefix(artikel, _shopSettings);
+            var createListingResult = Listing.CreateListing(this,
+                Math.Min((int) artikel.Lagerbestand, 999),
+                (grundpreisPrefix + artikel.Name).Left(140),
+                artikel.Beschreibung,
+                (float) artikel.FinalPreis,
+                whoMade,
+                GetIsSupply(artikel, whoMade, whenMade),
+                whenMade,
+                shippingTemplateId,
+                language: language.de,
+                materials: GetMaterials(artikel),
+                shop_section_id: GetShopSectionId(artikel),
+                is_customizable: GetIsCustomizable(artikel, _shopSettings),
+                non_taxable: artikel.MwSt == Steuer.NoMwSt,
+                state: state.draft,
+                processing_min: dayLimitProcessing,
+                processing_max: dayLimitProcessing + GetLieferZeitBisAddition(artikel, _shopSettings, 3),
+                taxonomy_id: categoryId,
+                tags: GetTags(artikel),
+                recipient: GetRecipient(artikel),
+                occasion: GetOccasion(artikel),
+                style: GetStyle(artikel));
+
+            if (createListingResult.Item1 != null)
+            {
+                onError(new ItemError($"{Shop}.{nameof(AddArtikel)} ApiError {createListingResult.Item1}", true).ToList());
+                return;
+            }
+
+            var listingId = createListingResult.Item2.listing_id;
+            artikel.ShopId = listingId.ToString();
+            AddTranslations(listingId, artikel, grundpreisPrefix);
+            onSuccess(artikel.ShopId);
+
+            // Price, stock and variations go into the inventory; their outcome is only logged, the
+            // add has been reported.
+            SetArtikelQuick(artikel, s => { }, errors => Log.Warning(string.Join("; ", errors), Shop));
+        }
+
         public override void SetArtikel(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
         {
             if (artikel is null)
