@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Reflection;
 using Backend.Tests.Common;
 using Draderel.Common;
+using Draderel.Common.Database;
 using Draderel.Common.Settings;
 using Draderel.Scheduler;
 using Xunit;
@@ -9,9 +11,9 @@ using Xunit;
 namespace Backend.Tests.Services
 {
     /// <summary>
-    /// The deletion, order and stock services on the SQL Server stand-in with the licence inactive (the licence
-    /// server refuses every key): each one's modify-worker timer finds the services not allowed to run and stops
-    /// its own work.
+    /// The services on the SQL Server stand-in: with the licence inactive (the licence server refuses every key) the
+    /// deletion, order and stock services' modify-worker timers find the services not allowed to run and stop their own
+    /// work; the update service cleans up old update folders.
     /// </summary>
     [Collection(SqlStandInCollection.Name)]
     public class ServiceRulesTests
@@ -21,6 +23,22 @@ namespace Backend.Tests.Services
         public ServiceRulesTests(SqlStandIn server)
         {
             _server = server;
+        }
+
+        /// <summary>The licence database with an empty licence table, as the services read it when first made; true when made here.</summary>
+        private bool MakeLicenceTable(DatabaseConnector licence, DatabaseConnector unicorn)
+        {
+            // Other tests of this stand-in may have made them: the licence table is dropped again only if made here.
+            try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
+            try
+            {
+                licence.Execute("CREATE TABLE tLicence (id INT PRIMARY KEY, cLicenceKey VARCHAR(255) NULL, cKdNr VARCHAR(255) NULL, cInhaber VARCHAR(255) NULL, cFirma VARCHAR(255) NULL, cEMail VARCHAR(255) NULL, bActive VARCHAR(255) NULL, bTrial VARCHAR(255) NULL, bStartup VARCHAR(255) NULL, cMarketplace VARCHAR(255) NULL, bBrandfree VARCHAR(255) NULL, bMultishop VARCHAR(255) NULL, bTextSpinning VARCHAR(255) NULL, ckomBASSerial VARCHAR(255) NULL, bKatalogdaten VARCHAR(255) NULL, bEANVerwaltung VARCHAR(255) NULL, bBenachrichtigung VARCHAR(255) NULL, bPreisanpassung VARCHAR(255) NULL, cInactiveReason VARCHAR(255) NULL, dLastValidate VARCHAR(255) NULL, kSyncFailure VARCHAR(255) NULL, kPruefsumme VARCHAR(255) NULL)");
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         [Theory]
@@ -37,14 +55,7 @@ namespace Backend.Tests.Services
             using (var licence = _server.Connect("LICENCE"))
             using (var unicorn = _server.Connect())
             {
-                // Other tests of this stand-in may have made them: the licence table is dropped again only if made here.
-                try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
-                try
-                {
-                    licence.Execute("CREATE TABLE tLicence (id INT PRIMARY KEY, cLicenceKey VARCHAR(255) NULL, cKdNr VARCHAR(255) NULL, cInhaber VARCHAR(255) NULL, cFirma VARCHAR(255) NULL, cEMail VARCHAR(255) NULL, bActive VARCHAR(255) NULL, bTrial VARCHAR(255) NULL, bStartup VARCHAR(255) NULL, cMarketplace VARCHAR(255) NULL, bBrandfree VARCHAR(255) NULL, bMultishop VARCHAR(255) NULL, bTextSpinning VARCHAR(255) NULL, ckomBASSerial VARCHAR(255) NULL, bKatalogdaten VARCHAR(255) NULL, bEANVerwaltung VARCHAR(255) NULL, bBenachrichtigung VARCHAR(255) NULL, bPreisanpassung VARCHAR(255) NULL, cInactiveReason VARCHAR(255) NULL, dLastValidate VARCHAR(255) NULL, kSyncFailure VARCHAR(255) NULL, kPruefsumme VARCHAR(255) NULL)");
-                    madeLicenceTable = true;
-                }
-                catch (Exception) { }
+                madeLicenceTable = MakeLicenceTable(licence, unicorn);
                 try
                 {
                     SettingsConnector.RefreshAppSettingsCache();
@@ -64,6 +75,53 @@ namespace Backend.Tests.Services
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The update service's clean-up of old update files: a folder holding an update installer is deleted once
+        /// it is older than a day; a newer one, and a folder without an installer, stay.
+        /// </summary>
+        [Fact]
+        public void The_update_service_deletes_only_update_folders_older_than_a_day()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "updates-" + Guid.NewGuid().ToString("N"));
+            string old = Path.Combine(root, "old"), fresh = Path.Combine(root, "fresh"), other = Path.Combine(root, "other");
+            foreach (var folder in new[] { old, fresh, other })
+                Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(old, "updateInstaller.zip"), "");
+            File.WriteAllText(Path.Combine(fresh, "updateInstaller.zip"), "");
+            File.WriteAllText(Path.Combine(other, "setup.zip"), "");
+            foreach (var folder in new[] { old, other })
+            {
+                // Mono on Linux reads a folder's creation time from its last write time.
+                Directory.SetCreationTime(folder, DateTime.Now.AddDays(-2));
+                Directory.SetLastWriteTime(folder, DateTime.Now.AddDays(-2));
+            }
+            using (var master = _server.Connect("master"))
+            {
+                try { master.Execute("CREATE DATABASE LICENCE"); } catch (Exception) { }
+            }
+            using (var licence = _server.Connect("LICENCE"))
+            using (var unicorn = _server.Connect())
+            {
+                var madeLicenceTable = MakeLicenceTable(licence, unicorn);
+                try
+                {
+                    var service = new global::Draderel.UpdateService.UpdateService();
+                    typeof(global::Draderel.UpdateService.UpdateService).GetMethod("CheckFolderForOldUpdate", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(service, new object[] { root });
+                }
+                finally
+                {
+                    if (madeLicenceTable)
+                        licence.Execute("DROP TABLE tLicence");
+                }
+            }
+
+            Assert.False(Directory.Exists(old));
+            Assert.True(Directory.Exists(fresh));
+            Assert.True(Directory.Exists(other));
+            Directory.Delete(root, true);
         }
     }
 }
