@@ -57,5 +57,23 @@ namespace Draderel.Utils
             zip.Finish();
             zip.Close();
         }
+
+        /// <summary>
+        /// Zips every file below the folder into the archive, under its path relative to the folder; the
+        /// archive is encrypted with the password unless that is empty.
+        /// </summary>
+        public static void ZipIt(string zipFile, string password, string folder)
+        {
+            var zip = Create(zipFile);
+            if (!string.IsNullOrEmpty(password))
+            {
+                zip.Password = password;
+            }
+            foreach (var file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+            {
+                AddFile(zip, file, folder);
+            }
+            Close(zip);
+        }
     }
 }

@@ -30,6 +30,13 @@ namespace Draderel.Common.Enums
 		ExportFailed,
 		ApiDataCreated,
 		// The Hitmeister connector (016) marks an article whose EAN is missing.
-		EAN_MISSING
+		EAN_MISSING,
+		// The CDiscount connector (016): the states of its product and offer package checks.
+		Fertig = EAN_MISSING + 1,
+		ManValidation,
+		Missing,
+		Active,
+		InActive,
+		Initial
 	}
 }

@@ -70,6 +70,24 @@ namespace Draderel.Common.Enums
         refurbished_manufacturer,
         non_functional_with_protective_Seal,
         slightly_used,
-        other
+        other,
+        // Names the CDiscount connector (016) uses; Fair has no meaning above and is numbered on after other.
+        Bad = defekt,
+        ManufacturerRefurbished = refurbished_manufacturer,
+        AsNewEmpty = NewOther,
+        Fair = other + 1,
+        // The CDiscount offer's condition codes: Condition_00 is neu, then on in the order above.
+        Condition_00 = neu,
+        Condition_01 = wieNeu,
+        Condition_02 = sehrGut,
+        Condition_03 = gut,
+        Condition_04 = akzeptabel,
+        Condition_05 = antik,
+        Condition_06 = defekt,
+        Condition_07 = überholt,
+        Condition_08 = bWare,
+        Condition_09 = verpackungschaden,
+        Condition_10 = demoWare,
+        Condition_11 = gemäßBeschreibung
     }
 }

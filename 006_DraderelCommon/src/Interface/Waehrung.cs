@@ -53,7 +53,9 @@ namespace Draderel.Common.Interface
         Unknown,
         Undefined = Unknown,
         NICHT_DEFINIERT = Unknown,
-        UnknownWaehrung = Unknown
+        UnknownWaehrung = Unknown,
+        // Name the CDiscount connector (016) uses.
+        Euro = EURO
     }
 
     #endregion

@@ -109,6 +109,8 @@ namespace Draderel.Common.Interface
         // The Etsy connector's (016) placeholders for payment types the ERP has no own name for.
         Platzhalter1 = Abholung + 1,
         Platzhalter2,
-        Platzhalter3
+        Platzhalter3,
+        // The CDiscount connector's (016) payment type for its orders.
+        EU_Bestellung = Platzhalter3 + 1
     }
 }

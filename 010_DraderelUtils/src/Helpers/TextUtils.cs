@@ -127,5 +127,21 @@ namespace Draderel.Utils
         {
             return ExtractDigitsToString(value);
         }
+
+        /// <summary>
+        /// The text's UTF-8 bytes in Base64 (empty for null).
+        /// </summary>
+        public static string Base64Encode(string value)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? string.Empty));
+        }
+
+        /// <summary>
+        /// The items joined by the separator (see <see cref="CollectionExtensions.Implode{T}"/>).
+        /// </summary>
+        public static string Implode<T>(System.Collections.Generic.IEnumerable<T> items, string separator = ",")
+        {
+            return CollectionExtensions.Implode(items, separator);
+        }
     }
 }

@@ -15,5 +15,17 @@ namespace Draderel.Marketplace.CDiscountAPI {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         MISS = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DR = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PHD = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PR = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 6,
     }
 }
