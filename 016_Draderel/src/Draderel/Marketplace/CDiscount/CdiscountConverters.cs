@@ -14,7 +14,7 @@ using Artikel = Draderel.Common.Artikel;
 
 namespace Draderel.Marketplace.CDiscount
 {
-    class CdiscountConverters
+    static class CdiscountConverters
     {
         public const string ZahlungskostenString = "Zahlungskosten";
         /// <summary>
@@ -24,7 +24,7 @@ namespace Draderel.Marketplace.CDiscount
         /// and AsNewEmpty share a target with another value and come back as Fair or VeryGood.
         /// Changing one side without the other breaks the round trip.
         /// </summary>
-        public static ProductConditionEnum ConvertToCdiscountProductCondition(Condition condition)
+        public static ProductConditionEnum ConvertToCdiscountProductCondition(this Condition condition)
         {
             switch (condition)
             {
@@ -99,11 +99,9 @@ namespace Draderel.Marketplace.CDiscount
             // order without a street is imported as unpaid.
             var result = new Draderel.Common.Interface.Bestellung
             {
-                Artikel = ConvertCDiscountOrderToArtikelList(order,shopSettings,unicorn,shop),
                 Bestelldatum = order.CreationDate,
                 BestellStatus = ConvertOrderState(order.OrderState),
                 Gesamtkosten = order.ValidatedTotalAmount,
-                Gutscheine = (order.VoucherList == null ? new List<Draderel.Common.Interface.Gutschein>() : ConvertVouchers(order.VoucherList)),
                 Händlerbemerkung = "",
                 IsExterneRechnung = false,
                 Kunde = ConvertCDiscountCustomerToKunde(order.BillingAddress, order.Customer,shop),
@@ -118,6 +116,8 @@ namespace Draderel.Marketplace.CDiscount
                 Bezahlt = !String.IsNullOrEmpty(order.ShippingAddress.Street),
                 Paid = !String.IsNullOrEmpty(order.ShippingAddress.Street),
             };
+            result.Artikel.AddRange(ConvertCDiscountOrderToArtikelList(order,shopSettings,unicorn,shop));
+            result.Gutscheine.AddRange(order.VoucherList == null ? new List<Draderel.Common.Interface.Gutschein>() : ConvertVouchers(order.VoucherList));
             return result;
         }
 
@@ -207,7 +207,7 @@ namespace Draderel.Marketplace.CDiscount
                     artikel.Name += " (Zahlungskosten)";
                     // Type 6 together with the ShopId marker tells the local system that this line
                     // is the payment fee and not a catalogue product.
-                    artikel.ArtikelType = 6;
+                    artikel.ArtikelType = (BestellposType)6;
                 }
 
                 // Only lines with a parent SKU are tried as variants. If the variant lookup does
@@ -288,7 +288,7 @@ namespace Draderel.Marketplace.CDiscount
         /// <summary>
         /// Values outside the listed packaging units give an empty string.
         /// </summary>
-        public string ConvertToPackagingUnitString(int value)
+        public static string ConvertToPackagingUnitString(int value)
         {
             switch ((PackagingUnit)value)
             {

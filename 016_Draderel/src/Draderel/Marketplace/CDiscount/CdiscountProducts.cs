@@ -575,7 +575,7 @@ namespace Draderel.Marketplace.CDiscount
                 {
                     // Only the package id is set on the new option written for each article. A
                     // failure on one article is logged and does not stop the others.
-                    UArtikel.SetOption(unicorn, shop, artikel, UArtikel.OptionNumber.Eins, new CdiscountOption { PackageId = newProductState.PackageId });
+                    UArtikel.SetOption(unicorn, shop, artikel, UArtikel.OptionNumber.Option2, new CdiscountOption { PackageId = newProductState.PackageId });
                 }
                 catch (Exception e)
                 {
@@ -597,7 +597,7 @@ namespace Draderel.Marketplace.CDiscount
 
             try
             {
-                var cdiscountOption = UArtikel.GetOption<CdiscountOption>(new CdiscountOption(), unicorn, shop, artikel, UArtikel.OptionNumber.Eins);
+                var cdiscountOption = UArtikel.GetOption<CdiscountOption>(new CdiscountOption(), unicorn, shop, artikel, UArtikel.OptionNumber.Option2);
                 if (!string.IsNullOrEmpty(cdiscountOption?.PackageId))
                 {
                     success = long.TryParse(cdiscountOption.PackageId, out productsPackageOId);

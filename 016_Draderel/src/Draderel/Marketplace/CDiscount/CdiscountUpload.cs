@@ -8,6 +8,7 @@ using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Logging;
 using Draderel.Common.Settings;
+using Draderel.Common.Upload;
 using Draderel.Common.Utils;
 using Draderel.Marketplace.Cdiscount;
 using Draderel.Marketplace.CDiscountAPI;
@@ -169,10 +170,14 @@ namespace Draderel.Marketplace.CDiscount
                     Zip.ZipIt(targetPath, "", uploadPath);
                     // A failed upload only marks the result false. The link is still submitted
                     // below.
-                    if (!AzureUtils.UploadFileToMarcosstorage1(targetPath, "cdiscount",
-                        Path.Combine(HashUtils.CalculateMd5Hash(licenceKey), type.ToString(), Path.GetFileName(targetPath)),
-                        true))
+                    // The zip goes to the media storage; its address is the link submitted.
+                    string uploadedUrl = null;
+                    new MediaUploadTask(new MediaFile(MediaFileType.ZIP, File.ReadAllBytes(targetPath)), licenceKey,
+                        url => uploadedUrl = url).OnCreate();
+                    if (uploadedUrl.IsNullOrEmpty())
                         result = false;
+                    else
+                        blobPath = new Uri(uploadedUrl);
 
                     var packageId = SendLinkToCdiscount(header, blobPath, type, shop);
                     Log.ReleaseVerbose(string.Format("Got package id: {0} for {1} and package url: {2} ({3})", packageId,

@@ -29,6 +29,16 @@ namespace Draderel.Marketplace.CDiscount
         private static readonly XNamespace Pivot =
             "clr-namespace:Cdiscount.Service.ProductIntegration.Pivot;assembly=Cdiscount.Service.ProductIntegration";
 
+        /// <summary>
+        /// Serializes building and uploading packages in the shared temp folders (CdiscountUpload).
+        /// </summary>
+        public static readonly object LockObject = new object();
+
+        /// <summary>
+        /// Set once the marketplace has answered that the request quota is used up.
+        /// </summary>
+        public static bool QuoteReached { get; set; }
+
         public CdiscountConnector(UShop shop) : base(shop, "Cdiscount", Features.Artikel, Features.ArtikelEigenschaften)
         {
         }
