@@ -1,34 +1,27 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
+using System.Globalization;
 using System.Linq;
-using System.ServiceModel;
-using System.Text;
 using System.Xml.Linq;
+using AutoMapper;
 using Draderel.Common;
+using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Interface;
-using Draderel.Common.Logging;
 using Draderel.Common.Settings.Access;
-using Draderel.Common.Upload;
+using Draderel.Common.Settings;
 using Draderel.Marketplace.CDiscountAPI;
 using Draderel.Utils;
 
 namespace Draderel.Marketplace.CDiscount
 {
     /// <summary>
-    /// Connector of a Cdiscount shop: sends product data as a product package (a zip holding
-    /// Content/Products.xml), whose link the marketplace API service fetches.
+    /// Connector of a Cdiscount shop: sends product data as a product package (CdiscountUpload),
+    /// whose link the marketplace API service fetches.
     /// </summary>
     public class CdiscountConnector : MarketplaceConnector
     {
-        private const string ServiceUrl = "https://wsvc.cdiscount.com/MarketplaceAPIService.svc";
-
-        private static readonly XNamespace Pivot =
-            "clr-namespace:Cdiscount.Service.ProductIntegration.Pivot;assembly=Cdiscount.Service.ProductIntegration";
-
         /// <summary>
         /// Serializes building and uploading packages in the shared temp folders (CdiscountUpload).
         /// </summary>
@@ -44,111 +37,86 @@ namespace Draderel.Marketplace.CDiscount
         }
 
         /// <summary>
-        /// Sends the articles with an EAN as one product package; true when the service took it.
+        /// Sends the articles as one product package (CdiscountProducts); true when the service
+        /// took it and gave a package id.
         /// </summary>
         public bool UploadProductDataList(List<Artikel> artikelList)
         {
-            var products = artikelList.Where(a => a.Ean.HasContent()).Select(ToProduct).ToList();
-            if (products.Count == 0)
+            if (artikelList.Count == 0)
             {
                 return false;
             }
 
-            try
+            var access = ShopSettings.Access.To<CDiscountAccess>();
+            var header = new HeaderMessage
             {
-                string url = null;
-                new MediaUploadTask(new MediaFile(MediaFileType.ZIP, CreatePackage(products)), LicenceKey,
-                    u => url = u, e => Log.Warning(e, Shop)).OnCreate();
-                if (url.IsNullOrEmpty())
-                {
-                    return false;
-                }
-
-                var access = ShopSettings.Access.To<CDiscountAccess>();
-                var header = new HeaderMessage
-                {
-                    Context = new ContextMessage { SiteID = 100 },
-                    Security = new SecurityContext { TokenId = access.AccessToken },
-                    Version = "1.0"
-                };
-                var client = new MarketplaceAPIServiceClient(
-                    new BasicHttpBinding(BasicHttpSecurityMode.Transport) { MaxReceivedMessageSize = int.MaxValue },
-                    new EndpointAddress(ServiceUrl));
-                var report = client.SubmitProductPackage(header, new ProductPackageRequest { ZipFileFullPath = url });
-                if (report.ErrorMessage.HasContent())
-                {
-                    Log.Warning("Cdiscount ProductsIntegrationReportMessage: " + report.ErrorMessage, Shop);
-                    return false;
-                }
-
-                return report.PackageId > 0;
-            }
-            catch (Exception e)
-            {
-                Log.Warning(e, Shop);
-                return false;
-            }
+                Context = new ContextMessage { SiteID = 100 },
+                Security = new SecurityContext { TokenId = access.AccessToken },
+                Version = "1.0"
+            };
+            var success = false;
+            DatabaseConnector.DoWithUnicorn(unicorn => success = CdiscountProducts.SendProductCreationRequest(unicorn, Shop,
+                ShopSettings, MarketplaceSettings, header, artikelList, LicenceKey, AllowedLanguages));
+            return success;
         }
 
         /// <summary>
-        /// One Product element of the package: labels from the name, the short description, the
-        /// description as marketing text, the EAN and the picture links.
+        /// The article as a CdiscountArtikel: its shipping costs from the shipping groups, all other
+        /// fields copied from the article.
         /// </summary>
-        public static XElement ToProduct(Artikel artikel)
+        public static CdiscountArtikel AutoMapArtikelToCDiscountArtikel(DatabaseConnector unicorn, UShop shop,
+            ShopSettings shopSettings, MarketplaceSettings marketplaceSettings, Artikel artikel)
         {
-            var name = artikel.Name ?? string.Empty;
-            return new XElement(Pivot + "Product",
-                new XAttribute("BrandName", artikel.Hersteller?.Name ?? string.Empty),
-                new XAttribute("Description", HtmlUtils.StripHtml(artikel.KurzBeschreibung ?? string.Empty).Cut(420)),
-                new XAttribute("LongLabel", name.Cut(132)),
-                new XAttribute("Model", artikel.FindAttribute("model") ?? string.Empty),
-                new XAttribute("ProductKind", "Standard"),
-                new XAttribute("CategoryCode", artikel.PortalId ?? string.Empty),
-                new XAttribute("SellerProductId", artikel.ArtikelNummer ?? string.Empty),
-                new XAttribute("ShortLabel", name.Cut(30)),
-                new XAttribute("EncodedMarketingDescription",
-                    Convert.ToBase64String(Encoding.UTF8.GetBytes(artikel.Beschreibung ?? string.Empty))),
-                new XElement(Pivot + "Product.EanList", new XElement(Pivot + "ProductEan", new XAttribute("Ean", artikel.Ean))),
-                new XElement(Pivot + "Product.Pictures",
-                    artikel.ArtikelBilder.Where(b => b.Url.HasContent())
-                        .Select(b => new XElement(Pivot + "ProductImage", new XAttribute("Uri", b.Url)))));
+            var cArtikel = new CdiscountArtikel(unicorn, shop, artikel, shopSettings, marketplaceSettings);
+            return ArtikelMapper.Value.Map(artikel, cArtikel);
         }
 
-        private static byte[] CreatePackage(List<XElement> products)
+        private static readonly Lazy<IMapper> ArtikelMapper = new Lazy<IMapper>(() =>
+            new MapperConfiguration(cfg => cfg.CreateMap<Artikel, CdiscountArtikel>()).CreateMapper());
+
+        /// <summary>
+        /// One ShippingInformation element per delivery mode that has a cost (Main of -1 means none
+        /// set); the additional cost is left out when it is not set.
+        /// </summary>
+        public static List<XElement> GetShippingInformationAsList(CdiscountArtikel cArtikel)
         {
-            XNamespace rels = "http://schemas.openxmlformats.org/package/2006/relationships";
-            XNamespace types = "http://schemas.openxmlformats.org/package/2006/content-types";
-            var entries = new Dictionary<string, XDocument>
-            {
-                ["Content/Products.xml"] = new XDocument(new XElement(Pivot + "ProductPackage",
-                    new XAttribute("Name", "ProductCreation"),
-                    new XAttribute(XNamespace.Xmlns + "x", "http://schemas.microsoft.com/winfx/2006/xaml"),
-                    new XElement(Pivot + "ProductPackage.Products",
-                        new XElement(Pivot + "ProductCollection", new XAttribute("Capacity", products.Count), products)))),
-                ["_rels/.rels"] = new XDocument(new XElement(rels + "Relationships",
-                    new XElement(rels + "Relationship", new XAttribute("Type", "http://cdiscount.com/uri/document"),
-                        new XAttribute("Target", "/Content/Products.xml")))),
-                ["[Content_Types].xml"] = new XDocument(new XElement(types + "Types",
-                    new XElement(types + "Default", new XAttribute("Extension", "xml"), new XAttribute("ContentType", "text/xml")),
-                    new XElement(types + "Default", new XAttribute("Extension", "rels"),
-                        new XAttribute("ContentType", "application/vnd.openxmlformats-package.relationships+xml"))))
-            };
-
-            using (var buffer = new MemoryStream())
-            {
-                using (var zip = new ZipArchive(buffer, ZipArchiveMode.Create, true))
+            var delivery = cArtikel.Delivery;
+            return new[]
                 {
-                    foreach (var entry in entries)
-                    {
-                        using (var stream = zip.CreateEntry(entry.Key).Open())
-                        {
-                            entry.Value.Save(stream);
-                        }
-                    }
+                    delivery.Standard, delivery.Tracked, delivery.Registered, delivery.Express, delivery.Eco,
+                    delivery.Usual, delivery.Comfort, delivery.MondialRelay, delivery.RelaisColis, delivery.SoColissimo
                 }
+                .Where(info => info.Main >= 0)
+                .Select(info => new XElement("ShippingInformation",
+                    info.Additional >= 0 ? new XAttribute("AdditionalShippingCharges", Price(info.Additional)) : null,
+                    new XAttribute("DeliveryMode", info.ModeString ?? info.Mode.ToString()),
+                    new XAttribute("ShippingCharges", Price(info.Main))))
+                .ToList();
+        }
 
-                return buffer.ToArray();
+        /// <summary>
+        /// The DiscountComponent of the article's reduced price (type, percentage, start and end), or
+        /// null when it has no promotion type, no reduced price or no dates.
+        /// </summary>
+        public static XElement GetDiscountInformationAsXElement(CdiscountArtikel cArtikel)
+        {
+            if (cArtikel.PromotionType.IsNullOrEmpty() || cArtikel.Discount < 0 ||
+                cArtikel.DiscountStartDate.IsNullOrEmpty() || cArtikel.DiscountEndDate.IsNullOrEmpty())
+            {
+                return null;
             }
+
+            return new XElement("DiscountComponent",
+                new XAttribute("DiscountUnit", "Percentage"),
+                new XAttribute("DiscountValue", Price((double)cArtikel.Discount)),
+                new XAttribute("EndDate", cArtikel.DiscountEndDate),
+                new XAttribute("StartDate", cArtikel.DiscountStartDate),
+                new XAttribute("Type", cArtikel.PromotionType));
+        }
+
+        private static string Price(double value)
+        {
+            return value.ToString("F2", CultureInfo.InvariantCulture);
         }
 
         public override List<Bestellung> Bestellungen => new List<Bestellung>();
