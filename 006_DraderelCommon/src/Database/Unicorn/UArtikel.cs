@@ -91,9 +91,7 @@ namespace Draderel.Common.Database.Unicorn
             AsyncUploadTimestamp = Option3,
             AsyncUploadSuppressTimestamp = Option4,
             // The Wish connector (016) keeps there the stock it sent per warehouse.
-            LagerbestandJson = Option1,
-            // The CDiscount connector (016) keeps there the id of the product package it sent.
-            Eins = Option1
+            LagerbestandJson = Option1
         }
 
 
