@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 
 namespace Draderel.Utils
@@ -69,8 +68,7 @@ namespace Draderel.Utils
                 return html;
             var text = Regex.Replace(html, @"<(script|style)\b.*?</\1\s*>", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             text = Regex.Replace(text, @"<br\s*/?>|</(p|div|li|h[1-6]|tr)\s*>", "\r\n", RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, @"<[^>]*>", string.Empty);
-            return WebUtility.HtmlDecode(text).Trim();
+            return text.StripHtml().Trim();
         }
     }
 }

@@ -426,8 +426,7 @@ namespace Draderel.Scheduler.Tasks
         }
 
         /// <summary>
-        ///     Hands an active article (for a variation child: one whose values are all active) to
-        ///     onActive, any other to onInactive.
+        ///     Hands an active article to onActive, any other to onInactive.
         /// </summary>
         private void FilterInactive<T>(T artikel, Action<T> onActive, Action<T> onInactive) where T : Artikel
         {
