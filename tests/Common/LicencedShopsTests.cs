@@ -42,7 +42,7 @@ namespace Backend.Tests.Common
                 }
                 using (var licence = _server.Connect("LICENCE"))
                 {
-                    licence.Execute("CREATE TABLE tLicence (id INT PRIMARY KEY, cLicenceKey VARCHAR(255) NULL, cKdNr VARCHAR(255) NULL, cInhaber VARCHAR(255) NULL, cFirma VARCHAR(255) NULL, cEMail VARCHAR(255) NULL, bActive VARCHAR(255) NULL, bTrial VARCHAR(255) NULL, bStartup VARCHAR(255) NULL, cMarketplace VARCHAR(255) NULL, bBrandfree VARCHAR(255) NULL, bMultishop VARCHAR(255) NULL, bTextSpinning VARCHAR(255) NULL, ckomBASSerial VARCHAR(255) NULL, bKatalogdaten VARCHAR(255) NULL, bEANVerwaltung VARCHAR(255) NULL, bBenachrichtigung VARCHAR(255) NULL, bPreisanpassung VARCHAR(255) NULL, cInactiveReason VARCHAR(255) NULL, dLastValidate VARCHAR(255) NULL, kSyncFailure VARCHAR(255) NULL, kPruefsumme VARCHAR(255) NULL)");
+                    licence.Execute(SqlStandIn.CreateLicenceTable);
                     // No licence yet: no shop at all.
                     Assert.Empty(UShop.GetShops(db));
                     Assert.Equal(3, UShop.GetShops(db, fetchLicenced: false).Count);

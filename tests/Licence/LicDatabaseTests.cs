@@ -29,7 +29,7 @@ namespace Backend.Tests.Licence
             }
             using (var licence = _server.Connect("LICTEST"))
             {
-                licence.Execute("CREATE TABLE tLicence (id INT PRIMARY KEY, cLicenceKey NVARCHAR(255) NULL, cKdNr NVARCHAR(255) NULL, cInhaber NVARCHAR(255) NULL, cFirma NVARCHAR(255) NULL, cEMail NVARCHAR(255) NULL, bActive NVARCHAR(255) NULL, bTrial NVARCHAR(255) NULL, bStartup NVARCHAR(255) NULL, cMarketplace NVARCHAR(255) NULL, bBrandfree NVARCHAR(255) NULL, bMultishop NVARCHAR(255) NULL, bTextSpinning NVARCHAR(255) NULL, ckomBASSerial NVARCHAR(255) NULL, bKatalogdaten NVARCHAR(255) NULL, bEANVerwaltung NVARCHAR(255) NULL, bBenachrichtigung NVARCHAR(255) NULL, bPreisanpassung NVARCHAR(255) NULL, cInactiveReason NVARCHAR(255) NULL, dLastValidate NVARCHAR(255) NULL, kSyncFailure NVARCHAR(255) NULL, kPruefsumme NVARCHAR(255) NULL)");
+                licence.Execute(SqlStandIn.CreateLicenceTable);
 
                 // A row written past the licence (its checksum does not match) is refused.
                 licence.Insert(new ULicence { Multishop = Crypter.Encrypt("Y") });
