@@ -38,7 +38,7 @@ namespace Draderel.Common
 				if (_appSettingsCache != null)
 					return _appSettingsCache;
 				var settings = new ApplicationSettings();
-				settings.SetData(UEinstellungen.GetMappings(unicorn, false));
+				settings.SetData(ClassUtils.Clone(UEinstellungen.GetMappings(unicorn, false)));
 				_appSettingsCache = settings;
 				_appSettingsCache.Hash = HashUtils.CalculateUnicornHash(_appSettingsCache);
 				return _appSettingsCache;

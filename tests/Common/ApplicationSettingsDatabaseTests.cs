@@ -1,5 +1,6 @@
 using System;
 using Draderel.Common;
+using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
 using Xunit;
 
@@ -45,6 +46,33 @@ namespace Backend.Tests.Common
                 var loaded = ApplicationSettings.Load(db);
                 Assert.Equal(11, loaded.ThreadCount);
                 Assert.Equal(new[] { new Version(2, 2, 0, 1) }, loaded.UpdatesToSkip);
+            }
+        }
+
+        [Fact]
+        public void A_setting_changed_on_the_loaded_settings_is_saved()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE SETTINGSCACHED");
+            }
+            using (var db = _server.Connect("SETTINGSCACHED"))
+            {
+                db.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)");
+                db.Execute("INSERT INTO tEinstellungen (kId, cGroup, cKey, cValue) VALUES (1, 'Settings', 'Version', '2.5.0.0')");
+                UEinstellungen.GetMappings(db, true);
+                SettingsConnector.RefreshAppSettingsCache();
+
+                // The cached instance itself, changed and saved as the roll-up does.
+                var settings = ApplicationSettings.Load(db);
+                settings.Version = new Version(2, 6, 0, 0);
+                db.SaveSettings("test", settings, false);
+            }
+            using (var db = _server.Connect("SETTINGSCACHED"))
+            {
+                UEinstellungen.GetMappings(db, true);
+                SettingsConnector.RefreshAppSettingsCache();
+                Assert.Equal(new Version(2, 6, 0, 0), ApplicationSettings.Load(db).Version);
             }
         }
     }

@@ -653,7 +653,7 @@ namespace Draderel.Common.Settings
         public List<Version> UpdatesToSkip
         {
             get => (GetCustomSetting<List<string>>("UpdatesToSkip") ?? new List<string>()).Select(v => TextUtils.CatchParseErrors(v, Version.Parse, null)).Where(v => v != null).ToList();
-            set => SetCustomSetting("UpdatesToSkip", value.Select(v => v.ToString()).ToList());
+            set => SetCustomSetting("UpdatesToSkip", value.Where(v => v != null).Select(v => v.ToString()).ToList());
         }
 
         public bool UpdateAvailable
