@@ -4,6 +4,7 @@ using Draderel.Addon.Katalogdaten.icecat;
 using Draderel.Addon.Katalogdaten.openEan;
 using Draderel.Addon.Katalogdaten.unicornEAN;
 using Draderel.Addon.TextSpinning.ASW2;
+using Draderel.Addon.Translator;
 using Draderel.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Licence;
@@ -82,6 +83,11 @@ namespace Draderel.Addon
                 if (Lic.IsTextSpinning(licence))
                 {
                     addons.Add(new TextSpinner(shop, shopSettings));
+                }
+
+                if (Lic.IsDeepL(licence))
+                {
+                    addons.Add(new DeepL(shop, shopSettings));
                 }
             }, new LicenceLogin());
 

@@ -20,7 +20,12 @@ namespace Backend.Tests.Marketplace2
         public string Authorization { get; private set; }
         public string SoapAction { get; private set; }
 
-        public LocalServer(int status, string contentType, string answer)
+        public LocalServer(int status, string contentType, string answer) : this(status, contentType, body => answer)
+        {
+        }
+
+        /// <summary>Answers with what answer makes of the request's body, as a server that signs its answer over what was sent.</summary>
+        public LocalServer(int status, string contentType, Func<string, string> answer)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -38,7 +43,7 @@ namespace Backend.Tests.Marketplace2
                 SoapAction = context.Request.Headers["SOAPAction"];
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                     RequestBody = reader.ReadToEnd();
-                var bytes = Encoding.UTF8.GetBytes(answer);
+                var bytes = Encoding.UTF8.GetBytes(answer(RequestBody));
                 context.Response.StatusCode = status;
                 context.Response.ContentType = contentType;
                 context.Response.ContentLength64 = bytes.Length;

@@ -208,11 +208,14 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// The article as CreateArtikel gives it; the old schema has nothing to leave out.
+        /// The article as CreateArtikel gives it, with at most maxPictures images; the old schema
+        /// has nothing else to leave out.
         /// </summary>
         public Artikel CreateMinimumArtikel(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, List<Sprache> supportedLanguages, HashSet<Features> supportedFeatures, int maxPictures)
         {
-            return CreateArtikel(wawi, unicorn, shop, supportedLanguages, supportedFeatures);
+            var artikel = new Artikel { WawiId = Id, MaxArtikelBilderCount = maxPictures };
+            UpdateArtikel(wawi, unicorn, shop, supportedLanguages, artikel, supportedFeatures);
+            return artikel;
         }
 
         /// <summary>
@@ -365,7 +368,8 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// The tax of the article's row; 19 percent when the row has no rate.
+        /// The tax of the article's row; 19 percent when the row has no rate. The older schema's
+        /// article holds one rate and no tax class, so the delivery country changes nothing.
         /// </summary>
         public static Steuer GetSteuer(DatabaseConnector wawi, UShop shop, Land lieferland, Artikel artikel)
         {

@@ -108,8 +108,8 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// Adds the article's images in their order (nNr) to the article, without the image data.
-        /// A failing URL lookup only logs; the image is still added.
+        /// Adds the article's first images in their order (nNr), at most its MaxArtikelBilderCount, to
+        /// the article, without the image data. A failing URL lookup only logs; the image is still added.
         /// </summary>
         public static void AddImages(DatabaseConnector unicorn, DatabaseConnector wawi, Artikel artikel)
         {
@@ -117,7 +117,7 @@ namespace Draderel.Wawi.JTL.Table
                 return;
 
             var imgDate = DateTime.Now;
-            foreach (var bild in wawi.Select<TArtikelBild>().Where(Columns.Artikel, artikel.WawiId).OrderBy(Columns.Nr).Execute())
+            foreach (var bild in wawi.Select<TArtikelBild>().Top(artikel.MaxArtikelBilderCount).Where(Columns.Artikel, artikel.WawiId).OrderBy(Columns.Nr).Execute())
             {
                 var img = new ArtikelBild
                 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Draderel.Common.Database;
 using Draderel.Common.Interface;
 using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Settings;
 using TZahlungsart = Draderel.Wawi.CYLATRO.Table.TZahlungsart;
 
 namespace Draderel.Wawi.JTL.Table
@@ -659,7 +660,10 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// The order this add-on imported (platform 140) under the marketplace's order number.
+        /// The order this add-on imported (platform 140) for the shop under the marketplace's order
+        /// number. The older schema holds no shop of this add-on on an order (its kShop is 0); it
+        /// holds the company of the shop's access (kFirma), so shops of one company are not told
+        /// apart.
         /// </summary>
         public static TBestellung GetByShopId(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, Bestellung bestellung)
         {
@@ -669,6 +673,7 @@ namespace Draderel.Wawi.JTL.Table
             return wawi.Select<TBestellung>()
                 .Where(Columns.InetBestellNr, bestellung.ShopId)
                 .Where(Columns.Platform, PlatformDraderel)
+                .Where(Columns.Firma, (int)ShopSettings.Load(unicorn, shop).JtlAccess.Company)
                 .OrderByDesc(Columns.ID)
                 .ExecuteFirst();
         }

@@ -179,9 +179,8 @@ namespace SqlServerStandIn
         {
             var scope = new Scope { W = w, InProc = true };
             bool error;
-            string name = procName.Trim('[', ']');
-            if (name.StartsWith("sys.", StringComparison.OrdinalIgnoreCase)) name = name.Substring(4);
-            if (name.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) name = name.Substring(4);
+            int at = 0;
+            string name = ReadName(Lexer.Lex(procName), ref at, out _);
             if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
             {
                 string sql = parameters.Count > 0 ? parameters[0].Value as string ?? "" : "";

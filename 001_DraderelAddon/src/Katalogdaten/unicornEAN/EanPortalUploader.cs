@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Draderel.Addon.Katalogdaten.unicornEAN.Communication;
+using Draderel.Addon.Katalogdaten.unicornEAN.Response;
 using System.Web;
 using Draderel.Utils;
 using Draderel.Common;
@@ -30,7 +31,8 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
         /// Starts five days back so that a shop without a stored upload time counts as due.
         /// </summary>
         public DateTime eanPortalLastUpload = DateTime.Now.AddDays(-5);
-        private const string Url = "http://storage.vendor.example";
+        /// <summary>The EAN portal; Request posts to its api.php.</summary>
+        public static string Url { get; set; } = "http://storage.vendor.example";
         private const string ApiKey = "YOUR_API_KEY";
         private List<string> firmennamen = new List<string>();
         private List<string> shopnamen = new List<string>();
@@ -48,12 +50,21 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
         }
 
         /// <summary>
-        /// OnCreate runs first so that the connections and keyword lists exist.
+        /// OnCreate runs first so that the connections and keyword lists exist; its connections are
+        /// closed when the upload ends, also when it fails.
         /// </summary>
         public void Handle()
         {
-            OnCreate();
-            Apply();
+            try
+            {
+                OnCreate();
+                Apply();
+            }
+            finally
+            {
+                wawi?.Dispose();
+                unicorn?.Dispose();
+            }
         }
 
         /// <summary>
@@ -287,8 +298,16 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
             return text;
         }
 
+        /// <summary>
+        /// Uploads once a day: only when the last upload, as OnCreate found it, is more than a day
+        /// back.
+        /// </summary>
         public void Apply()
         {
+            if (this.eanPortalLastUpload.AddDays(1) < DateTime.Now)
+            {
+                synchronize(unicorn);
+            }
         }
 
         /// <summary>
@@ -656,8 +675,39 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
             return artikel;
         }
 
+        /// <summary>
+        /// Sends each unsynchronised EAN row, filtered, and each unsynchronised portal assignment
+        /// to the portal, and marks it synchronised once the portal has answered it; the EAN row
+        /// keeps the texts as they were sent. A row without an answer waits for the next upload,
+        /// and an answer with stop ends this one.
+        /// </summary>
         public void synchronize(DatabaseConnector unicorn)
         {
+            foreach (UEAN ean in unicorn.Select<UEAN>().Where(UEAN.Columns.Sync, TextUtils.EncodeStringBool(false)).Execute())
+            {
+                filter(ean);
+                Answer answer = new Request(ApiKey, Url, "post").Send("setEan", new Dictionary<string, string>
+                {
+                    { nameof(UEAN.EAN), ean.EAN }, { nameof(UEAN.MPN), ean.MPN }, { nameof(UEAN.Hersteller), ean.Hersteller },
+                    { nameof(UEAN.Produktbezeichnung), ean.Produktbezeichnung }, { nameof(UEAN.Kurzbeschreibung), ean.Kurzbeschreibung },
+                    { nameof(UEAN.Langbeschreibung), ean.Langbeschreibung }, { nameof(UEAN.Attribute), ean.Attribute }
+                });
+                if (answer == null) continue;
+                ean.Sync = true;
+                unicorn.Update(ean).Execute();
+                if (answer.stop) return;
+            }
+            foreach (UPortalNeu portal in unicorn.Select<UPortalNeu>().Where(UPortalNeu.Columns.Sync, false).Execute())
+            {
+                Answer answer = new Request(ApiKey, Url, "post").Send("setPortal", new Dictionary<string, string>
+                {
+                    { nameof(Answers.EAN), portal.Ean }, { nameof(Answers.PortalID), portal.PortalId }, { nameof(Answers.PortalName), portal.Marketplace }
+                });
+                if (answer == null) continue;
+                portal.Sync = true;
+                unicorn.Update(portal).Execute();
+                if (answer.stop) return;
+            }
         }
     }
 }
