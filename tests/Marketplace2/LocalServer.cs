@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace Backend.Tests.Marketplace2
 {
-    /// <summary>Answers one request on 127.0.0.1 with a given status and body, and keeps what was asked.</summary>
+    /// <summary>Answers requests on 127.0.0.1 with a given status and the given bodies in turn (one request each), and keeps what was last asked.</summary>
     internal sealed class LocalServer : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
@@ -17,10 +17,11 @@ namespace Backend.Tests.Marketplace2
         public string RequestPath { get; private set; }
         public string RequestQuery { get; private set; }
         public string RequestBody { get; private set; }
+        public byte[] RequestData { get; private set; }
         public string Authorization { get; private set; }
         public string SoapAction { get; private set; }
 
-        public LocalServer(int status, string contentType, string answer)
+        public LocalServer(int status, string contentType, params string[] answers)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -31,19 +32,27 @@ namespace Backend.Tests.Marketplace2
             _listener.Start();
             _serving = Task.Run(() =>
             {
-                var context = _listener.GetContext();
-                RequestPath = context.Request.Url.AbsolutePath;
-                RequestQuery = context.Request.Url.Query;
-                Authorization = context.Request.Headers["Authorization"];
-                SoapAction = context.Request.Headers["SOAPAction"];
-                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                    RequestBody = reader.ReadToEnd();
-                var bytes = Encoding.UTF8.GetBytes(answer);
-                context.Response.StatusCode = status;
-                context.Response.ContentType = contentType;
-                context.Response.ContentLength64 = bytes.Length;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                foreach (var answer in answers)
+                {
+                    var context = _listener.GetContext();
+                    RequestPath = context.Request.Url.AbsolutePath;
+                    RequestQuery = context.Request.Url.Query;
+                    Authorization = context.Request.Headers["Authorization"];
+                    SoapAction = context.Request.Headers["SOAPAction"];
+                    using (var data = new MemoryStream())
+                    {
+                        context.Request.InputStream.CopyTo(data);
+                        RequestData = data.ToArray();
+                    }
+                    using (var reader = new StreamReader(new MemoryStream(RequestData), Encoding.UTF8))
+                        RequestBody = reader.ReadToEnd();
+                    var bytes = Encoding.UTF8.GetBytes(answer);
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = contentType;
+                    context.Response.ContentLength64 = bytes.Length;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
             });
         }
 

@@ -579,6 +579,25 @@ namespace Draderel.Marketplace.CDiscountAPI {
         }
     }
     
+    public partial class OrderFilter {
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool FetchOrderLinesField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool FetchOrderLines {
+            get {
+                return this.FetchOrderLinesField;
+            }
+            set {
+                if ((this.FetchOrderLinesField.Equals(value) != true)) {
+                    this.FetchOrderLinesField = value;
+                    this.RaisePropertyChanged("FetchOrderLines");
+                }
+            }
+        }
+    }
+    
     public partial class OfferPackageRequest {
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]

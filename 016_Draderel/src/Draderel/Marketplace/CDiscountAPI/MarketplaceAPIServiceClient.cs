@@ -4,7 +4,20 @@ namespace Draderel.Marketplace.CDiscountAPI
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class MarketplaceAPIServiceClient : System.ServiceModel.ClientBase<IMarketplaceAPIService>, IMarketplaceAPIService
     {
-public MarketplaceAPIServiceClient() {
+/// <summary>
+/// When set, the address that clients made without arguments call instead of the configuration's
+/// endpoint: a setting that points them at another server (in tests, this machine).
+/// </summary>
+public static string ServiceAddress { get; set; }
+public MarketplaceAPIServiceClient() : base(DefaultEndpoint()) {
+}
+private static System.ServiceModel.Description.ServiceEndpoint DefaultEndpoint() {
+    if (string.IsNullOrEmpty(ServiceAddress)) {
+        return new System.ServiceModel.ChannelFactory<IMarketplaceAPIService>("*").Endpoint;
+    }
+    var security = ServiceAddress.StartsWith("https") ? System.ServiceModel.BasicHttpSecurityMode.Transport : System.ServiceModel.BasicHttpSecurityMode.None;
+    return new System.ServiceModel.Description.ServiceEndpoint(System.ServiceModel.Description.ContractDescription.GetContract(typeof(IMarketplaceAPIService)),
+        new System.ServiceModel.BasicHttpBinding(security) { MaxReceivedMessageSize = int.MaxValue }, new System.ServiceModel.EndpointAddress(ServiceAddress));
 }
 public MarketplaceAPIServiceClient(string endpointConfigurationName)
         : base(endpointConfigurationName) {

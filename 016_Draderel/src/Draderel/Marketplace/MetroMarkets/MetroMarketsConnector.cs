@@ -11,13 +11,15 @@ using Draderel.Common.Settings.Access;
 using Draderel.Common.Settings.Shops;
 using Draderel.Common.Upload;
 using Draderel.Marketplace.Metro_Markets;
+using Draderel.Marketplace.MetroMarkets.Model;
 using Draderel.Utils;
 
 namespace Draderel.Marketplace.MetroMarkets
 {
     /// <summary>
     /// Connector of a Metro Markets shop: product data goes up as a CSV file whose link is handed
-    /// to the PIM service's "uploads" endpoint (TaskUploadEan builds the file).
+    /// to the PIM service's "uploads" endpoint (TaskUploadEan builds the file); offers (stock and
+    /// price) go to the inventory service, orders come from the order management service.
     /// </summary>
     public class MetroMarketsConnector : MarketplaceConnector
     {
@@ -34,7 +36,8 @@ namespace Draderel.Marketplace.MetroMarkets
             "content_volume", "weight", "length", "width", "area", "quantity", "isbn", "locale", "image"
         };
 
-        public MetroMarketsConnector(UShop shop) : base(shop, "MetroMarkets", Features.Artikel)
+        public MetroMarketsConnector(UShop shop) : base(shop, "MetroMarkets", Features.Artikel, Features.ConnectorQuickUpdate,
+            Features.GetArtikel, Features.Bestellung)
         {
         }
 
@@ -90,7 +93,115 @@ namespace Draderel.Marketplace.MetroMarkets
             ).OnCreate();
         }
 
-        public override List<Bestellung> Bestellungen => new List<Bestellung>();
+        public override void AddArtikel(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
+        {
+            SendOffer(artikel, onSuccess, onError);
+        }
+
+        public override void SetArtikel(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
+        {
+            SendOffer(artikel, onSuccess, onError);
+        }
+
+        public override void SetArtikelQuick(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
+        {
+            SendOffer(artikel, onSuccess, onError);
+        }
+
+        /// <summary>
+        /// Posts the article's offer (identifier, stock, price with shipping, processing times) to
+        /// the inventory service; the offer keeps the article's ids.
+        /// </summary>
+        private void SendOffer(Artikel artikel, Action<string> onSuccess, Action<List<ItemError>> onError)
+        {
+            var request = MetroMarketsRequest.CreateRequest("offers", Shop, _access);
+            if (request == null)
+            {
+                onError(new ItemError("Metro Markets request could not be built (access missing)", true).ToList());
+                return;
+            }
+
+            try
+            {
+                var offer = new MetroMarketsOfferPost(Shop, artikel, Unicorn, ShopSettings, MarketplaceSettings);
+                MetroMarketsRequest.Handle(request.Post(offer, SecurityProtocolLevel.Tls12), onError, () => onSuccess(null), _access, Shop);
+            }
+            catch (Exception ex)
+            {
+                Log.Warning(ex, Shop);
+                onError(new ItemError(ex.Message, true).ToList());
+            }
+        }
+
+        /// <summary>
+        /// The shop's offers on the marketplace.
+        /// </summary>
+        public override void GetArtikel(Action<Artikel> onArtikel, bool reverse)
+        {
+            var request = MetroMarketsRequest.CreateRequest("offers", Shop, _access);
+            if (request == null)
+            {
+                return;
+            }
+
+            MetroMarketsRequest.Handle(request.Get<MetroMarketsGetOfferGetList>(SecurityProtocolLevel.Tls12), errors => { },
+                offers => offers.Items?.ForEach(offer =>
+                {
+                    var artikel = offer.ToArtikel(Shop);
+                    if (artikel != null)
+                    {
+                        onArtikel(artikel);
+                    }
+                }), error => false, _access, Shop);
+        }
+
+        /// <summary>
+        /// The shop's orders: the list of the order management service, each order then fetched
+        /// whole and read into a Bestellung (test orders and orders without an address are left out).
+        /// </summary>
+        public override List<Bestellung> Bestellungen
+        {
+            get
+            {
+                var bestellungen = new List<Bestellung>();
+                try
+                {
+                    var request = MetroMarketsRequest.CreateRequest("orders", Shop, _access);
+                    if (request == null)
+                    {
+                        return bestellungen;
+                    }
+
+                    var items = new List<MetroMarketsBestellungItem>();
+                    MetroMarketsRequest.Handle(request.Get<MetroMarketsBestellungQuery>(SecurityProtocolLevel.Tls12), errors => { },
+                        query => items.AddRange(query.Items ?? new List<MetroMarketsBestellungItem>()), error => false, _access, Shop);
+
+                    foreach (var item in items)
+                    {
+                        var orderRequest = MetroMarketsRequest.CreateRequest("orders/{orderId}", Shop, _access)?.WithPathParameter("orderId", item.OrderId);
+                        if (orderRequest == null)
+                        {
+                            continue;
+                        }
+
+                        MetroMarketsRequest.Handle(orderRequest.Get<MetroMarketsBestellung>(SecurityProtocolLevel.Tls12), errors => { }, order =>
+                        {
+                            var bestellung = order.ToBestellung(Shop, ShopSettings);
+                            if (bestellung != null)
+                            {
+                                bestellungen.Add(bestellung);
+                            }
+                        }, error => false, _access, Shop);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log.Warning(ex, Shop);
+                }
+
+                return bestellungen;
+            }
+        }
 
         public override List<ArtikelBaseFields> AssertBase()
         {

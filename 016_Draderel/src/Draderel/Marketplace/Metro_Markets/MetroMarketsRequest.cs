@@ -34,6 +34,13 @@ namespace Draderel.Marketplace.Metro_Markets
         public const string BaseUrlInventory = "app-seller-inventory";
 
         /// <summary>
+        /// When set, the address that every endpoint is called under (with its API version) instead
+        /// of the services' hosts: a setting that points the requests at another server (in tests,
+        /// this machine).
+        /// </summary>
+        public static string BaseUrl { get; set; }
+
+        /// <summary>
         /// Returns null when access is null, when the endpoint is unknown, or when construction
         /// fails for any other reason. The signature itself is computed later, each time the
         /// request is sent.
@@ -85,6 +92,9 @@ namespace Draderel.Marketplace.Metro_Markets
                 if (endpoint == "order-lines/{orderLineId}/return-label") currentApiVersion = "v2";
                 if (endpoint == "order-lines/{orderLineId}/credit-note") currentApiVersion = "v2";
 
+                if (BaseUrl.HasContent())
+                    url = BaseUrl.TrimEnd('/') + "/" + currentApiVersion + "/" + endpoint;
+                else
                 url += 
                         "." +
                         LiveUrlPrefix +
