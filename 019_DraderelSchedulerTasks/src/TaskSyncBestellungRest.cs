@@ -37,9 +37,12 @@ namespace Draderel.Scheduler.Tasks
 
 		private ApplicationSettings appSettings;
 
-		public bool OnlyRetour { private get; set; }
+		private bool onlyRetour, onlyCancellations;
 
-		public bool OnlyCancellations { private get; set; }
+		// Each pass is a job of its own: its flag is part of the identifier.
+		public bool OnlyRetour { private get => onlyRetour; set { onlyRetour = value; TaskIdentifierName += $".{nameof(OnlyRetour)}={value}"; } }
+
+		public bool OnlyCancellations { private get => onlyCancellations; set { onlyCancellations = value; TaskIdentifierName += $".{nameof(OnlyCancellations)}={value}"; } }
 
 		public TaskSyncBestellungRest(UShop shop, ShopSettings shopSettings)
 			: base(shop, shopSettings.JtlAccess)
@@ -165,13 +168,13 @@ namespace Draderel.Scheduler.Tasks
 							// A missing order may have been merged into another one in the wawi.
 							// The merge log is followed once to find the surviving order before
 							// the local record is given up.
-							TAuftrag tAuftrag = TAuftrag.GetById(Wawi, uBestellung.WawiOrderId);
+							TAuftrag tAuftrag = TAuftrag.GetById(Wawi, uBestellung.WawiOrderId, allowSoftDeleted: false);
 							if (tAuftrag == null)
 							{
 								int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(Wawi, uBestellung.WawiOrderId);
 								if (newWawiOrderId > 0)
 								{
-									tAuftrag = TAuftrag.GetById(Wawi, newWawiOrderId);
+									tAuftrag = TAuftrag.GetById(Wawi, newWawiOrderId, allowSoftDeleted: false);
 								}
 							}
 							// With no matching wawi order even after the merge lookup, only the
@@ -578,7 +581,7 @@ namespace Draderel.Scheduler.Tasks
 								// Only positions handled by the merchant are taken, shipping costs
 								// included. They are added to the rebuilt order so each returned
 								// line can be matched to an original article by its wawi id.
-								List<(int, decimal)> positionen = TAuftragPosition.GetArtikelIdAnzahlByBestellungId(Wawi, retourBestellung.WawiId);
+								List<(int, decimal)> positionen = TAuftragPosition.GetArtikelIdAnzahlByBestellungId(Wawi, retourBestellung.WawiId, onlyMerchantHandled: true, withShippingCosts: true);
 								if (positionen.Count == 0)
 								{
 									Log.Warning($"Could not find any bestellpos for {retourBestellung}", shop);

@@ -313,7 +313,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() => 
                             UBestellung.SetCheckInvoiceDownload(Unicorn, shop, bestellVersandInfo.Bestellung, true),
-                            useLog: true, logLevel: Log.LogLevel.Verbose
+                            logVerbose: Log.LogLevel.ReleaseVerbose
                         );
                     }
                 }
@@ -373,7 +373,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() => 
                             UBestellung.SetCheckInvoiceDownload(Unicorn, shop, bestellVersandInfo.Bestellung, true),
-                            useLog: true, logLevel: Log.LogLevel.Verbose
+                            logVerbose: Log.LogLevel.ReleaseVerbose
                         );
                     }
                 }
@@ -433,7 +433,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() => 
                             UBestellung.SetCheckInvoiceDownload(Unicorn, shop, bestellVersandInfo.Bestellung, true),
-                            useLog: true, logLevel: Log.LogLevel.Verbose
+                            logVerbose: Log.LogLevel.ReleaseVerbose
                         );
                     }
                 }

@@ -1,11 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Resources;
 using Backend.Tests.Common;
+using BaseConfiguration.Forms.Panels;
+using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
+using Draderel.Common.Settings;
 using Draderel.Marketplace.IndividualFeed;
+using Draderel.Scheduler.Executor;
+using Draderel.Scheduler.Tasks;
+using Draderel.Wawi.JTL.NewTable;
 using Xunit;
 
 namespace Backend.Tests.Scheduler
@@ -38,6 +45,29 @@ namespace Backend.Tests.Scheduler
             connector.DownloaddInvoices(new UBestellung(), new List<string>(), r => Assert.True(false), e => errors = e);
             Assert.Equal(new[] { ItemError.Sonstiges.MissingActionCall }, errors);
         }
+
+        [Fact]
+        public void The_three_rest_passes_of_one_shop_are_all_queued()
+        {
+            var shop = new UShop { Id = 4 };
+            var settings = new ShopSettings();
+            settings.JtlAccess.Instance = "127.0.0.1,1";
+            settings.JtlAccess.Database = "eazybusiness";
+            settings.JtlAccess.User = "sa";
+            settings.JtlAccess.Password = "none";
+            var executor = new TaskExecutor("Test", 1);
+            // Nothing listens there: the job records can not be written, which the jobs only log.
+            var noServer = new DatabaseLogin { Instance = "127.0.0.1,1", Database = "unicorn", User = "sa", Password = "none", Pooling = true, ConnectionTimeout = 1, CommandTimeout = 1 };
+            using (var unicorn = new DatabaseConnector(noServer))
+            {
+                // As the order service's rest timer (DoOrderRest) queues them.
+                Assert.True(executor.AddTask(unicorn, new TaskSyncBestellungRest(shop, settings) { OnlyRetour = true }));
+                Assert.True(executor.AddTask(unicorn, new TaskSyncBestellungRest(shop, settings) { OnlyCancellations = true }));
+                Assert.True(executor.AddTask(unicorn, new TaskSyncBestellungRest(shop, settings)));
+                Assert.False(executor.AddTask(unicorn, new TaskSyncBestellungRest(shop, settings) { OnlyRetour = true }));
+            }
+            Assert.Equal(3, executor.GetTasksCount());
+        }
     }
 
     [Collection(SqlStandInCollection.Name)]
@@ -55,7 +85,7 @@ namespace Backend.Tests.Scheduler
         {
             using (var db = _server.Connect())
             {
-                db.Execute("CREATE TABLE tBestellung (kId INT PRIMARY KEY, bPlayground BIT NULL, cMarketplace VARCHAR(255) NULL, kShopId BIGINT NULL, cWawiOrderId VARCHAR(255) NULL, cMarketplaceOrderId VARCHAR(255) NULL, dOrderDate DATETIME NULL, fValue DECIMAL(18,4) NULL, bSend BIT NULL, bPaid BIT NULL, bCanceled BIT NULL, bFinished BIT NULL, bStatistic BIT NULL, bFeedback BIT NULL, bOrderConfirmation BIT NULL, cKdNrMarketplace VARCHAR(255) NULL, cShopArtIds TEXT NULL, bTracking BIT NULL, bInLogistics BIT NULL, bLocked BIT NULL, cMarketplaceOrderNumber VARCHAR(255) NULL, cOption1 TEXT NULL, cOption2 TEXT NULL, nCheckFlag BIGINT NULL, bCkeckInvoiceDownload BIT NULL)");
+                db.Execute("CREATE TABLE tBestellung (kId INT PRIMARY KEY, bPlayground BIT NULL, cMarketplace VARCHAR(255) NULL, kShopId BIGINT NULL, cWawiOrderId VARCHAR(255) NULL, cMarketplaceOrderId VARCHAR(255) NULL, dOrderDate DATETIME NULL, fValue DECIMAL(18,4) NULL, bSend BIT NULL, bPaid BIT NULL, bCanceled BIT NULL, bFinished BIT NULL, bStatistic BIT NULL, bFeedback BIT NULL, bOrderConfirmation BIT NULL, cKdNrMarketplace VARCHAR(255) NULL, cShopArtIds TEXT NULL, bTracking BIT NULL, bInLogistics BIT NULL, bLocked BIT NULL, cMarketplaceOrderNumber VARCHAR(255) NULL, cOption1 TEXT NULL, cOption2 TEXT NULL, nCheckFlag TINYINT NULL, bCkeckInvoiceDownload BIT NULL)");
                 var shop = new UShop { Id = 5, Marketplace = Marketplaces.IndividualFeed };
                 var order = new Bestellung { Shop = shop.Convert(), ShopId = "M-1", WawiId = 71, Bestelldatum = DateTime.Now };
                 var other = new Bestellung { Shop = shop.Convert(), ShopId = "M-2", WawiId = 72, Bestelldatum = DateTime.Now };
@@ -77,6 +107,59 @@ namespace Backend.Tests.Scheduler
                 var cancelled = UBestellung.GetByWawiId(db, shop, other);
                 Assert.True(cancelled.Finished);
                 Assert.False(cancelled.Statistic);
+            }
+        }
+
+        [Fact]
+        public void The_order_check_reads_and_sets_the_check_flag_of_an_order_stored_in_the_set_up_tables()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE ORDERCHECKTEST");
+            }
+            using (var db = _server.Connect("ORDERCHECKTEST"))
+            {
+                // The tables as the configuration wizard (002) and the installer (009) make them.
+                db.Execute(new ResourceManager("BaseConfiguration.Properties.Resources", typeof(PanelTables).Assembly).GetString("draderel"));
+                var shop = new UShop { Id = 6, Marketplace = Marketplaces.IndividualFeed };
+                var order = new Bestellung { Shop = shop.Convert(), ShopId = "C-1", WawiId = 81, Bestelldatum = DateTime.Now };
+                UBestellung.Save(db, shop, order);
+
+                // What TaskSyncBestellungCheck reads of a stored order, and the flag it records.
+                var stored = UBestellung.GetByShopId(db, shop, order);
+                Assert.Equal(UBestellung.CheckFlags.Default, stored.CheckFlag);
+                stored.CheckFlag = UBestellung.CheckFlags.Fixed;
+                db.Update(stored).Execute();
+                Assert.Equal(UBestellung.CheckFlags.Fixed, UBestellung.GetByShopId(db, shop, order).CheckFlag);
+            }
+        }
+
+        [Fact]
+        public void A_return_takes_only_the_merchant_handled_positions_and_the_shipping_of_its_order()
+        {
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                wawi.Insert(new TAuftragPosition { Auftrag = 9701, Artikel = 11, Type = BestellposType.Artikel, Anzahl = 2 });
+                wawi.Insert(new TAuftragPosition { Auftrag = 9701, Artikel = 12, Type = BestellposType.Versand, Anzahl = 1 });
+                wawi.Insert(new TAuftragPosition { Auftrag = 9701, Artikel = 13, Type = BestellposType.Gutschein, Anzahl = 1 });
+
+                // As TaskSyncBestellungRest rebuilds a returned order: the voucher is no merchant-handled position.
+                var positions = TAuftragPosition.GetArtikelIdAnzahlByBestellungId(wawi, 9701, onlyMerchantHandled: true, withShippingCosts: true);
+                Assert.Equal(new[] { 11, 12 }, positions.Select(p => p.ArtikelId).OrderBy(id => id));
+            }
+        }
+
+        [Fact]
+        public void A_cancelled_ERP_order_reads_as_missing_where_soft_deleted_orders_are_not_allowed()
+        {
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                // The ERP deletes an order by cancelling it (Wawi.AuftragLoeschen).
+                var deleted = new TAuftrag { Storno = 1 };
+                wawi.Insert(deleted);
+
+                Assert.NotNull(TAuftrag.GetById(wawi, deleted.Id));
+                Assert.Null(TAuftrag.GetById(wawi, deleted.Id, allowSoftDeleted: false));
             }
         }
     }

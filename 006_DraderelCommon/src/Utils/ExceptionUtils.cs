@@ -176,13 +176,15 @@ namespace Draderel.Common.Utils
         }
 
         /// <summary>
-        ///     normal function.invoke for logging exceptions
+        ///     normal function.invoke for logging exceptions; logVerbose logs the message at that level
+        ///     (e.g. ReleaseVerbose) without useLog
         /// </summary>
         [DebuggerHidden]
         public static void DoCatched(
             Action function,
             bool useLog = false,
-            Log.LogLevel logLevel = Log.LogLevel.Warning)
+            Log.LogLevel logLevel = Log.LogLevel.Warning,
+            Log.LogLevel? logVerbose = null)
         {
             try
             {
@@ -190,15 +192,18 @@ namespace Draderel.Common.Utils
             }
             catch (Exception ex)
             {
-                if (useLog)
+                if (useLog || logVerbose.HasValue)
                 {
-                    switch (logLevel)
+                    switch (logVerbose ?? logLevel)
                     {
                         case Log.LogLevel.Transaction:
                             Log.Transaction("Exception occured: {0}", ex.Message);
                             break;
                         case Log.LogLevel.Verbose:
                             Log.Verbose("Exception occured: {0}", ex.Message);
+                            break;
+                        case Log.LogLevel.ReleaseVerbose:
+                            Log.ReleaseVerbose("Exception occured: {0}", ex.Message);
                             break;
                         case Log.LogLevel.Update:
                             Log.Update("Exception occured: {0}", ex.Message);

@@ -113,7 +113,7 @@ CREATE TABLE ""tBestellung"" (
     ""cMarketplaceOrderNumber"" NVARCHAR(MAX) NULL,
     ""cOption1"" NVARCHAR(MAX) NULL,
     ""cOption2"" NVARCHAR(MAX) NULL,
-    ""nCheckFlag"" BIGINT NULL,
+    ""nCheckFlag"" TINYINT NULL,
     ""bCkeckInvoiceDownload"" BIT NULL
 );
 

@@ -493,7 +493,8 @@ namespace Draderel.Wawi.JTL.NewTable
         public static TAuftrag GetById(
             DatabaseConnector wawi,
             long id,
-            bool bWithoutCache = false)
+            bool bWithoutCache = false,
+            bool allowSoftDeleted = true)
         {
             // Non-positive ids return null without a query. bWithoutCache forces a fresh read from
             // the database.
@@ -502,7 +503,10 @@ namespace Draderel.Wawi.JTL.NewTable
             SelectAction<TAuftrag> selectAction = wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.ID, (object) id);
             if (bWithoutCache)
                 selectAction.WithoutCache();
-            return selectAction.ExecuteFirst();
+            TAuftrag auftrag = selectAction.ExecuteFirst();
+            // The merchandise system deletes an order by cancelling it (Wawi.AuftragLoeschen): a
+            // cancelled order is soft-deleted and reads as missing unless allowSoftDeleted.
+            return allowSoftDeleted || auftrag == null || auftrag.Storno == 0 ? auftrag : null;
         }
 
         public static bool Exists(DatabaseConnector wawi, long id)

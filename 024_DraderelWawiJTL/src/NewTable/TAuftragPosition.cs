@@ -599,9 +599,11 @@ namespace Draderel.Wawi.JTL.NewTable
         }
 
         /// <summary>
-        /// Alle Artikelids und Anzahlen von Bestellpositionen zu einer Bestellung ermitteln
+        /// Alle Artikelids und Anzahlen von Bestellpositionen zu einer Bestellung ermitteln.
+        /// onlyMerchantHandled keeps the goods the merchant ships (article and free positions), not
+        /// vouchers, coupons or fees; withShippingCosts keeps the shipping positions beside them.
         /// </summary>
-        public static List<(int ArtikelId, decimal Anzahl)> GetArtikelIdAnzahlByBestellungId(DatabaseConnector wawi, long bestellungId, bool onlyWithArtikelIds = false, bool onlyTypeArtikel = false)
+        public static List<(int ArtikelId, decimal Anzahl)> GetArtikelIdAnzahlByBestellungId(DatabaseConnector wawi, long bestellungId, bool onlyWithArtikelIds = false, bool onlyTypeArtikel = false, bool onlyMerchantHandled = false, bool withShippingCosts = false)
         {
             if (bestellungId <= 0)
                 return new List<(int ArtikelId, decimal Anzahl)>();  // Null-Object pattern
@@ -618,6 +620,12 @@ namespace Draderel.Wawi.JTL.NewTable
             if(onlyTypeArtikel)
                 sel
                     .Where(Columns.Type, Convert.ToInt32(BestellposType.Artikel));
+
+            if (onlyMerchantHandled)
+                sel
+                    .WhereIn(Columns.Type, (withShippingCosts
+                        ? new[] { BestellposType.Freiposition, BestellposType.Artikel, BestellposType.Versand, BestellposType.Versandzuschlag }
+                        : new[] { BestellposType.Freiposition, BestellposType.Artikel }).Select(x => (int)x));
 
             // Only article id and quantity are loaded, so each row is reduced to that pair.
             return sel.Execute().Select(x => (x.Artikel, x.Anzahl)).ToList();

@@ -258,9 +258,10 @@ namespace SqlServerStandIn
                     i = j;
                     continue;
                 }
-                if (parts.Count > 1 && j + 1 < to && t[j + 1].IsSym("(") && parts.All(x => x.Kind == Tk.Word || x.Kind == Tk.QuotedIdent))
+                if (parts.Count > 1 && j + 1 < to && t[j + 1].IsSym("(") && !(prev != null && prev.Is("INTO")) && parts.All(x => x.Kind == Tk.Word || x.Kind == Tk.QuotedIdent))
                 {
                     // master.dbo.fn_x(...) / dbo.fn_x(...): a function; SQLite names functions without schema
+                    // (INSERT INTO Verkauf.tAuftrag (..) names a table)
                     Emit(sb, parts[parts.Count - 1].Text);
                     i = j;
                     continue;
