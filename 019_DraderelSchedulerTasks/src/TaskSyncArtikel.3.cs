@@ -369,7 +369,18 @@ namespace Draderel.Scheduler.Tasks
 
             var hashArtikel = marketplace.Supports(Features.AddInfoForHashCalculation) ? string.Empty : HashUtils.CalculateUnicornHash(artikel);
 
-            CalculateBestandsstaffelung(artikel);
+            // A quick update carries price and stock only: when, after the stock tiers, both equal
+            // the stored ones, nothing is sent and the article counts as done.
+            var uArtikel = quick ? UArtikel.GetFromWawiId(Unicorn, Shop, artikel) : null;
+            if (uArtikel == null)
+                CalculateBestandsstaffelung(artikel);
+            else if (SuppressedByBestandsstaffelung(artikel, uArtikel))
+            {
+                Log.Transaction($"Unchanged[{Shop.Marketplace}] {artikel}");
+                UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.None, source: "TaskSyncArtikel." + method + ".SuppressedByBestandsstaffelung");
+                CheckVakos(artikel, action);
+                return;
+            }
             CheckNoStockPolicyDefaultStock(artikel);
 
             Action<string> onSuccess = shopId =>

@@ -1,11 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Backend.Tests.Common;
 using Draderel.Common;
 using Draderel.Common.Database;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Enums;
+using Draderel.Common.Interface;
 using Draderel.Common.Settings;
 using Draderel.Scheduler;
+using Draderel.Wawi.JTL.NewTable;
+using TArtikelShop = Draderel.Wawi.JTL.Table.TArtikelShop;
 using Xunit;
 
 namespace Backend.Tests.Services
@@ -74,6 +80,43 @@ namespace Backend.Tests.Services
                         licence.Execute("DROP TABLE tLicence");
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The deletion service's reactivation (DoWawiShopActivation, behind its licence check) of an article that its
+        /// deactivation took off the shop and the quick delete off the marketplace: it is put back into the shop, leaves
+        /// the deleted list and is scheduled to be added again.
+        /// </summary>
+        [Fact]
+        public void A_reactivated_article_leaves_the_deleted_list_and_is_scheduled_to_be_added_again()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE REACTIVATIONTEST");
+            }
+            using (var unicorn = _server.Connect("REACTIVATIONTEST"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                SqlStandIn.CreateProductTables(unicorn);
+                var shop = new UShop { Id = 8901, Marketplace = Marketplaces.Hitmeister };
+                var wawiShop = new WawiShop(7, "Shop");
+                var artikel = new Artikel { WawiId = 4711, ArtikelNummer = "A-4711", ShopId = "M-4711" };
+                var features = new HashSet<Features>();
+                UArtikel.Success(unicorn, shop, artikel, string.Empty);
+                TQueue.MarkArtikelForDeletion(unicorn, wawi, wawiShop, artikel, shop, features, 1);
+                UArtikel.Success(unicorn, shop, artikel, string.Empty, ActionValue.Del);
+                // The deleted list names a deletion an hour after it.
+                unicorn.Execute("UPDATE tWawiDeletion SET dDeletionDate = DATEADD(hour, -2, GETDATE())");
+                Assert.Equal(4711, Assert.Single(UWawiDeletion.GetDeletedArticles(unicorn, wawiShop, shop.Id)).WawiId);
+
+                TArtikelShop.AddArtikelToShop(wawi, unicorn, wawiShop, artikel, shop, features, 1);
+
+                Assert.Empty(UWawiDeletion.GetDeletedArticles(unicorn, wawiShop, shop.Id));
+                Assert.True(TArtikelShop.IsShopActive(wawi, wawiShop, artikel));
+                var uArtikel = UArtikel.GetFromWawiId(unicorn, shop, artikel);
+                Assert.Equal(ActionValue.Add, uArtikel.Action);
+                Assert.Equal(StatusValue.Scheduled, uArtikel.Status);
             }
         }
 

@@ -85,16 +85,19 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// Puts the article back into the shop, the counterpart of TQueue.MarkArtikelForDeletion,
-        /// and writes an article log entry; a stock limit above 0 is named in it. A shop id of zero
-        /// or below does nothing.
+        /// Puts the article back into the shop, the counterpart of TQueue.MarkArtikelForDeletion:
+        /// removes its deletion record on the Unicorn side, which takes it off the deletion queue and
+        /// schedules it to be added again, and writes an article log entry when the shop row changed;
+        /// a stock limit above 0 is named in it. A shop id of zero or below does nothing.
         /// </summary>
         public static void AddArtikelToShop(DatabaseConnector wawi, DatabaseConnector unicorn, WawiShop wawiShop, Artikel artikel, Common.Database.Unicorn.UShop uShop, HashSet<Common.Enums.Features> supportedFeatures, int bestandsLimit)
         {
             if (wawiShop.WawiId <= 0)
                 return;
 
-            if (!AddRow(wawi, wawiShop.WawiId, artikel.WawiId))
+            var added = AddRow(wawi, wawiShop.WawiId, artikel.WawiId);
+            Common.Database.Unicorn.UWawiDeletion.Delete(unicorn, wawiShop, artikel, uShop, supportedFeatures);
+            if (!added)
                 return;
 
             try
