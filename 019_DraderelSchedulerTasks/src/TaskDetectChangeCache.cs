@@ -171,7 +171,7 @@ namespace Draderel.Scheduler.Tasks
                                                 bool maxReached = currentCounts[shopId] >= maxCounts[shopId];
                                                 bool toEmulate = artikel.IsVako && shopSupportsVariantEmulationen;
                                                 var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, true, toEmulate, supportedFeatures, true, null, "TaskDetectChanges (at article changes (quick))");
-                                                if (result == ActionValue.Upload)
+                                                if (result == ActionValue.Add)
                                                 {
                                                     // Keeps the in-memory count in step with decided
                                                     // uploads; currentCounts is filled once per run from
@@ -236,7 +236,7 @@ namespace Draderel.Scheduler.Tasks
                                                 bool maxReached = currentCounts[shopId] >= maxCounts[shopId];
                                                 bool toEmulate = artikel.IsVako && shopSupportsVariantEmulationen;
                                                 var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, true, toEmulate, supportedFeatures, false, null, "TaskDetectChangeCache (at article changes (lazy))");
-                                                if (result == ActionValue.Upload)
+                                                if (result == ActionValue.Add)
                                                 {
                                                     try
                                                     {
@@ -333,7 +333,7 @@ namespace Draderel.Scheduler.Tasks
                                                         bool maxReached = currentCounts[shopId] >= maxCounts[shopId];
                                                         bool toEmulate = artikel.IsVako && shopSupportsVariantEmulationen;
                                                         var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, true, toEmulate, supportedFeatures, true, null, "TaskDetectChangeCache (at kategorie changes)");
-                                                        if (result == ActionValue.Upload)
+                                                        if (result == ActionValue.Add)
                                                         {
                                                             currentCounts[shopId]++;
                                                         }
@@ -452,7 +452,7 @@ namespace Draderel.Scheduler.Tasks
                                             // one shop's failure is logged and does not stop the
                                             // others.
                                             var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, false, toEmulate, supportedFeatures, true, null, "TaskDetectChangeCache (at article changes (quick))");
-                                            if (result == ActionValue.Upload)
+                                            if (result == ActionValue.Add)
                                             {
                                                 currentCounts[shopId] += 1;
                                             }
@@ -516,7 +516,7 @@ namespace Draderel.Scheduler.Tasks
                                                 bool maxReached = currentCounts[shopId] >= maxCounts[shopId];
                                                 bool toEmulate = artikel.IsVako && shopSupportsVariantEmulationen;
                                                 var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, false, toEmulate, supportedFeatures, false, null, "TaskDetectChangeCache (at article changes (lazy))");
-                                                if (result == ActionValue.Upload)
+                                                if (result == ActionValue.Add)
                                                 {
                                                     currentCounts[shopId] += 1;
                                                 }
@@ -579,7 +579,7 @@ namespace Draderel.Scheduler.Tasks
                                                         bool maxReached = currentCounts[shopId] >= maxCounts[shopId];
                                                         bool toEmulate = artikel.IsVako && shopSupportsVariantEmulationen;
                                                         var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, false, toEmulate, supportedFeatures, true, null, "TaskDetectChangeCache (at kategorie changes)");
-                                                        if (result == ActionValue.Upload)
+                                                        if (result == ActionValue.Add)
                                                         {
                                                             currentCounts[shopId] += 1;
                                                         }
@@ -652,7 +652,7 @@ namespace Draderel.Scheduler.Tasks
                                                     bool maxReached = currentCounts[shopId] >= maxCounts[shopId];
                                                     bool toEmulate = artikel.IsVako && shopSupportsVariantEmulationen;
                                                     var result = UArtikel.CheckAction(unicorn, shop, artikel, maxReached, action, false, toEmulate, supportedFeatures, true, null, "TaskDetectChangeCache (at kundengruppenchanges)");
-                                                    if (result == ActionValue.Upload)
+                                                    if (result == ActionValue.Add)
                                                     {
                                                         currentCounts[shopId]++;
                                                     }

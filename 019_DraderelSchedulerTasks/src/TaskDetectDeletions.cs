@@ -143,7 +143,7 @@ namespace Draderel.Scheduler.Tasks
                                     // The limit flag is true once the uploaded count reaches the
                                     // marketplace maximum, e.g. 500 uploaded with a maximum of
                                     // 500.
-                                    UArtikel.CheckAction(unicorn, uShop, vakoArtikel, marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace, ActionValue.DELETE, true, forceAsSimpleArtikel, marketplaceConnector.SupportedFeatures, true, uArtikel, CurrentTaskName);
+                                    UArtikel.CheckAction(unicorn, uShop, vakoArtikel, marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace, ActionValue.Del, true, forceAsSimpleArtikel, marketplaceConnector.SupportedFeatures, true, uArtikel, CurrentTaskName);
                                 }
                                 catch (Exception ex)
                                 {
@@ -170,7 +170,7 @@ namespace Draderel.Scheduler.Tasks
 
                                 try
                                 {
-                                    UVariant.CheckAction(unicorn, uShop, fakeVakoForDelete, ActionValue.DELETE, false);
+                                    UVariant.CheckAction(unicorn, uShop, fakeVakoForDelete, ActionValue.Del, false);
                                 }
                                 catch (Exception ex)
                                 {
@@ -200,7 +200,7 @@ namespace Draderel.Scheduler.Tasks
                                 {
                                     // The parent is marked for update rather than deletion so it
                                     // is re-sent without the removed variant.
-                                    UArtikel.CheckAction(unicorn, uShop, vakoArtikel.Parent,marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace, ActionValue.UPDATE, true, forceAsSimpleArtikel, marketplaceConnector.SupportedFeatures, true, uArtikelParent, CurrentTaskName,false);
+                                    UArtikel.CheckAction(unicorn, uShop, vakoArtikel.Parent,marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace, ActionValue.Mod, true, forceAsSimpleArtikel, marketplaceConnector.SupportedFeatures, true, uArtikelParent, CurrentTaskName,false);
                                 }
                                 catch (Exception ex)
                                 {
@@ -261,7 +261,7 @@ namespace Draderel.Scheduler.Tasks
                                                     // The limit flag is always false here, so updates
                                                     // from category changes are not held back by the
                                                     // upload maximum.
-                                                    UArtikel.CheckAction(unicorn, uShop, artikel, false, ActionValue.UPDATE, true,
+                                                    UArtikel.CheckAction(unicorn, uShop, artikel, false, ActionValue.Mod, true,
                                                         artikel.IsVako && (marketplaceConnector.Supports(Features.VariationsWithoutOwnUrl) || marketplaceConnector.Supports(Features.ForceEmulatedVakos) && shopSettings.ForceEmulatedVakos),
                                                         marketplaceConnector.SupportedFeatures, true, null, CurrentTaskName + " (at kategorie changes)");
                                                 }

@@ -154,20 +154,21 @@ namespace Draderel.Scheduler.Tasks
 					// examples could be 'missing' or 'Update/Error'
 					var wawiArtikels = new List<Artikel>();
 
-					// Match by EAN first. If that record is fine (Ignore/Ok/Error), fall back to
+					// Match by EAN first. If that record is settled (the sync's Uploaded, or its
+					// Marketplaced/Asserted for a listing the marketplace refused), fall back to
 					// the ShopId match. Only a ShopId miss after an EAN hit counts as "missing".
 					if (artikel.Ean.HasContent() &&
 						UArtikel.UpdateFromEan(unicorn, shop, artikel))
 					{
-						// Ignore, Ok and Error count as settled. Any other status yields
+						// Marketplaced, Uploaded and Asserted count as settled. Any other status yields
 						// "Action/Status" and is reported without an ERP lookup.
-						if (artikel.Status != StatusValue.Ignore && artikel.Status != StatusValue.Ok && artikel.Status != StatusValue.Error)
+						if (artikel.Status != StatusValue.Marketplaced && artikel.Status != StatusValue.Uploaded && artikel.Status != StatusValue.Asserted)
 						{
 							status = artikel.Action + "/" + artikel.Status;
 						}
 						else if (UArtikel.UpdateFromShopId(unicorn, shop, artikel))
 						{
-							if (artikel.Status != StatusValue.Ignore && artikel.Status != StatusValue.Ok && artikel.Status != StatusValue.Error)
+							if (artikel.Status != StatusValue.Marketplaced && artikel.Status != StatusValue.Uploaded && artikel.Status != StatusValue.Asserted)
 							{
 								status = artikel.Action + "/" + artikel.Status;
 							}
@@ -179,7 +180,7 @@ namespace Draderel.Scheduler.Tasks
 					}
 					else if (UArtikel.UpdateFromShopId(unicorn, shop, artikel))
 					{
-						if (artikel.Status != StatusValue.Ignore && artikel.Status != StatusValue.Ok && artikel.Status != StatusValue.Error)
+						if (artikel.Status != StatusValue.Marketplaced && artikel.Status != StatusValue.Uploaded && artikel.Status != StatusValue.Asserted)
 						{
 							status = artikel.Action + "/" + artikel.Status;
 						}

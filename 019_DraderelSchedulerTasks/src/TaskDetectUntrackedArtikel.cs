@@ -223,7 +223,7 @@ namespace Draderel.Scheduler.Tasks
                     shop,
                     artikel,
                     maxArtikelLimitReached: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
-                    action: ActionValue.Delete,
+                    action: ActionValue.Del,
                     useShopInsteafOfTrigger: _useShopInsteadOfTrigger,
                     supportsVariantEmulation: false,
                     supportedFeatureses: marketplaceConnector.SupportedFeatures,
@@ -267,12 +267,12 @@ namespace Draderel.Scheduler.Tasks
                         shop,
                         new Artikel { WawiId = vNotExisting.Id },
                         maxArtikelLimitReached: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
-                        action: ActionValue.New,
+                        action: ActionValue.Add,
                         useShopInsteafOfTrigger: _useShopInsteadOfTrigger,
                         supportsVariantEmulation: false,
                         supportedFeatureses: marketplaceConnector.SupportedFeatures,
                         uArtikel: null,
-                        caller: "TaskDetectUntrackedArtikel.Check (at NOT existing article)") == ActionValue.New)
+                        caller: "TaskDetectUntrackedArtikel.Check (at NOT existing article)") == ActionValue.Add)
                 {
                     // A successful New counts toward the marketplace limit straight away, so later
                     // articles in this run see the updated total.
@@ -312,7 +312,7 @@ namespace Draderel.Scheduler.Tasks
                         shop,
                         artikel,
                         maxArtikelLimitReached: (marketplaceConnector.UploadedArticleCount >= marketplaceConnector.MaxArticleOnMarketplace),
-                        action: ActionValue.Delete,
+                        action: ActionValue.Del,
                         useShopInsteafOfTrigger: _useShopInsteadOfTrigger,
                         supportsVariantEmulation: false,
                         supportedFeatureses: marketplaceConnector.SupportedFeatures,

@@ -281,7 +281,7 @@ namespace Draderel.Scheduler.Tasks
                                                    (marketplace.Supports(Features.VarianteInBasketFehlermeldungUnzulaessig) ||
                                                     (marketplace.Supports(Features.ForceEmulatedVakos) && ShopSettings.ForceEmulatedVakos)) &&
                                                    !marketplace.Supports(Features.VariationsWithThemeVariationProperties);
-         UArtikel.CheckAction(Unicorn, Shop, artikel, false, ActionValue.Deactivate, ShopSettings.ShopInsteadOfTrigger > 0,
+         UArtikel.CheckAction(Unicorn, Shop, artikel, false, ActionValue.Inactive, ShopSettings.ShopInsteadOfTrigger > 0,
             emulateShopArtikelWithoutVariations, marketplace.SupportedFeatures, true, null, "TaskSyncArtikel.HandleInactiveArtikel");
 
          // On such marketplaces the inactive parent itself is not sent. It is marked as a success,
@@ -300,7 +300,7 @@ namespace Draderel.Scheduler.Tasks
                   SetJob(jobMessage);
 
                   UArtikel.Success(Unicorn, Shop, artikel, string.Empty, default(ActionValue), true, "TaskSyncArtikel.HandleInactiveArtikel().CheckKategorien()");
-                  CheckRest(artikel, ActionValue.Deactivate);
+                  CheckRest(artikel, ActionValue.Inactive);
                }, 0));
             }
             else
@@ -310,7 +310,7 @@ namespace Draderel.Scheduler.Tasks
                SetJob(jobMessage);
 
                UArtikel.Success(Unicorn, Shop, artikel, string.Empty, default(ActionValue), true, "TaskSyncArtikel.HandleInactiveArtikel().CheckKategorien()");
-               CheckRest(artikel, ActionValue.Deactivate);
+               CheckRest(artikel, ActionValue.Inactive);
             }
          }
 

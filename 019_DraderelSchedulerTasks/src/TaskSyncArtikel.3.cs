@@ -63,7 +63,7 @@ namespace Draderel.Scheduler.Tasks
             if (shopArtikel != null && !marketplace.Supports(Features.VarianteIsArtikel))
             {
                 artikel.ShopId = shopArtikel.ShopId;
-                UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
+                UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.None,
                     source: "TaskSyncArtikel.AddArtikel().shopArtikel != null");
                 // The listing already exists, so instead of adding, one variant update is
                 // scheduled to bring it in line.
@@ -99,7 +99,7 @@ namespace Draderel.Scheduler.Tasks
                         var reasonInfo = $@"Found article {artikel.Name}({artikel.WawiId}) by SKU {artikel.ShopId}, store shopId, no adding needed";
                         Log.Info(reasonInfo);
 
-                        UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
+                        UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.None,
                             source: "TaskSyncArtikel.AddArtikel().SettArtikel().OnSuccess()");
                         SetJob(reasonInfo);
                     },
@@ -190,7 +190,7 @@ namespace Draderel.Scheduler.Tasks
                         if (shopId != null)
                             artikel.ShopId = shopId;
 
-                        UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
+                        UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.None,
                             source: "TaskSyncArtikel.AddArtikel().AdddArtikel().OnSuccess()");
                     }
 
@@ -248,7 +248,7 @@ namespace Draderel.Scheduler.Tasks
                         // counts toward the quota and is recorded as a success.
                         marketplace.UploadedArticleCount++;
                         artikel.ShopId = restoredArtikel.ShopId;
-                        UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop,
+                        UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.None,
                             source: "TaskSyncArtikel.AddArtikel().AdddArtikel().OnError()");
                         UArtikel.ReSchedule(Unicorn, artikel, Shop, ActionValue.Variante,
                             "TaskSyncArtikel.AddArtikel().shopArtikel != null, er war also schon auf dem Marktplatz, daher brauchen wir nicht mehr hinzufügen, aber wir updaten sicherheitshalber 1x nun.");
@@ -377,7 +377,7 @@ namespace Draderel.Scheduler.Tasks
                 Log.Transaction($"Updated[{Shop.Marketplace}] {artikel}");
                 if (shopId != null)
                     artikel.ShopId = shopId;
-                UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.Nop, source: "TaskSyncArtikel." + method);
+                UArtikel.Success(Unicorn, Shop, artikel, hashArtikel, ActionValue.None, source: "TaskSyncArtikel." + method);
                 if (quick)
                     CheckVakos(artikel, action);
                 else

@@ -194,8 +194,8 @@ namespace Draderel.Scheduler.Tasks
 						// An image is deleted when it is marked Delete, or when its status is
 						// undefined and its action is delete or ignore.
 						if (bild.Status == StatusValue.Delete ||
-							(bild.Status == StatusValue.Undefined &&
-							(bild.Action == ActionValue.delete || bild.Action == ActionValue.ignore)))
+							(bild.Status == StatusValue.Unknown &&
+							(bild.Action == ActionValue.Del || bild.Action == ActionValue.ignore)))
 						{
 							LoadArtikelBilder(artikel);
 							marketplace.DeleteeArtikelBild(artikel, bild,

@@ -364,7 +364,7 @@ namespace Draderel.Scheduler.Tasks
                     Log.Warning("TaskSyncArtikel::CheckArtikelBilder() #18");
                     Log.Warning(e.Message, Shop);
                 }
-            }, StatusValue.ACTION, StatusValue.IN_PROGRESS);
+            }, StatusValue.Scheduled, StatusValue.InProgress);
 
             ArtikelBild dummyArtikelBild = ArtikelBild.CreateDummyImage();
             // The stored record of the placeholder decides whether one is currently online.

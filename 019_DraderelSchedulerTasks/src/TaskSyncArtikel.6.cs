@@ -252,7 +252,7 @@ namespace Draderel.Scheduler.Tasks
 			SetJob($"inactive => {vako}");
 
 			// Inactive variants are queued for deactivation instead of being uploaded.
-			UVariant.CheckAction(Unicorn, Shop, vako, ActionValue.Deactivate, false, true);
+			UVariant.CheckAction(Unicorn, Shop, vako, ActionValue.Inactive, false, true);
 		}
 
 		private void Add(VakoArtikel vako)
@@ -455,7 +455,7 @@ namespace Draderel.Scheduler.Tasks
 								Shop,
 								vako.Parent,
 								md5,
-								ActionValue.Set,
+								ActionValue.Mod,
 								true,
 								$"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(MarketplaceConnector.SettVako)}().VakoParent");
 						}
@@ -478,7 +478,7 @@ namespace Draderel.Scheduler.Tasks
                                     md5 = HashUtils.CalculateUnicornHash(vako.Parent);
                                 }
 
-                                UArtikel.Success(Unicorn, Shop, vako, md5, ActionValue.Set, true, $"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(MarketplaceConnector.SettVako)}().Vako");
+                                UArtikel.Success(Unicorn, Shop, vako, md5, ActionValue.Mod, true, $"{nameof(TaskSyncArtikel)}.{nameof(Set)}().{nameof(MarketplaceConnector.SettVako)}().Vako");
 							}
 						}
 						catch (Exception ex)

@@ -76,7 +76,7 @@ namespace Draderel.Scheduler.Tasks
 							if (kateggorieShop != null)
 							{
 								kategorie.ShopId = kateggorieShop.ShopId;
-								UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.NoAction);
+								UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.None);
 								return;
 							}
 
@@ -91,7 +91,7 @@ namespace Draderel.Scheduler.Tasks
 								{
 									// Only a parent record with status Successful supplies the
 									// shop id used to link the new category under its parent.
-									var uKat = UKategorie.GetFromWawiId(Unicorn, Shop, add.OberKategorie, new[] { StatusValue.Successful });
+									var uKat = UKategorie.GetFromWawiId(Unicorn, Shop, add.OberKategorie, new[] { StatusValue.Uploaded });
 									if (uKat != null)
 									{
 										add.OberKategorie.ShopId = uKat.ShopKatId;
@@ -107,7 +107,7 @@ namespace Draderel.Scheduler.Tasks
 											kategorie.ShopId = shopId;
 										}
 
-										UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.NoAction);
+										UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.None);
 
 										countDownAction.CountDown(true);
 										missing = false;
@@ -124,7 +124,7 @@ namespace Draderel.Scheduler.Tasks
 											if (kat != null)
 											{
 												kategorie.ShopId = kat.ShopId;
-												UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.NoAction);
+												UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.None);
 											}
 											else
 											{
@@ -165,7 +165,7 @@ namespace Draderel.Scheduler.Tasks
 									kategorie.ShopId = shopId;
 								}
 
-								UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.NoAction);
+								UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.None);
 								countDownAction.CountDown(true);
 								missing = false;
 							}, errors =>
@@ -358,7 +358,7 @@ namespace Draderel.Scheduler.Tasks
 			{
 				Log.Transaction("Assert error: kategorie {0}", kategorie);
 
-				UKategorie.Error(Unicorn, Shop, kategorie, ErrorValue.AssertFail, error, errorCodes, false);
+				UKategorie.Error(Unicorn, Shop, kategorie, ErrorValue.AssertError, error, errorCodes, false);
 				Log.Verbose("Assert error on {0}: {1}", kategorie, error);
 			}
 		}

@@ -192,13 +192,13 @@ namespace Draderel.Scheduler.Tasks
 				// with T as Artikel is stored as an artikel error.
 				if(typeof(VakoArtikel).IsAssignableFrom(typeof(T)))
 				{
-					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertingError, e, c, false);
+					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertError, e, c, false);
 
 					Log.Transaction("Assert error: variant/vako {0}", t);
 				}
 				else
 				{
-					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertingError, e, c, false);
+					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertError, e, c, false);
 
 					Log.Transaction("Assert error: artikel {0}", t);
 				}
@@ -207,13 +207,13 @@ namespace Draderel.Scheduler.Tasks
 			{
 				if(typeof(VakoArtikel).IsAssignableFrom(typeof(T)))
 				{
-					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertingError, e, c, false);
+					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertError, e, c, false);
 
 					Log.Transaction("Assert error: variant/vako {0}", t);
 				}
 				else
 				{
-					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertingError, e, c, false);
+					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertError, e, c, false);
 
 					Log.Transaction("Assert error: artikel {0}", t);
 				}
@@ -239,7 +239,7 @@ namespace Draderel.Scheduler.Tasks
 				return;
 			}
 
-			UVariant.Error(unicorn, this.Shop, vakoArtikel, ErrorValue.AssertingError, e, c, false);
+			UVariant.Error(unicorn, this.Shop, vakoArtikel, ErrorValue.AssertError, e, c, false);
 			Log.Transaction("Assert error on {0}: {1}", vakoArtikel, e);
 		}
 

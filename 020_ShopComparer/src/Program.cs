@@ -171,10 +171,11 @@ namespace ShopComparer
                             var isArtikel = UArtikel.UpdateFromShopId(unicorn, shop, artikel);
                             if (isArtikel)
                             {
-                                // Flags the Artikel unless its status is UploadSkip, or
-                                // UploadParked without a pending Delete action. The key is
+                                // Flags the Artikel unless its status is Marketplaced (not
+                                // retried after the marketplace's answer), or Uploaded without a
+                                // pending Del action. The key is
                                 // status/action, so counts group by that pair.
-                                if ((artikel.Status != StatusValue.UploadSkip && artikel.Status != StatusValue.UploadParked) || artikel.Status != StatusValue.UploadSkip && artikel.Action == ActionValue.Delete)
+                                if ((artikel.Status != StatusValue.Marketplaced && artikel.Status != StatusValue.Uploaded) || artikel.Status != StatusValue.Marketplaced && artikel.Action == ActionValue.Del)
                                     error = artikel.Status + "/" + artikel.Action;
                             }
                             else
@@ -221,7 +222,7 @@ namespace ShopComparer
                                 if (UArtikel.UpdateFromShopId(unicorn, shop, artikel, artikelBild))
                                 {
                                     // Uses the same status rule as for the Artikel above.
-                                    if ((artikelBild.Status != StatusValue.UploadSkip && artikelBild.Status != StatusValue.UploadParked) || artikelBild.Status != StatusValue.UploadSkip && artikelBild.Action == ActionValue.Delete)
+                                    if ((artikelBild.Status != StatusValue.Marketplaced && artikelBild.Status != StatusValue.Uploaded) || artikelBild.Status != StatusValue.Marketplaced && artikelBild.Action == ActionValue.Del)
                                         error = artikelBild.Status + "/" + artikelBild.Action;
                                 }
                                 else if (UArtikel.UpdateFromShopId(unicorn, shop, artikelBild))

@@ -243,7 +243,7 @@ namespace Draderel.Wawi.JTL
 				}
 				// Update, Lazy and Replicate load inactive articles as well, so they can be
 				// reported as inactive below; other actions filter them out in the query.
-				bool filterNichtAktiv = objectAction != ActionValue.Update && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
+				bool filterNichtAktiv = objectAction != ActionValue.Mod && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
 				Log.Verbose("Getting tArtikel");
 				TArtikel tArtikel = TArtikel.GetById(wawi, ((WawiObject)item).WawiId, filterNichtAktiv);
 				// An article not found (or filtered as inactive) is reported through
@@ -279,7 +279,7 @@ namespace Draderel.Wawi.JTL
 						Log.ReleaseVerbose(e4);
 					}
 					Log.Verbose("... updating artikel finished!");
-					if ((objectAction == ActionValue.Update || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
+					if ((objectAction == ActionValue.Mod || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
 					{
 						Log.Verbose("artikel is inactive");
 						onInactiveArtikel(item);
@@ -314,7 +314,7 @@ namespace Draderel.Wawi.JTL
 					UArtikel.Error(unicorn, Shop, new Artikel
 					{
 						WawiId = tArtikel.Id
-					}, ErrorValue.NotValid, ex2.Message, new List<long> { -1 });
+					}, ErrorValue.Invalid, ex2.Message, new List<long> { -1 });
 				}
 			}
 		}
@@ -381,7 +381,7 @@ namespace Draderel.Wawi.JTL
 					Log.Verbose("~HandleArtikel({0})", item);
 					return;
 				}
-				bool filterNichtAktiv = objectAction != ActionValue.Update && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
+				bool filterNichtAktiv = objectAction != ActionValue.Mod && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
 				Log.Verbose("Getting tArtikel from vako.Parent");
 				TArtikel tArtikel = TArtikel.GetById(wawi, ((WawiObject)item.Parent).WawiId, filterNichtAktiv);
 				if (tArtikel == null)
@@ -430,7 +430,7 @@ namespace Draderel.Wawi.JTL
 							{
 								vakoArtikel.ArtikelNummer = tArtikel.ArtNr;
 							}
-							if ((objectAction == ActionValue.Update || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
+							if ((objectAction == ActionValue.Mod || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
 							{
 								onInactiveArtikel(vakoArtikel);
 							}
@@ -469,7 +469,7 @@ namespace Draderel.Wawi.JTL
 					{
 						item.ArtikelNummer = tArtikel.ArtNr;
 					}
-					if ((objectAction == ActionValue.Update || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
+					if ((objectAction == ActionValue.Mod || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
 					{
 						onInactiveArtikel(item);
 					}
@@ -504,7 +504,7 @@ namespace Draderel.Wawi.JTL
 					UArtikel.Error(unicorn, Shop, new Artikel
 					{
 						WawiId = tArtikel.Id
-					}, ErrorValue.NotValid, ex2.Message, new List<long> { -1 });
+					}, ErrorValue.Invalid, ex2.Message, new List<long> { -1 });
 				}
 			}
 		}

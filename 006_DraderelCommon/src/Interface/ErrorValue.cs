@@ -13,12 +13,8 @@ namespace Draderel.Common.Interface
         MarketplaceAssert,
         AssertError,
         DataBaseError,
-        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        // Error kinds the ERP connector (024) and the article sync task (019) name.
         NoValidArticle,
-        NotValid = Invalid,
-        // Names the article sync task (019) uses; where a meaning stands above, the name takes its value.
-        AssertingError = AssertError,
-        AssertFail = AssertError,
-        AddFail = NoValidArticle + 1
+        AddFail
     }
 }

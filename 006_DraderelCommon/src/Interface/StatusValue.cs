@@ -15,19 +15,8 @@ namespace Draderel.Common.Interface
         Uploaded,           // Wurde an den anderen Endpunkt übertragen.
         None,               // Noch nicht bearbeitet
         Unknown,            // Unbekannt
-        // What the scheduler's ghost detection (019) counts as settled.
-        Ignore,
-        Ok,
-        Error,
-        // Upload states the shop comparer (020) reads: skipped by the upload, and parked until it goes on.
-        UploadSkip,
-        UploadParked,
-        // Names the article sync task (019) uses; where a meaning stands above, the name takes its value.
-        Undefined = Unknown,
-        ACTION = Scheduled,
-        IN_PROGRESS = InProgress,
-        Successful = Uploaded,
-        Delete = UploadParked + 1,
+        // States the article sync task (019) reads for images and variants.
+        Delete,
         NotFound,
         NeedsDelete
     }

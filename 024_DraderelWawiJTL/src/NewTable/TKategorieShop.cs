@@ -115,7 +115,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 {
                     // Add throws on a duplicate key; that entry is logged and skipped, so the
                     // result may hold fewer than the rows read.
-                    dict.Add(new Kategorie {WawiId = sugg.Kategorie}, ActionValue.Update);
+                    dict.Add(new Kategorie {WawiId = sugg.Kategorie}, ActionValue.Mod);
                 }
                 catch (Exception ex)
                 {

@@ -29,7 +29,7 @@ namespace Draderel.Wawi.JTL.Table
             foreach (var row in rows)
                 try
                 {
-                    dict.Add(new Artikel { WawiId = row.Artikel }, ActionValue.Update);
+                    dict.Add(new Artikel { WawiId = row.Artikel }, ActionValue.Mod);
                 }
                 catch (Exception ex)
                 {

@@ -31,7 +31,7 @@ namespace Draderel.Wawi.JTL.Table
             foreach (var row in rows)
                 try
                 {
-                    dict.Add(new Artikel { WawiId = row.Artikel }, row.DelInet == "Y" ? ActionValue.Delete : ActionValue.Update);
+                    dict.Add(new Artikel { WawiId = row.Artikel }, row.DelInet == "Y" ? ActionValue.Del : ActionValue.Mod);
                 }
                 catch (Exception ex)
                 {

@@ -107,8 +107,8 @@ namespace Draderel.Wawi.JTL.Views
                             // falls back to Unknown.
                             result[newObject] = table.Status.Value;
                             break;
-                        case ActionValue.Delete:
-                        case ActionValue.Insert:
+                        case ActionValue.Del:
+                        case ActionValue.Add:
                         case ActionValue.ForceInsert:
                         case ActionValue.Config:
                         case ActionValue.NoWawiAction:

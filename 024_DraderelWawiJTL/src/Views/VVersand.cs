@@ -38,7 +38,7 @@ namespace Draderel.Wawi.JTL.Views
         {
             TChangeCache table = new TChangeCache()
             {
-                Status = ActionValue.Insert,
+                Status = ActionValue.Add,
                 Type = TChangeCache.TypeValue.Versand,
                 WawiId = wawiId,
                 Erstelldatum = DateTime.Now

@@ -47,7 +47,7 @@ namespace Draderel.Marketplace.Etsy
             if (Lagerbestand == 0)
             {
                 onSuccess(shopId);
-                UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Update,
+                UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Mod,
                     true,
                     null);
                 return;
@@ -184,7 +184,7 @@ namespace Draderel.Marketplace.Etsy
             }
 
             onSuccess(shopId);
-            UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Update, true,
+            UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Mod, true,
                 null);
         }
 
@@ -207,7 +207,7 @@ namespace Draderel.Marketplace.Etsy
             if (!vakoArtikels.Any(a => (int) a.Lagerbestand > 0 && a.FinalPreis > 0))
             {
                 onSuccess(shopId);
-                UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Update,
+                UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Mod,
                     true,
                     null);
                 return;
@@ -393,7 +393,7 @@ namespace Draderel.Marketplace.Etsy
             }
 
             onSuccess(shopId);
-            UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Update, true,
+            UArtikel.Success(Unicorn, Shop, artikel, HashUtils.CalculateUnicornHash(artikel), ActionValue.Mod, true,
                 null);
         }
 

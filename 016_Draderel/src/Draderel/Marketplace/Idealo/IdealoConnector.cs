@@ -229,7 +229,7 @@ namespace Draderel.Marketplace.Idealo
             {
               ExceptionUtils.DoCatched(() =>
               {
-                Common.Database.Unicorn.UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Update, "HeaderHasChanged");
+                Common.Database.Unicorn.UArtikel.ReSchedule(Unicorn, Shop, ActionValue.Mod, "HeaderHasChanged");
               }, false);
             }
           }
