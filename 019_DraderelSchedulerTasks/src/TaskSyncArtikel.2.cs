@@ -136,10 +136,10 @@ namespace Draderel.Scheduler.Tasks
 
                switch (_syncType)
                {
-                  case SyncType.NewArticle:
-                  case SyncType.ResyncArticle:
-                  case SyncType.Sync:
-                  case SyncType.QuickSync:
+                  case SyncType.LazyAdd:
+                  case SyncType.LazyRest:
+                  case SyncType.QuickRest:
+                  case SyncType.QuickRestPrio:
                      // When categories are checked, Next runs only from the CountDownAction
                      // callback, after the check.
                      if (marketplace.Supports(Features.KategorienProArtikel) && artikel.Kategorien.Count > 0)
@@ -358,20 +358,20 @@ namespace Draderel.Scheduler.Tasks
 
          switch (_syncType)
          {
-            case SyncType.NewArticle:
+            case SyncType.LazyAdd:
                AddArtikel(artikel, action);
                jobMessage = string.Format("{0}: Added {1}", Shop.Marketplace, artikel);
                Log.Info(jobMessage);
                SetJob(jobMessage);
                break;
-            case SyncType.ResyncArticle:
+            case SyncType.LazyRest:
                SetArtikel(artikel, action);
                jobMessage = string.Format("{0}: Updated {1}", Shop.Marketplace, artikel);
                Log.Info(jobMessage);
                SetJob(jobMessage);
                break;
-            case SyncType.Sync:
-            case SyncType.QuickSync:
+            case SyncType.QuickRest:
+            case SyncType.QuickRestPrio:
                SetArtikelQuick(artikel, action);
                jobMessage = string.Format("{0}: Quick Updated {1}", Shop.Marketplace, artikel);
                Log.Info(jobMessage);

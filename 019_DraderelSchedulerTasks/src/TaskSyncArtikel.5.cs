@@ -45,7 +45,7 @@ namespace Draderel.Scheduler.Tasks
                 HashSet<ArtikelBild> bilder = new HashSet<ArtikelBild>();
                 switch (ShopSettings.VarkombiBildReihenfolge)
                 {
-                    case ShopSettings.VarkombiBildReihenfolgeEnum.KindFirst:
+                    case ShopSettings.VarkombiBildReihenfolgeEnum.VaterKind:
                         foreach (ArtikelBild artikelBild in artikel.ArtikelBilder)
                         {
                             bilder.Add(artikelBild);
@@ -73,7 +73,7 @@ namespace Draderel.Scheduler.Tasks
                             }
                         }
                         break;
-                    case ShopSettings.VarkombiBildReihenfolgeEnum.VariationFirst:
+                    case ShopSettings.VarkombiBildReihenfolgeEnum.KindVater:
                         // Bilder II:
                         // inherit vako images
                         // do this here because unicorn does sync the extra child articles

@@ -85,7 +85,7 @@ namespace Draderel.Scheduler.Tasks
 
 			// Delete runs before the LazyAdd check and the active filter, so inactive variants are
 			// deleted too.
-			if (_syncType == SyncType.Delete)
+			if (_syncType == SyncType.QuickDelete)
 			{
 				Delete(vako);
 				return;
@@ -193,15 +193,15 @@ namespace Draderel.Scheduler.Tasks
 							Next(valid);
 							return;
 
-						case SyncType.SyncLazy:
+						case SyncType.LazyRest:
 							Next(valid);
 							return;
 
-						case SyncType.Sync:
+						case SyncType.QuickRest:
 							Next(valid);
 							return;
 
-						case SyncType.Set:
+						case SyncType.QuickRestPrio:
 							Next(valid);
 							return;
 
@@ -233,12 +233,12 @@ namespace Draderel.Scheduler.Tasks
 				case SyncType.LazyAdd:
 					Add(vako);
 					return;
-				case SyncType.Set:
-				case SyncType.Sync:
-				case SyncType.SyncLazy:
+				case SyncType.QuickRestPrio:
+				case SyncType.QuickRest:
+				case SyncType.LazyRest:
 					Set(vako);
 					return;
-				case SyncType.Delete:
+				case SyncType.QuickDelete:
 					//ignore
 					return;
 				default:

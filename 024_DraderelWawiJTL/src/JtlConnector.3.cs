@@ -214,7 +214,7 @@ namespace Draderel.Wawi.JTL
                         }
                     }
 
-                    if (bestellung.Waehrung != Waehrung.NICHT_DEFINIERT)
+                    if (bestellung.Waehrung != Waehrung.Unknown)
                     {
                         try
                         {

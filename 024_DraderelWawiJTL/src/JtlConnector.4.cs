@@ -40,7 +40,7 @@ public partial class JtlConnector
             }
             else
             {
-                if (bestellung.Waehrung != Waehrung.UnknownWaehrung)
+                if (bestellung.Waehrung != Waehrung.Unknown)
                 {
                     try
                     {

@@ -90,125 +90,125 @@ namespace Draderel.Wawi.JTL
             if (rollupDic.TryGetValue("TBestellung", out rollupId))
             {
                 // kBenutzer is cast to int for the procedure call.
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupId, (int)kBenutzer, -1, reason); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupId, (int)kBenutzer, -1, reason); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftrag", out rollupId))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupId, (int)kBenutzer, -1, reason); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupId, (int)kBenutzer, -1, reason); }, false, Log.LogLevel.Transaction);
             }
 
             // Both key spellings point to TAuftragEckdaten rows.
             if (rollupDic.TryGetValue("TBestellungEckDaten", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragEckdaten>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragEckdaten>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragEckDaten", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragEckdaten>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragEckdaten>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
 
             if (rollupDic.TryGetValue("TInetzahlungsinfo", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TInetzahlungsinfo>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TInetzahlungsinfo>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TZahlung", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TZahlung>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TZahlung>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
 
             // Shipping and coupon positions are removed through the position procedure rather than
             // by a plain row delete.
             if (rollupDic.TryGetValue("TBestellposVersand", out rollupId))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragPositionVersand", out rollupId))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellposCoupon", out rollupId))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragPositionCoupon", out rollupId))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragPositionLoeschen(wawi, rollupId); }, false, Log.LogLevel.Transaction);
             }
 
             if (rollupDic.TryGetValue("TBestellungAttribute", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TBestellungAttribute>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TBestellungAttribute>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttribut", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             // From here on, every attribute key, whether it is spelled TBestellung or TAuftrag,
             // deletes a TAuftragAttribut row.
             if (rollupDic.TryGetValue("TBestellungShopIdAttribute", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragShopIdAttribute", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
 
             if (rollupDic.TryGetValue("TBestellungAttributeOriginalReMail", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributeOriginalReMail", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellungAttributeOriginalLiMail", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributeOriginalLiMail", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellungAttributeOriginalAdresse", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributeOriginalAdresse", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellungAttributAddressChanges", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributAddressChanges", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellungAttributOriginalWaehrung", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributOriginalWaehrung", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellungAttributOriginalGesamtkosten", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributOriginalGesamtkosten", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TBestellungAttributBestellungImportdatumAttribut", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAuftragAttributBestellungImportdatumAttribut", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAuftragAttribut>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
 
             // The order delete runs a second time after its dependent rows are gone. The ids are
@@ -216,11 +216,11 @@ namespace Draderel.Wawi.JTL
             // each key.
             if (rollupDic.ContainsKey("TBestellung"))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupDic["TBestellung"], (int)kBenutzer, -1, reason); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupDic["TBestellung"], (int)kBenutzer, -1, reason); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.ContainsKey("TAuftrag"))
             {
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupDic["TAuftrag"], (int)kBenutzer, -1, reason); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AuftragLoeschen(wawi, rollupDic["TAuftrag"], (int)kBenutzer, -1, reason); }, false, Log.LogLevel.Transaction);
             }
 
             // Order addresses are deleted by order id, so this step runs only when a TBestellung
@@ -233,18 +233,18 @@ namespace Draderel.Wawi.JTL
             {
                 // Each address gets both a direct row delete and the address procedure, and each
                 // of the two is caught on its own.
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAdresse>(wawi, rollupId), false, Log.LogLevel.All);
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AdresseDelete(wawi, new TAdresse { Id = rollupId }); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAdresse>(wawi, rollupId), false, Log.LogLevel.Transaction);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AdresseDelete(wawi, new TAdresse { Id = rollupId }); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAdresse.Lieferadresse", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAdresse>(wawi, rollupId), false, Log.LogLevel.All);
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AdresseDelete(wawi, new TAdresse { Id = rollupId }); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAdresse>(wawi, rollupId), false, Log.LogLevel.Transaction);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AdresseDelete(wawi, new TAdresse { Id = rollupId }); }, false, Log.LogLevel.Transaction);
             }
             if (rollupDic.TryGetValue("TAdresse.Rechnungsadresse", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAdresse>(wawi, rollupId), false, Log.LogLevel.All);
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AdresseDelete(wawi, new TAdresse { Id = rollupId }); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TAdresse>(wawi, rollupId), false, Log.LogLevel.Transaction);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.AdresseDelete(wawi, new TAdresse { Id = rollupId }); }, false, Log.LogLevel.Transaction);
             }
             // This is the same order-address delete as for TLieferadresse. It is keyed on
             // TBestellung and runs again if both address keys are present.
@@ -255,7 +255,7 @@ namespace Draderel.Wawi.JTL
 
             if (rollupDic.TryGetValue("TKontodaten", out rollupId))
             {
-                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TKontodaten>(wawi, rollupId), false, Log.LogLevel.All);
+                ExceptionUtils.DoCatchedWithResultFlags(() => TableObject.Delete<TKontodaten>(wawi, rollupId), false, Log.LogLevel.Transaction);
             }
 
             // The customer is deleted late, after the orders, payments and addresses recorded for
@@ -264,7 +264,7 @@ namespace Draderel.Wawi.JTL
             {
                 // Only an id-filled TKunde is passed to the delete procedure, so the customer is
                 // not loaded first.
-                ExceptionUtils.DoCatched(() => { Procedures.Wawi.KundeDelete(wawi, TableObject.Build<TKunde>(rollupId)); }, false, Log.LogLevel.All);
+                ExceptionUtils.DoCatched(() => { Procedures.Wawi.KundeDelete(wawi, TableObject.Build<TKunde>(rollupId)); }, false, Log.LogLevel.Transaction);
             }
 
             // This last step runs only if the order row still exists after the earlier deletes.

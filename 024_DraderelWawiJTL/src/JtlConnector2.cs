@@ -946,7 +946,7 @@ public class JtlConnector2 : JtlConnector
                     UBestellung.SetPaid(unicorn, Shop, bestellung, true);
                 }
 
-                if (bestellung.Waehrung != Waehrung.Undefined)
+                if (bestellung.Waehrung != Waehrung.Unknown)
                 {
                     try
                     {
@@ -1028,7 +1028,7 @@ public class JtlConnector2 : JtlConnector
             }
             else
             {
-                if (bestellung.Waehrung != Waehrung.Undefined)
+                if (bestellung.Waehrung != Waehrung.Unknown)
                 {
                     try
                     {
@@ -2629,7 +2629,7 @@ public class JtlConnector2 : JtlConnector
                 UBestellung.SetPaid(unicorn, Shop, bestellung, true);
             }
 
-            if (bestellung.Waehrung != Waehrung.Undefined)
+            if (bestellung.Waehrung != Waehrung.Unknown)
             {
                 try
                 {

@@ -29,7 +29,7 @@ namespace Backend.Tests.Scheduler
             {
                 Assert.True(executor.AddTask(unicorn, new TaskSyncArtikel(SyncType.QuickRest, shop, settings, app, new ModuloSplit(4, 1))));
                 // The task's own name of the stock service's quick run is the same kind of run.
-                Assert.False(executor.AddTask(unicorn, new TaskSyncArtikel(SyncType.Sync, shop, settings, app, new ModuloSplit(4, 1))));
+                Assert.False(executor.AddTask(unicorn, new TaskSyncArtikel(SyncType.QuickRest, shop, settings, app, new ModuloSplit(4, 1))));
                 Assert.True(executor.AddTask(unicorn, new TaskSyncArtikel(SyncType.LazyAdd, shop, settings, app, new ModuloSplit(4, 1))));
                 Assert.True(executor.AddTask(unicorn, new TaskSyncArtikel(SyncType.QuickRest, shop, settings, app, new ModuloSplit(4, 2))));
             }

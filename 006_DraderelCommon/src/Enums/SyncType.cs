@@ -10,18 +10,11 @@ namespace Draderel.Common.Enums
 		QuickDelete,
 		QuickRestPrio,
 		QuickRest,
-		// Names the article sync task (019) uses: the partial syncs, and the services' kinds under the task's names.
+		// The partial syncs the article sync task (019) names.
 		Full,
 		Price,
 		Stock,
 		Images,
-		Meta,
-		NewArticle = LazyAdd,
-		ResyncArticle = LazyRest,
-		SyncLazy = LazyRest,
-		Sync = QuickRest,
-		QuickSync = QuickRestPrio,
-		Set = QuickRestPrio,
-		Delete = QuickDelete
+		Meta
 	}
 }

@@ -49,13 +49,8 @@ namespace Draderel.Common.Interface
         EGYPTPOUND,
         SERBIANDINAR,
         HRYWNA,
-        // No currency given, appended so stored numbers stay valid; the other names are those the ERP tables (024) use.
-        Unknown,
-        Undefined = Unknown,
-        NICHT_DEFINIERT = Unknown,
-        UnknownWaehrung = Unknown,
-        // Name the CDiscount connector (016) uses.
-        Euro = EURO
+        // No currency given, appended so stored numbers stay valid.
+        Unknown
     }
 
     #endregion

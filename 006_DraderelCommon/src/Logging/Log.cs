@@ -45,11 +45,9 @@ namespace Draderel.Common.Logging
             Exception,
             [EnumMember(Value = "FATAL")]
             Wtf,
-            // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+            // Levels the ERP tables (024) name.
             Class,
-            ReleaseVerbose,
-            All = Transaction,
-            Warn = Warning
+            ReleaseVerbose
         }
 
         #region logger

@@ -5022,12 +5022,9 @@ namespace Draderel.Common.Settings
         {
             VaterKind = 0,
             KindVater = 1,
-            // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+            // Orders the ERP tables (024) name.
             VaterKindVater,
-            KindVaterKind,
-            // Names the article sync task (019) uses: the parent's images first, or the variations' first.
-            KindFirst = VaterKind,
-            VariationFirst = KindVater
+            KindVaterKind
         }
 
         public enum CompleteUpdateIntervallEnum

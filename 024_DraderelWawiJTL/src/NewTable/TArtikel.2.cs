@@ -347,18 +347,18 @@ namespace Draderel.Wawi.JTL.NewTable
                         switch (zustand.Code)
                         {
                             case 1:
-                                unicornArtikel.ZustandGoogle = Condition.New;
+                                unicornArtikel.ZustandGoogle = Condition.neu;
                                 break;
                             case 3:
                                 unicornArtikel.ZustandGoogle = Condition.Used;
                                 break;
                             case 4:
-                                unicornArtikel.ZustandGoogle = Condition.Refurbished;
+                                unicornArtikel.ZustandGoogle = Condition.überholt;
                                 break;
                             case 0:
                                 break;
                             default:
-                                unicornArtikel.ZustandGoogle = Condition.None;
+                                unicornArtikel.ZustandGoogle = Condition.k_A;
                                 break;
                         }
                         // 3000 and 5000 both map to Acceptable. 1500 is treated like an unknown
@@ -373,28 +373,28 @@ namespace Draderel.Wawi.JTL.NewTable
                                 unicornArtikel.ZustandEbay = Condition.Used;
                                 break;
                             case 2750:
-                                unicornArtikel.ZustandEbay = Condition.Refurbished;
+                                unicornArtikel.ZustandEbay = Condition.überholt;
                                 break;
                             case 3000:
-                                unicornArtikel.ZustandEbay = Condition.Acceptable;
+                                unicornArtikel.ZustandEbay = Condition.akzeptabel;
                                 break;
                             case 4000:
-                                unicornArtikel.ZustandEbay = Condition.VeryGood;
+                                unicornArtikel.ZustandEbay = Condition.sehrGut;
                                 break;
                             case 5000:
-                                unicornArtikel.ZustandEbay = Condition.Acceptable;
+                                unicornArtikel.ZustandEbay = Condition.akzeptabel;
                                 break;
                             case 6000:
-                                unicornArtikel.ZustandEbay = Condition.Good;
+                                unicornArtikel.ZustandEbay = Condition.gut;
                                 break;
                             case 7000:
-                                unicornArtikel.ZustandEbay = Condition.New;
+                                unicornArtikel.ZustandEbay = Condition.neu;
                                 break;
                             case 0:
                                 break;
                             case 1500:
                             default:
-                                unicornArtikel.ZustandEbay = Condition.None;
+                                unicornArtikel.ZustandEbay = Condition.k_A;
                                 break;
                         }
                         // Codes 1 to 4 and 5 to 8 map in pairs to the same condition.
@@ -402,19 +402,19 @@ namespace Draderel.Wawi.JTL.NewTable
                         {
                             case 1:
                             case 5:
-                                unicornArtikel.ZustandAmazon = Condition.Refurbished;
+                                unicornArtikel.ZustandAmazon = Condition.überholt;
                                 break;
                             case 2:
                             case 6:
-                                unicornArtikel.ZustandAmazon = Condition.VeryGood;
+                                unicornArtikel.ZustandAmazon = Condition.sehrGut;
                                 break;
                             case 3:
                             case 7:
-                                unicornArtikel.ZustandAmazon = Condition.Acceptable;
+                                unicornArtikel.ZustandAmazon = Condition.akzeptabel;
                                 break;
                             case 4:
                             case 8:
-                                unicornArtikel.ZustandAmazon = Condition.Good;
+                                unicornArtikel.ZustandAmazon = Condition.gut;
                                 break;
                             case 10:
                                 unicornArtikel.ZustandAmazon = Condition.NewWithDefects;
@@ -423,7 +423,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                 break;
                             case 11:
                             default:
-                                unicornArtikel.ZustandAmazon = Condition.None;
+                                unicornArtikel.ZustandAmazon = Condition.k_A;
                                 break;
                         }
                     }

@@ -201,19 +201,19 @@ namespace Draderel.Wawi.JTL.NewTable
                     // outside 1 to 11 falls through to the eBay check.
                     switch (AmazonCode)
                     {
-                        case 1: return Condition.UsedLikeNew; // Fast wie Neu
-                        case 2: return Condition.UsedVeryGood;
-                        case 3: return Condition.UsedGood;
-                        case 4: return Condition.UsedAcceptable; // Gebraucht
+                        case 1: return Condition.wieNeu; // Fast wie Neu
+                        case 2: return Condition.sehrGut;
+                        case 3: return Condition.gut;
+                        case 4: return Condition.akzeptabel; // Gebraucht
 
-                        case 5: return Condition.UsedLikeNew; // Fast wie neu (DE Only)
-                        case 6: return Condition.UsedVeryGood;
-                        case 7: return Condition.UsedGood;
-                        case 8:return Condition.UsedAcceptable; // Gebraucht
+                        case 5: return Condition.wieNeu; // Fast wie neu (DE Only)
+                        case 6: return Condition.sehrGut;
+                        case 7: return Condition.gut;
+                        case 8:return Condition.akzeptabel; // Gebraucht
 
-                        case 9: return Condition.New; // Neu (DE only)
+                        case 9: return Condition.neu; // Neu (DE only)
                         case 10: return Condition.NewWithDefects;
-                        case 11: return Condition.New; // NEU
+                        case 11: return Condition.neu; // NEU
                     }
                 }
                 if(EbayCode > 0)
@@ -222,16 +222,16 @@ namespace Draderel.Wawi.JTL.NewTable
                     {
                         // eBay codes 3000 and 5000 both map to UsedGood. An unlisted positive code
                         // falls through to the internal Code.
-                        case 1000: return Condition.New; //  = NEW                                    
+                        case 1000: return Condition.neu; //  = NEW                                    
                         case 1500: return Condition.NewOther; //  = NEW_OTHER                          
                         case 1750: return Condition.NewWithDefects; //  = NEW_DEFECTS                         
-                        case 2000: return Condition.Refurbished;
-                        case 2500: return Condition.Refurbished; //  = REFURB      Renoviert                       
-                        case 2750: return Condition.UsedLikeNew; //  = LIKE_NEW    Wie neu                         
-                        case 3000: return Condition.UsedGood;
-                        case 4000: return Condition.UsedVeryGood;
-                        case 5000: return Condition.UsedGood;
-                        case 6000: return Condition.UsedAcceptable; //  = ACCEPTABLE Akzeptabel             
+                        case 2000: return Condition.überholt;
+                        case 2500: return Condition.überholt; //  = REFURB      Renoviert                       
+                        case 2750: return Condition.wieNeu; //  = LIKE_NEW    Wie neu                         
+                        case 3000: return Condition.gut;
+                        case 4000: return Condition.sehrGut;
+                        case 5000: return Condition.gut;
+                        case 6000: return Condition.akzeptabel; //  = ACCEPTABLE Akzeptabel             
                         case 7000: return Condition.UsedPoor;
                     }
                 }
@@ -241,9 +241,9 @@ namespace Draderel.Wawi.JTL.NewTable
                     switch (Code)
                     {
                         case 1: return Condition.UsedPoor; // Makuliert!!
-                        case 2: return Condition.New; // Neu
-                        case 3: return Condition.Refurbished; // Neuwertig
-                        case 4: return Condition.UsedGood; // Gebraucht
+                        case 2: return Condition.neu; // Neu
+                        case 3: return Condition.überholt; // Neuwertig
+                        case 4: return Condition.gut; // Gebraucht
                     }
                 }
                 

@@ -140,7 +140,7 @@ namespace Draderel.Wawi.JTL.Table
                         .Sum(Columns.Bestand)
                         .Where(Columns.Artikel, artikel.WawiId)
                         .WhereIn(Columns.Warenlager, v.Value.Select(x => x.WawiId)).Execute());
-            }, logLevel: Log.LogLevel.Warn);
+            }, logLevel: Log.LogLevel.Warning);
             // Any exception is logged at Warn level; the caller cannot tell "no stock" apart from
             // "query failed".
             return bestandDict;

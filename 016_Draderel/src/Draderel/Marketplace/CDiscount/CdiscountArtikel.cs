@@ -617,11 +617,11 @@ namespace Draderel.Marketplace.CDiscount
             // new.
             return condition switch
             {
-                Condition.Condition_00 => "New - New",
-                Condition.Condition_01 or Condition.Condition_09 => "Used - As new",
-                Condition.Condition_10 or Condition.Condition_07 or Condition.Condition_02 => "Used - Really good state",
-                Condition.Condition_05 or Condition.Condition_08 or Condition.Condition_11 or Condition.Condition_03 => "Used - Good state",
-                Condition.Condition_04 or Condition.Condition_06 => "Used - Acceptable state",
+                Condition.neu => "New - New",
+                Condition.wieNeu or Condition.verpackungschaden => "Used - As new",
+                Condition.demoWare or Condition.überholt or Condition.sehrGut => "Used - Really good state",
+                Condition.antik or Condition.bWare or Condition.gemäßBeschreibung or Condition.gut => "Used - Good state",
+                Condition.akzeptabel or Condition.defekt => "Used - Acceptable state",
                 _ => "New - New",
             };
         }

@@ -28,20 +28,20 @@ namespace Draderel.Marketplace.CDiscount
         {
             switch (condition)
             {
-                case Condition.Bad:
+                case Condition.defekt:
                     return ProductConditionEnum.New;
                 case Condition.Fair:
-                case Condition.Acceptable:
+                case Condition.akzeptabel:
                     return ProductConditionEnum.LikeNew;
-                case Condition.Good:
+                case Condition.gut:
                     return ProductConditionEnum.VeryGoodState;
-                case Condition.VeryGood:
-                case Condition.Refurbished:
-                case Condition.AsNewEmpty:
+                case Condition.sehrGut:
+                case Condition.überholt:
+                case Condition.NewOther:
                     return ProductConditionEnum.GoodState;
-                case Condition.New:
+                case Condition.neu:
                     return ProductConditionEnum.AverageState;
-                case Condition.ManufacturerRefurbished:
+                case Condition.refurbished_manufacturer:
                     return ProductConditionEnum.Refurbished;
                 default:
                     return ProductConditionEnum.None;
@@ -60,15 +60,15 @@ namespace Draderel.Marketplace.CDiscount
                 case ProductConditionEnum.LikeNew:
                     return Condition.Fair;
                 case ProductConditionEnum.VeryGoodState:
-                    return Condition.Good;
+                    return Condition.gut;
                 case ProductConditionEnum.GoodState:
-                    return Condition.VeryGood;
+                    return Condition.sehrGut;
                 case ProductConditionEnum.AverageState:
-                    return Condition.New;
+                    return Condition.neu;
                 case ProductConditionEnum.Refurbished:
-                    return Condition.ManufacturerRefurbished;
+                    return Condition.refurbished_manufacturer;
                 default:
-                    return Condition.Bad;
+                    return Condition.defekt;
             }
         }
         public static Draderel.Common.Interface.Bestellung ConvertCDiscountOrderToBestellung(
@@ -109,7 +109,7 @@ namespace Draderel.Marketplace.CDiscount
                 Lieferanschrift = ConvertAddress(order.ShippingAddress, order.Customer),
                 Send = false,
                 Versandkosten = versandkosten,
-                Waehrung = Waehrung.Euro,
+                Waehrung = Waehrung.EURO,
                 ShopId = order.OrderNumber,
                 Shop = shop.Convert(),
                 Zahlungsart = Zahlungsart.EU_Bestellung,

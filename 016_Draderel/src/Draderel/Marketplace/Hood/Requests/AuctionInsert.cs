@@ -522,7 +522,7 @@ namespace Draderel.Marketplace.Hood.Requests
                         case Condition.Lagerware:
                             qCondition.InnerText = "acceptable";
                             break;
-                        case Condition.Refurbished:
+                        case Condition.überholt:
                             qCondition.InnerText = "refurbished";
                             break;
                         case Condition.Defekt:
