@@ -379,7 +379,7 @@ namespace Draderel.Scheduler.Tasks
                             {
                                 bestellung.BestellStatus = Status.ZahlungsFreigabe;
                                 bestellung.Bezahlt = false;
-                                bestellung.Zahlungsart = Zahlungsart.Default;
+                                bestellung.Zahlungsart = Zahlungsart.Unbekannt;
                                 bestellung.Zahlungen.Clear();
                                 bestellung.ZahlungsDatum = null;
                                 bestellung.ZahlungsTransactionId = null;

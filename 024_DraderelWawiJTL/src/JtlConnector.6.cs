@@ -712,7 +712,7 @@ namespace Draderel.Wawi.JTL
 
             // Payment-term days from the payment method settings apply only when the order has
             // none and the method is known.
-            var paymentSettings = bestellung.ZahlungszielTage <= 0 && bestellung.Zahlungsart != Zahlungsart.Unknown ? settings.ZahlungsartEinstellungen.FirstOrDefault(x => x.Zahlungsart == bestellung.Zahlungsart) : null;
+            var paymentSettings = bestellung.ZahlungszielTage <= 0 && bestellung.Zahlungsart != Zahlungsart.Unbekannt ? settings.ZahlungsartEinstellungen.FirstOrDefault(x => x.Zahlungsart == bestellung.Zahlungsart) : null;
             if (paymentSettings != null)
             {
                 bestellung.ZahlungszielTage = paymentSettings.Zahlungsziel;

@@ -37,25 +37,6 @@ namespace Draderel.Common.Enums
 		Gal,        
         Zoll,
 		Pfund,
-		Tonne,
-		// Short names the Etsy connector (016) uses.
-		mm = MilliMeter,
-		cm = ZentiMeter,
-		dm = Dezimeter,
-		m = Meter,
-		yd = Yard,
-		// English names the CDiscount connector (016) uses for the base price units.
-		Centiliter = ZentiLiter,
-		Milligram = MilliGramm,
-		Gram = Gramm,
-		Kilogram = KiloGramm,
-		Square_Millimeter = QuadratMilliMeter,
-		Square_Centimeter = QuadratZentiMeter,
-		Square_Decimeter = QuadratDeziMeter,
-		Square_Meter = QuadratMeter,
-		Cubic_Millimeter = KubikMilliMeter,
-		Cubic_Centimeter = KubikZentiMeter,
-		Cubic_Decimeter = KubikDeziMeter,
-		Cubic_Meter = KubikMeter,
+		Tonne
 	}
 }

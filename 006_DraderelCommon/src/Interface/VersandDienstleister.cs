@@ -204,17 +204,16 @@ namespace Draderel.Common.Interface
         OtherForwarder,
         [System.ComponentModel.Description("Other")]
         Other,
-        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        // Names the ERP tables (024) use.
         FromEbay,
         // Carriers Pelriro names (016); appended so stored numbers stay valid.
         [System.ComponentModel.Description("Ersatz")]
         Ersatz,
         [System.ComponentModel.Description("Spedition")]
         Spedition,
-        Unknown = Other,
         // Carriers the Hitmeister connector (016) names; appended so stored numbers stay valid.
         [System.ComponentModel.Description("LSD")]
-        LSD = Spedition + 1,
+        LSD,
         [System.ComponentModel.Description("Swiship")]
         Swiship,
         [System.ComponentModel.Description("Nightstar")]

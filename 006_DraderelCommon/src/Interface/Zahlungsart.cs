@@ -92,16 +92,13 @@ namespace Draderel.Common.Interface
         HoodPay,
         NachnahmePackstation,
         NachnahmePaketdienst,
-        // Names the ERP tables (024) use; where a meaning stands above, the name takes its value.
+        // Names the ERP tables (024) use.
         Keine,
         UNI,
         AMAZON,
         AMAZON_CV2,
         AMAZON_PAYMENTS,
         AMAZON_PAYMENTS_PREMIUM,
-        Unknown = Unbekannt,
-        // Name the order-sync task (019) uses.
-        Default = Unbekannt,
         // Ricardo's own payment types, numbered on after AMAZON_PAYMENTS_PREMIUM.
         PayPalPlus = AMAZON_PAYMENTS_PREMIUM + 1,
         SalariumPayment,

@@ -576,22 +576,22 @@ namespace Draderel.Wawi.JTL.NewTable
                         if (!vd.HasValue && tVersandart.AmazonCarrierCode.HasContent())
                         {
                             vd = VersandInfo.GetVersanddienstleisterFromString(tVersandart.AmazonCarrierCode);
-                            if (vd == VersandDienstleister.Unknown || vd == VersandDienstleister.FromEbay)
+                            if (vd == VersandDienstleister.Other || vd == VersandDienstleister.FromEbay)
                                 vd = null;
                         }
                         if (!vd.HasValue && tVersandart.EbayCarrierCode.HasContent())
                         {
                             vd = VersandInfo.GetVersanddienstleisterFromString(tVersandart.EbayCarrierCode);
-                            if (vd == VersandDienstleister.Unknown || vd == VersandDienstleister.FromEbay)
+                            if (vd == VersandDienstleister.Other || vd == VersandDienstleister.FromEbay)
                                 vd = null;
                         }
                         if (!vd.HasValue && tVersandart.Name.HasContent())
                         {
                             vd = VersandInfo.GetVersanddienstleisterFromString(tVersandart.Name);
-                            if (vd == VersandDienstleister.Unknown || vd == VersandDienstleister.FromEbay)
+                            if (vd == VersandDienstleister.Other || vd == VersandDienstleister.FromEbay)
                                 vd = null;
                         }
-                        if (vd.HasValue && vd != VersandDienstleister.Unknown && vd != VersandDienstleister.FromEbay)
+                        if (vd.HasValue && vd != VersandDienstleister.Other && vd != VersandDienstleister.FromEbay)
                         {
                             versandInfo.RetourVersanddienstleiter = vd;
                         }
@@ -654,7 +654,7 @@ namespace Draderel.Wawi.JTL.NewTable
                     {
                         // unbekannte Logistiker versuchen abzufangen - fallbacklogistiker kommt mit url zurück
                         VersandInfo tmpVersandInfo = new VersandInfo { Versanddienstleister = name };
-                        if (tmpVersandInfo.TryMapVersandDienstleister() != VersandDienstleister.Unknown)
+                        if (tmpVersandInfo.TryMapVersandDienstleister() != VersandDienstleister.Other)
                         {
                             trackingUrl = tmpVersandInfo.TrackingUrlWithFallback;
                         }
@@ -673,7 +673,7 @@ namespace Draderel.Wawi.JTL.NewTable
                     else
                     {
                         VersandDienstleister vd = VersandInfo.GetVersanddienstleisterFromString(Logistiker);
-                        if (vd != VersandDienstleister.Unknown && vd != VersandDienstleister.FromEbay)
+                        if (vd != VersandDienstleister.Other && vd != VersandDienstleister.FromEbay)
                         {
                             versandInfo.VersanddienstleisterOriginalWawi = vd.GetName();
                             versandInfo.Versanddienstleister = vd.GetName();
@@ -686,7 +686,7 @@ namespace Draderel.Wawi.JTL.NewTable
                     {
                         // unbekannte Logistiker versuchen abzufangen - fallbacklogistiker kommt mit url zurück
                         VersandInfo tmpVersandInfo = new VersandInfo { Versanddienstleister = Logistiker };
-                        if (tmpVersandInfo.TryMapVersandDienstleister() != VersandDienstleister.Unknown)
+                        if (tmpVersandInfo.TryMapVersandDienstleister() != VersandDienstleister.Other)
                         {
                             versandInfo.Versanddienstleister = tmpVersandInfo.HumanReadableName();
                             versandInfo.TrackingUrl = CreateUrl(tmpVersandInfo.TrackingUrlWithFallback, IdentCode, plz, Erstellt);
@@ -752,9 +752,9 @@ namespace Draderel.Wawi.JTL.NewTable
                                     }
                                     else
                                     {
-                                        //statischer Check wegen VersandDienstleister.Unknown
+                                        //statischer Check wegen VersandDienstleister.Other
                                         VersandDienstleister vd = VersandInfo.GetVersanddienstleisterFromString(tVersandart2.AmazonCarrierCode);
-                                        if (vd != VersandDienstleister.Unknown && vd != VersandDienstleister.FromEbay)
+                                        if (vd != VersandDienstleister.Other && vd != VersandDienstleister.FromEbay)
                                         {
                                             versandInfo.Versanddienstleister = vd.GetName();
                                         }
@@ -769,9 +769,9 @@ namespace Draderel.Wawi.JTL.NewTable
                                         }
                                         else
                                         {
-                                            //statischer Check wegen VersandDienstleister.Unknown
+                                            //statischer Check wegen VersandDienstleister.Other
                                             VersandDienstleister vd = VersandInfo.GetVersanddienstleisterFromString(tVersandart2.EbayCarrierCode);
-                                            if (vd != VersandDienstleister.Unknown && vd != VersandDienstleister.FromEbay)
+                                            if (vd != VersandDienstleister.Other && vd != VersandDienstleister.FromEbay)
                                             {
                                                 versandInfo.Versanddienstleister = vd.GetName();
                                             }
@@ -813,7 +813,7 @@ namespace Draderel.Wawi.JTL.NewTable
                             else
                             {
                                 VersandDienstleister vd = VersandInfo.GetVersanddienstleisterFromString(tVersandart.Name);
-                                if (vd != VersandDienstleister.Unknown && vd != VersandDienstleister.FromEbay)
+                                if (vd != VersandDienstleister.Other && vd != VersandDienstleister.FromEbay)
                                 {
                                     versandInfo.Versanddienstleister = vd.GetName();
                                 }
@@ -835,7 +835,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 if (TextUtils.HasContent(versandInfo.Versanddienstleister, false) == false)
                 {
                     Log.Warning(string.Format("Couldnt map logistiker for versandart {0} ({1}) - please rename versandart with logistikername", teVer, VersandArt));
-                    versandInfo.Versanddienstleister = VersandDienstleister.Unknown.ToString();
+                    versandInfo.Versanddienstleister = VersandDienstleister.Other.ToString();
                 }
             }
             catch (Exception ex)

@@ -177,7 +177,7 @@ namespace Draderel.Marketplace.CDiscount
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Centiliter)
+						if (cArtikel.Grundpreis.Unit == Unit.ZentiLiter)
 						{
 							cArtikel.Grundpreis.Unit = Unit.Liter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 100;
@@ -188,65 +188,65 @@ namespace Draderel.Marketplace.CDiscount
 							cdiscountUnit = "Liter";
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Milligram)
+						if (cArtikel.Grundpreis.Unit == Unit.MilliGramm)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Kilogram;
+							cArtikel.Grundpreis.Unit = Unit.KiloGramm;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Gram)
+						if (cArtikel.Grundpreis.Unit == Unit.Gramm)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Kilogram;
+							cArtikel.Grundpreis.Unit = Unit.KiloGramm;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Kilogram)
+						if (cArtikel.Grundpreis.Unit == Unit.KiloGramm)
 						{
 							cdiscountUnit = "Kilogram";
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Square_Millimeter)
+						if (cArtikel.Grundpreis.Unit == Unit.QuadratMilliMeter)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Square_Meter;
+							cArtikel.Grundpreis.Unit = Unit.QuadratMeter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Square_Centimeter)
+						if (cArtikel.Grundpreis.Unit == Unit.QuadratZentiMeter)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Square_Meter;
+							cArtikel.Grundpreis.Unit = Unit.QuadratMeter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 10000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Square_Decimeter)
+						if (cArtikel.Grundpreis.Unit == Unit.QuadratDeziMeter)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Square_Meter;
+							cArtikel.Grundpreis.Unit = Unit.QuadratMeter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 100;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Square_Meter)
+						if (cArtikel.Grundpreis.Unit == Unit.QuadratMeter)
 						{
 							cdiscountUnit = "SquareMeter";
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Cubic_Millimeter)
+						if (cArtikel.Grundpreis.Unit == Unit.KubikMilliMeter)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Cubic_Meter;
+							cArtikel.Grundpreis.Unit = Unit.KubikMeter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000000000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Cubic_Centimeter)
+						if (cArtikel.Grundpreis.Unit == Unit.KubikZentiMeter)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Cubic_Meter;
+							cArtikel.Grundpreis.Unit = Unit.KubikMeter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Cubic_Decimeter)
+						if (cArtikel.Grundpreis.Unit == Unit.KubikDeziMeter)
 						{
-							cArtikel.Grundpreis.Unit = Unit.Cubic_Meter;
+							cArtikel.Grundpreis.Unit = Unit.KubikMeter;
 							cArtikel.Grundpreis.Volume = cArtikel.Grundpreis.Volume / 1000;
 						}
 
-						if (cArtikel.Grundpreis.Unit == Unit.Cubic_Meter)
+						if (cArtikel.Grundpreis.Unit == Unit.KubikMeter)
 						{
 							cdiscountUnit = "CubicMeter";
 						}

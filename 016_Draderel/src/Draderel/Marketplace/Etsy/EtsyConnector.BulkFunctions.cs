@@ -281,21 +281,21 @@ namespace Draderel.Marketplace.Etsy
 
             switch (grundpreis.Unit)
             {
-                case Common.Enums.Unit.mm:
+                case Common.Enums.Unit.MilliMeter:
                     UpdateAttributMasseinheit(listingId, property, oldValue, grundpreis.Volume, "mm", 1);
                     break;
-                case Common.Enums.Unit.cm:
+                case Common.Enums.Unit.ZentiMeter:
                     UpdateAttributMasseinheit(listingId, property, oldValue, grundpreis.Volume, "Zentimeter", 1);
                     break;
-                case Common.Enums.Unit.dm:
+                case Common.Enums.Unit.Dezimeter:
                     // Decimetres have no scale of their own, so they are sent as centimetres times
                     // 10, e.g. 2.5 dm becomes "25.00".
                     UpdateAttributMasseinheit(listingId, property, oldValue, grundpreis.Volume, "Zentimeter", 10);
                     break;
-                case Common.Enums.Unit.m:
+                case Common.Enums.Unit.Meter:
                     UpdateAttributMasseinheit(listingId, property, oldValue, grundpreis.Volume, "Meter", 1);
                     break;
-                case Common.Enums.Unit.yd:
+                case Common.Enums.Unit.Yard:
                     UpdateAttributMasseinheit(listingId, property, oldValue, grundpreis.Volume, "Yard", 1);
                     break;
             }
