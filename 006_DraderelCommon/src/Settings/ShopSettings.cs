@@ -5004,9 +5004,7 @@ namespace Draderel.Common.Settings
         public enum BestellungArtEnum
         {
             Pending = 0,
-            Editable = 1,
-            // The name the IMN connector (016) uses: only confirmed (no longer pending) orders.
-            Bestätigt = Editable
+            Editable = 1
         }
 
         public enum LogisticanPickupEnum

@@ -222,7 +222,7 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
                                                 }
                                                 // When the shop imports confirmed orders only,
                                                 // unconfirmed orders are left out here.
-                                                if (bestellung.BestellStatus == Status.Unbestätigt && ShopSettings.BestellungArt == ShopSettings.BestellungArtEnum.Bestätigt)
+                                                if (bestellung.BestellStatus == Status.Unbestätigt && ShopSettings.BestellungArt == ShopSettings.BestellungArtEnum.Editable)
                                                 {
                                                     continue;
                                                 }
@@ -281,7 +281,7 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
 
                                 // When only confirmed orders are imported, an order whose
                                 // acceptance failed is not returned as a fallback.
-                                if (ShopSettings.BestellungArt == ShopSettings.BestellungArtEnum.Bestätigt)
+                                if (ShopSettings.BestellungArt == ShopSettings.BestellungArtEnum.Editable)
                                 {
                                     return;
                                 }
