@@ -136,10 +136,10 @@ namespace Draderel.Scheduler.Tasks
 
                switch (_syncType)
                {
-                  case SyncType.NewArticle:
-                  case SyncType.ResyncArticle:
-                  case SyncType.Sync:
-                  case SyncType.QuickSync:
+                  case SyncType.LazyAdd:
+                  case SyncType.LazyRest:
+                  case SyncType.QuickRest:
+                  case SyncType.QuickRestPrio:
                      // When categories are checked, Next runs only from the CountDownAction
                      // callback, after the check.
                      if (marketplace.Supports(Features.KategorienProArtikel) && artikel.Kategorien.Count > 0)
@@ -281,7 +281,7 @@ namespace Draderel.Scheduler.Tasks
                                                    (marketplace.Supports(Features.VarianteInBasketFehlermeldungUnzulaessig) ||
                                                     (marketplace.Supports(Features.ForceEmulatedVakos) && ShopSettings.ForceEmulatedVakos)) &&
                                                    !marketplace.Supports(Features.VariationsWithThemeVariationProperties);
-         UArtikel.CheckAction(Unicorn, Shop, artikel, false, ActionValue.Deactivate, ShopSettings.ShopInsteadOfTrigger > 0,
+         UArtikel.CheckAction(Unicorn, Shop, artikel, false, ActionValue.Inactive, ShopSettings.ShopInsteadOfTrigger > 0,
             emulateShopArtikelWithoutVariations, marketplace.SupportedFeatures, true, null, "TaskSyncArtikel.HandleInactiveArtikel");
 
          // On such marketplaces the inactive parent itself is not sent. It is marked as a success,
@@ -300,7 +300,7 @@ namespace Draderel.Scheduler.Tasks
                   SetJob(jobMessage);
 
                   UArtikel.Success(Unicorn, Shop, artikel, string.Empty, default(ActionValue), true, "TaskSyncArtikel.HandleInactiveArtikel().CheckKategorien()");
-                  CheckRest(artikel, ActionValue.Deactivate);
+                  CheckRest(artikel, ActionValue.Inactive);
                }, 0));
             }
             else
@@ -310,7 +310,7 @@ namespace Draderel.Scheduler.Tasks
                SetJob(jobMessage);
 
                UArtikel.Success(Unicorn, Shop, artikel, string.Empty, default(ActionValue), true, "TaskSyncArtikel.HandleInactiveArtikel().CheckKategorien()");
-               CheckRest(artikel, ActionValue.Deactivate);
+               CheckRest(artikel, ActionValue.Inactive);
             }
          }
 
@@ -358,20 +358,20 @@ namespace Draderel.Scheduler.Tasks
 
          switch (_syncType)
          {
-            case SyncType.NewArticle:
+            case SyncType.LazyAdd:
                AddArtikel(artikel, action);
                jobMessage = string.Format("{0}: Added {1}", Shop.Marketplace, artikel);
                Log.Info(jobMessage);
                SetJob(jobMessage);
                break;
-            case SyncType.ResyncArticle:
+            case SyncType.LazyRest:
                SetArtikel(artikel, action);
                jobMessage = string.Format("{0}: Updated {1}", Shop.Marketplace, artikel);
                Log.Info(jobMessage);
                SetJob(jobMessage);
                break;
-            case SyncType.Sync:
-            case SyncType.QuickSync:
+            case SyncType.QuickRest:
+            case SyncType.QuickRestPrio:
                SetArtikelQuick(artikel, action);
                jobMessage = string.Format("{0}: Quick Updated {1}", Shop.Marketplace, artikel);
                Log.Info(jobMessage);

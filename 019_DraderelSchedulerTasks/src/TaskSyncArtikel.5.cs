@@ -45,7 +45,7 @@ namespace Draderel.Scheduler.Tasks
                 HashSet<ArtikelBild> bilder = new HashSet<ArtikelBild>();
                 switch (ShopSettings.VarkombiBildReihenfolge)
                 {
-                    case ShopSettings.VarkombiBildReihenfolgeEnum.KindFirst:
+                    case ShopSettings.VarkombiBildReihenfolgeEnum.VaterKind:
                         foreach (ArtikelBild artikelBild in artikel.ArtikelBilder)
                         {
                             bilder.Add(artikelBild);
@@ -73,7 +73,7 @@ namespace Draderel.Scheduler.Tasks
                             }
                         }
                         break;
-                    case ShopSettings.VarkombiBildReihenfolgeEnum.VariationFirst:
+                    case ShopSettings.VarkombiBildReihenfolgeEnum.KindVater:
                         // Bilder II:
                         // inherit vako images
                         // do this here because unicorn does sync the extra child articles
@@ -364,7 +364,7 @@ namespace Draderel.Scheduler.Tasks
                     Log.Warning("TaskSyncArtikel::CheckArtikelBilder() #18");
                     Log.Warning(e.Message, Shop);
                 }
-            }, StatusValue.ACTION, StatusValue.IN_PROGRESS);
+            }, StatusValue.Scheduled, StatusValue.InProgress);
 
             ArtikelBild dummyArtikelBild = ArtikelBild.CreateDummyImage();
             // The stored record of the placeholder decides whether one is currently online.
