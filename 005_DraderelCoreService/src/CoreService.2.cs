@@ -446,6 +446,85 @@ namespace Draderel.Core.Service
 				executorDetectStatus.AddTask(new TaskDetectStatus());
 			}, false);
 
+			this.AddTimer(this.coreParameter.DetectUntrackedIntervall, () =>
+			{
+				if (!this.LicenceActive)
+					return;
+
+				try
+				{
+					using (DatabaseConnector unicorn = new DatabaseConnector(UnicornLogin))
+					{
+						// Each task walks every shop and takes the ERP articles whose id modulo max
+						// is its id; the largest shop modulo gives max. The shop mode takes no
+						// modulo, so one task does it.
+						bool useShopInsteadOfTrigger = ApplicationSettings.Load(unicorn).UseShopInsteadOfTrigger;
+						int max = useShopInsteadOfTrigger ? 1 : UShop.GetShops(unicorn, false).Select(shop => this.lazyShopModulo.Get(shop, 21)).DefaultIfEmpty(1).Max();
+						for (int id = 0; id < max; id++)
+							executorDetectUntrackedArtikel.AddTask(unicorn, new TaskDetectUntrackedArtikel(id, max, useShopInsteadOfTrigger));
+					}
+				}
+				catch (KeyNotFoundException)
+				{
+					Log.Error("No registry data found");
+				}
+				catch (Exception ex)
+				{
+					Log.Error("Error on adding task to TaskExecutor");
+					Log.Error(ex);
+				}
+			}, false);
+
+			this.AddTimer(this.coreParameter.DetectDeletionsIntervall, () =>
+			{
+				if (!this.LicenceActive)
+					return;
+
+				executorDetectDeletedArtikel.AddTask(new TaskDetectDeletions());
+			}, false);
+
+			// The quick pass takes the quick changes only; the slow pass takes all of them, the
+			// category changes too.
+			this.AddTimer(this.coreParameter.DetectCacheIntervall, () =>
+			{
+				if (!this.LicenceActive)
+					return;
+
+				executorDetectChangeCache.AddTask(new TaskDetectChangeCache(true, false));
+			}, false);
+
+			this.AddTimer(this.coreParameter.DetectCacheSlowIntervall, () =>
+			{
+				if (!this.LicenceActive)
+					return;
+
+				executorDetectChangeCache.AddTask(new TaskDetectChangeCache(false, true));
+			}, false);
+
+			this.AddTimer(this.coreParameter.CollectorIntervall, () =>
+			{
+				if (!this.LicenceActive)
+					return;
+
+				this.ForEachShop(nameof(TaskPortalCollector), (unicorn, shop, shopSettings) =>
+				{
+					if (UseShop(nameof(TaskPortalCollector), shop.Name, shopSettings))
+						executorParallel.AddTask(unicorn, new TaskPortalCollector(shop, shopSettings));
+				}, false);
+			}, false);
+
+			this.AddTimer(this.coreParameter.LogistikerIntervall, () =>
+			{
+				if (!this.LicenceActive)
+					return;
+
+				this.ForEachShop(nameof(TaskSyncLogistiker), (unicorn, shop, shopSettings) =>
+				{
+					if (shopSettings.ShopAktiv)
+						executorParallel.AddTask(unicorn, new TaskSyncLogistiker(shop, shopSettings));
+				}, false);
+			}, false);
+
 			this.AddTimer(this.coreParameter.UploadEanIntervall, () =>
 			{
 				if (!this.LicenceActive)

@@ -482,13 +482,11 @@ namespace Draderel.Core.Service
                 {
                     if (!shopSettings.ShopAktiv)
                         return;
-                    using (var connector = MarketplaceConnectors.Create(shop))
-                    {
-                        var offline = connector?.MarketplaceOfflineDateTime;
-                        if (offline == null || offline < DateTime.Now)
-                            return;
-                        ApplicationSettings.SetGuiNotification($"Der Marktplatz {shop.Marketplace} (Shop {shop.Name}) wird am {offline:dd.MM.yyyy} abgeschaltet.");
-                    }
+                    // The connector stays open: MarketplaceConnectors keeps it for the shop's tasks.
+                    var offline = MarketplaceConnectors.Create(shop)?.MarketplaceOfflineDateTime;
+                    if (offline == null || offline < DateTime.Now)
+                        return;
+                    ApplicationSettings.SetGuiNotification($"Der Marktplatz {shop.Marketplace} (Shop {shop.Name}) wird am {offline:dd.MM.yyyy} abgeschaltet.");
                 }, false);
             }, true);
         }

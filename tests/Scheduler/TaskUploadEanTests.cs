@@ -35,7 +35,7 @@ namespace Backend.Tests.Scheduler
             }
             using (var unicorn = _server.Connect("UPLOADEANTEST"))
             {
-                unicorn.Execute("CREATE TABLE tArtikel (kId INT IDENTITY(1,1) NOT NULL PRIMARY KEY, bPlayground BIT NULL, kWawiArtId BIGINT NULL, kSubWawiArtId BIGINT NULL, cArtNr NVARCHAR(MAX) NULL, cEan NVARCHAR(MAX) NULL, cShopArtId NVARCHAR(MAX) NULL, kShopId BIGINT NULL, cType NVARCHAR(MAX) NULL, cAction NVARCHAR(MAX) NULL, cStatus NVARCHAR(MAX) NULL, cError NVARCHAR(MAX) NULL, cMessage NVARCHAR(MAX) NULL, dLastCheck DATETIME NULL, dLatestNextCheck DATETIME NULL, cHash NVARCHAR(MAX) NULL, kBestand BIGINT NULL, fFinalPreis DECIMAL(18,4) NULL, kPosition BIGINT NULL, dSuppressUntil DATETIME NULL, dLastProcess DATETIME NULL, kErrorCount BIGINT NULL, cErrorCodes NVARCHAR(MAX) NULL, cHashArtikel NVARCHAR(MAX) NULL, cFlags NVARCHAR(MAX) NULL, dLastError DATETIME NULL, bEmulated BIT NULL, cScheduledReason NVARCHAR(MAX) NULL, cInactiveReason NVARCHAR(MAX) NULL, cPortalId NVARCHAR(MAX) NULL, cCondition NVARCHAR(MAX) NULL, cOption1 NVARCHAR(MAX) NULL, cOption2 NVARCHAR(MAX) NULL, bPortalIdSync BIT NULL, cShopArtSku NVARCHAR(MAX) NULL, cShopSubArtId NVARCHAR(MAX) NULL, cShopSubArtSku NVARCHAR(MAX) NULL, cOption3 NVARCHAR(MAX) NULL, cOption4 NVARCHAR(MAX) NULL)");
+                unicorn.Execute(SqlStandIn.CreateArtikelTable);
                 var shop = new UShop { Id = 8801, Marketplace = Marketplaces.Hitmeister };
                 var marked = new Artikel { WawiId = 11, Ean = "4006381333931" };
                 var suppressed = new Artikel { WawiId = 12, Ean = "4006381333948" };

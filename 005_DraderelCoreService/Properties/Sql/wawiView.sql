@@ -9,7 +9,7 @@ SELECT tArtikel.kArtikel AS kWawiId FROM tArtikel INNER JOIN draderel_tExistingA
 
 IF NOT EXISTS (SELECT * FROM sysobjects WHERE name = 'draderel_vNotExistingArtikel')
 EXEC('CREATE VIEW draderel_vNotExistingArtikel AS
-SELECT draderel_tExistingArtikel.kWawiId FROM draderel_tExistingArtikel WHERE NOT EXISTS (SELECT * FROM tArtikel WHERE tArtikel.kArtikel = draderel_tExistingArtikel.kWawiId)');
+SELECT tArtikel.kArtikel AS kWawiId FROM tArtikel WHERE NOT EXISTS (SELECT * FROM draderel_tExistingArtikel WHERE draderel_tExistingArtikel.kWawiId = tArtikel.kArtikel)');
 
 IF NOT EXISTS (SELECT * FROM sysobjects WHERE name = 'draderel_vExistingShopArtikel')
 EXEC('CREATE VIEW draderel_vExistingShopArtikel AS

@@ -65,8 +65,8 @@ namespace Draderel.Marketplace
 
         public PurgeOrder PurgeOrder { get; set; }
         /// <summary>
-        /// Created once per instance and never recreated; OnCreate does not replace it after
-        /// Dispose.
+        /// Created once per instance and never recreated: MarketplaceConnectors keeps the instance
+        /// for every later task of its shop, so a task's OnDestroy leaves it open.
         /// </summary>
         protected DatabaseConnector Unicorn { get; } = new DatabaseConnector(UnicornLogin);
         protected bool IsBrandfree;
@@ -177,7 +177,6 @@ namespace Draderel.Marketplace
 
         public virtual void OnDestroy()
         {
-            Dispose();
         }
 
         public void Dispose()
