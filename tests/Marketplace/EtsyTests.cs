@@ -50,6 +50,7 @@ namespace Backend.Tests.Marketplace
             using (var unicorn = new DatabaseConnector(new UnicornLogin()))
             {
                 // The article the shop uploaded, known by its offering id.
+                // With all its columns: a column missing from a read is left out of every later read of the table.
                 unicorn.Execute(SqlStandIn.CreateArtikelTable);
                 unicorn.Execute("INSERT INTO tArtikel (kId, kShopId, cType, cOption1, kWawiArtId) VALUES (1, 9502, 'Artikel', '4711', 42)");
                 // No connector: the payments are not asked for (that request would go to the marketplace).
