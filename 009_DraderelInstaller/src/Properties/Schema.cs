@@ -162,8 +162,8 @@ CREATE TABLE ""tDeletionQueue"" (
 
 CREATE TABLE ""tEAN"" (
     ""kId"" INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    ""kEAN"" BIGINT NULL,
-    ""bSync"" BIT NULL,
+    ""kEAN"" VARCHAR(20) NULL,
+    ""bSync"" CHAR(3) NULL,
     ""cMPN"" NVARCHAR(MAX) NULL,
     ""cHersteller"" NVARCHAR(MAX) NULL,
     ""cProduktbezeichnung"" NVARCHAR(MAX) NULL,
