@@ -1367,7 +1367,7 @@ namespace Draderel.Wawi.JTL
                             }
                         }
 
-                        Wawi.AuftragAendern(wawi, auftrag);
+                        Wawi.AuftragAendern(wawi, auftrag, load: true);
                     }
                 }
                 catch (Exception e)
@@ -1450,7 +1450,7 @@ namespace Draderel.Wawi.JTL
 
                 try
                 {
-                    Wawi.AuftragPositionAnlegen(wawi, couponAuftragPosition);
+                    Wawi.AuftragPositionAnlegen(wawi, couponAuftragPosition, load: false);
 
                     // Every coupon uses the same key, so RollUp only has the id of the last
                     // coupon.
@@ -1522,7 +1522,7 @@ namespace Draderel.Wawi.JTL
 
                 try
                 {
-                    Wawi.AuftragPositionAnlegen(wawi, versandAuftragPosition);
+                    Wawi.AuftragPositionAnlegen(wawi, versandAuftragPosition, load: false);
 
                     ExceptionUtils.DoCatched(() => { rollupDic["TAuftragPositionVersand"] = versandAuftragPosition.Id; });
 
@@ -1564,7 +1564,7 @@ namespace Draderel.Wawi.JTL
                     {
                         tAuftrag.IstExterneRechnung = true;
                         tAuftrag.IstReadOnly = true;
-                        Wawi.AuftragAendern(wawi, tAuftrag);
+                        Wawi.AuftragAendern(wawi, tAuftrag, load: true);
                     }
                     catch (Exception e)
                     {
@@ -1576,7 +1576,7 @@ namespace Draderel.Wawi.JTL
                     try
                     {
                         tAuftrag.IstReadOnly = true;
-                        Wawi.AuftragAendern(wawi, tAuftrag);
+                        Wawi.AuftragAendern(wawi, tAuftrag, load: true);
                     }
                     catch (Exception e)
                     {
@@ -1821,7 +1821,7 @@ namespace Draderel.Wawi.JTL
 
                             tAuftragCheck.KomplettAusgeliefert = false;
 
-                            Wawi.AuftragAendern(wawi, tAuftragCheck);
+                            Wawi.AuftragAendern(wawi, tAuftragCheck, load: true);
                         }
                         catch (Exception e)
                         {
@@ -1838,7 +1838,7 @@ namespace Draderel.Wawi.JTL
 
                             tAuftragCheck.Shop = orderedShopNumber;
 
-                            Wawi.AuftragAendern(wawi, tAuftragCheck);
+                            Wawi.AuftragAendern(wawi, tAuftragCheck, load: true);
                         }
                         catch (Exception e)
                         {
@@ -2005,14 +2005,14 @@ namespace Draderel.Wawi.JTL
                 // Auftrag sperren
                 try
                 {
-                    var auftrag = TAuftrag.GetById(wawi, tAuftragId);
+                    var auftrag = TAuftrag.GetById(wawi, tAuftragId, forceReadOnly: false);
                     if (auftrag != null && auftrag.RueckhalteGrund <= 0)
                     {
                         var rueckhalteGrund = TRueckhalteGrund.GetOrCreate(wawi, "In Prüfung durch Marktplatz");
                         if (rueckhalteGrund != null && rueckhalteGrund.Id > 0)
                         {
                             auftrag.RueckhalteGrund = (int)rueckhalteGrund.Id;
-                            Wawi.AuftragAendern(wawi, auftrag);
+                            Wawi.AuftragAendern(wawi, auftrag, load: true);
                             UBestellung.SetLocked(unicorn, Shop, bestellung, true);
                             Log.ReleaseVerbose("Auftrag gesperrt, {0}", bestellung.ShopId);
                             TLog.OrderChanged(wawi, Shop, bestellung, $"[{tAuftragId}] Bestellung gesperrt, wird vom Marktplatz aktuell geprüft");
@@ -2027,7 +2027,7 @@ namespace Draderel.Wawi.JTL
 
 
             // order status reset
-            var wawiOrder = TAuftrag.GetById(wawi, tAuftragId);
+            var wawiOrder = TAuftrag.GetById(wawi, tAuftragId, forceReadOnly: true);
             // A status set while lines were being added is reset to 0, after the key figures have
             // been recalculated.
             if (wawiOrder != null && wawiOrder.AuftragStatus > 0)

@@ -580,7 +580,7 @@ public class JtlConnector2 : JtlConnector
         ShopSettings shopSettings, Land? steuerRelevantesLand,
         List<Sprache> supportedLanguages)
     {
-        TArtikel2.LoadVakos(wawi, unicorn, Shop, artikel, onVako, supportedFeatures, shopSettings);
+        TArtikel2.LoadVakos(wawi, unicorn, Shop, artikel, onVako, supportedFeatures, shopSettings, supportedLanguages);
     }
 
     public override long GetKategorieCount(DatabaseConnector wawi)

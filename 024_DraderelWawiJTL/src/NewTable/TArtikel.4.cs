@@ -25,7 +25,7 @@ namespace Draderel.Wawi.JTL.NewTable
 			// TArtikel2; the rest of this method assumes the newer schema.
 			if (TVersion.GetVersion(wawi, shop) < JtlConnector.MinVersion)
 			{
-				TArtikel2.LoadVakos(wawi, unicorn, shop, artikel, onVako, supportedFeatures, shopSettings);
+				TArtikel2.LoadVakos(wawi, unicorn, shop, artikel, onVako, supportedFeatures, shopSettings, supportedLanguages);
 				return;
 			}
 

@@ -58,9 +58,10 @@ namespace Draderel.Wawi.JTL.NewTable
         #region static lookups
 
         /// <summary>
-        /// The article with this id; with filterNichtAktiv only when it is active.
+        /// The article with this id, whatever its state (an ordered article is looked up even when it is
+        /// inactive); with filterNichtAktiv only when it is active.
         /// </summary>
-        public static TArtikel GetById(DatabaseConnector wawi, long id, bool filterNichtAktiv = true)
+        public static TArtikel GetById(DatabaseConnector wawi, long id, bool filterNichtAktiv = false)
         {
             var select = wawi.Select<TArtikel>().Where(Columns.ID, id);
             if (filterNichtAktiv)

@@ -494,14 +494,16 @@ namespace Draderel.Wawi.JTL.NewTable
             DatabaseConnector wawi,
             long id,
             bool bWithoutCache = false,
-            bool allowSoftDeleted = true)
+            bool allowSoftDeleted = true,
+            bool forceReadOnly = true)
         {
             // Non-positive ids return null without a query. bWithoutCache forces a fresh read from
-            // the database.
+            // the database, as does a read that is not only for reading (forceReadOnly false): the
+            // caller writes the order back, so it must not undo what was stored since a cached read.
             if (id <= 0L)
                 return (TAuftrag) null;
             SelectAction<TAuftrag> selectAction = wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.ID, (object) id);
-            if (bWithoutCache)
+            if (bWithoutCache || !forceReadOnly)
                 selectAction.WithoutCache();
             TAuftrag auftrag = selectAction.ExecuteFirst();
             // The merchandise system deletes an order by cancelling it (Wawi.AuftragLoeschen): a

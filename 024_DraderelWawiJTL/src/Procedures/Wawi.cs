@@ -149,6 +149,18 @@ namespace Draderel.Wawi.JTL.Procedures
         }
 
         /// <summary>
+        /// Reads the row of the table object again from the database into the object.
+        /// </summary>
+        private static void Load<T>(DatabaseConnector wawi, T table) where T : TableObject, new()
+        {
+            var stored = wawi.Select<T>().WithoutCache().Where(table.GetColumnKey(table.IdNr), table.Id).ExecuteFirst();
+            for(var i = 0; stored != null && i < table.ColumnCount; i++)
+            {
+                table[i] = stored[i];
+            }
+        }
+
+        /// <summary>
         /// tAuftrag erzeugen und Eckdaten berechnen
         /// </summary>
         /// <param name="wawi">DatabaseConnector f?r Wawi</param>
@@ -793,14 +805,14 @@ namespace Draderel.Wawi.JTL.Procedures
         /// tAuftrag ?ndern oder anlegen?
         /// </summary>
         /// <param name="wawi">DatabaseConnector f?r Wawi</param>
-        public static void AuftragAendern(DatabaseConnector wawi, TAuftrag tAuftrag, bool ecktdatenBerechnen = true)
+        public static void AuftragAendern(DatabaseConnector wawi, TAuftrag tAuftrag, bool ecktdatenBerechnen = true, bool load = false)
         {
             try
             {
                 // An existing order is updated, and its totals are recalculated unless
                 // ecktdatenBerechnen is false. Without an Id the order is created through
                 // AuftragAnlegen, which always recalculates, so the flag has no effect on that
-                // path.
+                // path. With load the order is read back, so it holds the stored totals.
                 if(tAuftrag.Id > 0)
                 {
                     wawi.Update(tAuftrag).Execute();
@@ -808,10 +820,16 @@ namespace Draderel.Wawi.JTL.Procedures
                     {
                         AuftragEckdatenBerechnen(wawi, tAuftrag);
                     }
-                    return;
+                }
+                else
+                {
+                    AuftragAnlegen(wawi, tAuftrag);
                 }
 
-                AuftragAnlegen(wawi, tAuftrag);
+                if(load)
+                {
+                    Load(wawi, tAuftrag);
+                }
             }
             catch(Exception ex)
             {
@@ -1425,7 +1443,7 @@ namespace Draderel.Wawi.JTL.Procedures
         /// tAuftragPosition erzeugen
         /// </summary>
         /// <param name="wawi">DatabaseConnector f?r Wawi</param>
-        public static void AuftragPositionAnlegen(DatabaseConnector wawi, TAuftragPosition tAuftragPosition, bool isStuecklistenKinde = false)
+        public static void AuftragPositionAnlegen(DatabaseConnector wawi, TAuftragPosition tAuftragPosition, bool isStuecklistenKinde = false, bool load = false)
         {
             try
             {
@@ -1434,15 +1452,20 @@ namespace Draderel.Wawi.JTL.Procedures
                 if(tAuftragPosition.Id > 0)
                 {
                     AuftragPositionAendern(wawi, tAuftragPosition);
-                    return;
+                }
+                else
+                {
+                    wawi.Insert(tAuftragPosition);
+
+                    // With isStuecklistenKinde the order totals are not recalculated here and stay as
+                    // they were until a later recalculation of that order.
+                    if(!isStuecklistenKinde)
+                        Wawi.AuftragEckdatenBerechnen(wawi, tAuftragPosition.Auftrag);
                 }
 
-                wawi.Insert(tAuftragPosition);
-
-                // With isStuecklistenKinde the order totals are not recalculated here and stay as
-                // they were until a later recalculation of that order.
-                if(!isStuecklistenKinde)
-                    Wawi.AuftragEckdatenBerechnen(wawi, tAuftragPosition.Auftrag);
+                // With load the position is read back as it is stored.
+                if(load)
+                    Load(wawi, tAuftragPosition);
             }
             catch(Exception ex)
             {

@@ -246,42 +246,48 @@ namespace Draderel.Wawi.JTL.Table
             artikel.ErscheinungsDatum = Erscheinungsdatum;
             artikel.LastChange = Mod;
             artikel.MultiAktiv.ValueWawi = Aktiv;
+            // Negative stock goes out as 0, as for the current schema.
+            artikel.LagerbestandWawi = Lagerbestand > 0 ? Lagerbestand : 0;
         }
 
         /// <summary>
-        /// Fills the variant from its own row when it has one, otherwise from the parent's.
+        /// Fills the variant from its own row when it has one, otherwise from the parent's, with the
+        /// texts of the languages and the images as UpdateArtikel; the article is known by its id.
         /// </summary>
         public void UpdateChild(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, List<Sprache> supportedLanguages, Dictionary<long, Artikel> knownArtikel, Artikel artikel, VakoArtikel vako, HashSet<Features> supportedFeatures, ShopSettings shopSettings)
         {
             var child = vako.WawiId > 0 ? GetById(wawi, vako.WawiId) : null;
-            (child ?? this).Fill(vako);
+            (child ?? this).UpdateArtikel(wawi, unicorn, shop, supportedLanguages, vako, supportedFeatures);
             if (child == null)
                 vako.WawiId = -1;
             vako.Parent = artikel;
+            knownArtikel[artikel.WawiId] = artikel;
         }
 
         /// <summary>
         /// Calls onVako with each active variation child of the article.
         /// </summary>
-        public static void LoadVakos(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, Artikel artikel, Action<VakoArtikel> onVako, HashSet<Features> supportedFeatures, ShopSettings shopSettings)
+        public static void LoadVakos(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, Artikel artikel, Action<VakoArtikel> onVako, HashSet<Features> supportedFeatures, ShopSettings shopSettings, List<Sprache> supportedLanguages)
         {
-            foreach (var vako in CreateVakos(wawi, artikel, shopSettings))
+            foreach (var vako in CreateVakos(wawi, unicorn, shop, supportedLanguages, artikel, supportedFeatures, shopSettings))
                 onVako(vako);
         }
 
         /// <summary>
-        /// Adds the active variation children of the article to its variants, each once.
+        /// Adds the active variation children of the article to its variants, each once; each is
+        /// known by its id.
         /// </summary>
         public static void AddVakos(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, List<Sprache> supportedLanguages, Dictionary<long, Artikel> knownArtikel, Artikel artikel, HashSet<Features> supportedFeatures, ShopSettings shopSettings)
         {
-            foreach (var vako in CreateVakos(wawi, artikel, shopSettings))
+            foreach (var vako in CreateVakos(wawi, unicorn, shop, supportedLanguages, artikel, supportedFeatures, shopSettings))
             {
                 if (artikel.VakoArtikel.All(x => x.WawiId != vako.WawiId))
                     artikel.VakoArtikel.Add(vako);
+                knownArtikel[vako.WawiId] = vako;
             }
         }
 
-        private static List<VakoArtikel> CreateVakos(DatabaseConnector wawi, Artikel artikel, ShopSettings shopSettings)
+        private static List<VakoArtikel> CreateVakos(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, List<Sprache> supportedLanguages, Artikel artikel, HashSet<Features> supportedFeatures, ShopSettings shopSettings)
         {
             var children = wawi.Select<TArtikel2>()
                 .Where(Columns.VaterArtikel, artikel.WawiId)
@@ -291,7 +297,7 @@ namespace Draderel.Wawi.JTL.Table
             foreach (var child in children)
             {
                 var vako = new VakoArtikel(artikel, shopSettings.InheritAttributeToParent);
-                child.Fill(vako);
+                child.UpdateArtikel(wawi, unicorn, shop, supportedLanguages, vako, supportedFeatures);
                 vakos.Add(vako);
             }
 

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using Backend.Tests.Common;
+using Draderel.Common;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Enums;
+using Draderel.Common.Interface;
+using Draderel.Common.Settings;
+using Draderel.Wawi.JTL;
+using Xunit;
+
+namespace Backend.Tests.WawiJTL
+{
+    /// <summary> The ERP's articles as the order import and the article reads take them, on the SQL Server stand-in. </summary>
+    [Collection(SqlStandInCollection.Name)]
+    public class ArtikelReadTests
+    {
+        private readonly SqlStandIn _server;
+
+        public ArtikelReadTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void An_order_line_for_an_article_inactive_in_the_ERP_is_linked_to_that_article()
+        {
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                wawi.Execute("INSERT INTO tversion (cVersion) VALUES ('1.5.48.0')");
+                wawi.Execute("INSERT INTO tSpracheUsed (kSprache, cNameDeu, cISO, nStandard) VALUES (9401, 'Deutsch', 'ger', 1)");
+                wawi.Execute("INSERT INTO tArtikel (kArtikel, cArtNr, cName, cAktiv, kVaterArtikel) VALUES (9401, 'I-9401', 'Krug', 'N', 0)");
+                wawi.Execute("INSERT INTO Verkauf.tAuftrag (kAuftrag, cAuftragsNr, cVersandlandISO) VALUES (9401, 'AU-9401', 'DE')");
+                try
+                {
+                    var shop = new UShop { Id = 9401, Name = "Main", Marketplace = Marketplaces.Etsy };
+                    var bestellung = new Bestellung { ShopId = "E-9401", Shop = shop.Convert() };
+                    var artikel = new Artikel { WawiId = 9401, ArtikelNummer = "I-9401", Name = "Krug", Menge = 1, Preis = 11.90m, MwSt = Steuer.MwSt19 };
+                    var pos = 0;
+
+                    // As the order check adds a line its order misses (AddBestellPos, through ProcessArtikel).
+                    JtlConnector.Create(wawi, shop).AddBestellPos(wawi, shop, new ShopSettings(), 9401, artikel, bestellung, ref pos);
+
+                    Assert.Equal(9401L, wawi.Execute<long>("SELECT kArtikel FROM Verkauf.tAuftragPosition WHERE kAuftrag = 9401", 0L));
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM Verkauf.tAuftragPosition WHERE kAuftrag = 9401");
+                    wawi.Execute("DELETE FROM Verkauf.tAuftrag WHERE kAuftrag = 9401");
+                    wawi.Execute("DELETE FROM tArtikel WHERE kArtikel = 9401");
+                    wawi.Execute("DELETE FROM tSpracheUsed WHERE kSprache = 9401");
+                }
+            }
+        }
+
+        [Fact]
+        public void An_article_of_an_older_ERP_is_read_with_its_stock()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE OLDERPTEST");
+            }
+            using (var unicorn = _server.Connect())
+            using (var wawi = _server.Connect("OLDERPTEST"))
+            {
+                // The older schema: the article row holds its gross price, tax rate, texts and stock.
+                wawi.Execute("CREATE TABLE tversion (cVersion NVARCHAR(255) NOT NULL PRIMARY KEY)");
+                wawi.Execute("INSERT INTO tversion (cVersion) VALUES ('0.9.9900')");
+                wawi.Execute("CREATE TABLE tartikel (kArtikel INT PRIMARY KEY, cArtNr NVARCHAR(255) NULL, cName NVARCHAR(255) NULL, cAktiv NVARCHAR(1) NULL, kVaterArtikel INT NULL, dErscheinungsdatum DATETIME NULL, cBarcode NVARCHAR(255) NULL, cUPC NVARCHAR(255) NULL, cHAN NVARCHAR(255) NULL, fVKNetto DECIMAL(25,13) NULL, fVKBrutto DECIMAL(25,13) NULL, fEKNetto FLOAT NULL, fMwSt FLOAT NULL, fGewicht FLOAT NULL, fArtGewicht FLOAT NULL, kStueckliste INT NULL, dMod DATETIME NULL, fLagerbestand DECIMAL(25,13) NULL, cBeschreibung NVARCHAR(255) NULL, cKurzBeschreibung NVARCHAR(255) NULL)");
+                wawi.Execute("CREATE TABLE tSpracheUsed (kSprache INT PRIMARY KEY, cNameEng NVARCHAR(255) NULL, cNameDeu NVARCHAR(255) NULL, cISO NVARCHAR(255) NULL, nStandard INT NULL)");
+                wawi.Execute("CREATE TABLE tArtikelBild (kArtikelBild INT PRIMARY KEY, kArtikel INT NULL, cPath NVARCHAR(255) NULL, nSize INT NULL, nNr INT NULL, dMod NVARCHAR(255) NULL, kMainArtikelBild INT NULL)");
+                wawi.Execute("INSERT INTO tartikel (kArtikel, cArtNr, cName, cAktiv, kVaterArtikel, fVKBrutto, fMwSt, fLagerbestand) VALUES (31, 'O-31', 'Krug', 'Y', 0, 11.9, 19, 42)");
+                var shop = new UShop { Id = 9402, Name = "Old", Marketplace = Marketplaces.Etsy };
+
+                var connector = JtlConnector.Create(wawi, shop);
+                var artikel = Assert.Single(connector.GetMinimumArtikel(wawi, unicorn, 0, null, a => { }, 10, null, new HashSet<Features>(), new List<Sprache> { Sprache.Deutsch }));
+
+                Assert.IsType<JtlConnector2>(connector);
+                Assert.Equal("O-31", artikel.ArtikelNummer);
+                Assert.Equal(42m, artikel.LagerbestandWawi);
+            }
+        }
+    }
+}
