@@ -117,12 +117,7 @@ namespace Draderel.Logistican
                     });
 
                     FormApiCommunication.SetImportState(ActionState.Wait);
-                    byte[] label;
-                    using (var client = new WebClient { Proxy = ProxyUtils.DefaultProxy })
-                    {
-                        label = client.DownloadData(labelInfo.LabelUrl);
-                    }
-                    ULabel.SetPrint(unicorn, Shop, versandInfo.WawiId, label);
+                    var label = StoreLabel(unicorn, labelInfo);
                     FormApiCommunication.SetImportState(ActionState.Success);
 
                     FormApiCommunication.SetPrintState(ActionState.Wait);
@@ -143,6 +138,27 @@ namespace Draderel.Logistican
                     FormApiCommunication.CloseForm();
                 }
             }
+        }
+
+        /// <summary>
+        /// Downloads the label the service made, keeps it in tLabel and writes its tracking number
+        /// to the shipment in the ERP.
+        /// </summary>
+        public byte[] StoreLabel(DatabaseConnector unicorn, LabelInfo labelInfo)
+        {
+            byte[] label;
+            using (var client = new WebClient { Proxy = ProxyUtils.DefaultProxy })
+            {
+                label = client.DownloadData(labelInfo.LabelUrl);
+            }
+            ULabel.SetPrint(unicorn, Shop, labelInfo.WawiId, label);
+            using (var wawi = new DatabaseConnector(ShopSettings.JtlAccess))
+            {
+                var tVersand = NewTable.TVersand.GetById(wawi, labelInfo.WawiId, true);
+                tVersand.IdentCode = labelInfo.TrackingId;
+                wawi.Update(tVersand).Execute();
+            }
+            return label;
         }
 
         /// <summary>
@@ -172,6 +188,17 @@ namespace Draderel.Logistican
             {
                 errors.Add(ItemError.Logistican.BestellungNotFound);
                 return null;
+            }
+            // The order holds no positions: the delivery note's articles (shipping and vouchers
+            // have none) with their order position (name, price) and article (weights).
+            foreach (var tLieferscheinPos in NewTable.TLieferscheinPos.GetByLieferscheinId(wawi, tVersand.Lieferschein, true))
+            {
+                var position = NewTable.TAuftragPosition.GetById(wawi, tLieferscheinPos.BestellPos);
+                var tArtikel = position == null ? null : NewTable.TArtikel.GetById(wawi, position.Artikel, false);
+                if (tArtikel != null)
+                {
+                    bestellung.Artikel.Add(new Artikel { WawiId = tArtikel.Id, ArtikelNummer = position.ArtNr, Name = position.Name, Hersteller = NewTable.THersteller.GetHersteller(wawi, tArtikel.Hersteller), ArtikelGewicht = (float)tArtikel.ArtGewicht, VersandGewicht = (float)tArtikel.Gewicht, Preis = position.VKPreis, Menge = tLieferscheinPos.Anzahl });
+                }
             }
             if (bestellung.Lieferanschrift == null)
             {

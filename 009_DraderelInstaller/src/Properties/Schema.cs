@@ -277,7 +277,7 @@ CREATE TABLE ""tLabel"" (
     ""bAbort"" BIT NULL,
     ""bPrint"" BIT NULL,
     ""bError"" BIT NULL,
-    ""xLabel"" NVARCHAR(MAX) NULL,
+    ""xLabel"" VARBINARY(MAX) NULL,
     ""cMessage"" NVARCHAR(MAX) NULL
 );
 

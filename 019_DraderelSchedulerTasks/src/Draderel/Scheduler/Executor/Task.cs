@@ -38,9 +38,10 @@ namespace Draderel.Scheduler.Executor
         private string _taskIdentifierName;
 
         /// <summary>
-        /// Jobs of one group (for sync jobs: the shop) are spread over the workers.
+        /// Jobs of one group (for sync jobs: the shop) are spread over the workers; jobs without a
+        /// shop share one group, the empty shop.
         /// </summary>
-        public object Group { get; set; }
+        public object Group { get; set; } = new UShop();
 
         /// <summary>
         /// Id of the job's record in the product's database, known after Save wrote it.
