@@ -110,9 +110,10 @@ namespace Draderel.Logistican
             if (threads != null && threads.Count > 0)
             {
                 // The 30 s budget is split across workers, e.g. 3 workers wait up to 10000 ms
-                // each, so Shutdown takes about 30 s at most.
+                // each, so Shutdown takes about 30 s at most. A copy is walked, as each worker
+                // takes itself out of the list when it ends.
                 int timeout = Convert.ToInt32(30000.0 / threads.Count);
-                foreach (Thread thread in threads)
+                foreach (Thread thread in threads.ToList())
                 {
                     try
                     {
