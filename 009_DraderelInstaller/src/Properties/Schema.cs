@@ -133,7 +133,7 @@ CREATE TABLE ""tBinariesShop"" (
     ""kId"" INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ""kShopId"" BIGINT NULL,
     ""cKey"" NVARCHAR(MAX) NULL,
-    ""xBinary"" NVARCHAR(MAX) NULL,
+    ""xBinary"" VARBINARY(MAX) NULL,
     ""cVersion"" NVARCHAR(MAX) NULL
 );
 
