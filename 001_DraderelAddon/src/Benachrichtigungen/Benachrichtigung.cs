@@ -256,10 +256,11 @@ namespace Draderel.Addon.Benachrichtigungen
 
                             if (bestellung != null)
                             {
+                                // The current schema keeps the delivery address under the order's
+                                // own id (tAuftragAdresse).
                                 int? kLieferadresse = oldWawi
                                                           ? TBestellung.GetLieferAdresseIdById(wawi, kBestellungValue)
-                                                          : NewTable.TAuftrag.GetLieferAdresseIdById(wawi,
-                                                                                                        kBestellungValue);
+                                                          : kBestellungValue;
 
                                 if (kLieferadresse.HasValue)
                                 {
@@ -271,8 +272,9 @@ namespace Draderel.Addon.Benachrichtigungen
                                         !TBestellungAttribute.ExistsByValues(wawi, kBestellungValue, "NoSMS",
                                                                              "True"))
                                     {
-                                        TLieferadresse lieferadresse =
-                                            TLieferadresse.GetById(wawi, kLieferadresseValue);
+                                        TLieferadresse lieferadresse = oldWawi
+                                            ? TLieferadresse.GetById(wawi, kLieferadresseValue)
+                                            : GetLieferadresse(NewTable.TAuftragAdresse.GetLieferadresseByAuftragId(wawi, kLieferadresseValue));
 
                                         if (lieferadresse != null)
                                         {
@@ -294,7 +296,7 @@ namespace Draderel.Addon.Benachrichtigungen
 
                                             if (!logistik.IsNullOrEmpty())
                                             {
-                                                Kunde kunde = GetKunde(unicorn, wawi, bestellung.WawiOrderId);
+                                                Kunde kunde = GetKunde(unicorn, wawi, bestellung.WawiOrderId, oldWawi);
 
                                                 // A notice already saved for this order, carrier and
                                                 // tracking code excludes the shipment, which keeps
@@ -397,21 +399,84 @@ namespace Draderel.Addon.Benachrichtigungen
         /// Builds the customer from the merchandise system's records, or returns null when the
         /// order or customer is missing, which drops the shipment.
         /// </summary>
-        private static Kunde GetKunde(DatabaseConnector unicorn, DatabaseConnector wawi, long kBestellung)
+        private static Kunde GetKunde(DatabaseConnector unicorn, DatabaseConnector wawi, long kBestellung, bool oldWawi)
         {
+            if (!oldWawi) return WithAnrede(unicorn, GetAuftragKunde(wawi, kBestellung));
+
             long? kKunde = TBestellung.GetKundeIdById(wawi, kBestellung, false);
             if (!kKunde.HasValue) return null;
 
             TKunde tKunde = TKunde.GetById(wawi, kKunde.Value, false);
             if (tKunde == null) return null;
 
-            string anrede = tKunde.Anrede;
+            return WithAnrede(unicorn, new Kunde
+                       {
+                           Anrede = tKunde.Anrede,
+                           Vorname = tKunde.Vorname,
+                           Nachname = tKunde.Name,
+                           Firma = tKunde.Firma,
+                           Mobil = tKunde.Mobil,
+                           Kundennummer = tKunde.KundenNr,
+                           Telefon = tKunde.Tel,
+                           Adresse = new Adresse
+                                         {
+                                             Land = Land.GetLand(tKunde.Land ?? string.Empty)
+                                         },
+                           Email = tKunde.EMail
+                       });
+        }
+
+        /// <summary>
+        /// The current schema's customer of an order, as its order reads it: the billing address
+        /// (tAuftragAdresse) with the customer number from tkunde; null without a billing address.
+        /// </summary>
+        private static Kunde GetAuftragKunde(DatabaseConnector wawi, long kAuftrag)
+        {
+            NewTable.TAuftragAdresse rechnungsadresse = NewTable.TAuftragAdresse.GetRechnungsadresseByAuftragId(wawi, kAuftrag);
+            if (rechnungsadresse == null) return null;
+
+            Kunde kunde = rechnungsadresse.ConvertToKunde();
+            kunde.Kundennummer = NewTable.TKunde.GetById(wawi, rechnungsadresse.Kunde)?.KundenNr;
+            return kunde;
+        }
+
+        /// <summary>
+        /// The current schema's delivery address with the fields the notice reads; null without one.
+        /// </summary>
+        private static TLieferadresse GetLieferadresse(NewTable.TAuftragAdresse adresse)
+        {
+            if (adresse == null) return null;
+
+            return new TLieferadresse
+                       {
+                           Firma = adresse.Firma,
+                           Anrede = adresse.Anrede,
+                           Vorname = adresse.Vorname,
+                           Name = adresse.Name,
+                           Strasse = adresse.Strasse,
+                           PLZ = adresse.PLZ,
+                           Ort = adresse.Ort,
+                           Land = adresse.Land,
+                           Tel = adresse.Tel,
+                           Zusatz = adresse.Zusatz,
+                           Mobil = adresse.Mobil,
+                           Mail = adresse.Mail,
+                           Fax = adresse.Fax,
+                           Bundesland = adresse.Bundesland
+                       };
+        }
+
+        private static Kunde WithAnrede(DatabaseConnector unicorn, Kunde kunde)
+        {
+            if (kunde == null) return null;
+
+            string anrede = kunde.Anrede;
             // A missing salutation is derived from the first name; with no result it stays empty.
             if (anrede.IsNullOrEmpty())
             {
                 // Herr oder Frau ist immer besser als nichts beim Versand :-)
 
-                switch (Sex.GetSex(unicorn, tKunde.Vorname ?? string.Empty))
+                switch (Sex.GetSex(unicorn, kunde.Vorname ?? string.Empty))
                 {
                     case Geschlecht.NA:
                         anrede = string.Empty;
@@ -428,21 +493,8 @@ namespace Draderel.Addon.Benachrichtigungen
                 }
             }
 
-            return new Kunde
-                       {
-                           Anrede = anrede,
-                           Vorname = tKunde.Vorname,
-                           Nachname = tKunde.Name,
-                           Firma = tKunde.Firma,
-                           Mobil = tKunde.Mobil,
-                           Kundennummer = tKunde.KundenNr,
-                           Telefon = tKunde.Tel,
-                           Adresse = new Adresse
-                                         {
-                                             Land = Land.GetLand(tKunde.Land ?? string.Empty)
-                                         },
-                           Email = tKunde.EMail
-                       };
+            kunde.Anrede = anrede;
+            return kunde;
         }
     }
 }

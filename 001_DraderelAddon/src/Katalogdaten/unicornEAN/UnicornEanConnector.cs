@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Draderel.Addon.Katalogdaten.unicornEAN.Communication;
@@ -21,7 +22,8 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
         private const string AttributLastUse = "unicorn|Katalogdaten|last update U";
 
-        private const string Url = "http://storage.catalog-provider.example";
+        /// <summary>The catalogue portal; Request posts to its api.php.</summary>
+        public static string Url { get; set; } = "http://storage.catalog-provider.example";
 
         private const string ApiKey = "YOUR_API_KEY";
 
@@ -61,8 +63,28 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
             }
         }
 
+        /// <summary>
+        /// As the other catalogue add-ons: looks the article up by its EAN (or MPN and maker) at most
+        /// once a day and not while its data sheet is current, fills what it lacks from the portal's
+        /// answer and writes it to the ERP.
+        /// </summary>
         public override void Apply(DatabaseConnector wawi, DatabaseConnector unicorn, Common.Artikel artikel)
         {
+            if (!unicornEanActive || !(unicornEanLastCheck < DateTime.Now.AddDays(-1)) || HasProduktDatenblatt(wawi, artikel))
+                return;
+            if (!artikel.Ean.HasContent(false) && !artikel.Mpn.HasContent(false))
+                return;
+
+            Log.Info("Get unicornEAN Data for Artikel: {0} / EAN: {1}", artikel.Name, artikel.Ean);
+            Answer answer = new Request(ApiKey, Url, "post").Send("getEan", new Dictionary<string, string>
+            {
+                { nameof(Answers.EAN), artikel.Ean }, { nameof(Answers.MPN), artikel.Mpn }, { nameof(Answers.Hersteller), artikel.Hersteller?.Name }
+            });
+            if (answer?.answer == null)
+                return;
+
+            VerarbeiteResponse(wawi, artikel, answer.answer);
+            SendToWawi(wawi, artikel);
         }
 
         private bool HasProduktDatenblatt(DatabaseConnector wawi, Common.Artikel artikel)
