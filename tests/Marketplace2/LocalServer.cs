@@ -34,7 +34,8 @@ namespace Backend.Tests.Marketplace2
             var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             Url = "http://127.0.0.1:" + port + "/";
-            _listener.Prefixes.Add(Url);
+            // Any host: the programs can reach it through their proxy setting too.
+            _listener.Prefixes.Add("http://+:" + port + "/");
             _listener.Start();
             _serving = Task.Run(() =>
             {
