@@ -28,7 +28,7 @@ namespace Backend.Tests.Marketplace
             var connector = MarketplaceConnectors.Create(new UShop { Id = 9501, Marketplace = Marketplaces.Etsy });
 
             Assert.IsType<EtsyConnector>(connector);
-            Assert.True(connector.Supports(Features.Bestellung) && connector.Supports(Features.NativeVako));
+            Assert.True(connector.Supports(Features.Bestellung) && connector.Supports(Features.DirectVako));
         }
 
         [Fact]

@@ -1,19 +1,24 @@
 using System.IO;
 using System.Linq;
 using System.Text;
+using Backend.Tests.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Settings;
+using Draderel.Marketplace;
 using Draderel.Marketplace.Check24.Helper;
 using Draderel.Marketplace.Crowdfox;
 using Draderel.Marketplace.Exchange.OpenTrans.v2._1;
+using Draderel.Scheduler.Tasks;
+using Draderel.Wawi.JTL;
+using Draderel.Wawi.JTL.NewTable;
 using Xunit;
 
 namespace Backend.Tests.Marketplace
 {
     public class OrderImportTests
     {
-        private const string OpenTransOrder =
+        internal const string OpenTransOrder =
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
             "<ORDER xmlns=\"http://www.opentrans.org/XMLSchema/2.1\" xmlns:bmecat=\"http://www.bmecat.org/bmecat/2005\" version=\"2.1\" type=\"standard\">" +
             "<ORDER_HEADER><ORDER_INFO><ORDER_ID>C24-4711</ORDER_ID><ORDER_DATE>2024-03-01T10:15:00+01:00</ORDER_DATE>" +
@@ -36,7 +41,7 @@ namespace Backend.Tests.Marketplace
             "<PRODUCT_PRICE_FIX><bmecat:PRICE_AMOUNT>15.00</bmecat:PRICE_AMOUNT><TAX_DETAILS_FIX><bmecat:TAX_CATEGORY>reduced_rate</bmecat:TAX_CATEGORY></TAX_DETAILS_FIX></PRODUCT_PRICE_FIX></ORDER_ITEM>" +
             "</ORDER_ITEM_LIST><ORDER_SUMMARY><TOTAL_ITEM_NUM>2</TOTAL_ITEM_NUM></ORDER_SUMMARY></ORDER>";
 
-        private static Bestellung Convert(string xml)
+        internal static Bestellung Convert(string xml)
         {
             using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
             {
@@ -96,6 +101,47 @@ namespace Backend.Tests.Marketplace
             Assert.Equal("9,95", row.Price);
             Assert.Equal("1", row.Quantity);
             Assert.Equal("3", Assert.Single(multi).Quantity);
+        }
+    }
+
+    [Collection(SqlStandInCollection.Name)]
+    public class OrderImportDatabaseTests
+    {
+        private readonly SqlStandIn _server;
+
+        public OrderImportDatabaseTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void An_unpaid_Check24_order_read_again_releases_its_held_ERP_order()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE ORDERRELEASETEST");
+            }
+            using (var unicorn = _server.Connect("ORDERRELEASETEST"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                SqlStandIn.CreateProductTables(unicorn);
+                var shop = new UShop { Id = 9201, Marketplace = Marketplaces.Check24 };
+                var held = new TAuftrag { VorgangStatus = 3 };
+                wawi.Insert(held);
+                var bestellung = OrderImportTests.Convert(OrderImportTests.OpenTransOrder);
+                // Not taken as paid (the shop setting ZahlungUebernehmen off): its state alone releases it.
+                bestellung.Bezahlt = false;
+                // Booked by an earlier run, its statistic sent.
+                bestellung.WawiId = held.Id;
+                UBestellung.Save(unicorn, shop, bestellung);
+                UBestellung.SetStatistic(unicorn, shop, bestellung, true);
+
+                // As the order fetch takes it up again, with the ERP connector of a current ERP.
+                TaskSyncBestellungGet.HandleBestellung(bestellung, "10115", Land.DE, Sprache.Deutsch, false, shop, ShopSettings.Load(unicorn, shop),
+                    JtlConnector.Create(null, shop), wawi, unicorn, "KEY", "mail@example.org", MarketplaceConnectors.Create(shop));
+
+                Assert.Equal(0, TAuftrag.GetById(wawi, held.Id).VorgangStatus);
+            }
         }
     }
 }

@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using Backend.Tests.Common;
 using BaseConfiguration.Forms.Panels;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
 using Draderel.Common.Settings;
+using Draderel.Marketplace;
 using Draderel.Marketplace.IndividualFeed;
 using Draderel.Scheduler.Executor;
 using Draderel.Scheduler.Tasks;
@@ -107,6 +110,44 @@ namespace Backend.Tests.Scheduler
                 var cancelled = UBestellung.GetByWawiId(db, shop, other);
                 Assert.True(cancelled.Finished);
                 Assert.False(cancelled.Statistic);
+            }
+        }
+
+        [Fact]
+        public void A_Check24_order_is_confirmed_through_its_connector_before_the_order_task_reports_it_shipped()
+        {
+            using (var db = _server.Connect())
+            {
+                try { db.Execute("DROP TABLE tBestellung"); } catch (Exception) { }
+                db.Execute("CREATE TABLE tBestellung (kId INT PRIMARY KEY, bPlayground BIT NULL, cMarketplace VARCHAR(255) NULL, kShopId BIGINT NULL, cWawiOrderId VARCHAR(255) NULL, cMarketplaceOrderId VARCHAR(255) NULL, dOrderDate DATETIME NULL, fValue DECIMAL(18,4) NULL, bSend BIT NULL, bPaid BIT NULL, bCanceled BIT NULL, bFinished BIT NULL, bStatistic BIT NULL, bFeedback BIT NULL, bOrderConfirmation BIT NULL, cKdNrMarketplace VARCHAR(255) NULL, cShopArtIds TEXT NULL, bTracking BIT NULL, bInLogistics BIT NULL, bLocked BIT NULL, cMarketplaceOrderNumber VARCHAR(255) NULL, cOption1 TEXT NULL, cOption2 TEXT NULL, nCheckFlag TINYINT NULL, bCkeckInvoiceDownload BIT NULL)");
+                try
+                {
+                    // The connectors that declare the merchant's order confirmation in their own names open the gate
+                    // of the order fetch (TaskSyncBestellungGet) as well.
+                    foreach (var marketplace in new[] { Marketplaces.Idealo, Marketplaces.ManoMano, Marketplaces.Pelriro, Marketplaces.InternationalMarketplaceNetwork })
+                        Assert.True(MarketplaceConnectors.Create(new UShop { Id = 9310 + (int)marketplace, Marketplace = marketplace }).Supports(Features.SyncAuftragsbestätigung), marketplace.ToString());
+
+                    var shop = new UShop { Id = 9302, Marketplace = Marketplaces.Check24 };
+                    var order = new Bestellung { Shop = shop.Convert(), ShopId = "C24-1", WawiId = 91, Bestelldatum = DateTime.Now };
+                    UBestellung.Save(db, shop, order);
+                    var settings = new ShopSettings();
+                    settings.JtlAccess.Instance = _server.Instance;
+                    settings.JtlAccess.Database = "eazybusiness";
+                    settings.JtlAccess.User = "sa";
+                    settings.JtlAccess.Password = "test";
+                    var task = new TaskSyncBestellungSent(shop, settings);
+
+                    // As the shipped order is handled: the confirmation goes first, through the connector's own step
+                    // (its order file, none here, is moved on its FTP server), and is recorded.
+                    var confirmed = typeof(TaskSyncBestellungSent).GetMethod("CallSetAuftragsbestätigung", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(task, new object[] { new BestellVersandInfo(order) });
+                    Assert.True((bool)confirmed);
+                    Assert.True(UBestellung.GetByShopId(db, shop, order).OrderConfirmation);
+                }
+                finally
+                {
+                    db.Execute("DROP TABLE tBestellung");
+                }
             }
         }
 

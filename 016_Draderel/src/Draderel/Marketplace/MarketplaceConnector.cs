@@ -276,9 +276,9 @@ namespace Draderel.Marketplace
 
         public virtual string GetFeedUrl(bool force = false, string feedName = null)
         {
-            // Only connectors with the GetArtikel feature have a feed. The feed file is named
+            // Only connectors with the Feed feature have a feed. The feed file is named
             // after the marketplace, for example "{Marketplace}.csv".
-            if (Supports(Features.GetArtikel))
+            if (Supports(Features.Feed))
             {
                 return FeedUploadTask.BuildFeedUrl(LicenceKey, Shop.Id,
                     $"{Shop.Marketplace}.csv");
@@ -813,7 +813,7 @@ namespace Draderel.Marketplace
 
         public virtual void GetArtikel(Action<Artikel> onArtikel, bool reverse)
         {
-            if (!Supports(Features.GetArtikel))
+            if (!Supports(Features.Feed))
             {
                 return;
             }

@@ -134,7 +134,7 @@ namespace Draderel.Marketplace.Crowdfox
                             newOrder.Bestelldatum = DateTime.Now;
                             newOrder.Zahlungsart = Zahlungsart.Überweisung;
                             newOrder.Bezahlt = ShopSettings.ZahlungUebernehmen;
-                            newOrder.BestellStatus = Common.Enums.Status.Eingegangen;
+                            newOrder.BestellStatus = Common.Enums.Status.Offen;
                             newOrder.Versandkosten = Decimal.Zero;
 
                             newOrder.Kunde = new Kunde

@@ -240,7 +240,7 @@ namespace Draderel.Marketplace.DraderelMarketplace
 								BIC = reader1.GetString("cBIC").ToUpper().Replace(" ", "").Replace("-", "").Trim()
 							},
 							Waehrung = Waehrung.EURO,
-							BestellStatus = Status.Eingegangen,
+							BestellStatus = Status.Offen,
 							Bezahlt = false,
 							Händlerbemerkung = "Lizenzkey: " + licenceKeyByKunde,
 							Bestelldatum = nowDate,

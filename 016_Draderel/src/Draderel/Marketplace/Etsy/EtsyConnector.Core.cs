@@ -58,7 +58,7 @@ namespace Draderel.Marketplace.Etsy
 			Features.Artikelpflege,
 			Features.ConnectorQuickUpdate,
 			Features.ConnectorDelete,
-			Features.NativeVako,
+			Features.DirectVako,
 			Features.Bilder,
 			Features.Attributes,
 			Features.Kategorien,

@@ -37,7 +37,7 @@ namespace Draderel.Marketplace.Check24.Helper
 					Bestelldatum = openTransOrder.OrderDate ?? DateTime.Now,
 					Bezahlt = shopSettings.ZahlungUebernehmen,
 					Zahlungsart = MapZahlungsart(openTransOrder.Payment, openTransOrder.Remarks != null && openTransOrder.Remarks.ContainsKey("payment_type") ? openTransOrder.Remarks["payment_type"] : null),
-					BestellStatus = Status.Eingegangen
+					BestellStatus = Status.Neu
 				};
 				
 				if (openTransOrder.Remarks != null && openTransOrder.Remarks.ContainsKey("payment_date"))
