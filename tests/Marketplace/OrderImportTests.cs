@@ -41,7 +41,7 @@ namespace Backend.Tests.Marketplace
             "<PRODUCT_PRICE_FIX><bmecat:PRICE_AMOUNT>15.00</bmecat:PRICE_AMOUNT><TAX_DETAILS_FIX><bmecat:TAX_CATEGORY>reduced_rate</bmecat:TAX_CATEGORY></TAX_DETAILS_FIX></PRODUCT_PRICE_FIX></ORDER_ITEM>" +
             "</ORDER_ITEM_LIST><ORDER_SUMMARY><TOTAL_ITEM_NUM>2</TOTAL_ITEM_NUM></ORDER_SUMMARY></ORDER>";
 
-        internal static Bestellung Convert(string xml)
+        private static Bestellung Convert(string xml)
         {
             using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
             {
@@ -125,10 +125,12 @@ namespace Backend.Tests.Marketplace
             using (var wawi = _server.Connect("eazybusiness"))
             {
                 SqlStandIn.CreateProductTables(unicorn);
-                var shop = new UShop { Id = 9201, Marketplace = Marketplaces.Check24 };
+                var shop = new UShop { Id = 2601, Marketplace = Marketplaces.Check24 };
                 var held = new TAuftrag { VorgangStatus = 3 };
                 wawi.Insert(held);
-                var bestellung = OrderImportTests.Convert(OrderImportTests.OpenTransOrder);
+                Bestellung bestellung;
+                using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(OrderImportTests.OpenTransOrder)))
+                    bestellung = Check24Order.Convert(shop, new ShopSettings(), Order.Load(stream));
                 // Not taken as paid (the shop setting ZahlungUebernehmen off): its state alone releases it.
                 bestellung.Bezahlt = false;
                 // Booked by an earlier run, its statistic sent.

@@ -124,10 +124,11 @@ namespace Backend.Tests.Scheduler
                 {
                     // The connectors that declare the merchant's order confirmation in their own names open the gate
                     // of the order fetch (TaskSyncBestellungGet) as well.
+                    var id = 2610;
                     foreach (var marketplace in new[] { Marketplaces.Idealo, Marketplaces.ManoMano, Marketplaces.Pelriro, Marketplaces.InternationalMarketplaceNetwork })
-                        Assert.True(MarketplaceConnectors.Create(new UShop { Id = 9310 + (int)marketplace, Marketplace = marketplace }).Supports(Features.SyncAuftragsbestätigung), marketplace.ToString());
+                        Assert.True(MarketplaceConnectors.Create(new UShop { Id = id++, Marketplace = marketplace }).Supports(Features.SyncAuftragsbestätigung), marketplace.ToString());
 
-                    var shop = new UShop { Id = 9302, Marketplace = Marketplaces.Check24 };
+                    var shop = new UShop { Id = 2602, Marketplace = Marketplaces.Check24 };
                     var order = new Bestellung { Shop = shop.Convert(), ShopId = "C24-1", WawiId = 91, Bestelldatum = DateTime.Now };
                     UBestellung.Save(db, shop, order);
                     var settings = new ShopSettings();

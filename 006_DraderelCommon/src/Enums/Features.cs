@@ -181,9 +181,7 @@ namespace Draderel.Common.Enums
 		UploadRefund,
 		VarianteAlsArtikel,
 		VarianteBilder,
-		Varianten,
 		VariantsAsAttributes,
-		Variationen,
 		VerkaufBeendenOhneAusschluss,
 		Versand,
 		Versanddienstleister,
@@ -297,6 +295,8 @@ namespace Draderel.Common.Enums
 		Attribute = Attributes,
 		Bestand = Lagerbestand,
 		ShopArtikelLagerbestand = Lagerbestand,
-		Stock = Lagerbestand
+		Stock = Lagerbestand,
+		Varianten = EmulatedVako,
+		Variationen = EmulatedVako
 	}
 }
