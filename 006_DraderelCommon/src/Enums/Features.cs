@@ -180,7 +180,6 @@ namespace Draderel.Common.Enums
 		UpdateVakoArtikel,
 		UploadRefund,
 		VarianteAlsArtikel,
-		VarianteBilder,
 		VariantsAsAttributes,
 		VerkaufBeendenOhneAusschluss,
 		Versand,
@@ -234,8 +233,8 @@ namespace Draderel.Common.Enums
 		UseOriginalVako = NativeVako,
 		UseDirektVakoUpload = DirectVako,
 		FlushEveryArtikel = ArtikelFlush,
-		ARTIKEL_IMAGES = OnDeleteVako + 1,
-		MainPicture,
+		ARTIKEL_IMAGES = VakoBilder,
+		MainPicture = OnDeleteVako + 1,
 		SEPARATE_IMAGE_FILTER,
 		SupportsSimpleHtml,
 		SupportsCompleteSynchronization,
@@ -297,6 +296,7 @@ namespace Draderel.Common.Enums
 		ShopArtikelLagerbestand = Lagerbestand,
 		Stock = Lagerbestand,
 		Varianten = EmulatedVako,
-		Variationen = EmulatedVako
+		Variationen = EmulatedVako,
+		VarianteBilder = VakoBilder
 	}
 }
