@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Backend.Tests.Common;
+using Backend.Tests.Marketplace2;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Draderel.Common.Settings;
@@ -40,6 +43,9 @@ namespace Backend.Tests.Marketplace
             "<ORDER_ITEM><LINE_ITEM_ID>2</LINE_ITEM_ID><PRODUCT_ID><bmecat:SUPPLIER_IDREF>B-200</bmecat:SUPPLIER_IDREF></PRODUCT_ID><QUANTITY>1</QUANTITY>" +
             "<PRODUCT_PRICE_FIX><bmecat:PRICE_AMOUNT>15.00</bmecat:PRICE_AMOUNT><TAX_DETAILS_FIX><bmecat:TAX_CATEGORY>reduced_rate</bmecat:TAX_CATEGORY></TAX_DETAILS_FIX></PRODUCT_PRICE_FIX></ORDER_ITEM>" +
             "</ORDER_ITEM_LIST><ORDER_SUMMARY><TOTAL_ITEM_NUM>2</TOTAL_ITEM_NUM></ORDER_SUMMARY></ORDER>";
+
+        internal const string CrowdfoxOrder = "orderIdentNumber;accountNumber;firstName;lastName;street;streetNo;postal;city;shippingcost;sku;productName;price;quantity\r\n"
+                                              + "\"CF-1\";\"77\";\"Eva\";\"Muster\";\"Hauptstr.\";\"3\";\"10115\";\"Berlin\";\"4.90\";\"A-100\";\"Tasse\";\"9,95\";\"3\"\r\n";
 
         private static Bestellung Convert(string xml)
         {
@@ -88,11 +94,8 @@ namespace Backend.Tests.Marketplace
         [Fact]
         public void A_Crowdfox_order_file_is_read_by_column_name_and_quantity_only_with_multi_quantity()
         {
-            const string csv = "orderIdentNumber;accountNumber;firstName;lastName;street;streetNo;postal;city;shippingcost;sku;productName;price;quantity\r\n"
-                               + "\"CF-1\";\"77\";\"Eva\";\"Muster\";\"Hauptstr.\";\"3\";\"10115\";\"Berlin\";\"4.90\";\"A-100\";\"Tasse\";\"9,95\";\"3\"\r\n";
-
-            var single = CrowdfoxConnector.ParseCrowdfoxCsv(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(csv))));
-            var multi = CrowdfoxConnector.ParseCrowdfoxCsv(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(csv))), true);
+            var single = CrowdfoxConnector.ParseCrowdfoxCsv(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(CrowdfoxOrder))));
+            var multi = CrowdfoxConnector.ParseCrowdfoxCsv(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(CrowdfoxOrder))), true);
 
             var row = Assert.Single(single);
             Assert.Equal("CF-1", row.OrderNumber);
@@ -143,6 +146,45 @@ namespace Backend.Tests.Marketplace
                     JtlConnector.Create(null, shop), wawi, unicorn, "KEY", "mail@example.org", MarketplaceConnectors.Create(shop));
 
                 Assert.Equal(0, TAuftrag.GetById(wawi, held.Id).VorgangStatus);
+            }
+        }
+
+        [Fact]
+        public void A_Crowdfox_order_read_from_its_FTP_server_releases_its_held_ERP_order_and_clears_its_pending_flag()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE CROWDFOXORDERTEST");
+            }
+            using (var ftp = new LocalFtpServer(new Dictionary<string, string> { { "orders.csv", OrderImportTests.CrowdfoxOrder } }))
+            using (var unicorn = _server.Connect("CROWDFOXORDERTEST"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                SqlStandIn.CreateProductTables(unicorn);
+                var shop = new UShop { Id = 2602, Marketplace = Marketplaces.Crowdfox };
+                CrowdfoxConnector.Server = "127.0.0.1";
+                CrowdfoxConnector.Port = ftp.Port;
+                var connector = new CrowdfoxConnector(shop);
+                typeof(MarketplaceConnector).GetProperty("ShopSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, new ShopSettings());
+                typeof(MarketplaceConnector).GetField("LicenceKey", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, "KEY-1");
+                typeof(MarketplaceConnector).GetField("KdNr", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, "1");
+                // Its product database is the test's.
+                typeof(MarketplaceConnector).GetField("<Unicorn>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, unicorn);
+                connector.OnCreate();
+                var held = new TAuftrag { VorgangStatus = 3, Pending = 1 };
+                wawi.Insert(held);
+
+                // As the order task reads it, and the earlier run had booked it (not taken as paid).
+                var bestellung = Assert.Single(connector.Bestellungen);
+                bestellung.WawiId = held.Id;
+                UBestellung.Save(unicorn, shop, bestellung);
+                UBestellung.SetStatistic(unicorn, shop, bestellung, true);
+                TaskSyncBestellungGet.HandleBestellung(bestellung, "10115", Land.DE, Sprache.Deutsch, false, shop, ShopSettings.Load(unicorn, shop),
+                    JtlConnector.Create(null, shop), wawi, unicorn, "KEY", "mail@example.org", connector);
+
+                var auftrag = TAuftrag.GetById(wawi, held.Id);
+                Assert.Equal(0, auftrag.VorgangStatus);
+                Assert.Equal(0, auftrag.Pending);
             }
         }
     }

@@ -25,6 +25,9 @@ namespace Draderel.Marketplace.Crowdfox
     {
         private static string server = "ftp.software-vendor.example";
         private static long port = 21;
+        /// <summary>The FTP server that the orders are read from and the files are sent to; a setting points it elsewhere.</summary>
+        public static string Server { get => server; set => server = value; }
+        public static long Port { get => port; set => port = value; }
         private static string user = "<FTP_USER>";
         private static string pass = "<FTP_PASSWORD>";
         private static bool passiveMode = true;
