@@ -101,8 +101,8 @@ namespace Draderel.Addon.Adressvalidierung
                 }
 
                 var adressString = new StringBuilder();
-                Build(adressString, lA.Straße);
-                Build(adressString, lA.Hausnummer);
+                Build(adressString, lA.Straße, " ");
+                Build(adressString, lA.Hausnummer, ",");
                 Build(adressString, lA.PLZ, " ");
                 Build(adressString, lA.Ort, ",");
                 Build(adressString, lA.Bundesland, ",");
