@@ -179,6 +179,7 @@ public	static class SMS
                     catch(Exception ex)
                     {
                         Log.Warning(ex);
+                        return false;
                     }
                     if (returnString != null && returnString.Length >= 2 && returnString[1].HasContent())
                     {
