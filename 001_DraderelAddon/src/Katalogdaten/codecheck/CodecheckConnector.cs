@@ -44,9 +44,8 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 			var lastrun = Settings.CodecheckLastCheck;
 			if (lastrun.HasContent())
 			{
-				// DateTime.Parse follows the current culture. The value is written as dd.MM.yyyy,
-				// so a culture with a different date order can misread it or throw.
-				_codecheckLastCheck = DateTime.Parse(lastrun);
+				// The value is written as dd.MM.yyyy, so it is read back in exactly that format.
+				_codecheckLastCheck = DateTime.ParseExact(lastrun, "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			if (!_codecheckActive)
