@@ -172,7 +172,10 @@ namespace Draderel.Addon.Katalogdaten.openEan
                             {
                                 int value = Convert.ToInt16(item.Value);
                                 if (value >= 128)
+                                {
                                     Log.Warning("OpenEanResponse neue Attribute sind verfügbar");
+                                    value &= 127;
+                                }
                                 if (value >= 64)
                                 {
                                     Result.Attribute.Add("fair gehandeltes Produkt nach FAIRTRADE™-Standard");
