@@ -255,9 +255,9 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
             {
                 // Expands abbreviations so their dots are not taken as sentence ends; "ca. 5 cm"
                 // would otherwise split after "ca". Keys are escaped and replaced
-                // case-insensitively anywhere in the text, not only as whole words, in the
+                // case-insensitively only where they begin a word, in the
                 // dictionary's enumeration order.
-                text = Regex.Replace(text, Regex.Escape(keyValue.Key), keyValue.Value, RegexOptions.IgnoreCase);
+                text = Regex.Replace(text, @"\b" + Regex.Escape(keyValue.Key), keyValue.Value, RegexOptions.IgnoreCase);
             }
             // A dot followed by a tag, line break or backslash gets a space, so the split pattern
             // in entfernen sees a sentence end: "Ende.<br>" becomes "Ende. <br>". A dot directly
