@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -42,7 +43,11 @@ namespace BaseConfiguration.Forms.Panels{
                     }
                 };
 
-                restart.Start();
+                try{
+                    restart.Start();
+                }catch( Win32Exception ex ){
+                    Console.WriteLine(ex);
+                }
             }else{
                 MessageBox.Show(this, Resources.PanelFinished_BtnNext_Click_,
                                 Resources.unicorn_2_Oberfläche, MessageBoxButtons.OK, MessageBoxIcon.Information);
