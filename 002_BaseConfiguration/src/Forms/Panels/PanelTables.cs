@@ -144,9 +144,9 @@ namespace BaseConfiguration.Forms.Panels
         }
 
         /// <summary>
-        /// Each key is a mapped type and each value holds its "missing column" messages. A type
-        /// whose object exists gets one ALTER TABLE per column. A type whose object is missing gets
-        /// its whole CREATE block run.
+        /// Each key is a mapped type and each value holds its "missing column" messages. A table
+        /// that exists gets one ALTER TABLE per column, and a view that exists is dropped and its
+        /// CREATE block run again. A type whose object is missing gets its whole CREATE block run.
         /// </summary>
         private void UpdateDatabase(Dictionary<Type, List<string>> unicornErrors)
         {
@@ -257,6 +257,22 @@ namespace BaseConfiguration.Forms.Panels
                         if (kv.Value != null && kv.Value.Count == 0)
                         {
                             WriteRtbEntry("No missed column found - all is fine!");
+                        }
+
+                        if (isView)
+                        {
+                            var viewName = existingTables.Contains(tableName) ? tableName : "draderel_" + tableName;
+                            try
+                            {
+                                WriteRtbEntry("Recreate view " + viewName);
+                                db.Execute("DROP VIEW " + viewName + ";");
+                                db.Execute(@create);
+                            }
+                            catch (Exception e)
+                            {
+                                WriteRtbEntry("Error on executing query(\"" + create + "\"): (" + (e.Message).WithFallback("unknown exception") + ")");
+                            }
+                            continue;
                         }
 
                         foreach (var column in columns)
@@ -444,6 +460,12 @@ namespace BaseConfiguration.Forms.Panels
         {
             _bgw1.DoWork -= Bgw1DoWork_CreateTables;
             _bgw1.RunWorkerCompleted -= Bgw1RunWorkerCompleted_CreateTables;
+
+            if (e.Error != null)
+            {
+                WriteRtbEntry("Error on creating tables: (" + (e.Error.Message).WithFallback("unknown exception") + ")");
+                return;
+            }
 
             if ((bool)e.Result)
             {
