@@ -54,13 +54,17 @@ namespace BaseConfiguration.Forms.Panels
                 // leave this step mid-check.
                 btnNext.Enabled = false;
 
+                _checkForUpdateBgw.DoWork -= checkForUpdateBgw_DoWork;
+                _checkForUpdateBgw.ProgressChanged -= checkForUpdateBgw_ProgressChanged;
+                _checkForUpdateBgw.RunWorkerCompleted -= checkForUpdateBgw_RunWorkerCompleted;
                 _checkForUpdateBgw.DoWork += checkForUpdateBgw_DoWork;
                 _checkForUpdateBgw.ProgressChanged += checkForUpdateBgw_ProgressChanged;
                 _checkForUpdateBgw.RunWorkerCompleted += checkForUpdateBgw_RunWorkerCompleted;
                 // Must be true before the worker starts, or ReportProgress in DoWork throws
                 // InvalidOperationException.
                 _checkForUpdateBgw.WorkerReportsProgress = true;
-                _checkForUpdateBgw.RunWorkerAsync();
+                if (!_checkForUpdateBgw.IsBusy)
+                    _checkForUpdateBgw.RunWorkerAsync();
             }
         }
 
