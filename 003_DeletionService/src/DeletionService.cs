@@ -1192,27 +1192,28 @@ namespace DeletionService
 
 							try
 							{
+								Interlocked.Increment(ref onShopWorking);
 								// One thread is started per open id, with no upper limit. All of
 								// them share the single unicorn connection opened above and may
 								// still be using it after the using block has disposed it.
 								var thread = new Thread(() =>
 								{
-									// The counter is changed from many threads without
-									// synchronization. The wait loop below also stops after one
+									// The counter is raised before the thread starts and changed
+									// atomically. The wait loop below also stops after one
 									// minute no matter what, so onFinished can run while some
 									// onShop callbacks are still adding tasks.
-									onShopWorking++;
 									ExceptionUtils.DoCatched(() =>
 									{
 										onShop((int)shopId.Id, unicorn, shopId.Shop,
 											shopSettings.Get(shopId.Shop, new ShopSettings()));
 									});
-									onShopWorking--;
+									Interlocked.Decrement(ref onShopWorking);
 								});
 								thread.Start();
 							}
 							catch (Exception e)
 							{
+								Interlocked.Decrement(ref onShopWorking);
 								Log.Warning(e);
 							}
 						}
@@ -1243,7 +1244,7 @@ namespace DeletionService
 			}
 			// Gives the per-id threads up to one minute, measured from the start of the whole
 			// pass, to finish before the collected tasks are handed to onFinished.
-			while (onShopWorking > 0 && DateTime.Now < start.AddMinutes(1))
+			while (Volatile.Read(ref onShopWorking) > 0 && DateTime.Now < start.AddMinutes(1))
 			{
 				Thread.Sleep(10);
 			}
