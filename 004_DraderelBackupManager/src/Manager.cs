@@ -123,7 +123,7 @@ namespace Draderel.BackupManager
                         ExecuteBackup(environmentPath, path);
                     }
                     // This is not reached when an exception is caught below. In that case services
-                    // stay stopped while the user interface is still launched.
+                    // are started again in the catch block.
                     Verbose("Starting services...");
                     StartServices(true);
                 }
@@ -131,6 +131,8 @@ namespace Draderel.BackupManager
                 {
                     Log.Error($"Error on {backup}");
                     Log.Error(e);
+                    Verbose("Starting services...");
+                    StartServices(true);
                 }
             }
             else
@@ -395,8 +397,8 @@ namespace Draderel.BackupManager
         }
 
         /// <summary>
-        /// Returns the archive path even when a step fails. The file may then be partial or
-        /// missing, and the failed step is only logged.
+        /// Returns the archive path. When a step fails, the failed step is logged and the
+        /// exception is passed on to the caller.
         /// </summary>
         public static string Backup(string zipFolder, string path)
         {
@@ -479,6 +481,7 @@ namespace Draderel.BackupManager
             {
                 Log.Error($"Could not {function}");
                 Log.Error(e);
+                throw;
             }
 
             return zipFile;
@@ -645,11 +648,11 @@ namespace Draderel.BackupManager
                 ZipEntry zipEntry;
                 var manager = new DatabaseConfigurator();
                 manager.Connect(new RegistryMasterLogin());
-                // Returns before anything is extracted when the database server is not reachable.
+                // Stops before anything is extracted when the database server is not reachable.
                 if (!manager.Connected)
                 {
                     Log.Warning("Could not connect to database");
-                    return;
+                    throw new InvalidOperationException("Could not connect to database");
                 }
                 var unicornDB = manager.GetBackupFileName(new UnicornLogin(), false);
                 var licenceDB = manager.GetBackupFileName(new LicenceLogin(), false);
@@ -705,6 +708,7 @@ namespace Draderel.BackupManager
             {
                 Log.Error($"Could not {function}");
                 Log.Error(e);
+                throw;
             }
         }
 
