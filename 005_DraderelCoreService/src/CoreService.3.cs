@@ -28,8 +28,12 @@ namespace Draderel.Core.Service
             {
                 DatabaseConnector.DoWith(wawi =>
                 {
-                    if (Wawi.JTL.Table.TVersion.CheckWawiVersion(wawi) && shopSettings.WawiVersionFailureCount > 0)
+                    if (Wawi.JTL.Table.TVersion.CheckWawiVersion(wawi))
                     {
+                        if (shopSettings.WawiVersionFailureCount == 0)
+                        {
+                            return;
+                        }
                         shopSettings.WawiVersionFailureCount = 0;
                         // Reactivation needs both credential checks to pass as well. A shop that
                         // was switched off for a version mismatch stays off if its logins broke in
