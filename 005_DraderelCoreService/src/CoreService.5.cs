@@ -104,12 +104,12 @@ namespace Draderel.Core.Service {
 
                                 var jtlAccesses = UShop.GetDistinctJtlAccesses(unicorn, false);
                                 foreach (var jtlAccess in jtlAccesses) {
-                                    using (var wawi = new DatabaseConnector(jtlAccess)) {
-                                        try {
+                                    try {
+                                        using (var wawi = new DatabaseConnector(jtlAccess)) {
                                             UpdateQueries.CheckWawi(appSettings, wawi, excludingVersion);
-                                        } catch (Exception ex) {
-                                            Log.Warning(ex);
                                         }
+                                    } catch (Exception ex) {
+                                        Log.Warning(ex);
                                     }
                                 }
 
@@ -354,11 +354,13 @@ namespace Draderel.Core.Service {
                                 continue;
                             }
 
-                            // Access is granted and then checked again. If the directory is still
-                            // not accessible it is skipped rather than risking failures on every
-                            // file.
+                            // For the application's own temp folder, access is granted; the
+                            // directory is then checked again. If it is still not accessible it is
+                            // skipped rather than risking failures on every file.
                             if (!tempDir.HasPermissions()) {
-                                tempDir.GrandFullAccessToEveryone();
+                                if (string.Equals(tempDir, UnicornEnvironment.TempDirPath, StringComparison.OrdinalIgnoreCase)) {
+                                    tempDir.GrandFullAccessToEveryone();
+                                }
                                 if (!tempDir.HasPermissions()) {
                                     continue;
                                 }
