@@ -1520,13 +1520,13 @@ namespace Draderel.Common
             if (lstAttribute == null)
                 throw new ArgumentNullException(nameof(lstAttribute));
 
-            ArtikelAttribut attribut = lstAttribute.Find(x => x.Titel.Equals(sKey, comparisonType));
+            ArtikelAttribut attribut = lstAttribute.Find(x => x.Titel != null && x.Titel.Equals(sKey, comparisonType));
             if (attribut != null)
                 return attribut;
             if (sKey.Contains(" "))
             {
                 sKey = sKey.Replace(" ",String.Empty);
-                attribut = lstAttribute.Find(x => x.Titel.Replace(" ",String.Empty).Equals(sKey, comparisonType));
+                attribut = lstAttribute.Find(x => x.Titel != null && x.Titel.Replace(" ",String.Empty).Equals(sKey, comparisonType));
                 if (attribut != null)
                     return attribut;
             }
