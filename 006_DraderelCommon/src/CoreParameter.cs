@@ -122,10 +122,10 @@ namespace Draderel.Common
                 {
                     if ((Marketplaces)marketplace == Marketplaces.MeinPaket)
                     {
-                        // Prio is not passed on here, so a MeinPaket entry made this way uses the
-                        // constructor default of 20 rather than 600 or a file value.
-                        var parent = new MarketplaceParameter(_file.Global, 400);
-                        Marketplace[(Marketplaces)marketplace] = new MarketplaceParameter(null, parent.QuickArtikelPerTask, parent.LazyArtikelPerTask);
+                        // A MeinPaket entry made this way uses the same defaults (400 quick, 80 lazy,
+                        // 600 prio, each still overridable by the file's Global section) as above.
+                        var parent = new MarketplaceParameter(_file.Global, 400, 80, 600);
+                        Marketplace[(Marketplaces)marketplace] = new MarketplaceParameter(null, parent.QuickArtikelPerTask, parent.LazyArtikelPerTask, parent.QuickPrioArtikelPerTask);
                     }
                 }
             }
