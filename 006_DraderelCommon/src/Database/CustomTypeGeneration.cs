@@ -111,7 +111,7 @@ namespace Draderel.Common.Database
           SqlMetaData sqlMetaData;
           // Strings map to VarChar with the fixed maximum length 8000. Longer values would not
           // fit.
-          if (sqlDbType == SqlDbType.VarChar)
+          if (sqlDbType == SqlDbType.VarChar || sqlDbType == SqlDbType.Binary)
             sqlMetaData = new SqlMetaData(property.Name, sqlDbType, 8000);
           else
             sqlMetaData = new SqlMetaData(property.Name, sqlDbType);
@@ -239,7 +239,7 @@ namespace Draderel.Common.Database
         if (value == null)
           record.SetDBNull(ordinal);
         else
-          record.SetFloat(ordinal, float.Parse(value.ToString(), CultureInfo.InvariantCulture.NumberFormat));
+          record.SetFloat(ordinal, Convert.ToSingle(value));
       }
 
       if (type == typeof(double))
