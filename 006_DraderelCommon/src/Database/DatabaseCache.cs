@@ -268,7 +268,6 @@ namespace Draderel.Common.Database
     private static readonly Dictionary<string, DatabaseCacheObject>
       CachedDatabases = new Dictionary<string, DatabaseCacheObject>();
     private static readonly object DatabasesLock = new object();
-    private static readonly object DatabaseCacheLock = new object();
 
     /// <summary>
     /// With no connector, every database cache is cleared. With a connector and no table, that
@@ -317,12 +316,12 @@ namespace Draderel.Common.Database
     }
 
     /// <summary>
-    /// Uses a separate lock from ClearCache, so creation and removal of a database entry are not
+    /// Uses the same lock as ClearCache, so creation and removal of a database entry are
     /// serialised with each other.
     /// </summary>
     private static DatabaseCacheObject GetOrCreateDbCache(DatabaseConnector databaseConnector)
     {
-      lock (DatabaseCacheLock)
+      lock (DatabasesLock)
       {
         return GetDbCache(databaseConnector) ?? CreateDbCache(databaseConnector);
       }
