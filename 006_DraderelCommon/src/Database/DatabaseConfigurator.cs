@@ -155,8 +155,6 @@ namespace Draderel.Common.Database
                 string result = Backup(login, backupFullPath);
                 if (useTimestamp & deleteOldBackups)
                 {
-                    DirectoryUtils.GrandFullAccessToEveryone(GetDataPath());
-
                     string[] existsBackups =
                         Directory.GetFiles(GetDataPath(), "*.bak")
                             .Select(filePath => Path.GetFileName(filePath))
@@ -164,7 +162,7 @@ namespace Draderel.Common.Database
 
                     foreach (string file in existsBackups)
                     {
-                        if (file.ToLower().Contains("unicorn") && (file.ToLower().Contains(".bak")) && (file != fileName))
+                        if (file.StartsWith(login.Database, StringComparison.OrdinalIgnoreCase) && (file.Length == fileName.Length) && (file.ToLower().Contains(".bak")) && (file != fileName))
                         {
                             ExceptionUtils.DoCatched(() =>
                             {
@@ -193,8 +191,6 @@ namespace Draderel.Common.Database
                 string result = BackupLog(login, backupFullPath);
                 if (useTimestamp & deleteOldBackups)
                 {
-                    DirectoryUtils.GrandFullAccessToEveryone(GetDataPath());
-
                     string[] existsBackups =
                         Directory.GetFiles(GetDataPath(), "*.trn")
                             .Select(filePath => Path.GetFileName(filePath))
