@@ -1041,9 +1041,8 @@ namespace Draderel.Common.Database
                             retryCount++;
                             Thread.Sleep(retryCount * BATCH_INSERT_SIZE);
                             DropTempTables(tablesToDrop);
-                            // A deadlock retry passes retryWithIdentityInsert=true. Every retry
-                            // therefore turns IDENTITY_INSERT ON for the non-autoincrement branch.
-                            ExecuteInsertInternalWhereInTempTableJoin(action, true, retryCount);
+                            // A deadlock retry keeps the current retryWithIdentityInsert setting.
+                            ExecuteInsertInternalWhereInTempTableJoin(action, retryWithIdentityInsert, retryCount);
                             return;
                         }
 
@@ -1157,7 +1156,7 @@ namespace Draderel.Common.Database
                 }
 
                 List<From> result = new List<From>();
-                using (SqlCommand cmd = CreatePreparedCommand(action, true))
+                using (SqlCommand cmd = CreatePreparedCommand(action, true, true))
                 {
                     try
                     {
@@ -1250,9 +1249,13 @@ namespace Draderel.Common.Database
                 {
                     return;
                 }
+                // This lock is static, so every insert across every connector in the process runs
+                // one at a time.
+                lock (executeInsertLocker)
+                {
                 // A table with a key that the database does not generate gets its next id from
-                // SelectNextFreeId before the insert. Running this outside executeInsertLocker
-                // means two threads can pick the same id.
+                // SelectNextFreeId before the insert. This runs under executeInsertLocker
+                // together with the insert, so two threads cannot pick the same id.
                 if (action.TableObj.HasId && !action.TableObj.AutoIncrement)
                 {
                     action.TableObj.Id = action.TableObj.SelectNextFreeId(this);
@@ -1266,10 +1269,6 @@ namespace Draderel.Common.Database
                 {
                     Log.Error(e);
                 }
-                // This lock is static, so every insert across every connector in the process runs
-                // one at a time.
-                lock (executeInsertLocker)
-                {
                     try
                     {
                         // Same 5000-element threshold as Execute<T>. If the temp-table path
@@ -1319,10 +1318,9 @@ namespace Draderel.Common.Database
                                 // inside executeInsertLocker, which blocks all other inserts in
                                 // the process.
                                 Thread.Sleep(++retryCount * BATCH_INSERT_SIZE);
-                                // Deadlock retries also set retryWithIdentityInsert=true, so later
-                                // attempts on a non-autoincrement table always run with
-                                // IDENTITY_INSERT ON.
-                                ExecuteInsertInternal(action, true, retryCount);
+                                // Deadlock retries keep the current retryWithIdentityInsert
+                                // setting.
+                                ExecuteInsertInternal(action, retryWithIdentityInsert, retryCount);
                                 return;
                             }
 
