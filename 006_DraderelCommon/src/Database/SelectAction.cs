@@ -45,7 +45,10 @@ namespace Draderel.Common.Database
         public List<T> Execute(int count)
         {
             if (count <= 1)
-                return new List<T>() { this.ExecuteFirst() };
+            {
+                var first = count == 1 ? this.ExecuteFirst() : null;
+                return first == null ? new List<T>() : new List<T>() { first };
+            }
 
             Top(count);
             return Execute();
