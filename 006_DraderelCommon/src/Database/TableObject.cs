@@ -269,7 +269,7 @@ namespace Draderel.Common.Database
                        typeof(T) == typeof(ulong) || typeof(T) == typeof(short) || typeof(T) == typeof(int) || typeof(T) == typeof(long) ||
                        typeof(T) == typeof(decimal) || typeof(T) == typeof(double) || typeof(T) == typeof(float)
                     ? (T)Convert.ChangeType(DefaultNumericValue, typeof(T), Thread.CurrentThread.CurrentCulture)
-                    : (T)Convert.ChangeType(null, typeof(T), Thread.CurrentThread.CurrentCulture);
+                    : default(T);
             }
             return (T)Convert.ChangeType(this[index], typeof(T), Thread.CurrentThread.CurrentCulture);
         }
@@ -345,7 +345,7 @@ namespace Draderel.Common.Database
         {
             var key = selectAction.ToString();
             var lifetime = selectAction.TableObj.CacheLifetime;
-            var item = new Lazy<T>(selectAction.ExecuteFirst, LazyThreadSafetyMode.ExecutionAndPublication);
+            var item = new Lazy<T>(selectAction.ExecuteFirst, LazyThreadSafetyMode.PublicationOnly);
             var value = (Lazy<T>) cache.AddOrGetExisting(key, item, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.Add(lifetime) });
             if (value == null)
                 value = item;
@@ -376,7 +376,7 @@ namespace Draderel.Common.Database
         {
             var key = selectAction.ToString();
             var lifetime = selectAction.TableObj.CacheLifetime;
-            var item = new Lazy<List<T>>(selectAction.Execute, LazyThreadSafetyMode.ExecutionAndPublication);
+            var item = new Lazy<List<T>>(selectAction.Execute, LazyThreadSafetyMode.PublicationOnly);
             
             var value = (Lazy<List<T>>)cache.AddOrGetExisting(key, item, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.Add(lifetime) });
             if (value == null)
@@ -408,7 +408,7 @@ namespace Draderel.Common.Database
         {
             var key = aggregateAction.ToString();
             var lifetime = aggregateAction.TableObj.CacheLifetime;
-            var item = new Lazy<long>(aggregateAction.Execute, LazyThreadSafetyMode.ExecutionAndPublication);
+            var item = new Lazy<long>(aggregateAction.Execute, LazyThreadSafetyMode.PublicationOnly);
             var value = (Lazy<long>)cache.AddOrGetExisting(key, item, new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.Add(lifetime) });
             if (value == null)
                 value = item;
