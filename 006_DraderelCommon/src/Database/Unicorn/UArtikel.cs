@@ -656,7 +656,7 @@ namespace Draderel.Common.Database.Unicorn
 
         public static List<UArtikel> WithError(DatabaseConnector unicorn, UShop shop, ItemError error)
         {
-            return GetByErrorCode(unicorn, error.Code)?.ToList() ?? new List<UArtikel>();
+            return GetByErrorCode(unicorn, error.Code)?.Where(a => a.ShopId == shop.Id).ToList() ?? new List<UArtikel>();
         }
 
         public static List<UArtikel> WithError(DatabaseConnector unicorn, UShop shop, string errorMessage,
@@ -713,7 +713,7 @@ namespace Draderel.Common.Database.Unicorn
 
         public static bool HasAnyFlag(DatabaseConnector unicorn, UShop shop, Artikel artikel)
         {
-            return GetOrCreate(unicorn, shop, artikel)?.Flags.Count == 0;
+            return (GetOrCreate(unicorn, shop, artikel)?.Flags.Count ?? 0) > 0;
         }
 
         /// <summary>
@@ -1798,6 +1798,7 @@ namespace Draderel.Common.Database.Unicorn
                 uA.ErrorCount++;
                 uA.ErrorCodes = new List<long>{(long)ItemError.Sonstiges.Kommunikation.DailyApiLimitReached.Code};
                 uA.LastCheck = DateTime.Now;
+                unicorn.Save(uA);
             }, StatusValue.Scheduled);
         }
 
@@ -2211,7 +2212,7 @@ namespace Draderel.Common.Database.Unicorn
                 // the item stops being retried. Otherwise a pending action is kept, with
                 // ModQuickPrio folded into ModQuick. If no action is pending, or setAdd is true,
                 // the item falls back to Add.
-                action = message.Equals(uArtikel.Message ?? string.Empty) && uArtikel.ErrorCount > ErrorRetryTresholdRemoveSchedule
+                action = (message ?? string.Empty).Equals(uArtikel.Message ?? string.Empty) && uArtikel.ErrorCount > ErrorRetryTresholdRemoveSchedule
                     ? ActionValue.None
                     : uArtikel.Action != ActionValue.None && !setAdd
                         ? (uArtikel.Action == ActionValue.ModQuick || uArtikel.Action == ActionValue.ModQuickPrio
@@ -2254,7 +2255,7 @@ namespace Draderel.Common.Database.Unicorn
                 {
                     // The message here has already had its error codes stripped, so the comparison
                     // is between cleaned texts. Equal text counts as the same error repeating.
-                    if (message.Equals(uArtikel.Message ?? string.Empty))
+                    if ((message ?? string.Empty).Equals(uArtikel.Message ?? string.Empty))
                     {
                         uArtikel.Message = message;
                         // The counter rises at most once per hour. With LastError null the right
@@ -2302,7 +2303,7 @@ namespace Draderel.Common.Database.Unicorn
                     // For non-scheduled rows the same hourly rule applies, but every call rewrites
                     // Message and LastError. Any active mail warning flags the row regardless of
                     // count.
-                    if (message.Equals(uArtikel.Message ?? string.Empty)
+                    if ((message ?? string.Empty).Equals(uArtikel.Message ?? string.Empty)
                         && DateTime.Now >= (uArtikel.LastError ?? DateTime.Now).AddHours(1))
                     {
                         uArtikel.ErrorCount++;
@@ -2411,26 +2412,26 @@ namespace Draderel.Common.Database.Unicorn
                         uArtikelNew.LastProcess = DateTime.Now;
                         uArtikelNew.Condition = artikel.Condition;
 
-                        if (message.Equals(uArtikel.Message ?? string.Empty))
+                        if (message.Equals(uArtikelNew.Message ?? string.Empty))
                         {
-                            uArtikel.Message = message;
-                            if (DateTime.Now >= (uArtikel.LastError ?? DateTime.Now).AddHours(1))
+                            uArtikelNew.Message = message;
+                            if (DateTime.Now >= (uArtikelNew.LastError ?? DateTime.Now).AddHours(1))
                             {
-                                uArtikel.LastError = DateTime.Now;
-                                uArtikel.ErrorCount++;
+                                uArtikelNew.LastError = DateTime.Now;
+                                uArtikelNew.ErrorCount++;
 
-                                if (uArtikel.ErrorCount > 3)
+                                if (uArtikelNew.ErrorCount > 3)
                                 {
-                                    uArtikel.SuppressUntil = DateTime.Now.AddDays(1);
+                                    uArtikelNew.SuppressUntil = DateTime.Now.AddDays(1);
                                 }
 
-                                if ((uArtikel.ErrorCodes != null && uArtikel.ErrorCodes.Count > 0 ||
-                                     TextUtils.HasContent(uArtikel.Message)))
+                                if ((uArtikelNew.ErrorCodes != null && uArtikelNew.ErrorCodes.Count > 0 ||
+                                     TextUtils.HasContent(uArtikelNew.Message)))
                                 {
                                     var settings = SettingsConnector.LoadSettings(unicorn);
                                     if (settings.MailWarningActive
-                                        && (uArtikel.ErrorCount >= settings.MailWarningTreshold ||
-                                            uArtikel.ErrorCount >= ErrorRetryTresholdRemoveSchedule))
+                                        && (uArtikelNew.ErrorCount >= settings.MailWarningTreshold ||
+                                            uArtikelNew.ErrorCount >= ErrorRetryTresholdRemoveSchedule))
                                     {
                                         addReportFlag = true;
                                     }
@@ -2439,9 +2440,9 @@ namespace Draderel.Common.Database.Unicorn
                         }
                         else
                         {
-                            uArtikel.Message = message;
-                            uArtikel.LastError = DateTime.Now;
-                            uArtikel.ErrorCount = 1;
+                            uArtikelNew.Message = message;
+                            uArtikelNew.LastError = DateTime.Now;
+                            uArtikelNew.ErrorCount = 1;
                             clearReportFlag = true;
                         }
                     }, "uArtikel.CheckAndSetState(scheduled)");
@@ -3342,7 +3343,7 @@ namespace Draderel.Common.Database.Unicorn
         }
 
         /// <summary>
-        /// LIKE with "[%code%]" uses SQL character-class syntax on the stored JSON list.
+        /// LIKE with "[[]%code%]" matches the code inside the stored JSON list; "[[]" is a literal bracket.
         /// </summary>
         public static List<UArtikel> GetAllByItemError(DatabaseConnector unicorn, UShop shop, long itemErrorCode)
         {
@@ -3355,7 +3356,7 @@ namespace Draderel.Common.Database.Unicorn
                 .WithoutCache()
                 .Where(Columns.ShopId, shop.Id)
                 .Where(Columns.ErrorCount, ">", 0)
-                .WhereRaw("AND ", Columns.ErrorCodes, $"LIKE '[%{itemErrorCode}%]'")
+                .WhereRaw("AND ", Columns.ErrorCodes, $"LIKE '[[]%{itemErrorCode}%]'")
                 .OrderBy(Columns.LastProcess);
 
             var uArtikels = (List<UArtikel>)query.Execute();
@@ -3985,7 +3986,7 @@ namespace Draderel.Common.Database.Unicorn
                 }
 
                 // A change newer than LastCheck triggers resending. With a cooldown, it only
-                // triggers while LastCheck is before the change time plus the cooldown days. Stock
+                // triggers once the cooldown days have passed since LastCheck. Stock
                 // falling to 0 bypasses the cooldown.
                 if (dbLastCheck < artikel.LastChange)
                 {
@@ -3999,7 +4000,7 @@ namespace Draderel.Common.Database.Unicorn
                         }
 
                         // ansonsten fürhen wir hier das cooldown/trends drossin so weiter
-                        if (dbLastCheck < (artikel.LastChange ?? DateTime.Now).AddDays(syncCoolDown))
+                        if (dbLastCheck.AddDays(syncCoolDown) <= DateTime.Now)
                         {
                             return true;
                         }
