@@ -770,6 +770,7 @@ namespace Draderel.Common.Database.Unicorn
                     .WhereRaw(Columns.WawiOrderId, "in (select cWawiOrderId from tBestellung group by cWawiOrderId having count(cWawiOrderId) > 1)")
                     .Execute()
                     .Select(x => x.WawiOrderId)
+                    .Where(x => x > 0L)
                     .ToList();
 
                 if (distinctWawiOrderIds.Count == 0)
