@@ -156,8 +156,8 @@ namespace Draderel.Common.Database.Unicorn
         }
 
         /// <summary>
-        /// Variant overload. It writes the same type text and only the two ids used by the article
-        /// overload, so for a given article and sub id it updates the same row.
+        /// Variant overload. It writes the variant type text with the same two ids, so it keeps a
+        /// row apart from the article overload's row for a given article and sub id.
         /// </summary>
         public static void InsertManually(DatabaseConnector unicorn, UShop uShop, UVariant uVariant)
         {
@@ -167,14 +167,14 @@ namespace Draderel.Common.Database.Unicorn
                 {
                     UDeletionQueue deletionQueue = unicorn.Select<UDeletionQueue>()
                                                  .Where(Columns.UnicornShopId, uShop.Id)
-                                                 .Where(Columns.Type, TYPE_ARTIKEL)
+                                                 .Where(Columns.Type, TYPE_VAKOARTIKEL)
                                                  .Where(Columns.WawiId, uVariant.WawiArtId)
                                                  .Where(Columns.SubWawiId, uVariant.SubWawiArtId)
                                                  .ExecuteFirst()
                                              ?? new UDeletionQueue
                                              {
                                                  UnicornShopId = uShop.Id,
-                                                 Type = TYPE_ARTIKEL,
+                                                 Type = TYPE_VAKOARTIKEL,
                                                  WawiId = uVariant.WawiArtId,
                                                  SubWawiId = uVariant.SubWawiArtId,
                                              };
@@ -226,7 +226,7 @@ namespace Draderel.Common.Database.Unicorn
                 {
                     unicorn.Delete<UDeletionQueue>()
                            .Where(Columns.UnicornShopId, uShop.Id)
-                           .Where(Columns.Type, TYPE_ARTIKEL)
+                           .Where(Columns.Type, TYPE_VAKOARTIKEL)
                            .Where(Columns.WawiId, uVariant.WawiArtId)
                            .Where(Columns.SubWawiId, uVariant.SubWawiArtId)
                            .Execute();
