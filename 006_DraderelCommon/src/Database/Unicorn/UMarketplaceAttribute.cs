@@ -98,7 +98,7 @@ namespace Draderel.Common.Database.Unicorn
                         if (marketplaceAttribute != null)
                         {
                             List<string> allowedCategories = UMarketplaceAttributeCategory.GetAllCategoriesForAttributeId(unicorn, umarketplaceAttribute.Id);
-                            marketplaceAttribute.AllowedCategories.AddRange(allowedCategories);
+                            marketplaceAttribute.AllowedCategories.AddRange(allowedCategories.Where(c => c != NO_PORTALID_FALLBACK && !marketplaceAttribute.AllowedCategories.Contains(c)).Distinct().ToList());
 
                             Dictionary<Sprache, string> names = UMarketplaceAttributeName.GetNames(unicorn, umarketplaceAttribute.Id);
                             marketplaceAttribute.Names.Merge(names, true);
@@ -156,7 +156,7 @@ namespace Draderel.Common.Database.Unicorn
                     UMarketplaceAttribute umarketplace = UMarketplaceAttribute.CachedExecuteFirst<UMarketplaceAttribute>(unicorn,
                          unicorn.Select<UMarketplaceAttribute>()
                              .Where(Columns.ShopId, shopId)
-                             .Where(Columns.PortalId, portalId)
+                             .Where(Columns.PortalId, portalId.Cut(50))
                              .Where(Columns.ApiName, marketplaceAttribute.ApiName.Cut(255))
                          );
                     if (umarketplace == null)
@@ -171,9 +171,8 @@ namespace Draderel.Common.Database.Unicorn
                         umarketplace.IsRequired = marketplaceAttribute.IsRequired;
                         umarketplace.Type = marketplaceAttribute.Type;
                         umarketplace.Description = marketplaceAttribute.Description.Cut(8000);
-                        // The portal id is cut to 50 characters on insert, but the lookup above
-                        // uses it uncut. A longer id therefore never matches its stored row and is
-                        // inserted again on each call.
+                        // The portal id is cut to 50 characters on insert, the same as the lookup
+                        // above, so a longer id still matches its stored row.
                         umarketplace.PortalId = portalId.Cut(50);
                         umarketplace.AllowMultiValue = marketplaceAttribute.AllowMultiValue;
                         umarketplace.Priority = marketplaceAttribute.Priority;
