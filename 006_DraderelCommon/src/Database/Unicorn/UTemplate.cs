@@ -87,11 +87,12 @@ namespace Draderel.Common.Database.Unicorn
                 }
             }
 
-            // Default result, also used and cached when loading throws.
+            // Default result, also returned (but not cached) when loading throws.
             var rTemplate = new Template
             {
                 Active = false
             };
+            var loadFailed = false;
             try
             {
                 UTemplate template = null;
@@ -117,13 +118,14 @@ namespace Draderel.Common.Database.Unicorn
             }
             catch (Exception ex)
             {
-                // Failures are logged and swallowed, so a failed load is cached like an empty one
-                // and not retried while the cache lives.
+                // Failures are logged and swallowed; a failed load is not cached, so it is retried
+                // on the next call.
                 Log.Warning(ex);
+                loadFailed = true;
             }
 
 
-            if (shop != null)
+            if (shop != null && !loadFailed)
             {
                 lock (TemplateCacheLocker)
                 {
@@ -163,20 +165,27 @@ namespace Draderel.Common.Database.Unicorn
         }
 
         /// <summary>
-        /// Saving does not touch TemplateCache, so GetTemplate keeps returning the previously
-        /// cached entry.
+        /// Saving removes the shop's TemplateCache entry, so GetTemplate reloads it on the next call.
         /// </summary>
         public static void Save(DatabaseConnector unicorn, UShop shop, Template template)
         {
             var uTemplate = new UTemplate(shop, template);
             unicorn.Save(uTemplate);
+            lock (TemplateCacheLocker)
+            {
+                TemplateCache.Remove(shop.Id);
+            }
         }
 
         public static void Delete(DatabaseConnector unicorn, UShop shop, Template template)
         {
-            // Removes only the database row; a cached entry for the shop stays.
+            // Removes the database row and the shop's cached entry.
             unicorn.Delete((TableObject)new UTemplate(shop, template))
                 .Execute();
+            lock (TemplateCacheLocker)
+            {
+                TemplateCache.Remove(shop.Id);
+            }
         }
 
         /// <summary>
