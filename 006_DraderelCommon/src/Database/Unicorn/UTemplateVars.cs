@@ -68,14 +68,13 @@ namespace Draderel.Common.Database.Unicorn
         }
 
         /// <summary>
-        /// Returns false without writing when a match exists. The lookup uses the bare name while
-        /// the stored name is wrapped, so a plain name like "x" is not matched by a stored "$#x#$"
-        /// unless the pattern contains wildcards.
+        /// Returns false without writing when a match exists. The lookup wraps the name the same
+        /// way it is stored, so a plain name like "x" is matched by a stored "$#x#$".
         /// </summary>
         public static bool Create(DatabaseConnector unicorn, UShop shop, string var, string val)
         {
             var uTemplateVar = unicorn.Select<UTemplateVars>().Where(Columns.ShopId, shop.Id)
-                .Where(Columns.Variable, "LIKE", var)
+                .Where(Columns.Variable, "LIKE", "$#" + var + "#$")
                 .ExecuteFirst();
 
             if (uTemplateVar == null)
