@@ -1010,8 +1010,10 @@ namespace Draderel.Common.Database.Unicorn
         {
             return unicorn.Select<UVariant>()
                 .WithoutCache()
+                .Where(Columns.ShopId, shop.Id)
                 .Where(Columns.ErrorCodes, "like", $"%{error.Code}%")
-                .Execute();
+                .Execute()
+                .Where(uVariant => uVariant.ErrorCodes.Contains(error.Code)).ToList();
         }
 
         public static List<UVariant> WithError(DatabaseConnector unicorn, UShop shop, string errorMessage,
@@ -1099,7 +1101,7 @@ namespace Draderel.Common.Database.Unicorn
         }
 
         /// <summary>
-        /// Throws when the stored option is null, because Contains is called on it directly.
+        /// A stored option that is null gives false.
         /// </summary>
         public static bool HasOption(DatabaseConnector unicorn, UShop shop, VakoArtikel artikel,
             UArtikel.OptionNumber number, string option)
@@ -1114,9 +1116,9 @@ namespace Draderel.Common.Database.Unicorn
             switch (number)
             {
                 case UArtikel.OptionNumber.Option1:
-                    return uVariant.Option1.Contains(option);
+                    return uVariant.Option1?.Contains(option) == true;
                 case UArtikel.OptionNumber.Option2:
-                    return uVariant.Option2.Contains(option);
+                    return uVariant.Option2?.Contains(option) == true;
             }
 
             return false;
@@ -2291,7 +2293,7 @@ namespace Draderel.Common.Database.Unicorn
             vakoArtikel.WawiId = uVariant.SubWawiArtId;
 
             if (!vakoArtikel.ShopId.HasContent() || vakoArtikel.ShopId.Contains("Uni2Raw-") ||
-                !uVariant.ShopArtId.Contains("Uni2Raw-")) 
+                (uVariant.ShopArtId.HasContent() && !uVariant.ShopArtId.Contains("Uni2Raw-"))) 
                 vakoArtikel.ShopId = uVariant.ShopArtId;
 
             if (!vakoArtikel.ShopSku.HasContent())
@@ -2642,7 +2644,7 @@ namespace Draderel.Common.Database.Unicorn
             Action<ArtikelBild> onAdd, Action<ArtikelBild> onChange)
         {
             Filter(unicorn, shop, vakoArtikel, artikelBild, onAdd,
-                (uVariant, bild) => uVariant.LastCheck == null || uVariant.LastCheck > bild.LastChange, onChange);
+                (uVariant, bild) => uVariant.LastCheck == null || uVariant.LastCheck < bild.LastChange, onChange);
         }
 
         public static void RemoveSuppress(DatabaseConnector unicorn, UVariant uVariant, UShop shop)
@@ -2862,12 +2864,16 @@ namespace Draderel.Common.Database.Unicorn
                                     break;
                             }
 
-                            // The delete is keyed only by shop, parent id and sub id, so every
-                            // other row under that sub id is removed, whatever its type, sub-sub
-                            // id or origin.
+                            // The delete removes only the other rows of the target's duplicate
+                            // group, that is with the same playground flag, type, sub-sub id and
+                            // origin id.
                             if (target != null)
-                                unicorn.Execute(
-                                    $"DELETE FROM tVariant WHERE kShopId = {shopId} AND kWawiArtId = {parentWawiArtId} AND kSubWawiArtId = {subWawiArtId} AND kId != {target.Id}");
+                                unicorn.Delete<UVariant>()
+                                    .Where(Columns.ShopId, shopId).Where(Columns.WawiArtId, parentWawiArtId)
+                                    .Where(Columns.SubWawiArtId, subWawiArtId).Where(Columns.ID, "!=", target.Id)
+                                    .Where(Columns.Playground, target[(int)Columns.Playground]).Where(Columns.Type, target[(int)Columns.Type])
+                                    .Where(Columns.SubSubWawiArtId, target[(int)Columns.SubSubWawiArtId]).Where(Columns.OriginId, target[(int)Columns.OriginId])
+                                    .Execute();
                         }
                     }
                 }
