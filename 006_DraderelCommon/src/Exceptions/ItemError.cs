@@ -312,6 +312,7 @@ namespace Draderel.Common.Exceptions
             Code = code;
             Message = message;
             ErrorType = ErrorValue.MarketplaceError;
+            this.description = description;
             Param1 = param1;
 
             LookUp = lookup;
@@ -328,6 +329,7 @@ namespace Draderel.Common.Exceptions
             Code = code;
             Message = message;
             ErrorType = ErrorValue.MarketplaceError;
+            this.description = description;
             Param1 = param1;
             Param2 = param2;
 
@@ -522,9 +524,11 @@ namespace Draderel.Common.Exceptions
                     // Days until the next Monday, in the range 0 to 6. Adding 7 before the modulo
                     // keeps the result non-negative. For example, on a Wednesday: (1 - 3 + 7) % 7
                     // = 5, so the shop resumes at 00:00 on the following Monday. On a Monday the
-                    // result is 0, which gives today's midnight, a time that has already passed.
+                    // result is 0, which is replaced by 7 so the shop resumes on the next Monday.
                     case 52003:
                         int daysUntilMonday = ((int) DayOfWeek.Monday - (int) DateTime.Now.DayOfWeek + 7) % 7;
+                        if (daysUntilMonday == 0)
+                            daysUntilMonday = 7;
                         waitUntil = DateTime.Today.AddDays(daysUntilMonday);
                         break;
 
