@@ -146,10 +146,9 @@ namespace Draderel.Common.Exchange.Logistiker
                         return string.Empty;
                     }
 
-                    // Mod-7 style digit: the fraction of the number divided by 7, rounded to one
-                    // decimal, times 7, rounded up. 15 / 7 = 2.142... rounds to 2.1, so ceil(0.1 ×
-                    // 7) = 1.
-                    return Convert.ToInt32(Math.Ceiling(Math.Round(partNumberInt / 7M, 1) % 1 * 7)).ToString();
+                    // Mod-7 style digit: the remainder of the number divided by 7. 15 / 7 = 2
+                    // remainder 1, so the digit is 1.
+                    return (partNumberInt % 7).ToString();
                 }
                 catch (Exception ex)
                 {
