@@ -93,12 +93,13 @@ namespace Draderel.Common.Interface
             Nachname = kunde.Nachname;
             Geschlecht = kunde.Geschlecht;
             Zhd = kunde.Zhd;
-            // Only street, note, city, postcode and country are taken over. Hausnummer and
-            // Bundesland keep their earlier values, and the target Adresse object stays the same
+            // Only street, house number, note, city, postcode and country are taken over.
+            // Bundesland keeps its earlier value, and the target Adresse object stays the same
             // instance.
             if (kunde.Adresse != null)
             {
                 Adresse.Straße = kunde.Adresse.Straße;
+                Adresse.Hausnummer = kunde.Adresse.Hausnummer;
                 Adresse.Anmerkung = kunde.Adresse.Anmerkung;
                 Adresse.Ort = kunde.Adresse.Ort;
                 Adresse.PLZ = kunde.Adresse.PLZ;
