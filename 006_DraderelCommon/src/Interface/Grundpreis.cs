@@ -354,7 +354,8 @@ namespace Draderel.Common.Interface
 
 		/// <summary>
 		/// Multiplier that the base price is quoted per, e.g. 100 for "per 100 ml". When unset, the
-		/// first read stores 1 and later reads return that stored value. A value set explicitly,
+		/// first read stores 100 for a volume between 100 and 1000 and 1 otherwise, and later reads
+		/// return that stored value. A value set explicitly,
 		/// including the one GetCompleteString sets, is kept for this instance and goes into
 		/// serialization with it.
 		/// </summary>
@@ -368,8 +369,10 @@ namespace Draderel.Common.Interface
 					{
 						_unitMultiForBezug = 100;
 					}
-
-					_unitMultiForBezug = 1;
+					else
+					{
+						_unitMultiForBezug = 1;
+					}
 				}
 
 				return _unitMultiForBezug ?? 1;
