@@ -288,9 +288,9 @@ namespace Draderel.Common.Interface
                 }
                 return true;
             }
-            // Recursion into parents always allows changing the state, whatever the caller passed.
+            // Recursion into parents passes on whether the caller allows changing the state.
             return OberKategorie is { } &&
-                OberKategorie.CheckRoot(root);
+                OberKategorie.CheckRoot(root, allowAktiveStateChanging);
         }
 
         /// <summary>
