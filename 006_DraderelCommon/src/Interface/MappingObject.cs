@@ -47,15 +47,15 @@ namespace Draderel.Common.Interface
         private Artikel _parent = null;
 
         /// <summary>
-        /// Copies the raw shop ID through the getter, so a missing source ID becomes a synthesized
-        /// one and HasShopId turns true.
+        /// Copies the raw shop ID from the backing field, so a missing source ID stays missing
+        /// and HasShopId stays false.
         /// </summary>
         public void Init(MappingObject mappingObject)
         {
             base.Init(mappingObject);
             if (mappingObject != null)
             {
-                this.ShopId = mappingObject.ShopId;
+                this.ShopId = mappingObject.shopId;
                 Shop = mappingObject.Shop;
                 Status = mappingObject.Status;
                 Message = mappingObject.Message;
