@@ -389,7 +389,7 @@ namespace Draderel.Common.Interface
                 return null;
             }
 
-            selectedMarketplaceAttribute.SelectedName = selectedMarketplaceAttribute.Names[needleLanguage];
+            selectedMarketplaceAttribute.SelectedName = selectedMarketplaceAttribute.Names.TryGetValue(needleLanguage, out var selectedName) ? selectedName : selectedMarketplaceAttribute.DefaultName;
 
             MarketplaceAttributeValue selectedMarketplaceAttributeValue = null;
 
