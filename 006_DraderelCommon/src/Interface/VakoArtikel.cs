@@ -174,6 +174,11 @@ namespace Draderel.Common.Interface
 
             var vako = Mapper.Map<VakoArtikel>(artikel);
 
+            if (parent != null)
+            {
+                vako.Parent = parent;
+            }
+
             return vako;
         }
 
