@@ -166,14 +166,15 @@ namespace Draderel.Common.Interface
 
             // The pattern is rebuilt on every call. The same instance normalizes both the input
             // and every alias, so both sides are always cut by the same rule.
-            var correctLabelRegex = new Regex("(?i)^[a-z]+");
+            var correctLabelRegex = new Regex("(?i)^[a-z0-9äöüß]+");
 
             // The carrier text is reduced to one normalized key before any lookup: spaces are
-            // removed, and then only the leading run of ASCII letters is kept, because the pattern
-            // is anchored at the start and allows only a to z, case-insensitively. The result is
+            // removed, and then only the leading run of letters a to z, umlauts, ß and digits is
+            // kept, because the pattern is anchored at the start and allows only those,
+            // case-insensitively. The result is
             // then upper-cased. Examples: "Dhl Express" becomes "DHLEXPRESS", "UPS Standard"
             // becomes "UPSSTANDARD", and "Trans-o-Flex" becomes "TRANS" because the hyphen ends
-            // the match. If the text starts with a digit or another non-letter, as in "4PX", the
+            // the match. If the text starts with another character, such as a hyphen, the
             // key is an empty string. All later passes compare against this key, not against the
             // raw input, except the description pass at the end.
             var versanddienstleister = correctLabelRegex.Match(needle.Replace(" ", string.Empty)).ToString().ToUpper();
@@ -195,17 +196,16 @@ namespace Draderel.Common.Interface
                     try
                     {
                         // Each alias is normalized the same way as the input, so both sides have
-                        // the same form. An alias with punctuation is cut at the first non-letter:
+                        // the same form. An alias with punctuation is cut at the first punctuation mark:
                         // "TRANS-O-FLEX" becomes "TRANS", "PARCEL.ONE" becomes "PARCEL", and
                         // "KUEHNE+NAGEL" becomes "KUEHNE". For substring tests the alias therefore
                         // acts by its leading letters only.
                         var correctValue = correctLabelRegex.Match(listItem.Replace(" ", string.Empty)).ToString().ToUpper();
                         if (correctValue.IsNullOrEmpty())
                         {
-                            // If the alias does not start with an ASCII letter, the regex yields
-                            // an empty string. In that case the whole alias is used, upper-cased
-                            // with spaces removed. Examples: "4PX" stays "4PX", and "ÖP" stays
-                            // "ÖP", because "Ö" is outside a to z. Without this fallback such
+                            // If the alias does not start with a character the pattern allows,
+                            // the regex yields an empty string. In that case the whole alias is
+                            // used, upper-cased with spaces removed. Without this fallback such
                             // aliases would be empty. An empty alias is skipped by the length
                             // check below, so these aliases would never be tried.
                             correctValue = listItem.Replace(" ", string.Empty).ToUpper();
@@ -213,7 +213,7 @@ namespace Draderel.Common.Interface
                         // Aliases shorter than two characters after normalization are skipped,
                         // because a one-letter substring would match almost any input. Two-letter
                         // aliases such as "GO", "SP", "DP", "CP" and "DX" still take part. They
-                        // match anywhere inside the key, not only as a whole word.
+                        // match only at the start of the key, not anywhere inside it.
                         if (correctValue.Length < 2)
                         {
                             //Zu kurze Kürzel würden zu falschen Treffern führen
@@ -223,7 +223,7 @@ namespace Draderel.Common.Interface
                         // case-sensitive. Both sides are already upper-cased, so case plays no
                         // part. Example: input "GLS Paket" gives the key "GLSPAKET". The exact
                         // pass misses, and here "GLS" is found inside it, so the result is Gls.
-                        if (versanddienstleister.Contains(correctValue)) { return line.Key; }
+                        if (correctValue.Length == 2 ? versanddienstleister.StartsWith(correctValue, StringComparison.Ordinal) : versanddienstleister.Contains(correctValue)) { return line.Key; }
                     }
                     catch
                     {
@@ -461,7 +461,7 @@ namespace Draderel.Common.Interface
                       },
                       {
                           VersandDienstleister.ChinaPost,
-                          "https://www.chinapostaltracking.com/package-tracking/?trackingno=1234567890"
+                          "https://www.chinapostaltracking.com/package-tracking/?trackingno=#IdentCode#"
                       },
                       {
                           VersandDienstleister.Chronopost,
