@@ -179,9 +179,9 @@ namespace Draderel.Common.Interface
             // culture ordering. For USD that might be any of several US-dollar regions.
             foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.SpecificCultures))
             {
-                // Creating a RegionInfo from an LCID can throw for cultures without a
-                // region-backed LCID. Such a failure is not caught here.
-                RegionInfo ri = new RegionInfo(ci.LCID);
+                // The RegionInfo is created from the culture name, since many cultures share a
+                // placeholder LCID that has no region behind it.
+                RegionInfo ri = new RegionInfo(ci.Name);
                 // ToIso runs on every loop pass. For a currency missing from WaehrungToIso it
                 // yields "EUR", so a euro culture is returned.
                 if (ri.ISOCurrencySymbol == ToIso(w))
