@@ -78,6 +78,14 @@ namespace Draderel.Common.Logging
 					{
 						// After a write error the writer is dropped, so the next message tries to
 						// open the file again.
+						try
+						{
+							_writer.Dispose();
+						}
+						catch
+						{
+							// ignored
+						}
 						_writer = null;
 						MyLogger.Error("Could not write to log file");
 						MyLogger.Error(ex);
