@@ -58,6 +58,7 @@ namespace Draderel.Common.Logging
 		private static readonly List<LogMessage> QueueLive = new List<LogMessage>();
 
 		private static volatile BackgroundWorker _workerLive = new BackgroundWorker();
+		private static readonly object WorkerLiveLocker = new object();
 
 		#endregion
 
@@ -161,31 +162,34 @@ namespace Draderel.Common.Logging
 				lock (QueueLiveLocker)
 					QueueLive.Add(logMessage);
 
-				// Worker already running
-				if (_workerLive.IsBusy || _workerLiveRunning) return;
-				_workerLive.DoWork += (sender, args) =>
+				lock (WorkerLiveLocker)
 				{
-					// AutoReset is off and the handler restarts the timer itself, so a slow flush
-					// never overlaps the next tick.
-					var timer = new Timer(1000) { AutoReset = false };
-					timer.Elapsed += (s, a) =>
+					// Worker already running
+					if (_workerLive.IsBusy || _workerLiveRunning) return;
+					_workerLive.DoWork += (sender, args) =>
 					{
-						lock (QueueLiveLocker)
+						// AutoReset is off and the handler restarts the timer itself, so a slow flush
+						// never overlaps the next tick.
+						var timer = new Timer(1000) { AutoReset = false };
+						timer.Elapsed += (s, a) =>
 						{
-							// The live queue stays locked for the whole flush, so WriteLive
-							// callers wait while the file is rewritten.
-							Flush(QueueLive, LIVE, true);
-						}
-						var sTimer = (Timer)s;
-						if (_workerLive.CancellationPending)
-							sTimer.Stop();
-						else
-							sTimer.Start();
+							lock (QueueLiveLocker)
+							{
+								// The live queue stays locked for the whole flush, so WriteLive
+								// callers wait while the file is rewritten.
+								Flush(QueueLive, LIVE, true);
+							}
+							var sTimer = (Timer)s;
+							if (_workerLive.CancellationPending)
+								sTimer.Stop();
+							else
+								sTimer.Start();
+						};
+						timer.Start();
+						_workerLiveRunning = true;
 					};
-					timer.Start();
-					_workerLiveRunning = true;
-				};
-				_workerLive.RunWorkerAsync();
+					_workerLive.RunWorkerAsync();
+				}
 			}
 			catch (Exception)
 			{
