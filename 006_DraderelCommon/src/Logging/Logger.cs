@@ -145,7 +145,7 @@ namespace Draderel.Common.Logging
 
         public void Error(Exception e, int marketplaceId, int shopId, string shopName)
         {
-            this.Error(e, "Unhandled Exception {0}", new object[] { e, marketplaceId, shopId, shopName });
+            this.ErrorArray(e, marketplaceId, shopId, shopName, "Unhandled Exception {0}", new object[] { e });
         }
 
         public void Error(string message, params object[] args)
@@ -196,7 +196,7 @@ namespace Draderel.Common.Logging
 
         public void Exception(Exception e, int marketplaceId, int shopId, string shopName)
         {
-            this.Exception(e, "Unhandled Exception {0}", new object[] { e, marketplaceId, shopId, shopName });
+            this.ExceptionArray(e, marketplaceId, shopId, shopName, "Unhandled Exception {0}", new object[] { e });
         }
 
         public void Exception(string message, params object[] args)
@@ -238,7 +238,7 @@ namespace Draderel.Common.Logging
 
         public void Wtf(Exception e, int marketplaceId, int shopId, string shopName)
         {
-            this.Wtf(e, "Unhandled Exception {0}", new object[] { e, marketplaceId, shopId, shopName, e });
+            this.WtfArray(e, marketplaceId, shopId, shopName, "Unhandled Exception {0}", new object[] { e });
         }
 
         public void Wtf(string message, params object[] args)
