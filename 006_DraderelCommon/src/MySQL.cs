@@ -366,7 +366,7 @@ namespace Draderel.Common
 
 		private List<string> GetPortalCatNames(string marketplace, Dictionary<string, string> tempResult)
 		{
-			List<string> portalCatNames = null;
+			List<string> portalCatNames = new List<string>();
 
 			foreach(KeyValuePair<string, string> kp in tempResult)
 			{
@@ -424,7 +424,7 @@ namespace Draderel.Common
 					}
 				}
 
-				if(portalCatID != null && string.IsNullOrEmpty(portalCatID.Trim()))
+				if(portalCatID != null && !string.IsNullOrEmpty(portalCatID.Trim()))
 				{
 					if(connection.State != ConnectionState.Open)
 					{
@@ -441,7 +441,7 @@ namespace Draderel.Common
 						{
 							using(MySqlDataReader reader = command.ExecuteReader())
 							{
-								portalCatNames = GetList(reader, true);
+								portalCatNames.AddRange(GetList(reader, true));
 							}
 						}
 						catch
@@ -886,7 +886,7 @@ namespace Draderel.Common
 										}
 									}
 
-									obj = reader.GetValue(2);
+									obj = reader.GetValue(i + 1);
 									if(obj != null && obj != DBNull.Value)
 									{
 										string subcat_value = obj.ToString().Trim();
