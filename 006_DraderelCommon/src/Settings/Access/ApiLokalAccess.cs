@@ -91,6 +91,12 @@ namespace Draderel.Common.Settings.Access
                 {
                     SetSetting((counter++).ToString(), string.Format("{0}|$uni2$|{1}", consumerProperty.Key, consumerProperty.Value), true);
                 }
+
+                // Rows left over from a longer earlier assignment are cleared.
+                while (GetSetting(counter.ToString(), true) != null)
+                {
+                    SetSetting((counter++).ToString(), null, true);
+                }
             }
         }
     }
