@@ -76,7 +76,7 @@ namespace Draderel.Common.Settings.Access
             }
             set
             {
-                SetSetting("PassiveMode", value, true);
+                SetSetting("PassiveMode", value, false);
             }
         }
 
