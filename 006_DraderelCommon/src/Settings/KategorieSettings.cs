@@ -23,7 +23,7 @@ namespace Draderel.Common.Settings
 
         public bool? Aktiv
         {
-            get => GetBoolSetting("Aktiv");
+            get => GetBoolSetting("Aktiv", (bool?)null);
             set => SetSetting("Aktiv", value);
         }
         public string Name
