@@ -141,9 +141,10 @@ namespace Draderel.Common.Settings
         {
             var shopSettings = Load(shop);
             // The settings are loaded before setter runs. A null setter therefore throws
-            // NullReferenceException only after the database read. The result is only returned to
-            // the caller.
+            // NullReferenceException only after the database read. The result is saved and
+            // returned to the caller.
             setter(shopSettings);
+            Save(shop, shopSettings, user);
 
             return shopSettings;
         }
@@ -161,6 +162,7 @@ namespace Draderel.Common.Settings
             // Same as the other Update, but on the caller's connection, which is not disposed
             // here.
             setter(shopSettings);
+            Save(unicorn, shop, shopSettings, user);
             return shopSettings;
         }
 
