@@ -69,7 +69,7 @@ namespace Draderel.Common
 				{ "key", Ki },
 				{ "marktplatz", bestellung.Shop.Marketplace.ToString() },
 				{ "datum", string.Format("{0:yyyy-MM-dd HH:mm:ss}", date) },
-				{ "wert", string.Format("{0:0.00}", cost) },
+				{ "wert", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", cost) },
 				{ "orderid", bestellung.ShopId },
 				{ "licencekey", licence },
 				{ "action", "add" }
@@ -231,7 +231,7 @@ namespace Draderel.Common
 				{ "key", Ki },
 				{ "marktplatz", bestellung.Shop.Marketplace.ToString() },
 				{ "datum", string.Format("{0:yyyy-MM-dd HH:mm:ss}", bestellung.Bestelldatum ?? DateTime.Now) },
-				{ "wert", string.Format("{0:0.00}", bestellung.Gesamtkosten) },
+				{ "wert", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", bestellung.Gesamtkosten) },
 				{ "orderid", bestellung.ShopId },
 				{ "licencekey", licence },
 				{ "action", "delete" }
