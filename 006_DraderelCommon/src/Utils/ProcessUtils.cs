@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using Draderel.Common.Logging;
@@ -58,7 +59,7 @@ namespace Draderel.Common.Utils
 		/// <summary>
 		/// Reports this process's working set in MB.
 		/// </summary>
-		public static long RamUsageMB => CurrentProcess.WorkingSet64/1048576;
+		public static long RamUsageMB { get { CurrentProcess.Refresh(); return CurrentProcess.WorkingSet64/1048576; } }
 
 		/// <summary>
 		/// Depends on Wrapper.RamFreeMB, not on this process's usage, so it reflects the whole
@@ -590,7 +591,7 @@ namespace Draderel.Common.Utils
 		/// <summary>
 		/// Runs at most once per 15 seconds; calls inside that window return the previous result
 		/// without measuring. A shutdown stops and kills the suite's services, including processes
-		/// sharing this executable's path, so a caller in one of those processes may not survive
+		/// sharing this executable's directory, so a caller in one of those processes may not survive
 		/// the call.
 		/// </summary>
 		public static ThrottleType CheckProcess(bool allowThreadCountChanging = false, bool noShutdown = false)
@@ -963,9 +964,9 @@ namespace Draderel.Common.Utils
 
 			// This process path (to avoid nasty processes)
 			var thisProcess = Process.GetCurrentProcess();
-			// Only processes started from this same executable path are touched, so processes from
+			// Only processes started from this executable's directory are touched, so processes from
 			// other installations with the same name survive.
-			var thisProcessPath = thisProcess.MainModule?.FileName;
+			var thisProcessPath = Path.GetDirectoryName(thisProcess.MainModule?.FileName);
 			if (thisProcessPath.IsNullOrEmpty())
 				return;
 
@@ -979,7 +980,7 @@ namespace Draderel.Common.Utils
 				var localProcesses =
 					Process.GetProcessesByName(processName)
 						.Where(p => p.MainModule != null &&
-									p.MainModule.FileName.Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
+									Path.GetDirectoryName(p.MainModule.FileName).Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
 									&& !exclusionIds.Contains(p.Id))
 						.ToList();
 
@@ -996,7 +997,7 @@ namespace Draderel.Common.Utils
 							.Where(
 								p =>
 									p.MainModule != null &&
-									p.MainModule.FileName.Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
+									Path.GetDirectoryName(p.MainModule.FileName).Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
 									&& !exclusionIds.Contains(p.Id))
 							.ToList();
 				}
@@ -1015,7 +1016,7 @@ namespace Draderel.Common.Utils
 							.Where(
 								p =>
 									p.MainModule != null &&
-									p.MainModule.FileName.Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
+									Path.GetDirectoryName(p.MainModule.FileName).Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
 									&& !exclusionIds.Contains(p.Id))
 							.ToList();
 				}
@@ -1031,7 +1032,7 @@ namespace Draderel.Common.Utils
 							.Where(
 								p =>
 									p.MainModule != null &&
-									p.MainModule.FileName.Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
+									Path.GetDirectoryName(p.MainModule.FileName).Equals(thisProcessPath, StringComparison.OrdinalIgnoreCase)
 									&& !exclusionIds.Contains(p.Id))
 							.ToList();
 				}
