@@ -11,7 +11,8 @@ namespace Draderel.Updater
     /// </summary>
     public static class AutoIncrementRemover
     {
-        public static string tArtikelRemove = @"BEGIN TRANSACTION
+        public static string tArtikelRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -48,7 +49,8 @@ namespace Draderel.Updater
         /// tArtikelbeschreibung. The positional copy needs the live table to have these six columns
         /// in this order, with cReplaced and cSpinned able to go into TEXT.
         /// </summary>
-        public static string tArtikelbeschreibungRemove = @"BEGIN TRANSACTION
+        public static string tArtikelbeschreibungRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -77,7 +79,8 @@ namespace Draderel.Updater
         /// the SELECT * copy. The identity property on kId is dropped, and the existing kId values
         /// are carried over unchanged.
         /// </summary>
-        public static string tBenachrichtigungRemove = @"BEGIN TRANSACTION
+        public static string tBenachrichtigungRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -112,7 +115,8 @@ namespace Draderel.Updater
         /// whether it accepts NULL follows the connection's nullability defaults rather than this
         /// text.
         /// </summary>
-        public static string tBestellungRemove = @"BEGIN TRANSACTION
+        public static string tBestellungRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -148,7 +152,8 @@ namespace Draderel.Updater
         /// Rebuilds tBinariesShop. xBinary is VARBINARY(MAX), so binary payloads are carried over
         /// whole by the positional copy.
         /// </summary>
-        public static string tBinariesShopRemove = @"BEGIN TRANSACTION
+        public static string tBinariesShopRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -176,7 +181,8 @@ namespace Draderel.Updater
         /// its auto-numbering. bSync is CHAR(3) here, unlike the BIT column of the same name in
         /// tPortal.
         /// </summary>
-        public static string tEANRemove = @"BEGIN TRANSACTION
+        public static string tEANRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -207,7 +213,8 @@ namespace Draderel.Updater
         /// Rebuilds tEinstellungen with four columns. cValue is limited to 255 characters, so
         /// longer existing values would not fit the copy.
         /// </summary>
-        public static string tEinstellungenRemove = @"BEGIN TRANSACTION
+        public static string tEinstellungenRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -233,7 +240,8 @@ namespace Draderel.Updater
         /// Rebuilds tEinstellungenArtikel. The column order kId, kWawiArtId, kShopId, cGroup, cKey,
         /// cValue must match the live table for the SELECT * copy.
         /// </summary>
-        public static string tEinstellungenArtikelRemove = @"BEGIN TRANSACTION
+        public static string tEinstellungenArtikelRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -261,7 +269,8 @@ namespace Draderel.Updater
         /// Rebuilds tEinstellungenKategorie. The layout mirrors tEinstellungenArtikel, with
         /// kWawiKatId in second place.
         /// </summary>
-        public static string tEinstellungenKategorieRemove = @"BEGIN TRANSACTION
+        public static string tEinstellungenKategorieRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -289,7 +298,8 @@ namespace Draderel.Updater
         /// Rebuilds tEinstellungenMarketplace. It has five columns keyed by kMarketplaceId instead
         /// of a shop id.
         /// </summary>
-        public static string tEinstellungenMarketplaceRemove = @"BEGIN TRANSACTION
+        public static string tEinstellungenMarketplaceRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -316,7 +326,8 @@ namespace Draderel.Updater
         /// Rebuilds tEinstellungenShop. Here cValue is TEXT rather than VARCHAR(255), so long
         /// values carry over.
         /// </summary>
-        public static string tEinstellungenShopRemove = @"BEGIN TRANSACTION
+        public static string tEinstellungenShopRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -343,7 +354,8 @@ namespace Draderel.Updater
         /// Rebuilds tFilterArtikel with eight columns. kPosition is copied as is, so any ordering
         /// stored in it is kept.
         /// </summary>
-        public static string tFilterArtikelRemove = @"BEGIN TRANSACTION
+        public static string tFilterArtikelRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -373,7 +385,8 @@ namespace Draderel.Updater
         /// Rebuilds tKategorie with ten columns. cMessage is VARCHAR(8000), which is the largest
         /// non-MAX VARCHAR width.
         /// </summary>
-        public static string tKategorieRemove = @"BEGIN TRANSACTION
+        public static string tKategorieRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -405,7 +418,8 @@ namespace Draderel.Updater
         /// Rebuilds tKurs. fKurs is DECIMAL(15,5), so values keep five decimal places. For example,
         /// 1.23456 stays 1.23456, while a sixth decimal place would be rounded.
         /// </summary>
-        public static string tKursRemove = @"BEGIN TRANSACTION
+        public static string tKursRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -432,7 +446,8 @@ namespace Draderel.Updater
         /// copy fail and leaves the rebuild incomplete. The DEFAULT '0' on kType is declared in
         /// CREATE TABLE, so it survives the rebuild.
         /// </summary>
-        public static string tLastErrorRemove = @"BEGIN TRANSACTION
+        public static string tLastErrorRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -457,7 +472,8 @@ namespace Draderel.Updater
         /// <summary>
         /// Rebuilds tMapping, which has three columns: kId, kArtId and cArtNr.
         /// </summary>
-        public static string tMappingRemove = @"BEGIN TRANSACTION
+        public static string tMappingRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -482,7 +498,8 @@ namespace Draderel.Updater
         /// Rebuilds tNamen. cSex is a fixed CHAR(3), so shorter values are padded with spaces to
         /// three characters.
         /// </summary>
-        public static string tNamenRemove = @"BEGIN TRANSACTION
+        public static string tNamenRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -507,7 +524,8 @@ namespace Draderel.Updater
         /// Rebuilds tPortal with 12 columns. Like tEAN, it keeps kEAN as VARCHAR(20) beside the INT
         /// key.
         /// </summary>
-        public static string tPortalRemove = @"BEGIN TRANSACTION
+        public static string tPortalRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -541,7 +559,8 @@ namespace Draderel.Updater
         /// Rebuilds tShop with three columns. Other tables refer to kShopId values, and because the
         /// kId values are copied unchanged, those references keep pointing at the same shops.
         /// </summary>
-        public static string tShopRemove = @"BEGIN TRANSACTION
+        public static string tShopRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -565,7 +584,8 @@ namespace Draderel.Updater
         /// <summary>
         /// Rebuilds tTemplate. cTemplateCode is TEXT, so template bodies of any length carry over.
         /// </summary>
-        public static string tTemplateRemove = @"BEGIN TRANSACTION
+        public static string tTemplateRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -591,7 +611,8 @@ namespace Draderel.Updater
         /// <summary>
         /// Rebuilds tTemplateVars. Both cVariable and cWert are TEXT.
         /// </summary>
-        public static string tTemplateVarsRemove = @"BEGIN TRANSACTION
+        public static string tTemplateVarsRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -617,7 +638,8 @@ namespace Draderel.Updater
         /// Rebuilds tVariant, the widest table here with 18 columns. The positional copy is most
         /// fragile here, since one missing or reordered column shifts every later value.
         /// </summary>
-        public static string tVariantRemove = @"BEGIN TRANSACTION
+        public static string tVariantRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
@@ -657,7 +679,8 @@ namespace Draderel.Updater
         /// Rebuilds tVersand. cWawiOrderId and cWawiVersandId are declared INT, so existing values
         /// must convert to INT.
         /// </summary>
-        public static string tVersandRemove = @"BEGIN TRANSACTION
+        public static string tVersandRemove = @"SET XACT_ABORT ON
+                                                BEGIN TRANSACTION
                                                 SET QUOTED_IDENTIFIER ON
                                                 SET ARITHABORT ON
                                                 SET NUMERIC_ROUNDABORT OFF
