@@ -935,7 +935,11 @@ namespace Draderel.Updater
             var filesToDelete = files2.Length - (int)AppSettings.MaxUpdateRollupPoints - 1;
             if (filesToDelete > 0)
             {
-              Array.Sort(files2);
+              files2 = files2.OrderBy(f =>
+              {
+                System.Version v;
+                return System.Version.TryParse(Path.GetFileNameWithoutExtension(f), out v) ? v : new System.Version();
+              }).ToArray();
               foreach (var deleteFile in files2.Take(filesToDelete))
               {
                 try
