@@ -221,7 +221,7 @@ namespace Draderel.Installer
                 Log.Error(ex.ToString());
             }
             #region DEBUG
-            debug = args.Length > 10;
+            debug = Settings.Debug;
             // The value after -sapw is masked up to the next ", -" or the end, e.g. "-instance A,
             // -sapw abc, -location C" is logged as "-instance A, -sapw ***, -location C".
             Log.Info("Starting with the arguments " + Regex.Replace(args.Implode(", "), @"(-sapw)(.*?)(?=, -|$)", "$1 ***"));
