@@ -111,10 +111,12 @@ namespace Draderel.Installer.Views
         {
             if (txtUser.Text.Trim().Length > 0 && Char.IsDigit(txtUser.Text.Trim()[0]))
             {
+                picIsUser.Visible = false;
                 MessageBoxUnicorn.Show(Translator.GetText("txtUsernameHasToStartWithAChart"));
             }
             else if (txtUser.Text.Contains(" "))
             {
+                picIsUser.Visible = false;
                 MessageBoxUnicorn.Show(Translator.GetText("txtUsernameHasWhitespaces"));
             }
             else if (txtUser.Text.Contains(".") ||
@@ -137,6 +139,7 @@ namespace Draderel.Installer.Views
                 txtUser.Text.Contains("/") ||
                 txtUser.Text.Contains("|"))
             {
+                picIsUser.Visible = false;
                 MessageBoxUnicorn.Show(Translator.GetText("txtUsernameHasSonderzeichen"));
             }
             else if (txtUser.Text.Trim().ToLower().Equals("sa"))
@@ -224,6 +227,16 @@ namespace Draderel.Installer.Views
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                picLoginWait.Visible = false;
+                MessageBoxUnicorn.Show(e.Error.Message);
+                txtUser.Enabled = true;
+                txtPass.Enabled = true;
+                startButton.Enabled = true;
+                return;
+            }
+
             picLoginSuccess.Visible = true;
 
             Refresh();
@@ -455,9 +468,9 @@ namespace Draderel.Installer.Views
         }
 
         /// <summary>
-        /// Runs off the UI thread. Progress 1 shows the wait picture and progress 0 hides it. Every
-        /// failure here is only logged, so RunWorkerCompleted always runs, and the select on UShop
-        /// there is the real test of success.
+        /// Runs off the UI thread. Progress 1 shows the wait picture and progress 0 hides it.
+        /// Database failures here are only logged, and the select on UShop in RunWorkerCompleted
+        /// tests them. A user creation failure reaches RunWorkerCompleted as e.Error.
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -509,6 +522,7 @@ namespace Draderel.Installer.Views
             {
                 Log.Error("Could not create user: {0}", exception.Message);
                 Log.Error(exception);
+                throw;
             }
 
             ((BackgroundWorker)sender).ReportProgress(0);
