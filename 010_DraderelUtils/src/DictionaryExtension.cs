@@ -270,8 +270,8 @@ namespace Draderel.Utils
             }
             catch
             {
-                frm = null;
-                frm = new Dictionary<TKey, TValue>( tmp );
+                frm.Clear();
+                frm.AddRange( tmp );
             }
             tmp = null;
         }
