@@ -237,9 +237,12 @@ namespace Draderel.Utils
                 using (FileStream readFileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
                     // The inner overload catches every exception and returns false, so the
-                    // WebException handling below is only reached by errors thrown here, and the
-                    // bool result is discarded.
-                    Upload(server, user, password, port, passiv, Path.GetFileName(filePath), readFileStream, useSsl: useSsl);
+                    // WebException handling below is only reached by errors thrown here, and a
+                    // false result is raised as an exception.
+                    if (!Upload(server, user, password, port, passiv, Path.GetFileName(filePath), readFileStream, useSsl: useSsl))
+                    {
+                        throw new Exception(string.Format("Ftp.Upload: upload failed for file {0}", filePath));
+                    }
                 }
             }
             catch (WebException e)
