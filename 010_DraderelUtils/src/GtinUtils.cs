@@ -184,7 +184,8 @@ namespace Draderel.Utils
         /// </summary>
         private static bool IsValidCountry(string validGtin)
         {
-            int iCountry = int.Parse(new string(validGtin.TrimStart('0').Take(3).ToArray()));
+            int iCountry;
+            if (!int.TryParse(new string(validGtin.TrimStart('0').Take(3).ToArray()), out iCountry)) { return false; }
             // each entry is written as Range(first prefix, last prefix)
             return ValidEanCountryPrefixList.Any(e => iCountry >= e.First() && iCountry <= e.Count());
         }
