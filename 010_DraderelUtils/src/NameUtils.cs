@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace Draderel.Utils
 {
@@ -21,12 +22,11 @@ namespace Draderel.Utils
                 string nachname = string.Empty;
                 string c = name;
                 string firma = string.Empty;
-                // The c/o check ignores case, but the split below is case-sensitive, so "C/O" is
-                // detected without being split off.
+                // The c/o check and the split below both ignore case, so "C/O" is split off too.
                 string[] teileUngenutztendeAdressBestandteile = { "c/o", "zhd", "z.hd.", "zu händen", "zu haenden" };
                 if (c.ContainsAny(teileUngenutztendeAdressBestandteile, StringComparison.OrdinalIgnoreCase))
                 {
-                    string[] adressbestandteile = c.Split(teileUngenutztendeAdressBestandteile, StringSplitOptions.RemoveEmptyEntries);
+                    string[] adressbestandteile = Array.FindAll(Regex.Split(c, string.Join("|", Array.ConvertAll(teileUngenutztendeAdressBestandteile, t => Regex.Escape(t))), RegexOptions.IgnoreCase), s => s.Length > 0);
                     // Only an exact two-part split sets Firma; otherwise the whole line is still
                     // parsed as a name.
                     if (adressbestandteile.Length == 2)
@@ -63,6 +63,7 @@ namespace Draderel.Utils
                     if (new List<string> { "Herr", "Herrn", "Frau", "Firma", "Familie" }.Contains(u))
                     {
                         vorname = c2[1];
+                        c = c.Substring(c.IndexOf(u, StringComparison.Ordinal) + u.Length);
                     }
                     else
                     {
@@ -79,19 +80,19 @@ namespace Draderel.Utils
                 string v = c;
                 if (StringExtensions.HasContent(firma))
                 {
-                    // Replace removes every occurrence, so a first name that also occurs inside
-                    // the last name is cut out there too.
+                    // Only one occurrence of first and last name is removed, so a first name
+                    // inside the last name stays intact.
                     v = v.Replace(firma, string.Empty);
                 }
 
                 if (StringExtensions.HasContent(vorname))
                 {
-                    v = v.Replace(vorname, string.Empty);
+                    v = EntferneEinmal(v, vorname, false);
                 }
 
                 if (StringExtensions.HasContent(nachname))
                 {
-                    v = v.Replace(nachname, string.Empty);
+                    v = EntferneEinmal(v, nachname, true);
                 }
 
                 if (StringExtensions.HasContent(v))
@@ -112,6 +113,12 @@ namespace Draderel.Utils
             }
 
             return new FirmaVornameName(string.Empty, string.Empty, name);
+        }
+
+        private static string EntferneEinmal(string text, string teil, bool vonHinten)
+        {
+            int i = vonHinten ? text.LastIndexOf(teil, StringComparison.Ordinal) : text.IndexOf(teil, StringComparison.Ordinal);
+            return i < 0 ? text : text.Remove(i, teil.Length);
         }
 
         public struct FirmaVornameName
