@@ -265,7 +265,8 @@ namespace Draderel.Utils
         {
             using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                Sftp.Upload(conInfo, Path.GetFileName(filePath), fileStream, directoryPath);
+                if (!Sftp.Upload(conInfo, Path.GetFileName(filePath), fileStream, directoryPath))
+                    throw new Exception($"Could not upload {filePath} to {conInfo.Host}: {conInfo.Port} via sftp");
             }
         }
         public static bool Upload(string server, string user, string password, string fileName, Stream fileStream, string directoryPath = null)
