@@ -415,7 +415,7 @@ namespace Draderel.Interface
                 if (TextUtils.HasContent(tempStr))
                 {
                     var tString = Regex.Match(tempStr, @"\d+").Value;
-                    int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                    int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                     // The ladder rounds the first number in the text up to the next FSK step,
                     // because the last matching check wins. "ab 14" gives 14, which sets 18, then
                     // 16, and stays 16. "12" stays 12, and "0" ends at 0. Numbers above 18 match
@@ -445,7 +445,7 @@ namespace Draderel.Interface
                     if (TextUtils.HasContent(tempStr))
                     {
                         var tString = Regex.Match(tempStr, @"\d+").Value;
-                        int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                        int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                         if (tempval <= 18) fsk = 18;
                         if (tempval <= 16) fsk = 16;
                         if (tempval <= 12) fsk = 12;
@@ -468,7 +468,7 @@ namespace Draderel.Interface
                     if (TextUtils.HasContent(tempStr))
                     {
                         var tString = Regex.Match(tempStr, @"\d+").Value;
-                        int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                        int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                         if (tempval <= 18) fsk = 18;
                         if (tempval <= 16) fsk = 16;
                         if (tempval <= 12) fsk = 12;
@@ -533,7 +533,7 @@ namespace Draderel.Interface
                 if (TextUtils.HasContent(tempStr))
                 {
                     var tString = Regex.Match(tempStr, @"\d+").Value;
-                    int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                    int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                     if (tempval <= 18) usk = 18;
                     if (tempval <= 16) usk = 16;
                     if (tempval <= 12) usk = 12;
@@ -555,7 +555,7 @@ namespace Draderel.Interface
                     if (TextUtils.HasContent(tempStr))
                     {
                         var tString = Regex.Match(tempStr, @"\d+").Value;
-                        int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                        int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                         if (tempval <= 18) usk = 18;
                         if (tempval <= 16) usk = 16;
                         if (tempval <= 12) usk = 12;
@@ -578,7 +578,7 @@ namespace Draderel.Interface
                     if (TextUtils.HasContent(tempStr))
                     {
                         var tString = Regex.Match(tempStr, @"\d+").Value;
-                        int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                        int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                         if (tempval <= 18) usk = 18;
                         if (tempval <= 16) usk = 16;
                         if (tempval <= 12) usk = 12;
@@ -641,7 +641,7 @@ namespace Draderel.Interface
                 if (TextUtils.HasContent(tempStr))
                 {
                     var tString = Regex.Match(tempStr, @"\d+").Value;
-                    int.TryParse(TextUtils.HasContent(tString) ? tString : "-1", out tempval);
+                    int.TryParse(TextUtils.HasContent(tString) ? tString : int.MaxValue.ToString(), out tempval);
                     // PEGI uses its own steps of 18, 16, 12, 7 and 3. "10" gives 12, "5" gives 7,
                     // and "3" stays 3.
                     if (tempval <= 18) pegi = 18;
@@ -705,6 +705,8 @@ namespace Draderel.Interface
                             return "Verpackungsschaden";
                         case Condition.demoWare:
                             return "Demoware";
+                        case Condition.gemäßBeschreibung:
+                            return "Gemäß Beschreibung";
                     }
                 }
                 catch
