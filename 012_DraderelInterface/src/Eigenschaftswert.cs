@@ -43,13 +43,12 @@ namespace Draderel.Interface
         }
 
         /// <summary>
-        /// The argument is cast to WertEigenschaft and passed to the base comparison. If that
-        /// returns 0, the base comparison is repeated with the uncast object.
+        /// An Eigenschaftswert argument is passed to the typed comparison, which also orders by
+        /// Wert; any other object is passed to the base comparison.
         /// </summary>
         public override int CompareTo(object obj)
         {
-            int result = base.CompareTo(obj as WertEigenschaft);
-            if (result == 0) result = base.CompareTo(obj);
+            int result = obj is Eigenschaftswert ? CompareTo((Eigenschaftswert)obj) : base.CompareTo(obj);
             return result;
         }
 
