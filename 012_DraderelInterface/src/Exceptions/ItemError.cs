@@ -343,11 +343,11 @@ namespace Draderel.Interface.Exceptions
                     "Der Marktplatz unterstütz keinen UVP.", true);
 
                 /// <summary>
-                /// This overload takes a code, a message and a lookup flag. The German sentence
-                /// therefore becomes the Message, which is the lookup name, and there is no
+                /// This overload takes a code, a message, a description and a lookup flag. The name
+                /// is the Message, which is the lookup name, and the German sentence is the
                 /// Description.
                 /// </summary>
-                public static readonly Artikel.Preise UvpMustBeGreaterNormalPrice = new Artikel.Preise(13012,
+                public static readonly Artikel.Preise UvpMustBeGreaterNormalPrice = new Artikel.Preise(13012, "UvpMustBeGreaterNormalPrice",
                     "Der UVP muss größer als der reguläre Preis sein. Bitte erhöhen Sie den UVP, bzw. entfernen Sie den UVP in der Wawi.", true);
 
                 public static readonly Artikel.Preise UvpMustBeGreater0 = new Artikel.Preise(13013, "UvpMustBeGreater0",
@@ -1550,6 +1550,7 @@ namespace Draderel.Interface.Exceptions
             this.code = code;
             this.message = message;
             this.type = ErrorValue.MarketplaceError;
+            this.description = description;
             this.param1 = param1;
             this.lookUp = lookup;
 
@@ -1568,6 +1569,7 @@ namespace Draderel.Interface.Exceptions
             this.code = code;
             this.message = message;
             this.type = ErrorValue.MarketplaceError;
+            this.description = description;
             this.param1 = param1;
             this.param2 = param2;
             this.lookUp = lookup;
