@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 using Draderel.Utils;
 
@@ -123,12 +124,12 @@ namespace Draderel.Interface
                 double? unitValueNumber = GetUnitNumber(unit);
 
                 // Corrects volume if its has a dimension like cm^3 --> also "1"
-                if (unitValueNumber.HasValue)
+                if (unitValueNumber.HasValue && char.IsLetter(unit[0]))
                 {
                     // A whole-text unit such as "cm^2" makes GetUnitNumber read the exponent 2 as
                     // a quantity. That number is reset to 1 so the volume is not doubled or
-                    // tripled. The check only applies when GetUnit returned one of these
-                    // normalised forms, which happens only when the whole text is a bare squared
+                    // tripled. The check only applies when the text starts with a letter and
+                    // GetUnit returned one of these normalised forms, as for a bare squared
                     // or cubed unit.
                     if (onlyUnit.Equals("mm2") || onlyUnit.Equals("cm2") || onlyUnit.Equals("dm2") || onlyUnit.Equals("m2") || onlyUnit.Equals("mm3") || onlyUnit.Equals("cm3") || onlyUnit.Equals("dm3") || onlyUnit.Equals("m3"))
                         unitValueNumber = 1;
@@ -155,8 +156,8 @@ namespace Draderel.Interface
         }
 
         /// <summary>
-        /// The exact comparisons run first. Without them, the scan below would stop at the exponent
-        /// digit and return only "m" or "cm", losing the power.
+        /// The exact comparisons run first. Without them, the scan below would stop at a spaced
+        /// exponent digit and return only "m" or "cm", losing the power.
         /// </summary>
         private static string GetUnit(string unit)
         {
@@ -206,10 +207,13 @@ namespace Draderel.Interface
                 }
                 else if (first_Char_Index >= 0)
                 {
+                    // An exponent 2 or 3 right after "m" or "^", as in "100cm3", belongs to the unit.
+                    if ((chars[i] == '2' || chars[i] == '3') && (chars[i - 1] == 'm' || chars[i - 1] == '^') && (i + 1 == chars.Length || chars[i + 1] < '0' || '9' < chars[i + 1]))
+                        continue;
                     // the first Number after the unit, e.g. "ml 100"
                     first_Num_Index_after_Char = i;
-                    // The scan stops at the first digit after the unit, so "ml 100" gives "ml "
-                    // and "2 m2" gives " m".
+                    // The scan stops at the first digit after the unit, so "ml 100" gives "ml ",
+                    // while "2 m2" keeps its exponent and gives " m2".
                     break;
                 }
             }
@@ -228,9 +232,8 @@ namespace Draderel.Interface
         /// </summary>
         private static double? GetUnitNumber(string unit)
         {
-            // '.' is turned into ',' so "1.5" and "1,5" are read the same way. Double.Parse uses
-            // the current culture, so ',' acts as a decimal separator only where that culture uses
-            // it.
+            // '.' is turned into ',' so "1.5" and "1,5" are read the same way. The number is
+            // parsed with ',' as the decimal separator in every culture.
             unit = unit.Replace('.', ',');
             // Holt sich die Zahl aus einem String
             // Beispiel: der String "1l" wird zu ['1', 'l']
@@ -269,7 +272,7 @@ namespace Draderel.Interface
                 {
                     // A run such as "1,2,3" or a lone "," may fail to parse. The exceptions below
                     // turn that into null instead of letting it reach Create.
-                    return Double.Parse(NumberString);
+                    return Double.Parse(NumberString.Replace(',', '.'), CultureInfo.InvariantCulture);
                 }
                 catch (ArgumentException)
                 {
@@ -440,7 +443,7 @@ namespace Draderel.Interface
                 return false;
             if (unit.Contains("hr"))
                 return false;
-            if (unit.Contains("at"))
+            if (unit.Contains("at") && !unit.Contains("quadrat"))
                 return false;           
             if (unit.Contains("ae"))
                 return false;
