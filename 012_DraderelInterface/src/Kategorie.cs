@@ -326,15 +326,15 @@ namespace Draderel.Interface
         public bool CheckRoot( Kategorie root, bool allowAktiveStateChanging = true )
         {
             // Side effect: on a match this category is marked inactive and given a reason. The
-            // recursive call does not forward allowAktiveStateChanging, so a match found on a
-            // parent always changes that parent's state.
+            // recursive call forwards allowAktiveStateChanging, so a match found on a parent
+            // changes that parent's state only when allowed.
             if( Equals(this, root) ) {
                 InaktivGrund = "Kategorie Zeile 266";
                 if(allowAktiveStateChanging)
                     MultiAktiv.ValueWawi = false;
                 return true;
             }
-            return OberKategorie != null && OberKategorie.CheckRoot(root);
+            return OberKategorie != null && OberKategorie.CheckRoot(root, allowAktiveStateChanging);
         }
 
         /// <summary>Für evtl Aktualisierungen im Artikel die Root-Node-Kategorie entfernen </summary>
