@@ -28,9 +28,9 @@ namespace Draderel.Interface
 				if (!Versanddienstleister.HasContent())
 					return versandDienstleister;
 
-				// Only the leading run of ASCII letters counts, after removing spaces. "DHL
-				// Express" becomes "DHLEXPRESS", and "Ö-Post" yields an empty name.
-				var name = Regex.Match(Versanddienstleister.Replace(" ", string.Empty), @"(?i)^[a-z]+").ToString().ToUpper();
+				// Only the leading run of letters counts, after removing spaces. "DHL
+				// Express" becomes "DHLEXPRESS", and "Ö-Post" yields "Ö".
+				var name = Regex.Match(Versanddienstleister.Replace(" ", string.Empty), @"^\p{L}+").ToString().ToUpper();
 				// The first pass needs an exact alias match. Dictionary order decides ties, so
 				// "DHLEXPRESS" maps to Dhlexpress only because no earlier list holds it.
 				foreach (var mapping in mappings) 
