@@ -353,8 +353,8 @@ internal class TextSpinner
                     string[] text5 = doRandom(text3.Split(new string[] { "--" }, StringSplitOptions.RemoveEmptyEntries));
 
                     // Gives a last index from min-1 to max-1, so the loops below take min to max
-                    // items. Example: min 2, max 4 gives rng_count 1..3, i.e. 2 to 4 items. The
-                    // split list needs at least max entries.
+                    // items. Example: min 2, max 4 gives rng_count 1..3, i.e. 2 to 4 items. A
+                    // shorter split list caps the count at its number of entries.
                     int rng_count = nFrom + rnd.Next(nTo - nFrom + 1) - 1;
 
                     if ((text2 == "multiword: sentences") || (text2 == "multiword: words"))
@@ -368,7 +368,7 @@ internal class TextSpinner
                             if (text2 == "multiword: words")
                                 tStr = tStr + "multiword: words";
 
-                        for (int i = 0; i <= (rng_count); i++)
+                        for (int i = 0; i <= (rng_count) && i < text5.Length; i++)
                         {
                             tStr = tStr + " " + text5[i].ToString();
                         }
@@ -391,14 +391,15 @@ internal class TextSpinner
                         if (cMulti != "Latin Lorem Ipsum")
                             tStr = tStr + cMulti + ": ";
 
-                        for (int i1 = 0; i1 <= rng_count; i1++)
+                        for (int i1 = 0; i1 <= rng_count && i1 < text5.Length; i1++)
                         {
                             tStr = tStr + text5[i1].ToString() + Environment.NewLine + Environment.NewLine;
                         }
 
                         // Cuts the last two characters, one Environment.NewLine on Windows,
                         // leaving a single line break after the last paragraph.
-                        tStr = tStr.Substring(0, tStr.Length - 2);
+                        if (tStr.Length >= 2)
+                            tStr = tStr.Substring(0, tStr.Length - 2);
 
                         if (cLast != "Latin Lorem Ipsum")
                             tStr = tStr + ": " + cLast + "";
