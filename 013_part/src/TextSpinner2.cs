@@ -37,7 +37,7 @@ class TextSpinner2
     {
         var synonym = "";
         List<string> synonyms = new List<string>() { };
-        string[] input = text.Split();
+        string[] input = Regex.Split(text, @"[ \t]+|(\r\n|\n)");
 
         // The seed wraps the current tick count into the int range, so two calls within the same
         // tick get the same synonym picks.
@@ -99,7 +99,7 @@ class TextSpinner2
                 // The next token is checked as a substring of the hyphen and line break
                 // characters, so an empty next token, left by doubled spaces, also suppresses the
                 // space.
-                if (!this.noSpaceBefore.Contains(input[i + 1]))
+                if (!this.noSpaceBefore.Contains(input[i + 1]) && !input[i].EndsWith("\n"))
                 {
                     text1 = text1 + input[i] + " ";
                 }
