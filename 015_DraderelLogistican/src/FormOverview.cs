@@ -296,6 +296,8 @@ namespace Draderel.Logistican
 
                     if (shopLabel.Label.Abort || shopLabel.Label.Error)
                     {
+                        this.dgvLabels.Rows[e.RowIndex].Tag = null;
+
                         try
                         {
                             String folder = Path.GetDirectoryName(TAdressExportVorlage.WawiExportPfad);
@@ -358,6 +360,8 @@ namespace Draderel.Logistican
                         {
                             Log.Warning(exc);
                         }
+
+                        this.BeginInvoke(new Action(LoadList));
                     }
                 }
             }
