@@ -71,7 +71,7 @@ namespace Draderel.Logistican
                 var gewicht = ((labelArticle.Artikel.VersandGewicht > 0) ? labelArticle.Artikel.VersandGewicht : labelArticle.Artikel.ArtikelGewicht);
                 gewicht *= 1000f;
                 labelInfo.Weight += Convert.ToInt32(Math.Ceiling(gewicht * labelArticle.AmountInParcel));
-                labelInfo.Warenwert += ((ArtikelBase)labelArticle.Artikel).Preis;
+                labelInfo.Warenwert += ((ArtikelBase)labelArticle.Artikel).Preis * Convert.ToDecimal(labelArticle.AmountInParcel);
             }
             
             foreach (Parcel labelParcel in labelInfo.Parcels)
