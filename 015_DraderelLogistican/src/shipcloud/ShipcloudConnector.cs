@@ -22,10 +22,10 @@ namespace Draderel.Logistican.shipcloud
 	public class ShipcloudConnector : LogisticanConnector
 	{
         /// <summary>
-        /// Static, so all connector instances share the key last set by OnCreate or by a successful
+        /// Per instance; holds the key last set by OnCreate or by a successful
         /// CheckCredentials.
         /// </summary>
-        private static string apiKey = string.Empty;
+        private string apiKey = string.Empty;
         private const string APIURL = "api.shipcloud.io";
         private const string APIVERSION = "v1";
         /// <summary>
@@ -194,10 +194,14 @@ namespace Draderel.Logistican.shipcloud
 	    {
 	        try
 	        {
-	            if (day == null) onSuccess(labelInfo);
+	            if (day == null)
+	            {
+	                onSuccess(labelInfo);
+	                return;
+	            }
 	            var pickup = new Pickup
 	            {
-                    carrier = (Carrier)Enum.Parse(typeof(Carrier), labelInfo.Logistiker.Name.ToLower()),
+                    carrier = (Carrier)Enum.Parse(typeof(Carrier), labelInfo.Logistiker.Name.ToLower().Replace(" ", "_")),
                     pickup_date = day ?? DateTime.Today.AddDays(1),
                     shipments = new List<Shipment> { new Shipment { id = labelInfo.ShopId } }
                 };
@@ -394,7 +398,7 @@ namespace Draderel.Logistican.shipcloud
         }
 
         #region "Hilfsmethoden"
-        private static string RequestGet(string group, string id)
+        private string RequestGet(string group, string id)
         {
             string url = string.IsNullOrEmpty(id) ? $"https://{APIURL}/{APIVERSION}/{@group}" : $"https://{APIURL}/{APIVERSION}/{@group}/{id}";
 	        var ret = DownloadString(url);
@@ -424,7 +428,7 @@ namespace Draderel.Logistican.shipcloud
             }
         }
 
-        private static string DownloadString(string url)
+        private string DownloadString(string url)
         {
             using (var client = new System.Net.WebClient { Proxy = ProxyUtils.DefaultProxy })
             {
