@@ -92,7 +92,12 @@ namespace Draderel.Marketplace.Allegro.Helpers
 
             var uri = new Uri(TokenRefreshLink+this.Token.RefreshHeader);
 
-            var currentToken = DeserializeJson<Token>( client.GetAsync(uri).Result.Content.ReadAsStreamAsync().Result);
+            var response = client.PostAsync(uri, new System.Net.Http.StringContent("", System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+            if (!response.IsSuccessStatusCode)
+            {
+                return;
+            }
+            var currentToken = DeserializeJson<Token>(response.Content.ReadAsStreamAsync().Result);
             tokenCallback(currentToken);
         }
 
@@ -144,6 +149,15 @@ namespace Draderel.Marketplace.Allegro.Helpers
                         }
                         else
                         {
+                            string error;
+                            using (var reader = new System.IO.StreamReader(answer.Stream))
+                            {
+                                error = reader.ReadToEnd();
+                            }
+                            if (!error.Contains("authorization_pending") && !error.Contains("slow_down"))
+                            {
+                                break;
+                            }
                             System.Threading.Thread.Sleep(1000 * authorisationData.Interval);
                         }
                     }
