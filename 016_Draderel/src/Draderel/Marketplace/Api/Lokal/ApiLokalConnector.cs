@@ -17,6 +17,10 @@ namespace Draderel.Marketplace.Api.Lokal
     {
         IPlugin _plugin;
 
+        // Set once the database copy has been written during the current load, so it is written
+        // at most once per OnCreate.
+        bool _binaryStored;
+
         /// <summary>
         /// The connector starts with no features. They are added in OnCreate once the plugin is
         /// loaded.
@@ -106,6 +110,7 @@ namespace Draderel.Marketplace.Api.Lokal
                 Directory.CreateDirectory(pathPlugin);
             }
 
+            _binaryStored = false;
             LoadPlugin(pathPlugin);
 
             // The features come only from the plugin. The list passed to the constructor is empty.
@@ -230,9 +235,10 @@ namespace Draderel.Marketplace.Api.Lokal
                         // A version mismatch in either direction triggers the overwrite, not only
                         // a newer database copy. When there is no database copy, the plugin found
                         // on disk is used as is.
-                        if (binary != null && !_plugin.Version.Equals(binary.Version))
+                        if (binary != null && !_binaryStored && !_plugin.Version.Equals(binary.Version))
                         {
                             Log.Info("Local plugin assembly version differences from db plugin binary, try to update local assembly now");
+                            _binaryStored = true;
                             StoreBinary(
                                 Path.Combine(pathPlugin, ShopSettings.Access.To<ApiLokalAccess>().Herausgeber, ShopSettings.Access.To<ApiLokalAccess>().Pluginname + ".dll"),
                                 binary.BinaryBytes);
@@ -240,7 +246,7 @@ namespace Draderel.Marketplace.Api.Lokal
                             // written assembly is picked up. The early return keeps the rest of
                             // this pass, which was set up for the older plugin, from also running.
                             // If the written file still reports a different version than the
-                            // database copy, this recursion repeats.
+                            // database copy, the reloaded plugin is used as it is.
                             LoadPlugin(pathPlugin);
                             return;
                         }
@@ -318,10 +324,11 @@ namespace Draderel.Marketplace.Api.Lokal
 
                     // Tries the database copy only when it has content. An empty or missing copy
                     // ends in PluginNotFoundException instead of writing an empty file. After the
-                    // reload, the recursive call either sets the plugin or throws, unless
-                    // StoreBinary failed and logged the error, in which case this path repeats.
-                    if (binary != null && binary.BinaryBytes != null && binary.BinaryBytes.Length > 0)
+                    // reload, the recursive call either sets the plugin or throws, because the
+                    // database copy is written at most once per load.
+                    if (!_binaryStored && binary != null && binary.BinaryBytes != null && binary.BinaryBytes.Length > 0)
                     {
+                        _binaryStored = true;
                         StoreBinary(
                             Path.Combine(pathPlugin, ShopSettings.Access.To<ApiLokalAccess>().Herausgeber, ShopSettings.Access.To<ApiLokalAccess>().Pluginname + ".dll"),
                             binary.BinaryBytes);
