@@ -186,6 +186,7 @@ namespace Draderel.Marketplace.Auvito
 
                     while (!uploader.Finished) { }
 
+                    pictureUrls.Clear();
                     foreach (var image in artikel.ArtikelBilder)
                     {
                         if (image.Url.HasContent())
