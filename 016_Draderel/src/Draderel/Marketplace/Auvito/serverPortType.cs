@@ -246,7 +246,7 @@ namespace Draderel.Marketplace.Auvito {
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetUserDataResponse")]
         Draderel.Marketplace.Auvito.UserDataType getUserData(out Draderel.Marketplace.Auvito.ResultType Result, Draderel.Marketplace.Auvito.LoginInformation LoginInformation, Draderel.Marketplace.Auvito.GetUserDataRequestType GetUserDataRequest);
         
-        [System.ServiceModel.OperationContractAttribute(Action="getUserData", ReplyAction="*")]
+        [System.ServiceModel.OperationContractAttribute(Action="setUserData", ReplyAction="*")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Draderel.Marketplace.Auvito.FeeType))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Draderel.Marketplace.Auvito.PaymentGatewaysType))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Draderel.Marketplace.Auvito.ShopCategoryType))]
