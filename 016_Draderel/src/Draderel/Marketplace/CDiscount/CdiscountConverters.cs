@@ -378,7 +378,7 @@ namespace Draderel.Marketplace.CDiscount
             anschrift.Adresse.PLZ = address.ZipCode;
             anschrift.Adresse.Ort = address.City;
             anschrift.Adresse.Land = Common.Interface.Land.GetLandFromIso(address.Country ?? "FR");
-            anschrift.Adresse.Bundesland = !address.County.Equals("N/A") ? address.County : "";
+            anschrift.Adresse.Bundesland = !"N/A".Equals(address.County) ? address.County ?? "" : "";
             anschrift.Adresse.Anmerkung = TextUtils.Cut(TextUtils.Implode(new List<string>()
                         {
                             TextUtils.HasContent(address.Address1) ? "Address1: " + address.Address1 + ";" : string.Empty,
