@@ -72,6 +72,7 @@ namespace Draderel.Marketplace.CDiscount
 
 				if (parseSuccess == false)
 				{
+					offersPackageId = -1;
 					Log.Warning($"Incorrect Cdiscount Offers PackageId format: {option}", shop);
 				}
 			}
@@ -488,7 +489,7 @@ namespace Draderel.Marketplace.CDiscount
 			}
 
 			var offerXElement = new XElement("Offer",
-				new XAttribute("SellerProductId", $"{cArtikel.ShopSku ?? cArtikel.ArtikelNummer}"),
+				new XAttribute("SellerProductId", $"{(cArtikel.ShopSku.HasContent() ? cArtikel.ShopSku : cArtikel.ArtikelNummer)}"),
 				new XAttribute("ProductEan", $"{cArtikel.Ean ?? ""}"),
 				new XAttribute("Price", $"{price:F2}".Replace(',', '.')),
 				new XAttribute("Stock", $"{(int)cArtikel.Lagerbestand}".Replace(',', '.')),
