@@ -190,7 +190,6 @@ namespace Draderel.Marketplace.CDiscount
                 if (isVariant)
                 {
                     productKind = "Variant";
-                    attributes = new List<XAttribute>();
                 }
             }
 
