@@ -162,7 +162,8 @@ namespace Draderel.Marketplace.CDiscount
                     // The .rels and [Content_Types].xml files must sit beside Content inside the
                     // UploadType folder. Only that folder is zipped, so these entries land at the
                     // root of the archive.
-                    CreateRelsFile(type.ToString(), GetTempPath(TempPathEnum.Rels, type, shop.Id.ToString()), shop);
+                    CreateRelsFile(type == PackageTypeEnum.Products ? "Products" : "Offers",
+                        GetTempPath(TempPathEnum.Rels, type, shop.Id.ToString()), shop);
 
                     CreateContentFile(GetTempPath(TempPathEnum.UploadType, type, shop.Id.ToString()), shop);
                     // The zip is written to Base, outside uploadPath, so the archive never
