@@ -787,6 +787,8 @@ namespace Draderel.Marketplace.Check24
             {
                 Log.Warning(ex, Shop);
             }
+
+            onSuccess(null);
         }
 
         public override bool ValidateCredentials(ShopSettings shopSettingsToValidate)
