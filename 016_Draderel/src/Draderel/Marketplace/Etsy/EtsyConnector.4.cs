@@ -203,7 +203,7 @@ namespace Draderel.Marketplace.Etsy
                                     // also artikelBild liegt ein neuer #ShopId für #Add vor
                                 }, onError);
                         }
-                        if(exists)
+                        if(exists && result.Item1 == null)
                         {
                             artikelBild.ShopId = result.Item2.listing_image_id.ToString();
                             onSuccess(artikelBild.ShopId);
@@ -470,6 +470,7 @@ namespace Draderel.Marketplace.Etsy
             // kategorie.ShopId is left unchanged.
             if (categories.ContainsValue(kategorie.Name))
             {
+                onSuccess(categories.First(c => c.Value == kategorie.Name).Key.ToString());
                 return;
             }
 
@@ -478,7 +479,10 @@ namespace Draderel.Marketplace.Etsy
             if(kat != null)
             {
                 kategorie.ShopId = kat.shop_section_id.ToString();
+                onSuccess(kategorie.ShopId);
+                return;
             }
+            onError(new ItemError("Etsy AddKategorie failed", true).ToList());
         }
 
         #endregion Kategorien
