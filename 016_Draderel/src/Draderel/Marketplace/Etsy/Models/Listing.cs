@@ -194,7 +194,7 @@ namespace Draderel.Marketplace.Etsy.Models
                 { "quantity", quantity },
                 { "title", title }, 
                 { "description", description }, 
-                { "price", (int) Math.Ceiling(price) },
+                { "price", price },
                 { "who_made", who_made.EtsyEn },
                 { "is_supply", who_made == WhoMade.SomeoneElse || is_supply },
                 { "when_made", when_made == null? WhenMade.Between2010And2019.EtsyEn : when_made.EtsyEn },
@@ -257,14 +257,14 @@ namespace Draderel.Marketplace.Etsy.Models
             {
                 parameters["tags"] = string.Join(",", tags);
             }
-            // recipient and occasion are sent in their EtsyDe form here.
+            // recipient and occasion are sent in their EtsyEn form here.
             if (recipient != null)
             {
-                parameters["recipient"] = recipient.EtsyDe;
+                parameters["recipient"] = recipient.EtsyEn;
             }
             if (occasion != null)
             {
-                parameters["occasion"] = occasion.EtsyDe;
+                parameters["occasion"] = occasion.EtsyEn;
             }
             if (style != null)
             {
@@ -1017,9 +1017,9 @@ namespace Draderel.Marketplace.Etsy.Models
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
                             var jObject = JObject.Parse(response.Content);
-                            // Here the whole "results" token is passed to
-                            // DeserializeEtsy<Listing>, not its first element as in GetListing.
-                            value = new Tuple<string, Listing>(null, Serializer.DeserializeEtsy<Listing>(jObject["results"].ToString()));
+                            // The first element of "results" is passed to
+                            // DeserializeEtsy<Listing>, as in GetListing.
+                            value = new Tuple<string, Listing>(null, Serializer.DeserializeEtsy<Listing>(jObject["results"][0].ToString()));
                     }
                     else
                     {
@@ -1153,9 +1153,9 @@ namespace Draderel.Marketplace.Etsy.Models
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
                         var jObject = JObject.Parse(response.Content);
-                        // As in GetShopListingExpired, the whole "results" token is deserialized
-                        // as one Listing.
-                        value = new Tuple<string, Listing>(null, Serializer.DeserializeEtsy<Listing>(jObject["results"].ToString()));
+                        // As in GetShopListingExpired, the first element of "results" is
+                        // deserialized as one Listing.
+                        value = new Tuple<string, Listing>(null, Serializer.DeserializeEtsy<Listing>(jObject["results"][0].ToString()));
                     }
                     else
                     {
