@@ -709,7 +709,8 @@ namespace Draderel.Marketplace.Hitmeister
 
                 Log.ReleaseVerbose("Call real API to add article: {0} ({1})", artikel.Name, artikel.WawiId);
 
-                Handle(response, onError,
+                var retried = false;
+                Handle(response, errors => { if (!retried) onError(errors); },
                     () =>
                         response.Location
                             .Handle(() =>
@@ -756,13 +757,9 @@ namespace Draderel.Marketplace.Hitmeister
                                 {
                                     if (errorCode == ItemError.Artikel.Allgemeines.ShippingGroupNotFound.Code || (hasErrorMessage && errorMessage.Contains("shipping")))
                                     {
-                                        var success = false;
-                                        AddArtikel(artikel, suc =>
-                                        {
-                                            success = true;
-                                            onSuccess(suc);
-                                        }, onError, false);
-                                        return success;
+                                        retried = true;
+                                        AddArtikel(artikel, onSuccess, onError, false);
+                                        return false;
                                     }
                                 }
 
