@@ -227,6 +227,13 @@ namespace Draderel.Marketplace.Hood.Requests
                 _ => throw new ArgumentOutOfRangeException()
             };
 
+            var defaultBold = useBold;
+            var defaultBackground = useBackground;
+            var defaultGallery = useGallery;
+            var defaultXXLImage = useXXLImage;
+            var defaultHomepage = useHomepage;
+            var defaultHomepageImage = useHomepageImage;
+
             foreach(var art in artikelList)
             {
                 var artikel = art.Item;
@@ -247,7 +254,9 @@ namespace Draderel.Marketplace.Hood.Requests
                     // These flags are instance fields shared by every article in the loop. They
                     // are reset here so that one article's payment or feature overrides never
                     // carry over to the next article.
-                    useBold = useBackground = useGallery = useXXLImage = useHomepage = useHomepageImage = usewireTransfer = usecashOnDelivery = usecash = 
+                    useBold = defaultBold; useBackground = defaultBackground; useGallery = defaultGallery; useXXLImage = defaultXXLImage;
+                    useHomepage = defaultHomepage; useHomepageImage = defaultHomepageImage;
+                    usewireTransfer = usecashOnDelivery = usecash = 
                         useescrow = useseeDescription = useclickAndBuy = usepayPal = usemoneyBookers = usemoneyBookersEscrow = useinvoice = 
                         useBillSAFE = useSofortueberweisung = false;
 
@@ -296,7 +305,7 @@ namespace Draderel.Marketplace.Hood.Requests
                     // used right after its own successful TryGetJaNeinValue call.
                     bool? stockPolicy = null;
                     // The feature attributes can only switch a feature off. A "ja" value never
-                    // switches one on, because all feature flags start false for every article.
+                    // switches one on, because all feature flags start from the caller's settings for every article.
                     if( artikel.FunktionsAttribute.TryGetJaNeinValue("fett", ref stockPolicy) && stockPolicy == false )
                         useBold = false;
                     if( artikel.FunktionsAttribute.TryGetJaNeinValue("hervorheben", ref stockPolicy) && stockPolicy == false )
@@ -549,7 +558,7 @@ namespace Draderel.Marketplace.Hood.Requests
                     qStartDate.InnerText = DateTime.Today.ToString("dd.MM.yyyy");
 
                     var qStartTime = BasisContainer.CreateElement("startTime");
-                    qStartTime.InnerText = DateTime.Now.ToString("hh:mm");
+                    qStartTime.InnerText = DateTime.Now.ToString("HH:mm");
 
                     var qDuration = BasisContainer.CreateElement("durationInDays");
                     qDuration.InnerText = "14";
@@ -2154,6 +2163,7 @@ namespace Draderel.Marketplace.Hood.Requests
                 {
                     Log.Warning("Could not create request", shop);
                     Log.Warning(ex, shop);
+                    art.OnError(new ItemError(ex.Message).ToList());
                 }
             }
 
