@@ -1119,9 +1119,14 @@ namespace Draderel.Marketplace.Idealo
         // stay in effect after validation.
         _access = shopSettingsToValidate.Access.To<Common.Settings.Access.IdealoAccess>();
 
-        // Only a token-invalid error makes validation fail. Other errors, including network
-        // exceptions swallowed by the empty catch, leave success true.
-        Handle(CreateRequestOld("orders").Get<IdealoOrder>(), (error) =>
+        // Only a token-invalid error, or a request that cannot be built (no token), makes
+        // validation fail. Other errors, including network exceptions swallowed by the empty
+        // catch, leave success true.
+        var request = CreateRequestOld("orders");
+        if(request == null)
+          return false;
+
+        Handle(request.Get<IdealoOrder>(), (error) =>
         {
           if(error.Any(er =>
                er.Code == ItemError.Sonstiges.Authentifizierung.TokenInvalid.Code))
@@ -1185,6 +1190,7 @@ namespace Draderel.Marketplace.Idealo
           _access.ClientId = param2.ToString();
           _access.ClientSecret = param3.ToString();
           _access.ShopId = param4.ToString();
+          _access.TokenExpiresAt = DateTime.MinValue;
 
 
           // The v2 credentials are checked by listing the orders of the last 31 days; only the
