@@ -23,6 +23,7 @@ namespace Draderel.Marketplace.Idealo.Models
         private readonly NumberFormatInfo idealoNumberFromatInfo = new NumberFormatInfo
         {
             NumberDecimalSeparator = ".",
+            NumberGroupSeparator = "",
             NumberDecimalDigits = 2,
             CurrencyDecimalDigits = 2,
             CurrencyDecimalSeparator = ".",
@@ -187,7 +188,7 @@ namespace Draderel.Marketplace.Idealo.Models
             if (!minimumPrice.IsApproximatelyEqual(artikel.FinalPreis, (decimal)0.0001) &&
                 minimumPrice < artikel.FinalPreis && minimumPrice > (decimal) 0.02)
             {
-                DirektkaufRepricing = minimumPrice.ToString(IdealoNumberFormatOld);
+                DirektkaufRepricing = minimumPrice.ToString(IdealoNumberFormatOld, CultureInfo.InvariantCulture);
             }
             // Each attribute below accepts several spellings. The first name that yields a value
             // is used, and an empty value leaves the column null.
@@ -358,7 +359,7 @@ namespace Draderel.Marketplace.Idealo.Models
             artikel.Name = Produktname;
             // A price that does not parse leaves FinalPreis at its default, and the same holds for
             // the stock quantity.
-            if (decimal.TryParse(Preis, out decimal temp))
+            if (decimal.TryParse(Preis, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal temp))
             {
                 artikel.FinalPreis = temp;
             }
