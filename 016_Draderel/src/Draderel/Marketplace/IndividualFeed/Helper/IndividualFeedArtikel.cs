@@ -92,10 +92,10 @@ namespace Draderel.Marketplace.IndividualFeed.Helper
             }
             else
             {
-                // Any other object is written as raw JSON without quote-doubling. Embedded quotes
-                // in it are not CSV-escaped.
+                // Any other object is written as JSON with quote-doubling. Embedded quotes
+                // in it are CSV-escaped.
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(value);
-                AddValueToCustomAttributesString(json, false);
+                AddValueToCustomAttributesString(json, true);
             }
         }
 
