@@ -845,7 +845,7 @@ namespace Draderel.Marketplace.ManoMano
         {
             ManoManoResult<order> result = null;
 
-            Dictionary<string, dynamic> parameters = new Dictionary<string, dynamic> { { "method", "get_last_orders" } };
+            Dictionary<string, dynamic> parameters = new Dictionary<string, dynamic> { { "method", "get_last_orders" }, { "date", date } };
 
             Request(parameters, response =>
             {
@@ -902,8 +902,15 @@ namespace Draderel.Marketplace.ManoMano
                     {
                         result = (ManoManoResult<object>)xmlSerializer.Deserialize(sr);
 
-                        // onSuccess is called for every HTTP 200 reply, whatever result.Code says.
-                        onSuccess(result.Message);
+                        // onSuccess is called only when result.Code is 0; any other code goes to onError.
+                        if (result.Code == 0)
+                        {
+                            onSuccess(result.Message);
+                        }
+                        else
+                        {
+                            onError(new ItemError($"AcceptOrder failed: {result.Message}", true).ToList());
+                        }
                     }
                 }
                 else
