@@ -89,7 +89,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 					case 4:
 						return Draderel.Common.Enums.Status.Offen;
 					case 5:
-						return Draderel.Common.Enums.Status.Bezahlt_Versand_ausständig;
+						return Draderel.Common.Enums.Status.Storniert;
 				}
 			}
 			catch (Exception e)
@@ -101,7 +101,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 
 		/// <summary>
 		/// Values outside 1 to 5 fall through to Neue_Bestellung. Shipped is mapped to Offen and
-		/// OrderFailed to Bezahlt_Versand_ausständig.
+		/// OrderFailed to Storniert.
 		/// </summary>
 		private Status MapBestellStatus(MetroMarketsBestellungStatus status, UShop shop)
 		{
@@ -118,7 +118,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 					case MetroMarketsBestellungStatus.Shipped:
 						return Draderel.Common.Enums.Status.Offen;
 					case MetroMarketsBestellungStatus.OrderFailed:
-						return Draderel.Common.Enums.Status.Bezahlt_Versand_ausständig;
+						return Draderel.Common.Enums.Status.Storniert;
 				}
 			}
 			catch (Exception e)
@@ -149,7 +149,7 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 				{
 					case "ratepayinvoice":
 					case "openinvoice":
-						zahlungsartResult = Zahlungsart.Nachnahme;
+						zahlungsartResult = Zahlungsart.Rechnung;
 						break;
 					case "ratepaydirectdebit":
 					case "ratepaydd":
