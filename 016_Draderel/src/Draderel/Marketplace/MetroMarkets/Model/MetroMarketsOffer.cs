@@ -178,9 +178,9 @@ namespace Draderel.Marketplace.MetroMarkets.Model
         /// <exception cref="ArgumentException"></exception>
         public MetroMarketsOfferPost(UShop shop, Artikel artikel, DatabaseConnector unicorn, ShopSettings shopSettings, MarketplaceSettings marketplaceSettings)
         {
-            // Every failure below, including the ArgumentException thrown for a missing identifier
-            // or an unsupported customer category, ends in the outer catch and is only logged, so
-            // the constructor returns a partly filled object instead of throwing.
+            // An ArgumentException thrown for a missing identifier or an unsupported customer
+            // category is logged and passed on to the caller; every other failure below ends in the
+            // outer catch and is only logged, so the constructor returns a partly filled object.
             try
             {
                 // Gefüllt wird mit EAN oder MID (oder MPN+Hersteller)
@@ -386,10 +386,15 @@ namespace Draderel.Marketplace.MetroMarkets.Model
                     }
                 }
             }
+            catch(ArgumentException)
+            {
+                // Already logged; the caller must not receive an offer without identifier or price.
+                throw;
+            }
             catch(Exception e)
             {
-                // Because of the catch, a caller cannot tell a complete offer from a partly built
-                // one through an exception.
+                // Because of this catch, a caller cannot tell a complete offer from a partly built
+                // one through an exception for any other failure.
                 Log.Warning(string.Format("{0}.{1}()\r\nArtikel: {2}:\r\n{3}", nameof(MetroMarketsOfferPost), nameof(MetroMarketsOfferPost), artikel, e?.Message), shop);
             }
         }
