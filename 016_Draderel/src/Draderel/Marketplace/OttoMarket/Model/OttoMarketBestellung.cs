@@ -199,12 +199,9 @@ namespace Draderel.Marketplace.OttoMarket.Model
                         this.Created = this.Created.Substring(0, this.Created.IndexOf("+", StringComparison.CurrentCultureIgnoreCase));
 
                     // The exact format has no fractional seconds and no "Z"; any other shape makes
-                    // the parse fail and falls back to DateTime.Now, which then still gets the
-                    // two-hour shift below.
-                    bestellung.Bestelldatum = TextUtils.CatchParseErrors(Created, s => DateTime.ParseExact(s, "yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), DateTime.Now);
-                    // A fixed +2 hours is added regardless of season, so 11:48:57 becomes
-                    // 13:48:57.
-                    bestellung.Bestelldatum = bestellung.Bestelldatum.Value.AddHours(2); // Zeit auf +2 Stunden MEZ/MESZ umrechnen
+                    // the parse fail and falls back to DateTime.Now.
+                    // The parsed value is read as UTC and converted to local time (MEZ/MESZ).
+                    bestellung.Bestelldatum = TextUtils.CatchParseErrors(Created, s => DateTime.ParseExact(s, "yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal), DateTime.Now);
                 }
                 else
                 {
