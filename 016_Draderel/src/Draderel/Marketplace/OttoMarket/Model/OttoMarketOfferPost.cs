@@ -19,8 +19,8 @@ namespace Draderel.Marketplace.OttoMarket.Model
         public int Vat { get; set; }
 
         /// <summary>
-        /// Builds the offer to upload. Most failures inside are caught and only logged, so the
-        /// object can come back partly filled and is not guaranteed to be valid.
+        /// Builds the offer to upload. Failures inside are logged and passed on to the caller,
+        /// except shipping cost and volume price failures, which are only logged.
         /// </summary>
         public OttoMarketOfferPost(UShop shop, Artikel artikel, DatabaseConnector unicorn, 
             ShopSettings shopSettings, MarketplaceSettings marketplaceSettings)
@@ -71,7 +71,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
                     Log.Warning(message, shop);
                     
                     // This throw and the others in the constructor are caught by the outer catch,
-                    // so they only log and never reach the caller.
+                    // which logs them and passes them on to the caller.
                     throw new ArgumentException(message);
                 }
 
@@ -213,6 +213,7 @@ namespace Draderel.Marketplace.OttoMarket.Model
                                           "Artikel: {2}:" + "\r\n" +
                                           "{3}", nameof(OttoMarketOfferPost),
                     nameof(OttoMarketOfferPost), artikel, ex?.Message), shop);
+                throw;
             }
         }
     }
