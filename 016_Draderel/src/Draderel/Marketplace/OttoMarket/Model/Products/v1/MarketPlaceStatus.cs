@@ -272,9 +272,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
 				if (this.Status != null)
 					hashCode = hashCode * 59 + this.Status.GetHashCode();
 				if (this.Errors != null)
-					hashCode = hashCode * 59 + this.Errors.GetHashCode();
+					hashCode = hashCode * 59 + this.Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
 				if (this.Links != null)
-					hashCode = hashCode * 59 + this.Links.GetHashCode();
+					hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, l) => h * 59 + (l != null ? l.GetHashCode() : 0));
 				if (this.LastModified != null)
 					hashCode = hashCode * 59 + this.LastModified.GetHashCode();
 				return hashCode;
