@@ -506,11 +506,11 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
                     hash = hash * 59 + this.MaxOrderQuantity.GetHashCode();
                     if (this.ProductDescription != null)
                     hash = hash * 59 + this.ProductDescription.GetHashCode();
-                    // This uses the list's reference hash while Equals compares items, so two
-                    // equal variations with separate but identical lists can hash differently; a
-                    // change here must keep equal instances hashing equal.
+                    // This combines the item hashes, as Equals compares items, so equal variations
+                    // with separate but identical lists hash alike; a change here must keep equal
+                    // instances hashing equal.
                     if (this.MediaAssets != null)
-                    hash = hash * 59 + this.MediaAssets.GetHashCode();
+                    hash = hash * 59 + this.MediaAssets.Aggregate(0, (h, m) => h * 59 + (m != null ? m.GetHashCode() : 0));
                     if (this.Delivery != null)
                     hash = hash * 59 + this.Delivery.GetHashCode();
                     if (this.Pricing != null)
