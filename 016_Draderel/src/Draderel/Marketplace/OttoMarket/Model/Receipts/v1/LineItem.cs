@@ -525,11 +525,10 @@ namespace Draderel.Marketplace.OttoMarket.Model.Receipts.v1
                     hash = hash * 59 + this.Quantity.GetHashCode();
                 if (this.Total != null)
                     hash = hash * 59 + this.Total.GetHashCode();
-                // List.GetHashCode is based on the list instance, so two line items that are
-                // Equals by content get different hashes. Avoid using LineItem as a dictionary or
-                // set key.
+                // The IDs are hashed by content and order, matching the SequenceEqual comparison
+                // in Equals.
                 if (this.SalesOrderPositionItemIds != null)
-                    hash = hash * 59 + this.SalesOrderPositionItemIds.GetHashCode();
+                    hash = hash * 59 + this.SalesOrderPositionItemIds.Aggregate(17, (h, id) => h * 31 + (id == null ? 0 : id.GetHashCode()));
                 if (this.Promotion != null)
                     hash = hash * 59 + this.Promotion.GetHashCode();
                 if (this.Dimensions != null)
