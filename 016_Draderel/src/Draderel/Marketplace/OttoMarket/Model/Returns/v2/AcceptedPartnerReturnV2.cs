@@ -175,7 +175,8 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
 			{
 				int hashCode = 41;
 				if (this.PositionItems != null)
-					hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+					foreach (var item in this.PositionItems)
+						hashCode = hashCode * 59 + (item == null ? 0 : item.GetHashCode());
 				return hashCode;
 			}
 		}
