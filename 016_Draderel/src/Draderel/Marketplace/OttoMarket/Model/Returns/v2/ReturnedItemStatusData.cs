@@ -121,14 +121,13 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2 {
         }
 
         /// <summary>
-        /// Compares ReturnedItemStatusData instances; always returns false
+        /// Compares ReturnedItemStatusData instances; any non-null instance is equal, as there are no properties
         /// </summary>
         /// <param name="input">Instance of ReturnedItemStatusData to be compared</param>
         /// <returns>Boolean</returns>
         public bool Equals(ReturnedItemStatusData input) {
-            // Always false, even for the same instance, so x.Equals(x) is false and any collection
-            // lookup that relies on Equals will not find a stored instance.
-            return false;
+            // There are no properties to compare, so every non-null instance is equal.
+            return input != null;
         }
 
         /// <summary>
