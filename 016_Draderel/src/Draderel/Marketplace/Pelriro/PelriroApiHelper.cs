@@ -307,7 +307,7 @@ namespace Draderel.Marketplace.Pelriro {
                                                                    };
 
     /// <summary>
-    /// Looks in the static cache first and asks the platform only on a miss. A null id throws,
+    /// Looks in the cache first and asks the platform only on a miss. A null id throws,
     /// while an unknown id returns null and is not cached.
     /// </summary>
     public ProductType GetProductType(string gd, [CallerMemberName] string caller = "") {
@@ -410,11 +410,11 @@ namespace Draderel.Marketplace.Pelriro {
     }
 
     /// <summary>
-    /// This cache is static, so it is shared by every helper instance, whatever its project or
-    /// shop, and it is never cleared. It is a plain List with no locking, so concurrent use is
+    /// This cache belongs to one helper instance, so it holds only that instance's project, and it
+    /// is never cleared. It is a plain List with no locking, so concurrent use is
     /// unsynchronized.
     /// </summary>
-    private static readonly List<ProductType> CachedProductTypes = new List<ProductType>();
+    private readonly List<ProductType> CachedProductTypes = new List<ProductType>();
 
     /// <summary>
     /// Treats two attributes as equal when their names match with case-sensitive ordinal
