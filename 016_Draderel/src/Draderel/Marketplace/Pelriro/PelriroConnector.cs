@@ -586,11 +586,13 @@ namespace Draderel.Marketplace.Pelriro
 			string sku = artikel.ArtikelNummer;
 			
 			Guid priceId = Guid.Empty;
+			Guid storedPriceId = Guid.Empty;
 
-			// Option2 holds the marketplace price id from earlier runs. When it is missing, the id
-			// is taken from the variant whose SKU matches.
+			// Option2 holds the marketplace price id from earlier runs and is preferred. The
+			// variant whose SKU matches is always checked for a running promotion and supplies
+			// the id when Option2 is missing.
 			if (artikel.Option2 != null)
-				Guid.TryParse(artikel.Option2.ToString(), out priceId);
+				Guid.TryParse(artikel.Option2.ToString(), out storedPriceId);
 
 			if (priceId == Guid.Empty)
 			{
@@ -666,6 +668,9 @@ namespace Draderel.Marketplace.Pelriro
 					}
 				}
 			}
+
+			if (storedPriceId != Guid.Empty)
+				priceId = storedPriceId;
 
 			// No matching variant and no stored id means nothing to update. This is reported as
 			// Guid.Empty without errors.
@@ -2145,7 +2150,7 @@ namespace Draderel.Marketplace.Pelriro
 						}
 						else if (lis == PelriroHelper.LineItemStates.shipping)
 						{
-							updateActions.RemoveAt(updateActions.Count - 1);
+							// Quantity already in shipping needs no transition.
 						}
 						else
 						{
@@ -3210,7 +3215,7 @@ namespace Draderel.Marketplace.Pelriro
 					artikel.Preis = preis;
 					artikel.Preise.Add(GetWaehrung(currencyCode), preis);
 
-					Money discountValue = priceK.Discounted.Value;
+					Money discountValue = priceK.Discounted?.Value;
 					if (discountValue != null)
 					{
 						centAmount = discountValue.CentAmount ?? 0;
