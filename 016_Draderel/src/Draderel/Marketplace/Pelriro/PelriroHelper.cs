@@ -1329,7 +1329,7 @@ namespace Draderel.Marketplace.Pelriro
 			string lieferZeit = GetLieferzeit(artikel);
 
 			dynamic gdDeliveryStatement = new ExpandoObject();
-			gdDeliveryStatement.typeId = "inventory-entry";
+			gdDeliveryStatement.typeId = "type";
 			gdDeliveryStatement.id = gdDeliveryStatementApiId;
 			JObject fields = new JObject
 			{
