@@ -98,9 +98,17 @@ namespace Draderel.Marketplace.Rakuten
 				if (addresses.Length > 0)
 				{
 					var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-					socket.Connect(new IPEndPoint(addresses[0], port));
+					try
+					{
+						socket.Connect(new IPEndPoint(addresses[0], port));
+					}
+					catch
+					{
+						socket.Close();
+						throw;
+					}
 
-					netStream = new NetworkStream(socket);
+					netStream = new NetworkStream(socket, true);
 				}
 				else
 				{
@@ -288,6 +296,9 @@ namespace Draderel.Marketplace.Rakuten
 								Log.Warning("Could not read image rakuten response");
 								Log.Warning(e, Shop);
 								Log.Warning("Response was: {0}", Shop, result);
+								var headerEnd = result.IndexOf("\r\n\r\n");
+								if (headerEnd > 0 && !result.Substring(0, headerEnd).Contains("200 OK"))
+									return null;
 							}
 						}
 						catch (Exception e2)
