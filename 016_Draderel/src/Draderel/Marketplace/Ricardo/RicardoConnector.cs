@@ -3028,10 +3028,20 @@ namespace Draderel.Marketplace.Ricardo
                 {
                     bestellung.OriginalWaehrung = Waehrung.EURO;
                     bestellung.OriginalGesamtkosten = preis + bestellung.Versandkosten;
-                    // In Euro-notice mode the shipping is divided by the same fixed 1.1 factor
-                    // used as the rate fallback. The original total keeps the undivided
+                    // In Euro-notice mode the shipping is divided by the configured rate, with
+                    // the same 1.1 fallback used elsewhere. The original total keeps the undivided
                     // marketplace amount.
-                    bestellung.Versandkosten = bestellung.Versandkosten / 1.1m;
+                    decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
+                    if (kurs == 1 || kurs <= 0)
+                    {
+                        if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
+                            kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
+                        else
+                            kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
+                    }
+
+                    if (kurs <= 0) kurs = 1.1m;
+                    bestellung.Versandkosten = bestellung.Versandkosten / kurs;
                 }
             }
             catch (Exception ex)
