@@ -119,6 +119,7 @@ namespace Draderel.Marketplace.Wish
         /// </summary>
         private void CreateNewProduct(ResultTask<Artikel> resultTask, bool retry = true)
         {
+            var handled = false;
             if(resultTask.Item == null) { resultTask.OnError(new ItemError(ItemError.Sonstiges.CouldNotGenerateRequest.Message, true).ToList()); return; }
             var createResponse = this.SendCreateRequest(resultTask.Item);
 
@@ -143,7 +144,7 @@ namespace Draderel.Marketplace.Wish
                 Log.Warning(createResponse.Body.GetOrDefault("Some"), Shop);
                 // Logs the create errors, skipping messages containing "already". On a 400 code
                 // with retry still allowed it renews the token and restarts the whole flow, and
-                // the code below this call still runs afterwards.
+                // the rest of this call is then skipped.
                 this.HandleApiResponse(createResponse,
                 errors =>
                 {
@@ -152,6 +153,7 @@ namespace Draderel.Marketplace.Wish
                         if(errors.Any(error => error.Code == 400))
                         {
                             this.RenewToken(true);
+                            handled = true;
                             this.CreateNewProduct(resultTask, false);
                             return;
                         }
@@ -174,6 +176,7 @@ namespace Draderel.Marketplace.Wish
                     return;
                 },
                 null);
+                if(handled) return;
 
                 // Duplicate-SKU text is matched case-insensitively, so the existing product is
                 // re-enabled, updated and restocked instead of failing the item.
@@ -203,11 +206,12 @@ namespace Draderel.Marketplace.Wish
                     }
 
                     // Success is reported here only for a ShopId that does not carry the
-                    // "Uni2Raw-" or "Emulated-" markers; the final HandleApiResponse below can
-                    // still report again for the same item.
+                    // "Uni2Raw-" or "Emulated-" markers; the final HandleApiResponse below is
+                    // then skipped for this item.
                     if(resultTask.Item.ShopId.HasContent() && !resultTask.Item.ShopId.Contains("Uni2Raw-") && !resultTask.Item.ShopId.Contains("Emulated-"))
                     {
                         resultTask.OnSuccess(resultTask.Item.ShopId);
+                        handled = true;
                     }
                 }
             }
@@ -232,6 +236,7 @@ namespace Draderel.Marketplace.Wish
 
             // The final outcome comes from createResponse, which by now may hold the enable,
             // update or inventory response rather than the create response.
+            if(handled) return;
             this.HandleApiResponse(createResponse,
                 errors =>
                 {
