@@ -51,19 +51,20 @@ namespace Draderel.Marketplace.Wish
             if(response.StatusCode == 200)
             {
                 Log.Verbose($"Wish: {resultTask.Item} successfully updated.");
-                // The response is replaced by the stock and price result. Later checks and the
-                // final handler judge that result, not the product update.
-                response = SendUpdateInventoryAndPriceRequest(resultTask.Item);
+                // The response is replaced by the stock and price result when there is one. Later
+                // checks and the final handler judge that result, not the product update.
+                response = SendUpdateInventoryAndPriceRequest(resultTask.Item) ?? response;
             }
             // This handler only logs, or retries. The task itself is failed by the handler further
             // down, which sees the same response.
+            bool retried = false;
             HandleApiResponse(response, errors =>
             {
                 // if there was an error and retrying is activated, retry after renewing oauth token
                 if (retry && errors.Count > 0 && errors.Any((error => error.Code == 400)))
                 {
-                    // Both handlers see the same failed response and can each start a retry. One
-                    // failure can therefore renew the token and rerun the update twice.
+                    // A retry started here ends this call before the remaining steps run.
+                    retried = true;
                     RenewToken(true);
                     UpdateProduct(resultTask, false);
                     return;
@@ -87,6 +88,8 @@ namespace Draderel.Marketplace.Wish
                 // Do nothing
             });
             
+            if (retried)
+                return;
             // if the update was successful, send the shipping information for each warehouse
             if(response.StatusCode == 200)
             {
@@ -204,11 +207,13 @@ namespace Draderel.Marketplace.Wish
             // Copy of the product-update response for the first handler's log. The variable is
             // reassigned later.
             ApiResponse<WishProdukterstellung> response1 = response;
+            bool retried = false;
             HandleApiResponse(response, errors =>
             {
                 // if there was an error and retrying is activated, retry after renewing oauth token
                 if (retry && errors.Count > 0 && errors.Any((error => error.Code == 400)))
                 {
+                    retried = true;
                     RenewToken(true);
                     UpdateProduct(resultTask, false);
                     return;
@@ -233,12 +238,15 @@ namespace Draderel.Marketplace.Wish
                 // Do nothing
             });
 
-            // Stock and price is sent only after a 200. Its response then replaces the
-            // product-update response for the shipping step and the final handler.
+            if (retried)
+                return;
+
+            // Stock and price is sent only after a 200. Its response, when there is one, then
+            // replaces the product-update response for the shipping step and the final handler.
             if (response.StatusCode == 200)
             {
                 Log.Verbose($"WIsh: {resultTask.Item} successfully updated.");
-                response = SendUpdateInventoryAndPriceRequest(resultTask.Item);
+                response = SendUpdateInventoryAndPriceRequest(resultTask.Item) ?? response;
             }
 
             // if the update was successful, send the shipping information for each warehouse
