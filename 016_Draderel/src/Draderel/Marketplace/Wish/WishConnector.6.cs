@@ -454,10 +454,9 @@ namespace Draderel.Marketplace.Wish
                     {
                         if (defaultWaehrung != Waehrung.Unknown)
                         {
-                            // A known non-EUR default currency first brings netPrice to euros. In
-                            // this branch, however, it is nettoPreisReduziert that gets converted
-                            // afterwards, not netPrice.
-                            DatabaseConnector.DoWith(wawi => { netPrice = Converter.ConvertToEuro(Unicorn, netPrice, defaultWaehrung, wawi, Shop); }, ShopSettings.JtlAccess);
+                            // A known non-EUR default currency first brings nettoPreisReduziert to
+                            // euros before it is converted below.
+                            DatabaseConnector.DoWith(wawi => { nettoPreisReduziert = Converter.ConvertToEuro(Unicorn, nettoPreisReduziert, defaultWaehrung, wawi, Shop); }, ShopSettings.JtlAccess);
                         }
                         nettoPreisReduziert = Converter.Convert(Unicorn, nettoPreisReduziert, Waehrung.EURO, Wawi, Shop);
                     }
