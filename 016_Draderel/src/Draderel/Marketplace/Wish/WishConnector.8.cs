@@ -114,23 +114,28 @@ namespace Draderel.Marketplace.Wish {
         /// </summary>
         private List<Storno> GetAllStornos(int days, bool retry = true) {
             var stornos = new List<Storno>();
+            var rescanned = false;
 
             try {
                 var unreleasedOrders = DatabaseBestellung.GetUnfinished(Unicorn, Shop, days);
 
                 if (unreleasedOrders != null) {
                     foreach (var order in unreleasedOrders) {
+                        if (rescanned) {
+                            break;
+                        }
                         try {
                             HandleApiResponse(CreateRequest("order")
                                 .WithQueryParameter("id", order.MarketplaceOrderId)
                                 .Get<Marketplace.Wish.Exchange.WishStornoBestellungen>(),
                                 errors => {
                                     // Token renewal here restarts the whole scan and replaces the
-                                    // list. This can happen inside the loop, so orders seen later
-                                    // in the outer loop may still be added after the replacement.
+                                    // list. This can happen inside the loop, so the outer loop
+                                    // stops after the replacement.
                                     if (retry && errors.Count > 0 && errors.Any(error => error.Code == 400 || error.Message.ToLower().Contains("revoked"))) {
                                         RenewToken(true);
                                         stornos = GetAllStornos(days, false);
+                                        rescanned = true;
                                     }
                                 }, orders => {
                                     if (orders.Data != null) {
@@ -192,10 +197,12 @@ namespace Draderel.Marketplace.Wish {
                     .PostWithQueryAsData(),
                     errors => {
                         // On errors other than a token problem, and on a retry that fails again,
-                        // neither onSuccess nor onError is invoked.
+                        // onError is invoked.
                         if (retry && errors.Count > 0 && errors.Any(error => error.Code == 400 || error.Message.ToLower().Contains("revoked"))) {
                             RenewToken(true);
                             SetStornoOnMarketplace(storno, onSuccess, onError, false);
+                        } else {
+                            onError.Invoke(errors);
                         }
                     }, success: () => {
                         onSuccess.Invoke(null);
