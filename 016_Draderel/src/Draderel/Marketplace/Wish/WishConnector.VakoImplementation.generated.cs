@@ -60,6 +60,11 @@ namespace Draderel.Marketplace.Wish
                     // The response is replaced, so the checks below run against the enable result
                     // and then the update result, not the original 400.
                     response = EnableVakoProduct(resultTask.Item);
+                    if (response == null)
+                    {
+                        resultTask.OnError(new ItemError(((ItemError) ItemError.Artikel.Allgemeines.ProductCreationError).Message, true).ToList());
+                        return;
+                    }
                 }
                 if (response.StatusCode == 200)
                 {
@@ -163,11 +168,12 @@ namespace Draderel.Marketplace.Wish
                 response.Body.GetOrDefault("Some").ToLower().Contains("variation not found"))
             {
                 Log.Warning($"Vako not found: {resultTask.Item}.\r\nCreating new vako...", Shop);
-                // CreateNewVakoProduct completes the task itself, but this method keeps running
-                // against the original 400 response. Its error handling below can then retry and
-                // report on the same task as well.
+                // CreateNewVakoProduct completes the task itself, so this method stops here.
                 CreateNewVakoProduct(resultTask, parent);
+                return;
             }
+
+            bool retried = false;
 
             // This first pass only logs and may retry. It never calls OnError, so the failure is
             // reported by the final handler.
@@ -190,9 +196,9 @@ namespace Draderel.Marketplace.Wish
                         if (errors.Any(error => error.Code == 400)) // if the token has expired
                         {
                             RenewToken(true);
-                            // After the nested call returns, execution continues past this
-                            // handler, so the shipping, stock and final handler below still run on
-                            // the original response.
+                            // The nested call completes the task, so this method stops after
+                            // this handler.
+                            retried = true;
                             UpdateVakoProduct(resultTask, parent, false);
                             return;
                         }
@@ -212,6 +218,9 @@ namespace Draderel.Marketplace.Wish
                 product =>
                 {
                 });
+
+            if (retried)
+                return;
 
             // Shipping costs and stock are only sent after a successful update. Failures for
             // individual warehouses are logged only.
