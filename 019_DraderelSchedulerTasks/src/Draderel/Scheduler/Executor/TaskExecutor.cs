@@ -400,9 +400,8 @@ namespace Draderel.Scheduler.Executor
                         {
                             lock (TasksLocker)
                             {
-                                // Claimed tasks are removed from _tasks in GetTaskEins, so this
-                                // often finds nothing and the loop then still counts down remove
-                                // without dropping a thread.
+                                // Claimed tasks stay in _tasks while they run; if none is running
+                                // the loop still counts down remove without dropping a thread.
                                 var randomTask = _tasks.Where(t => t.Worker != null && t.StartTime.HasValue).OrderByDescending(t => t.StartTime.Value).FirstOrDefault();
                                 if (randomTask != null)
                                     Interrupt(randomTask, true);
@@ -507,8 +506,7 @@ namespace Draderel.Scheduler.Executor
                     Log.Verbose("Dequeued task {0}", task);
 
                     Execute(task);
-                    // The task was already removed when it was claimed, so this Remove normally
-                    // finds nothing.
+                    // The task stays in the list while it runs and is removed here once it ends.
                     lock (TasksLocker)
                         _tasks.Remove(task);
                 }
@@ -603,9 +601,8 @@ namespace Draderel.Scheduler.Executor
                 if (task == null)
                     return null;
 
-                // The task leaves the list as soon as it is claimed, so the queue limit and the
-                // monitor's lookup see only unclaimed tasks from here on.
-                _tasks.Remove(task);
+                // The task stays in the list while it runs, so the queue limit and the monitor's
+                // lookup also see claimed tasks.
                 // Worker was checked as null by the filter just above under the same lock, so this
                 // return is taken only if the pick ignored that filter.
                 if (task.Worker != null)
@@ -710,9 +707,10 @@ namespace Draderel.Scheduler.Executor
                                         try
                                         {
                                             Log.Warning($"Found inactive Task (ID: {uTask.Id})");
-                                            // Only matches tasks still in _tasks, i.e. not yet
-                                            // claimed by a worker; Find runs without TasksLocker.
-                                            var inactiveTask = _tasks.Find(t => t.Id == uTask.Id);
+                                            // Matches queued and running tasks in _tasks.
+                                            Task inactiveTask;
+                                            lock (TasksLocker)
+                                                inactiveTask = _tasks.Find(t => t.Id == uTask.Id);
 
                                             if (inactiveTask == null)
                                                 continue;
