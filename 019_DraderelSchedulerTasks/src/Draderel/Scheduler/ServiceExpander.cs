@@ -453,7 +453,7 @@ namespace Draderel.Scheduler
             // Suspended = 64
             // AbortRequested = 128
             // Aborted = 256
-            if (thread.ThreadState == ThreadState.Running)
+            if (thread.IsAlive)
                 return;
 
             Log.Info(CurrentServiceName + ": Starting thread " + (s ?? "thread"));
