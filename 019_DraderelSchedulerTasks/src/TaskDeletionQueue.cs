@@ -37,7 +37,7 @@ namespace Draderel.Scheduler.Tasks
             Log.Verbose("Created new instance of TaskDeletionQueue");
             // Shop id plus queue entry id keeps the name unique per entry, so two entries of the
             // same shop get separate task records.
-            TaskIdentifierName = $"{CurrentTaskName}.shop={shop.Id}.id={uDeletionQueue.Id}";
+            TaskIdentifierName = $"{CurrentTaskName}.shop={shop.Id}.id={uDeletionQueue?.Id}";
         }
 
         public override void Save(DatabaseConnector unicorn, string executor, string status)
@@ -100,7 +100,7 @@ namespace Draderel.Scheduler.Tasks
         /// <summary>
         /// Each step is caught on its own so a failing base setup does not stop the connector from
         /// being built. If Create fails, _marketplace stays null, step 2 throws and is logged, and
-        /// later DoWork and OnDestroy calls on it will throw.
+        /// later DoWork calls on it will throw.
         /// </summary>
         public override void OnCreate()
         {
@@ -138,9 +138,9 @@ namespace Draderel.Scheduler.Tasks
 
         public override void OnDestroy()
         {
-            // Not guarded: a connector that failed to be created makes this throw before
-            // base.OnDestroy runs.
-            _marketplace.OnDestroy();
+            // A connector that failed to be created is skipped, so base.OnDestroy still
+            // runs.
+            _marketplace?.OnDestroy();
             base.OnDestroy();
         }
 
