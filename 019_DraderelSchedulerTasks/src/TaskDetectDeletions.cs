@@ -149,6 +149,7 @@ namespace Draderel.Scheduler.Tasks
                                 {
                                     Log.Error("Error on check Action for uArtikel, {0} for deleting artikel", uShop, vakoArtikel.WawiId);
                                     Log.Error(ex);
+                                    continue;
                                 }
                             }
                             else
@@ -176,6 +177,7 @@ namespace Draderel.Scheduler.Tasks
                                 {
                                     Log.Error("Error on check Action for uVariant, {0} for deleting artikel", uShop, vakoArtikel.WawiId);
                                     Log.Error(ex);
+                                    continue;
                                 }
 
                                 // With no parent there is no parent item to refresh, and the queue
