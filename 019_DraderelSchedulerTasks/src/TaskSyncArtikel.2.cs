@@ -199,7 +199,7 @@ namespace Draderel.Scheduler.Tasks
                foreach (var bild in vako.ArtikelBilder)
                {
                   SetJob(string.Format("Load ArtikelBild {0} for Artikel: {1} - VakoArtikel: {2}", bild.WawiId, artikel, vako));
-                  TArtikelBildContent.LoadImageData(Wawi, Shop, bild, artikel.WawiId, hasMainpictures, removeTransparency);
+                  TArtikelBildContent.LoadImageData(Wawi, Shop, bild, vako.WawiId, hasMainpictures, removeTransparency);
                }
             }
 
