@@ -107,15 +107,18 @@ namespace Draderel.Scheduler.Tasks
 		{
 			var novakoChildlisting = t.FunktionsAttribute.Get("novakochildlisting").DecodeBool(false);
 
-			// A parent with variants may be handed to onValid here, before its own rule checks
-			// run. If it also passes those checks below, it is handed over a second time.
+			// A parent with variants may be handed to onValid here, without running its own rule
+			// checks below.
 			if(t.VakoArtikel.Count > 0 && !(t is VakoArtikel))
 			{
 				if(this.marketplace.Supports(Features.Vakozuordnungen) ||
 					(this.marketplace.Supports(Features.EmulatedVakozuordnungen) && this.ShopSettings.ForceEmulatedVakos))
 				{
 					if(!this.ShopSettings.NoVakoChildListing && !novakoChildlisting)
+					{
 						onValid.Invoke(t);
+						return;
+					}
 				}
 			}
 			
@@ -181,7 +184,7 @@ namespace Draderel.Scheduler.Tasks
 					c.Add(ItemError.Sonstiges.ErrorOnAsserting.Code);
 				}
 				
-				if(errors.Count == 0)
+				if(errors.Count == 0 && c.Count == 0)
 				{
 					onValid.Invoke(t);
 					return;
