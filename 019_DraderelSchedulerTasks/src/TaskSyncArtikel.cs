@@ -102,7 +102,7 @@ namespace Draderel.Scheduler.Tasks
 			try
 			{
 				// When GetAllAddons threw, addons is null. This loop then fails and its error is
-				// logged, but OnDestroy walks the same list without a guard.
+				// logged, and OnDestroy skips the missing list.
 				foreach (AddonConnector addon in addons)
 				{
 					try
@@ -447,6 +447,7 @@ namespace Draderel.Scheduler.Tasks
 
 				var log = $"{Shop.Marketplace}: Found article {artikel} for {action}";
 				SetJob(log);
+				var inProgressSet = false;
 
 				try
 				{
@@ -467,10 +468,10 @@ namespace Draderel.Scheduler.Tasks
 					}
 					else
 					{
-						// The in-progress mark is removed only on the normal path. An early return
-						// or an exception leaves it set, so the article is skipped on later runs
-						// as in progress.
+						// The in-progress mark is removed again when this article is left, also
+						// after an early return or an exception.
 						UArtikel.SetArtikelInProgress(Unicorn, Shop, artikel);
+						inProgressSet = true;
 
 						var handledEmulated = false;
 
@@ -511,8 +512,8 @@ namespace Draderel.Scheduler.Tasks
 							if (artikel.IsVakoParent)
 							{
 								// A variation parent is rejected when the marketplace takes only
-								// children. The early return skips the count, OnArtikelFinished
-								// and the removal of the in-progress mark. DeepL is exempt because
+								// children. The early return skips the count and OnArtikelFinished;
+								// the in-progress mark is still removed. DeepL is exempt because
 								// it translates the parent text.
 								if (marketplace.Supports(Features.VakoOnly) && ShopSettings.ForceEmulatedVakos && !(marketplace is DeepLConnector))
 								{
@@ -536,6 +537,7 @@ namespace Draderel.Scheduler.Tasks
 						}
 
 						UArtikel.RemoveArtikelInProgress(Unicorn, Shop, artikel);
+						inProgressSet = false;
 
 						// notify the marketplace connector, that everything is fine with this artikel
 						count++;
@@ -552,6 +554,20 @@ namespace Draderel.Scheduler.Tasks
 				{
 					Log.Error("Could not handle {0}", artikel);
 					Log.Error(exc);
+				}
+				finally
+				{
+					if (inProgressSet)
+					{
+						try
+						{
+							UArtikel.RemoveArtikelInProgress(Unicorn, Shop, artikel);
+						}
+						catch (Exception removeExc)
+						{
+							Log.Error(removeExc);
+						}
+					}
 				}
 
 				// flush marketplace, if the marketplace should flush after every artikel
@@ -673,7 +689,7 @@ namespace Draderel.Scheduler.Tasks
 
 		public override void OnDestroy()
 		{
-			foreach (var addon in addons)
+			foreach (var addon in addons ?? new List<AddonConnector>())
 			{
 				try
 				{
@@ -698,7 +714,7 @@ namespace Draderel.Scheduler.Tasks
 
 			_licence.Dispose();
 
-			marketplace.OnDestroy();
+			marketplace?.OnDestroy();
 
 			base.OnDestroy();
 		}
