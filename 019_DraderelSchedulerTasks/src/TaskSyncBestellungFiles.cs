@@ -402,9 +402,8 @@ namespace Draderel.Scheduler.Tasks
                                 SetJob(msg2);
                             }
 
-                            // Starts a worker that only processes paths containing this folder.
-                            // Paths from the subfolder also contain the base path, so the
-                            // base-folder worker may take them too.
+                            // Starts a worker that only processes files directly in this folder,
+                            // so files of the subfolder are left to the subfolder's worker.
                             CheckInvoice(directoryDirect);
                         }
 
@@ -742,7 +741,7 @@ namespace Draderel.Scheduler.Tasks
                             // A path belonging to another folder's worker is put back in the bag.
                             // With only one worker running it can go round forever, but the
                             // one-second sleep keeps this cheap.
-                            if (!filePath.Contains(invoiceWatcherPath))
+                            if (!string.Equals(Path.GetDirectoryName(filePath)?.TrimEnd('\\', '/'), invoiceWatcherPath.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
                             {
                                 _invoiceTodoList.Add(filePath);
                                 continue;
@@ -802,7 +801,6 @@ namespace Draderel.Scheduler.Tasks
                                 if (uOrder.ShopArtIds != null)
                                 {
                                     //der vollständigkeit halber legen wir hier schonmal artikel an
-                                    bestellung.Artikel.AddRange(uOrder.ShopArtIds.Select(x => new Artikel() { ShopId = x}));
 
                                     foreach (var uBestellungShopArtId in uOrder.ShopArtIds)
                                     {
