@@ -211,8 +211,8 @@ namespace Draderel.Scheduler.Tasks
 
                 // Runs once per product before upload: adds the connector's languages and
                 // currencies to the product's lists without duplicates, then translates and
-                // converts. Any exception here is swallowed, so a failed translation or conversion
-                // leaves the product half-prepared and it is still uploaded.
+                // converts. Any exception here is logged and not rethrown, so a failed translation
+                // or conversion leaves the product half-prepared and it is still uploaded.
                 Action<Artikel> articlePreprocessor = artikel =>
                 {
                     try
@@ -263,9 +263,10 @@ namespace Draderel.Scheduler.Tasks
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
-                        // ignored
+                        Log.Error("Error during product translation or price conversion");
+                        Log.Error(e);
                     }
                 };
 
