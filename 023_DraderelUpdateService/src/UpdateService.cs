@@ -836,7 +836,7 @@ namespace Draderel.UpdateService
                             continue;
                         }
 
-                        if (folder.StartsWith("instanz", StringComparison.OrdinalIgnoreCase))
+                        if (Path.GetFileName(folder).StartsWith("instanz", StringComparison.OrdinalIgnoreCase))
                         {
                             continue;
                         }
