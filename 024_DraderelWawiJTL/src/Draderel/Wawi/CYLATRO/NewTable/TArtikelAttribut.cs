@@ -1440,7 +1440,7 @@ namespace Draderel.Wawi.CYLATRO.NewTable
                                     TAttributSprache.GetSprachenTitels(wawi, supportedLanguages, tAttribut.Id);
 
                                 // Umwandeln TArtikelAttributSprache + TAttributSprache to ArtikelAttribut
-                                var defaultTitle = sprachenWerte.Get(sprachStandard, tAttributSpracheTitel.Name);
+                                var defaultTitle = sprachenTitels.Get(sprachStandard, tAttributSpracheTitel.Name);
 
                                 ArtikelAttribut artikelAttribut = new ArtikelAttribut
                                 {
@@ -2496,7 +2496,7 @@ namespace Draderel.Wawi.CYLATRO.NewTable
                     return Convert.ToBoolean(vArtikelAttribut.WertInt) ? "Ja" : "Nein";
                 case 11: // DateTime
                     // A missing date gives the current local time.
-                    return (vArtikelAttribut.WertDateTime ?? DateTime.Now).ToString("dd.MM.yyyy hh:mm:ss");
+                    return (vArtikelAttribut.WertDateTime ?? DateTime.Now).ToString("dd.MM.yyyy HH:mm:ss");
                 default:
                     return vArtikelAttribut.WertVarchar;
             }
