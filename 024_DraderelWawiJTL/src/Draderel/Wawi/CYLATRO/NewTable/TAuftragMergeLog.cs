@@ -108,6 +108,11 @@ namespace Draderel.Wawi.CYLATRO.NewTable
         /// </summary>
         public static int GetNewWawiOrderId(DatabaseConnector wawi, long oldWawiOrderId)
         {
+            return GetNewWawiOrderId(wawi, oldWawiOrderId, new HashSet<long>());
+        }
+
+        private static int GetNewWawiOrderId(DatabaseConnector wawi, long oldWawiOrderId, HashSet<long> besucht)
+        {
             int wawiOrderId = -1;
 
             try
@@ -129,12 +134,12 @@ namespace Draderel.Wawi.CYLATRO.NewTable
                     wawiOrderId = mergeLog.Auftrag;
                 }
 
-                if (wawiOrderId > 0)
+                if (wawiOrderId > 0 && besucht.Add(wawiOrderId))
                 {
                     // Follows chains of merges to the latest order, for example 10 → 20 → 35 gives
-                    // 35. A cycle between two orders would only end by the catch below, after a
-                    // stack overflow in the CLR, which cannot be caught.
-                    int recursiveId = GetNewWawiOrderId(wawi, wawiOrderId);
+                    // 35. An order already visited on this chain is not followed again, so a cycle
+                    // ends.
+                    int recursiveId = GetNewWawiOrderId(wawi, wawiOrderId, besucht);
 
                     if (recursiveId > 0)
                     {
