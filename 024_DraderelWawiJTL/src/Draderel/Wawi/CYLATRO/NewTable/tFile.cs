@@ -165,7 +165,7 @@ namespace Draderel.Wawi.CYLATRO.NewTable {
                     FileHash = fileHash,
                     FileName = fileName,
                     FileType = fileType,
-                    FileSizeKb = fileSize
+                    FileSizeKb = (fileSize + 1023) / 1024
                 };
                 
                 wawi.Insert(tFile);
