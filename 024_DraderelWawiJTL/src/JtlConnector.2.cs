@@ -371,13 +371,21 @@ namespace Draderel.Wawi.JTL
             kategorie.KategoriePosition = tKategorie.UnicornSort > 0 ? tKategorie.UnicornSort : Convert.ToInt32(tKategorie.Id);
 
             // Registered before loading the parent so recursion never recreates this category; if
-            // the parent then fails, the entry stays in the dictionary but is not added to the
-            // list.
+            // the parent then fails, the entry is removed from the dictionary again and is not
+            // added to the list.
             kategorien[tKategorie.Id] = kategorie;
 
             if (recursive)
             {
-                this.LoadOberkategorie(wawi, unicorn, tKategorie, tKategorien, kategorien, kategorieList, shop, kategorie, shopSettings);
+                try
+                {
+                    this.LoadOberkategorie(wawi, unicorn, tKategorie, tKategorien, kategorien, kategorieList, shop, kategorie, shopSettings);
+                }
+                catch (ArgumentException)
+                {
+                    kategorien.Remove(tKategorie.Id);
+                    throw;
+                }
             }
 
 
