@@ -910,7 +910,7 @@ namespace Draderel.Wawi.JTL
                     try
                     {
                         var ukurs = UKurs.GetUKurs(unicorn, bestellung.Waehrung);
-                        var ukursAktuell = ukurs != null && ukurs.LastCheck.HasValue && ukurs.LastCheck.Value > DateTime.Now.AddDays(-2) && ukurs.Kurs >= 0;
+                        var ukursAktuell = ukurs != null && ukurs.LastCheck.HasValue && ukurs.LastCheck.Value > DateTime.Now.AddDays(-2) && ukurs.Kurs > 0;
                         if (TVersion.GetVersion(wawi, Shop) < MinVersion)
                         {
                             kurs = ukursAktuell ? UKurs.GetKurs(unicorn, bestellung.Waehrung) : Convert.ToDecimal(Table.TWaehrung.GetKurs(wawi, bestellung.Waehrung));
