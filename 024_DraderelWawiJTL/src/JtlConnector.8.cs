@@ -107,7 +107,7 @@ namespace Draderel.Wawi.JTL
 						{
 							bestellung.WawiAuftragsNummer = byId.AuftragsNr;
 						}
-						TAuftragAdresse lieferadresseByAuftragId = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, bestellung.WawiId, false);
+						TAuftragAdresse lieferadresseByAuftragId = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, byId.Id, false);
 						if (lieferadresseByAuftragId != null)
 						{
 							bestellung.Lieferanschrift = lieferadresseByAuftragId.ConvertKosi();
