@@ -373,13 +373,12 @@ namespace Draderel.Wawi.JTL
 					}
 					continue;
 				}
-				// This leaves the whole method, not just this variant, once LazyAdd is no longer
-				// needed.
+				// This skips only this variant once LazyAdd is no longer needed for it.
 				if (checkAddActionNeedet && UVariant.ActionNotNeededAnymore(unicorn, Shop, item, ActionValue.LazyAdd))
 				{
 					Log.ReleaseVerbose("HandleVako()syncType == LazyAdd not needet anymore");
 					Log.Verbose("~HandleArtikel({0})", item);
-					return;
+					continue;
 				}
 				bool filterNichtAktiv = objectAction != ActionValue.Mod && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
 				Log.Verbose("Getting tArtikel from vako.Parent");
@@ -412,11 +411,12 @@ namespace Draderel.Wawi.JTL
 					if (item.IsKonfiguratorartikel || item.Parent.IsKonfiguratorartikel)
 					{
 						item.IsKonfiguratorartikel = true;
+						bool konfiguratorVakoSent = false;
 						foreach (VakoArtikel vakoArtikel in item.Parent.VakoArtikel)
 						{
 							// Only the parent's variant with the same VakoHash is sent, in place
-							// of the stored one, and the method then returns without handling
-							// later list items.
+							// of the stored one, and processing then moves on to the next list
+							// item.
 							if (!item.VakoHash.Equals(vakoArtikel.VakoHash))
 							{
 								continue;
@@ -450,7 +450,12 @@ namespace Draderel.Wawi.JTL
 									onError(e4);
 								}
 							}
-							return;
+							konfiguratorVakoSent = true;
+							break;
+						}
+						if (konfiguratorVakoSent)
+						{
+							continue;
 						}
 						// With no matching parent variant, a zero variant price takes the parent's
 						// price; for example 0 becomes 19.99 when the parent costs 19.99, while a
