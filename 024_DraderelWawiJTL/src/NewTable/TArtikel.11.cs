@@ -161,9 +161,8 @@ namespace Draderel.Wawi.JTL.NewTable
                                 {
                                     // The second tie-breaker compares the article number
                                     // case-insensitively after trimming. A null ArtNr on either
-                                    // side throws, which the outer catch turns into a warning and
-                                    // leaves the article unmapped.
-                                    if (!temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
+                                    // side skips the candidate.
+                                    if (temp.ArtNr == null || artikel.ArtikelNummer == null || !temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
                                     Log.ReleaseVerbose("found article by ean and artnr");
                                     artikel.WawiId = temp.Id;
                                     if (checkHinweis)
