@@ -226,7 +226,7 @@ namespace Draderel.Wawi.JTL.NewTable
             {
                 for (int i = 0; i < artikelbild_count; i++)
                 {
-                    if (i > maxPictures)
+                    if (i >= maxPictures)
                     {
                         break;
                     }
