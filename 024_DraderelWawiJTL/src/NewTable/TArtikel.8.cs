@@ -136,7 +136,10 @@ namespace Draderel.Wawi.JTL.NewTable
 			// skipped in the first loop.
 			foreach (var eigenschaft in vako.Eigenschaften)
 			{
-				eigenschaft.Wert.Aktiv = true;
+				if (eigenschaft.Wert != null)
+				{
+					eigenschaft.Wert.Aktiv = true;
+				}
 			}
 		}
 
@@ -345,9 +348,9 @@ namespace Draderel.Wawi.JTL.NewTable
 					// Prices are never below zero. For example, 10 plus a surcharge of -15 gives
 					// 0.
 					decimal preis = Math.Max(originalPreis + extraWert.Aufpreis, 0);
-					decimal preisReduziert = Math.Max(originalPreisReduziert + extraWert.Aufpreis, 0);
+					decimal preisReduziert = originalPreisReduziert > 0 ? Math.Max(originalPreisReduziert + extraWert.Aufpreis, 0) : originalPreisReduziert;
 
-					VakoArtikel vako = new VakoArtikel(artikel, inheritAttributeToParent);
+					VakoArtikel vako = new VakoArtikel(artikel, new List<WertEigenschaft> { new WertEigenschaft(artikel.EigenschaftenNamen[0], extraWert) }, inheritAttributeToParent);
 					vako.Preis = preis;
 					vako.PreisReduziert = preisReduziert;
 
