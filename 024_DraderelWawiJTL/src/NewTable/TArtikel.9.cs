@@ -118,13 +118,13 @@ namespace Draderel.Wawi.JTL.NewTable {
 					if (noUVP) {
 						va.PreisUvp = new decimal();
 					}
-					// This replaces the value's EAN and the other codes set in the initializer
-					// with the product's codes whenever they are not suppressed, so the value's
-					// EAN is used only if it is later set again.
+					// This replaces the codes set in the initializer with the product's codes
+					// whenever they are not suppressed; an empty product EAN keeps the value's
+					// own EAN.
 					if (!noIsbn) {
 						va.Isbn = artikel.Isbn;
 					}
-					if (!noEan) {
+					if (!noEan && artikel.Ean.HasContent()) {
 						va.Ean = artikel.Ean;
 					}
 					if (!noHan) {
