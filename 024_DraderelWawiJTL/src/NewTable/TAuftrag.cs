@@ -704,9 +704,9 @@ namespace Draderel.Wawi.JTL.NewTable
             // For example, shopId "1001" and marketplace "Amazon" give "1001 Amazon".
             bool flag = shopSettings.UseMarketplaceOrderIdStrategy == ShopSettings.UseMarketplaceOrderIdStrategyEnum.AttachToExternal;
             string shopId = bestellung.ShopId;
-            // A non-empty Bestellnummer takes precedence over ShopId as the base number for every
-            // candidate below.
-            if (!string.IsNullOrEmpty(bestellung.Bestellnummer))
+            // A non-empty Bestellnummer replaces ShopId as the base number for every candidate
+            // below when useBestellnummerInsteadOfShopId is set or ShopId is empty.
+            if (!string.IsNullOrEmpty(bestellung.Bestellnummer) && (useBestellnummerInsteadOfShopId || string.IsNullOrEmpty(shopId)))
                 shopId = bestellung.Bestellnummer;
             string external;
             if (flag)
