@@ -548,11 +548,11 @@ namespace Draderel.Wawi.JTL.NewTable
             if (id <= 0)
                 return null;
 
-            // The Type column is not in ExplicitColumns here, so the type check below works on
-            // whatever Type reads back for an unloaded column.
+            // The Type column is loaded alongside the article, so the type check below works on
+            // the stored position type.
             var selA = wawi
                 .Select<TAuftragPosition>()
-                .ExplicitColumns(Columns.Artikel)
+                .ExplicitColumns(Columns.Artikel, Columns.Type)
                 .Where(Columns.ID, id);
             if (bWithoutCache)
                 selA.WithoutCache();
