@@ -41,7 +41,11 @@ namespace Draderel.Core.Service {
                 }
 
                 foreach (var jtlAccess in jtlAccesses) {
-                    DatabaseConnector.DoWith(wawi => { wawi.Execute(Resources.wawiClear); }, jtlAccess);
+                    try {
+                        DatabaseConnector.DoWith(wawi => { wawi.Execute(Resources.wawiClear); }, jtlAccess);
+                    } catch (Exception ex) {
+                        Log.Warning(ex);
+                    }
                 }
             } catch (Exception ex) {
                 Log.Warning(ex);
