@@ -198,7 +198,7 @@ namespace Draderel.Common.Database
 
                     foreach (string file in existsBackups)
                     {
-                        if (file.ToLower().Contains("unicorn") && (file.ToLower().Contains(".trn")) && (file != fileName))
+                        if (file.StartsWith(login.Database, StringComparison.OrdinalIgnoreCase) && (file.Length == fileName.Length) && (file.ToLower().Contains(".trn")) && (file != fileName))
                         {
                             ExceptionUtils.DoCatched(() =>
                             {
