@@ -581,7 +581,8 @@ namespace Draderel.Common.Database.Unicorn
                 return null;
             }
 
-            // The code is matched as a substring, so 12 also matches 112 or 1203.
+            // The code is matched as a substring, so 12 also matches 112 or 1203; WithError keeps
+            // only rows holding the whole code.
             var selectAction = unicorn.Select<UArtikel>()
                 .WithoutCache()
                 .Random()
@@ -656,7 +657,7 @@ namespace Draderel.Common.Database.Unicorn
 
         public static List<UArtikel> WithError(DatabaseConnector unicorn, UShop shop, ItemError error)
         {
-            return GetByErrorCode(unicorn, error.Code)?.Where(a => a.ShopId == shop.Id).ToList() ?? new List<UArtikel>();
+            return GetByErrorCode(unicorn, error.Code)?.Where(a => a.ShopId == shop.Id && a.ErrorCodes.Contains(error.Code)).ToList() ?? new List<UArtikel>();
         }
 
         public static List<UArtikel> WithError(DatabaseConnector unicorn, UShop shop, string errorMessage,
