@@ -127,7 +127,7 @@ namespace Draderel.Common.Database
 
         public long SelectNextFreeId(DatabaseConnector databaseConnector)
         {
-            return databaseConnector.AggregateFunction(this, default(long)).Max((Enum)_columnKeys.GetValue(IdNr)).Execute() + 1;
+            return databaseConnector.AggregateFunction(this, default(long)).WithoutCache().Max((Enum)_columnKeys.GetValue(IdNr)).Execute() + 1;
         }
 
         /// <summary>
