@@ -842,13 +842,13 @@ namespace Draderel.Common.Exchange
                 Convert.ToDouble(Options["ExtraPercentage"] ?? "0.00"),
                 Convert.ToInt32(Options["Sequence"] ?? "0") == 0 ? "fix,prozent" : "prozent,fix",
                 Convert.ToBoolean(Options["SmoothEnabled"] ?? "False"),
-                (Options["Smooth"] ?? "0").Equals("0") ? 0 :
-                (Options["Smooth"] ?? "0").Equals("1") ? 50 :
-                (Options["Smooth"] ?? "0").Equals("2") ? 99 :
-                (Options["Smooth"] ?? "0").Equals("3") ? 49 :
-                (Options["Smooth"] ?? "0").Equals("4") ? 95 : 45,
-                (Options["Round"] ?? "0").Equals("0") ? "commercial" :
-                (Options["Round"] ?? "1").Equals("1") ? "aufrunden" : "abrunden");
+                (Options["Smooth"] ?? "0").ToString().Equals("0") ? 0 :
+                (Options["Smooth"] ?? "0").ToString().Equals("1") ? 50 :
+                (Options["Smooth"] ?? "0").ToString().Equals("2") ? 99 :
+                (Options["Smooth"] ?? "0").ToString().Equals("3") ? 49 :
+                (Options["Smooth"] ?? "0").ToString().Equals("4") ? 95 : 45,
+                (Options["Round"] ?? "0").ToString().Equals("0") ? "commercial" :
+                (Options["Round"] ?? "1").ToString().Equals("1") ? "aufrunden" : "abrunden");
         }
 
         /// <summary>
@@ -930,13 +930,13 @@ namespace Draderel.Common.Exchange
                         Convert.ToDouble(Options["ExtraPercentage"] ?? "0.00"),
                         Convert.ToInt32(Options["Sequence"] ?? "0") == 0 ? "fix,prozent" : "prozent,fix",
                         Convert.ToBoolean(Options["SmoothEnabled"] ?? "False"),
-                        (Options["Smooth"] ?? "0").Equals("0") ? 0 :
-                        (Options["Smooth"] ?? "0").Equals("1") ? 50 :
-                        (Options["Smooth"] ?? "0").Equals("2") ? 99 :
-                        (Options["Smooth"] ?? "0").Equals("3") ? 49 :
-                        (Options["Smooth"] ?? "0").Equals("4") ? 95 : 45,
-                        (Options["Round"] ?? "0").Equals("0") ? "commercial" :
-                        (Options["Round"] ?? "1").Equals("1") ? "aufrunden" : "abrunden");
+                        (Options["Smooth"] ?? "0").ToString().Equals("0") ? 0 :
+                        (Options["Smooth"] ?? "0").ToString().Equals("1") ? 50 :
+                        (Options["Smooth"] ?? "0").ToString().Equals("2") ? 99 :
+                        (Options["Smooth"] ?? "0").ToString().Equals("3") ? 49 :
+                        (Options["Smooth"] ?? "0").ToString().Equals("4") ? 95 : 45,
+                        (Options["Round"] ?? "0").ToString().Equals("0") ? "commercial" :
+                        (Options["Round"] ?? "1").ToString().Equals("1") ? "aufrunden" : "abrunden");
                 }
 
                 //
@@ -971,13 +971,13 @@ namespace Draderel.Common.Exchange
                                 Convert.ToDouble(Options["ExtraPercentage"] ?? "0.00"),
                                 Convert.ToInt32(Options["Sequence"] ?? "0") == 0 ? "fix,prozent" : "prozent,fix",
                                 Convert.ToBoolean(Options["SmoothEnabled"] ?? "False"),
-                                (Options["Smooth"] ?? "0").Equals("0") ? 0 :
-                                (Options["Smooth"] ?? "0").Equals("1") ? 50 :
-                                (Options["Smooth"] ?? "0").Equals("2") ? 99 :
-                                (Options["Smooth"] ?? "0").Equals("3") ? 49 :
-                                (Options["Smooth"] ?? "0").Equals("4") ? 95 : 45,
-                                (Options["Round"] ?? "0").Equals("0") ? "commercial" :
-                                (Options["Round"] ?? "1").Equals("1") ? "aufrunden" : "abrunden"));
+                                (Options["Smooth"] ?? "0").ToString().Equals("0") ? 0 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("1") ? 50 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("2") ? 99 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("3") ? 49 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("4") ? 95 : 45,
+                                (Options["Round"] ?? "0").ToString().Equals("0") ? "commercial" :
+                                (Options["Round"] ?? "1").ToString().Equals("1") ? "aufrunden" : "abrunden"));
                     }
                 }
 
@@ -1026,13 +1026,13 @@ namespace Draderel.Common.Exchange
                             Convert.ToDouble(Options["ExtraPercentage"] ?? "0.00"),
                             Convert.ToInt32(Options["Sequence"] ?? "0") == 0 ? "fix,prozent" : "prozent,fix",
                             Convert.ToBoolean(Options["SmoothEnabled"] ?? "False"),
-                            (Options["Smooth"] ?? "0").Equals("0") ? 0 :
-                            (Options["Smooth"] ?? "0").Equals("1") ? 50 :
-                            (Options["Smooth"] ?? "0").Equals("2") ? 99 :
-                            (Options["Smooth"] ?? "0").Equals("3") ? 49 :
-                            (Options["Smooth"] ?? "0").Equals("4") ? 95 : 45,
-                            (Options["Round"] ?? "0").Equals("0") ? "commercial" :
-                            (Options["Round"] ?? "1").Equals("1") ? "aufrunden" : "abrunden");
+                            (Options["Smooth"] ?? "0").ToString().Equals("0") ? 0 :
+                            (Options["Smooth"] ?? "0").ToString().Equals("1") ? 50 :
+                            (Options["Smooth"] ?? "0").ToString().Equals("2") ? 99 :
+                            (Options["Smooth"] ?? "0").ToString().Equals("3") ? 49 :
+                            (Options["Smooth"] ?? "0").ToString().Equals("4") ? 95 : 45,
+                            (Options["Round"] ?? "0").ToString().Equals("0") ? "commercial" :
+                            (Options["Round"] ?? "1").ToString().Equals("1") ? "aufrunden" : "abrunden");
 
                         //
                         // Preis Reduziert
@@ -1064,13 +1064,13 @@ namespace Draderel.Common.Exchange
                                 Convert.ToDouble(Options["ExtraPercentage"] ?? "0.00"),
                                 Convert.ToInt32(Options["Sequence"] ?? "0") == 0 ? "fix,prozent" : "prozent,fix",
                                 Convert.ToBoolean(Options["SmoothEnabled"] ?? "False"),
-                                (Options["Smooth"] ?? "0").Equals("0") ? 0 :
-                                (Options["Smooth"] ?? "0").Equals("1") ? 50 :
-                                (Options["Smooth"] ?? "0").Equals("2") ? 99 :
-                                (Options["Smooth"] ?? "0").Equals("3") ? 49 :
-                                (Options["Smooth"] ?? "0").Equals("4") ? 95 : 45,
-                                (Options["Round"] ?? "0").Equals("0") ? "commercial" :
-                                (Options["Round"] ?? "1").Equals("1") ? "aufrunden" : "abrunden");
+                                (Options["Smooth"] ?? "0").ToString().Equals("0") ? 0 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("1") ? 50 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("2") ? 99 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("3") ? 49 :
+                                (Options["Smooth"] ?? "0").ToString().Equals("4") ? 95 : 45,
+                                (Options["Round"] ?? "0").ToString().Equals("0") ? "commercial" :
+                                (Options["Round"] ?? "1").ToString().Equals("1") ? "aufrunden" : "abrunden");
                         }
 
                         //
@@ -1103,13 +1103,13 @@ namespace Draderel.Common.Exchange
                                         Convert.ToDouble(Options["ExtraPercentage"] ?? "0.00"),
                                         Convert.ToInt32(Options["Sequence"] ?? "0") == 0 ? "fix,prozent" : "prozent,fix",
                                         Convert.ToBoolean(Options["SmoothEnabled"] ?? "False"),
-                                        (Options["Smooth"] ?? "0").Equals("0") ? 0 :
-                                        (Options["Smooth"] ?? "0").Equals("1") ? 50 :
-                                        (Options["Smooth"] ?? "0").Equals("2") ? 99 :
-                                        (Options["Smooth"] ?? "0").Equals("3") ? 49 :
-                                        (Options["Smooth"] ?? "0").Equals("4") ? 95 : 45,
-                                        (Options["Round"] ?? "0").Equals("0") ? "commercial" :
-                                        (Options["Round"] ?? "1").Equals("1") ? "aufrunden" : "abrunden"));
+                                        (Options["Smooth"] ?? "0").ToString().Equals("0") ? 0 :
+                                        (Options["Smooth"] ?? "0").ToString().Equals("1") ? 50 :
+                                        (Options["Smooth"] ?? "0").ToString().Equals("2") ? 99 :
+                                        (Options["Smooth"] ?? "0").ToString().Equals("3") ? 49 :
+                                        (Options["Smooth"] ?? "0").ToString().Equals("4") ? 95 : 45,
+                                        (Options["Round"] ?? "0").ToString().Equals("0") ? "commercial" :
+                                        (Options["Round"] ?? "1").ToString().Equals("1") ? "aufrunden" : "abrunden"));
                             }
                         }
                     }
