@@ -101,9 +101,7 @@ namespace Draderel.Common.Logging
 
         public void Warning(Exception e, int marketplaceId, int shopId, string shopName)
         {
-            // Only {0} is used in the format, so the marketplace and shop values in the array
-            // appear nowhere in the text and are not passed as shop fields.
-            this.Warning(e, "Unhandled Exception {0}", new object[] { e, marketplaceId, shopId, shopName });
+            this.WarningArray(e, marketplaceId, shopId, shopName, "Unhandled Exception {0}", new object[] { e });
         }
 
         public void Warning(string message, params object[] args)
