@@ -53,6 +53,7 @@ namespace Draderel.Common.Logging
 		private static readonly List<LogMessage> QueueStatic = new List<LogMessage>();
 
 		private static volatile BackgroundWorker _workerStatic = new BackgroundWorker();
+		private static readonly object WorkerStaticLocker = new object();
 
 		private static readonly object QueueLiveLocker = new object();
 		private static readonly List<LogMessage> QueueLive = new List<LogMessage>();
@@ -209,29 +210,32 @@ namespace Draderel.Common.Logging
 				lock (QueueStaticLocker)
 					QueueStatic.Add(message);
 
-				// Worker already running
-				if (_workerStatic.IsBusy || _workerStaticRunning) return message;
-				_workerStatic.DoWork += (sender, args) =>
+				lock (WorkerStaticLocker)
 				{
-					// Static files are flushed about once a minute, so up to a minute of warnings
-					// can be lost if the process ends.
-					var timer = new Timer(60 * 1000) { AutoReset = false };
-					timer.Elapsed += (s, a) =>
+					// Worker already running
+					if (_workerStatic.IsBusy || _workerStaticRunning) return message;
+					_workerStatic.DoWork += (sender, args) =>
 					{
-						lock (QueueStaticLocker)
+						// Static files are flushed about once a minute, so up to a minute of warnings
+						// can be lost if the process ends.
+						var timer = new Timer(60 * 1000) { AutoReset = false };
+						timer.Elapsed += (s, a) =>
 						{
-							Flush(QueueStatic, Source);
-						}
-						var sTimer = (Timer)s;
-						if (_workerStatic.CancellationPending)
-							sTimer.Stop();
-						else
-							sTimer.Start();
+							lock (QueueStaticLocker)
+							{
+								Flush(QueueStatic, Source);
+							}
+							var sTimer = (Timer)s;
+							if (_workerStatic.CancellationPending)
+								sTimer.Stop();
+							else
+								sTimer.Start();
+						};
+						timer.Start();
+						_workerStaticRunning = true;
 					};
-					timer.Start();
-					_workerStaticRunning = true;
-				};
-				_workerStatic.RunWorkerAsync();
+					_workerStatic.RunWorkerAsync();
+				}
 			}
 			catch (Exception)
 			{
