@@ -939,7 +939,7 @@ namespace Draderel.Scheduler.Tasks
                             if (!System.IO.File.Exists(filePath))
                                 continue;
 
-                            if (!filePath.Contains(refundWatcherPath))
+                            if (!string.Equals(Path.GetDirectoryName(filePath)?.TrimEnd('\\', '/'), refundWatcherPath.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
                             {
                                 _refundToDoList.Add(filePath);
                                 continue;
