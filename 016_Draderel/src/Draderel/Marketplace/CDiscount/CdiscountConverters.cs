@@ -149,7 +149,7 @@ namespace Draderel.Marketplace.CDiscount
                         PLZ = address.ZipCode,
                         Ort = address.City,
                         Land = Common.Interface.Land.GetLandFromIso(address.Country ?? "FR"),
-                        Bundesland = !address.County.Equals("N/A") ? address.County : "",
+                        Bundesland = !"N/A".Equals(address.County) ? address.County ?? "" : "",
                         Anmerkung = TextUtils.Cut(TextUtils.Implode(new List<string>()
                             {
                                 TextUtils.HasContent(address.Address1) ? "Address1: " + address.Address1 + ";" : string.Empty,
