@@ -605,6 +605,7 @@ namespace Draderel.Marketplace.CDiscount
                 // This warning is also logged when no package id has been stored at all.
                 if (!success)
                 {
+                    productsPackageOId = -1;
                     Log.Warning($"Incorrect Cdiscount Products PackageId format: {cdiscountOption}", shop);
                 }
             }
