@@ -654,7 +654,7 @@ namespace Draderel.Marketplace.CDiscount
 			var client = new MarketplaceAPIServiceClient();
 			var offerFilter = new OfferFilter
 			{
-				SellerProductIdList = new[] { artikel.ShopSku ?? artikel.ArtikelNummer }
+				SellerProductIdList = new[] { artikel.ShopSku.HasContent() ? artikel.ShopSku : artikel.ArtikelNummer }
 			};
 			var mode = client.GetOfferList(header, offerFilter);
 			if (mode.OfferList.Length != 0)
