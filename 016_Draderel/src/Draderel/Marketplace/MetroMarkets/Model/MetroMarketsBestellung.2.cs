@@ -254,15 +254,11 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 				{
 					if (Created.Contains("+"))
 						Created = Created.Substring(0, Created.IndexOf("+", StringComparison.CurrentCultureIgnoreCase));
+					// The parsed value is read as UTC and converted to local time, which follows
+					// daylight saving time. A parse failure falls back to DateTime.Now.
 					b.Bestelldatum = TextUtils.CatchParseErrors(Created,
-						s => DateTime.ParseExact(s, "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
+						s => DateTime.ParseExact(s, "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal),
 						DateTime.Now);
-
-					// The time offset in Created is cut off above and a fixed two hours is added
-					// instead, so the result does not follow the offset sent or daylight saving
-					// time. A parse failure falls back to DateTime.Now, which also gets the two
-					// hours added.
-					b.Bestelldatum = b.Bestelldatum.Value.AddHours(2);
 				}
 				else
 				{
