@@ -1290,7 +1290,7 @@ namespace Draderel.Marketplace.Pelriro
 				int basePriceCentAmount = (int) Math.Round(Math.Round(preis * basePriceMeasureQuantity / measureQuantity * 100, 4, MidpointRounding.AwayFromZero), MidpointRounding.AwayFromZero);
 
 				dynamic pricingObject = new ExpandoObject();
-				pricingObject.typeId = "Pricing";
+				pricingObject.typeId = "type";
 				pricingObject.id = refPricingApiId;
 				pricingObject.key = null;
 
