@@ -38,7 +38,7 @@ namespace Draderel.Marketplace.Wish
 
                 // Reusing createResponse means a failed inventory/price update decides the final
                 // result even though creation succeeded.
-                createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item);
+                createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item) ?? createResponse;
                 if(createResponse.StatusCode == (int)HttpStatusCode.BadRequest)
                 {
                     this.HandleApiResponse(createResponse, errors =>
@@ -52,13 +52,13 @@ namespace Draderel.Marketplace.Wish
                 Log.Warning(createResponse.Body.GetOrDefault("Some"), Shop);
                 if((createResponse.Body.GetOrDefault("Some")).ToLower().Contains("you have already added sku"))
                 {
-                    createResponse = this.EnableProduct(resultTask.Item);
+                    createResponse = this.EnableProduct(resultTask.Item) ?? createResponse;
                     if(createResponse.StatusCode == (int)HttpStatusCode.OK)
                     {
                         createResponse = this.SendUpdateRequest(resultTask.Item);
                         if(createResponse.StatusCode == (int)HttpStatusCode.OK)
                         {
-                            createResponse = this.SendUpdateInventoryAndPriceRequest(resultTask.Item);
+                            createResponse = this.SendUpdateInventoryAndPriceRequest(resultTask.Item) ?? createResponse;
                         }
                     }
                 }
@@ -129,7 +129,7 @@ namespace Draderel.Marketplace.Wish
                 null,
                 product => { resultTask.Item.ShopId = product.Data.Product?.Id; resultTask.Item.ShopSku = product.Data.Product?.ParentSku ?? resultTask.Item.ArtikelNummer; });
 
-                createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item);
+                createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item) ?? createResponse;
                 if(createResponse.StatusCode == (int)HttpStatusCode.BadRequest)
                 {
                     this.HandleApiResponse(createResponse, errors =>
@@ -183,7 +183,7 @@ namespace Draderel.Marketplace.Wish
                 if(createResponse.Body.GetOrDefault("Some").ToLower().Contains("you have already added sku") ||
                     createResponse.Body.GetOrDefault("Some").ToLower().Contains("already exists"))
                 {
-                    createResponse = EnableProduct(resultTask.Item);
+                    createResponse = EnableProduct(resultTask.Item) ?? createResponse;
                     try
                     {
                         // Failure to fetch the id is only logged, so an existing product still
@@ -201,7 +201,7 @@ namespace Draderel.Marketplace.Wish
                         createResponse = SendUpdateRequest(resultTask.Item);
                         if(createResponse.StatusCode == 200)
                         {
-                            createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item);
+                            createResponse = SendUpdateInventoryAndPriceRequest(resultTask.Item) ?? createResponse;
                         }
                     }
 
