@@ -40,7 +40,7 @@ namespace Draderel.Marketplace.Wish
                 if (response.Body.GetOrDefault("Some").ToLower().Contains("you have already added sku")
                     || response.Body.GetOrDefault("Some").ToLower().Contains("is an invalid id"))
                 {
-                    response = EnableProduct(resultTask.Item);
+                    response = EnableProduct(resultTask.Item) ?? response;
                     if(response.StatusCode == 200)
                         response = SendUpdateRequest(resultTask.Item);
                     else if (response.StatusCode == 400)
@@ -199,7 +199,7 @@ namespace Draderel.Marketplace.Wish
                 Log.Warning(response.Body.GetOrDefault("Some"), Shop);
                 if (response.Body.GetOrDefault("Some").ToLower().Contains("you have already added sku"))
                 {
-                    response = EnableProduct(resultTask.Item);
+                    response = EnableProduct(resultTask.Item) ?? response;
                     if (response.StatusCode == 200)
                         response = SendUpdateRequest(resultTask.Item);
                 }
