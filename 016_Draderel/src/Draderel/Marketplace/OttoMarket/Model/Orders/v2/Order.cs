@@ -683,10 +683,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Orders.v2
                 }
                 if (this.PositionItems != null)
                 {
-                    // The lists contribute their List.GetHashCode value, which for List<T> is
-                    // reference based. Two orders with different list instances can therefore hash
-                    // differently even when Equals compares their elements as equal.
-                    hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+                    // The lists contribute a hash over their elements, so two orders that Equals
+                    // compares as equal hash alike even with different list instances.
+                    hashCode = hashCode * 59 + this.PositionItems.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 }
                 if (this.OrderLifecycleInformation != null)
                 {
@@ -694,7 +693,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Orders.v2
                 }
                 if (this.InitialServiceFees != null)
                 {
-                    hashCode = hashCode * 59 + this.InitialServiceFees.GetHashCode();
+                    hashCode = hashCode * 59 + this.InitialServiceFees.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 }
                 if (this.DeliveryAddress != null)
                 {
@@ -706,7 +705,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Orders.v2
                 }
                 if (this.Links != null)
                 {
-                    hashCode = hashCode * 59 + this.Links.GetHashCode();
+                    hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 }
                 return hashCode;
             }
