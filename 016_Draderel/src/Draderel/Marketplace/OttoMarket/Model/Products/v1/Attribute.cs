@@ -202,7 +202,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
                 if (this.Name != null)
                     hashCode = hashCode * 59 + this.Name.GetHashCode();
                 if (this.Values != null)
-                    hashCode = hashCode * 59 + this.Values.GetHashCode();
+                    hashCode = hashCode * 59 + this.Values.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Additional != null)
                     hashCode = hashCode * 59 + this.Additional.GetHashCode();
                 return hashCode;
