@@ -209,9 +209,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
                 int hashCode = 41;
                 // Suitable nullity checks etc, of course :)
                 if (this._CategoryGroups != null)
-                    hashCode = hashCode * 59 + this._CategoryGroups.GetHashCode();
+                    hashCode = hashCode * 59 + this._CategoryGroups.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Links != null)
-                    hashCode = hashCode * 59 + this.Links.GetHashCode();
+                    hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
