@@ -203,7 +203,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
                 if (this.PackingUnitCount != null)
                     hashCode = hashCode * 59 + this.PackingUnitCount.GetHashCode();
                 if (this.PackingUnits != null)
-                    hashCode = hashCode * 59 + this.PackingUnits.GetHashCode();
+                    hashCode = hashCode * 59 + this.PackingUnits.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
