@@ -198,9 +198,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
 			{
 				int hashCode = 41;
 				if (this.MarketPlaceStatus != null)
-					hashCode = hashCode * 59 + this.MarketPlaceStatus.GetHashCode();
+					hashCode = hashCode * 59 + this.MarketPlaceStatus.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
 				if (this.Links != null)
-					hashCode = hashCode * 59 + this.Links.GetHashCode();
+					hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
 				return hashCode;
 			}
 		}
