@@ -177,9 +177,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
         {
             int hashCode = 41;
                 if (this.Status != null)
-                    hashCode = hashCode * 59 + this.Status.GetHashCode();
+                    hashCode = hashCode * 59 + this.Status.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Links != null)
-                    hashCode = hashCode * 59 + this.Links.GetHashCode();
+                    hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
         }
 	}
