@@ -218,15 +218,15 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             unchecked // Overflow is fine, just wrap
             {
                 // With only ProductVariations set, the hash is 41 * 59 + h = 2419 + h, where h is
-                // that list's reference hash.
+                // the hash over that list's items.
                 int hash = 41;
                 // Suitable nullity checks etc, of course :)
                     if (this.ProductVariations != null)
-                    hash = hash * 59 + this.ProductVariations.GetHashCode();
-                    // List hashes are taken by reference while Equals compares contents, so
-                    // results that are equal by value may still hash differently.
+                    hash = hash * 59 + this.ProductVariations.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
+                    // List hashes are taken over the items, as Equals compares contents, so
+                    // results that are equal by value hash alike.
                     if (this.Links != null)
-                    hash = hash * 59 + this.Links.GetHashCode();
+                    hash = hash * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hash;
             }
         }
