@@ -188,7 +188,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Quantities.v2
                 // With Errors set to hash h, the result is 41 * 59 + h = 2419 + h.
                 int hashCode = 41;
                 if (this.Errors != null)
-                    hashCode = hashCode * 59 + this.Errors.GetHashCode();
+                    hashCode = hashCode * 59 + this.Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
