@@ -188,12 +188,12 @@ namespace Draderel.Marketplace.OttoMarket.Model.Quantities.v2
             unchecked // Overflow is fine, just wrap
             {
                 // 41 and 59 are fixed seed and multiplier, and a null list adds nothing. The lists
-                // add their own GetHashCode.
+                // add a hash over their items.
                 int hashCode = 41;
                 if (this.Results != null)
-                    hashCode = hashCode * 59 + this.Results.GetHashCode();
+                    hashCode = hashCode * 59 + this.Results.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Errors != null)
-                    hashCode = hashCode * 59 + this.Errors.GetHashCode();
+                    hashCode = hashCode * 59 + this.Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
