@@ -255,7 +255,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Receipts.v1
                 if (this.Net != null)
                     hashCode = hashCode * 59 + this.Net.GetHashCode();
                 if (this.Vat != null)
-                    hashCode = hashCode * 59 + this.Vat.GetHashCode();
+                    hashCode = hashCode * 59 + this.Vat.Aggregate(17, (h, e) => h * 59 + e.GetHashCode());
                 if (this.AmountDue != null)
                     hashCode = hashCode * 59 + this.AmountDue.GetHashCode();
                 return hashCode;
