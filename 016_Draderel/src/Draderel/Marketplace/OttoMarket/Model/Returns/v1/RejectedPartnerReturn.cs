@@ -210,7 +210,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v1
             {
                 int hashCode = 41;
                 if (this.PositionItems != null)
-                    hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+                    hashCode = hashCode * 59 + this.PositionItems.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
