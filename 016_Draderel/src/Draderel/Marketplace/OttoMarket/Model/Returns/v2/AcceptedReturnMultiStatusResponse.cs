@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 
 namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
@@ -231,9 +232,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
                 // A null member is skipped, so it adds no term. For example, with both lists null
                 // the hash stays 41.
                 if (this.Results != null)
-                    hashCode = hashCode * 59 + this.Results.GetHashCode();
+                    hashCode = hashCode * 59 + this.Results.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Errors != null)
-                    hashCode = hashCode * 59 + this.Errors.GetHashCode();
+                    hashCode = hashCode * 59 + this.Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
