@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 
 namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
@@ -189,10 +190,10 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
             unchecked // Overflow is fine, just wrap
             {
                 int hashCode = 41;
-                // A null list leaves the hash at 41. A non-null list adds its own GetHashCode
-                // result.
+                // A null list leaves the hash at 41. A non-null list adds a hash over its
+                // items.
                 if (this.Errors != null)
-                    hashCode = hashCode * 59 + this.Errors.GetHashCode();
+                    hashCode = hashCode * 59 + this.Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
