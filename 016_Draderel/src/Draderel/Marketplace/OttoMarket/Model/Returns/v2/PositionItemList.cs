@@ -197,13 +197,13 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
         {
             unchecked // Overflow is fine, just wrap
             {
-                // Starts at 41; each non-null list folds in as hash * 59 + the list object's own
-                // GetHashCode.
+                // Starts at 41; each non-null list folds in as hash * 59 + a hash over the
+                // list's items.
                 int hashCode = 41;
                 if (this.PositionItems != null)
-                    hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+                    hashCode = hashCode * 59 + this.PositionItems.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Links != null)
-                    hashCode = hashCode * 59 + this.Links.GetHashCode();
+                    hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
