@@ -175,10 +175,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2 {
                 int hashCode = 41;
                 if(this.PositionItems != null)
                 {
-                    // List<T>.GetHashCode is by reference, so two instances that Equals calls
-                    // equal can still hash differently when they hold different list objects with
-                    // the same items.
-                    hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+                    // The items are hashed, not the list object, so two instances that Equals
+                    // calls equal hash alike even when they hold different list objects.
+                    hashCode = hashCode * 59 + this.PositionItems.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 }
 
                 return hashCode;
