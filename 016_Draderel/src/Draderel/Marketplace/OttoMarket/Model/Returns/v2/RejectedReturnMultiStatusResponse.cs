@@ -180,14 +180,13 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2 {
                 int hashCode = 41;
                 if(this.Results != null)
                 {
-                    // List hashes are by reference, so equal instances built from different list
-                    // objects usually hash differently. Keep this in mind before using these
-                    // objects as dictionary keys.
-                    hashCode = hashCode * 59 + this.Results.GetHashCode();
+                    // List hashes are over the items, so equal instances built from different
+                    // list objects hash alike.
+                    hashCode = hashCode * 59 + this.Results.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 }
                 if(this.Errors != null)
                 {
-                    hashCode = hashCode * 59 + this.Errors.GetHashCode();
+                    hashCode = hashCode * 59 + this.Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 }
 
                 return hashCode;
