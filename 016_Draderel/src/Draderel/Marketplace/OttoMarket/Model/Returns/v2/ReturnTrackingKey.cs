@@ -227,7 +227,7 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2
                 // the base check in Equals.
                 int hashCode = base.GetHashCode();
                 if (this.TrackingNumbers != null)
-                    hashCode = hashCode * 59 + this.TrackingNumbers.GetHashCode();
+                    hashCode = hashCode * 59 + this.TrackingNumbers.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Carrier != null)
                     hashCode = hashCode * 59 + this.Carrier.GetHashCode();
                 return hashCode;
