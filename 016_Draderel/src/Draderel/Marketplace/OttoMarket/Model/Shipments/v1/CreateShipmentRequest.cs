@@ -374,9 +374,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Shipments.v1
                     hashCode = hashCode * 59 + this.ShipDate.GetHashCode();
                 if (this.ShipFromAddress != null)
                     hashCode = hashCode * 59 + this.ShipFromAddress.GetHashCode();
-                // Uses the hash of the list instance itself, not a hash over its items.
+                // Uses a hash over the list's items, not the hash of the list instance itself.
                 if (this.PositionItems != null)
-                    hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+                    hashCode = hashCode * 59 + this.PositionItems.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
