@@ -212,11 +212,11 @@ namespace Draderel.Marketplace.OttoMarket.Model.Shipments.v1
         /// <returns>Hash code</returns>
         public override int GetHashCode()
         {
-            // With a non-null list, the result is 2419 plus the list's own GetHashCode. A null
-            // list gives 41.
+            // With a non-null list, the result is 2419 plus a hash over the list's items. A
+            // null list gives 41.
             int hashCode = 41;
             if (this._Errors != null)
-                hashCode = hashCode * 59 + this._Errors.GetHashCode();
+                hashCode = hashCode * 59 + this._Errors.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
 
             return hashCode;
         }
