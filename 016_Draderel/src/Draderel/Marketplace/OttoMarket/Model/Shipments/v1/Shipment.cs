@@ -313,9 +313,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Shipments.v1
                     hashCode = hashCode * 59 + this.ShipDate.GetHashCode();
                 if (this.ShipFromAddress != null)
                     hashCode = hashCode * 59 + this.ShipFromAddress.GetHashCode();
-                // This adds the list's own GetHashCode.
+                // This adds a hash over the list's items.
                 if (this.PositionItems != null)
-                    hashCode = hashCode * 59 + this.PositionItems.GetHashCode();
+                    hashCode = hashCode * 59 + this.PositionItems.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
