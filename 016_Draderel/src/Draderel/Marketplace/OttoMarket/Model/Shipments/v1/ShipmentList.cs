@@ -236,11 +236,11 @@ namespace Draderel.Marketplace.OttoMarket.Model.Shipments.v1
             unchecked // Overflow is fine, just wrap
             {
                 int hashCode = 41;
-                // Each list adds its own GetHashCode.
+                // Each list adds a hash over its items.
                 if (this.Links != null)
-                    hashCode = hashCode * 59 + this.Links.GetHashCode();
+                    hashCode = hashCode * 59 + this.Links.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Resources != null)
-                    hashCode = hashCode * 59 + this.Resources.GetHashCode();
+                    hashCode = hashCode * 59 + this.Resources.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 return hashCode;
             }
         }
