@@ -239,7 +239,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
                                 foreach (var temp in orEmpty)
                                 {
-                                    if (!temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
+                                    if (temp.ArtNr == null || artikel.ArtikelNummer == null || !temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
                                     Log.ReleaseVerbose("found article by ean and artnr");
                                     artikel.WawiId = temp.Id;
                                     if (checkHinweis)
@@ -313,7 +313,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
                                 foreach (var temp in orEmpty)
                                 {
-                                    if (!temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
+                                    if (temp.ArtNr == null || artikel.ArtikelNummer == null || !temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
                                     Log.ReleaseVerbose("found article by ean and artnr");
                                     artikel.WawiId = temp.Id;
                                     if (checkHinweis)
@@ -385,7 +385,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
                                 foreach (var temp in orEmpty)
                                 {
-                                    if (!temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
+                                    if (temp.ArtNr == null || artikel.ArtikelNummer == null || !temp.ArtNr.ToLower().Trim().Equals(artikel.ArtikelNummer.ToLower().Trim())) continue;
                                     Log.ReleaseVerbose("found article by ean and artnr");
                                     artikel.WawiId = temp.Id;
                                     if (checkHinweis)
