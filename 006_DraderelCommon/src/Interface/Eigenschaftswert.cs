@@ -69,13 +69,12 @@ namespace Draderel.Common.Interface
 		}
 
 		/// <summary>
-		/// The first comparison casts to WertEigenschaft, not Eigenschaftswert, so the typed
-		/// CompareTo(Eigenschaftswert) below is not used from here.
+		/// An Eigenschaftswert argument is passed to the typed CompareTo(Eigenschaftswert) below,
+		/// which also orders by Wert; any other object is passed to the base comparison.
 		/// </summary>
 		public override int CompareTo(object obj)
 		{
-			var result = base.CompareTo(obj as WertEigenschaft);
-			if (result == 0) result = base.CompareTo(obj);
+			var result = obj is Eigenschaftswert ? CompareTo((Eigenschaftswert)obj) : base.CompareTo(obj);
 			return result;
 		}
 
