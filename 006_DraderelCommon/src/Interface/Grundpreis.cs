@@ -3,6 +3,7 @@ namespace Draderel.Common.Interface
 	using System;
 	using System.Collections.Generic;
 	using System.Collections.ObjectModel;
+	using System.Globalization;
 	using System.Linq;
 
 	using Draderel.Common.Enums;
@@ -459,9 +460,10 @@ namespace Draderel.Common.Interface
 			if (unitNumber != null)
 			{
 				// In "m2" or "cm3" the digit is the exponent, not an amount. Without this check
-				// "m2" would double the volume. UnitsWithMultiplier1 has to list exactly the
-				// normalized names GetUnit returns for these units.
-				if (UnitsWithMultiplier1.Contains(unitString))
+				// "m2" would double the volume. A text starting with a digit, as "2 m2", keeps its
+				// amount. UnitsWithMultiplier1 has to list exactly the normalized names GetUnit
+				// returns for these units.
+				if (UnitsWithMultiplier1.Contains(unitString) && Char.IsLetter(unit[0]))
 				{
 					unitNumber = 1;
 				}
@@ -493,8 +495,8 @@ namespace Draderel.Common.Interface
 		/// <summary>
 		/// Returns the unit part of the text. Squared and cubed spellings, including spaced and
 		/// caret forms, are normalized first. This has to run before the digit scan, because the
-		/// scan stops at the exponent digit: "m 2" would come out as "m", meaning metre, with the
-		/// number 2.
+		/// scan stops at a spaced exponent digit: "m 2" would come out as "m", meaning metre,
+		/// with the number 2.
 		/// </summary>
 		private static string GetUnit(string unit)
 		{
@@ -541,9 +543,10 @@ namespace Draderel.Common.Interface
 			}
 
 			// The scan starts at the first character that is neither a digit, a comma nor a
-			// period, and ends just before the next digit. Examples: "500ml" gives "ml". "100 ml"
-			// gives " ml", which the caller trims. "2x3m" gives "x". A text with no letters gives
-			// an empty string.
+			// period, and ends just before the next digit that is no exponent 2 or 3 right after
+			// "m" or "^". Examples: "500ml" gives "ml". "100 ml" gives " ml", which the caller
+			// trims. "2 m2" gives " m2". "2x3m" gives "x". A text with no letters gives an empty
+			// string.
 			var chars = unit.ToCharArray();
 			var indexOfFirstCharacter = -1;
 			var indexOfLastCharacter = chars.Length;
@@ -560,6 +563,11 @@ namespace Draderel.Common.Interface
 				}
 				else if (indexOfFirstCharacter >= 0)
 				{
+					if ((chr == '2' || chr == '3') && (chars[i - 1] == 'm' || chars[i - 1] == '^') && (i + 1 == chars.Length || !Char.IsDigit(chars[i + 1])))
+					{
+						continue;
+					}
+
 					indexOfLastCharacter = i;
 
 					break;
@@ -576,8 +584,8 @@ namespace Draderel.Common.Interface
 
 		/// <summary>
 		/// Returns the first run of digits and commas, or null when there is none or it cannot be
-		/// parsed. Periods are turned into commas first, so "1.5 l" is parsed from "1,5". The parse
-		/// uses the current culture, so the value depends on that culture's decimal separator.
+		/// parsed. Periods are turned into commas first, so "1.5 l" is parsed from "1,5". The comma
+		/// is read as the decimal separator in every culture.
 		/// </summary>
 		private static double? GetUnitNumber(string unit)
 		{
@@ -605,7 +613,7 @@ namespace Draderel.Common.Interface
 
 			var result = 0.0;
 			if (0 <= indexOfFirstCharacter && indexOfFirstCharacter < indexOfLastCharacter && indexOfLastCharacter <= chars.Length &&
-			    double.TryParse(unit.Substring(indexOfFirstCharacter, indexOfLastCharacter - indexOfFirstCharacter), out result))
+			    double.TryParse(unit.Substring(indexOfFirstCharacter, indexOfLastCharacter - indexOfFirstCharacter).Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out result))
 			{
 				return result;
 			}
@@ -623,11 +631,12 @@ namespace Draderel.Common.Interface
 
 		/// <summary>
 		/// Rejects units that match any packaging, time or generic-unit entry, ignoring case. The
-		/// match is done by the ContainsNone extension.
+		/// match is done by the ContainsNone extension, after "quadrat" is left out so its "at"
+		/// does not reject "quadratmeter".
 		/// </summary>
 		private static bool IsValid(string unit)
 		{
-			return unit.ContainsNone(InvalidUnits, StringComparison.OrdinalIgnoreCase);
+			return unit.Replace("quadrat", string.Empty).ContainsNone(InvalidUnits, StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
