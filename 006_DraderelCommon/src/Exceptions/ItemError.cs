@@ -562,7 +562,7 @@ namespace Draderel.Common.Exceptions
                     // The shop's settings are loaded, the resume time is written and the settings
                     // are saved back. An existing later suppression time is overwritten by this
                     // one.
-                    Log.Warning($"Suppress shop ({uShop}) till {waitUntil.Value:dd.MM.yyyy hh:mm:ss} because of error #{errorCode}", uShop);
+                    Log.Warning($"Suppress shop ({uShop}) till {waitUntil.Value:dd.MM.yyyy HH:mm:ss} because of error #{errorCode}", uShop);
 
                     ShopSettings config = ShopSettings.Load(unicorn, uShop);
                     config.ShopSuppressUntil = waitUntil.Value;
