@@ -54,18 +54,17 @@ namespace Draderel.Interface
 						return versandDienstleister;
 					foreach (var partMatch in mapping.Value)
 					{
-						// An alias is cut to its leading letters, so "KUEHNE+NAGEL" is compared as
-						// "KUEHNE".
-						var nameMatch = Regex.Match(partMatch.Replace(" ", string.Empty), @"(?i)^[a-z]+").ToString().ToUpper();
-						// Aliases that begin with a non-ASCII letter, such as "ÖP", have no letter
-						// prefix and are used whole.
+						// An alias is cut to its leading letters like the name, so "KUEHNE+NAGEL" is
+						// compared as "KUEHNE".
+						var nameMatch = Regex.Match(partMatch.Replace(" ", string.Empty), @"^\p{L}+").ToString().ToUpper();
+						// Aliases that begin with no letter have no letter prefix and are used whole.
 						if (!nameMatch.HasContent())
 							nameMatch = partMatch.ToUpper().Replace(" ", string.Empty);
 						//min. 2 Zeichen auswerten
 						if (nameMatch.Length < 2) continue;
 						// With an empty name, for example from "123 Spedition", nothing can match
-						// and the result stays Other.
-						if (name.Contains(nameMatch))
+						// and the result stays Other. A two-letter alias matches only at the start.
+						if (nameMatch.Length == 2 ? name.StartsWith(nameMatch, StringComparison.Ordinal) : name.Contains(nameMatch))
 						{
 							versandDienstleister = mapping.Key;
 							break;
