@@ -107,9 +107,7 @@ namespace Draderel.Addon.Benachrichtigungen
                         {
                             try
                             {
-                                SMS.Send(sending, shop);
-
-                                sms = sending.Kunde.Mobil;
+                                if (SMS.Send(sending, shop)) sms = sending.Kunde.Mobil;
                             }
                             catch (Exception ex)
                             {
