@@ -379,9 +379,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
 
                             wawiBild.DelInet = "N";
                             wawiBild.Inet = "N";
-                            // "hh" is the 12-hour clock, so morning and afternoon times share the
-                            // same hour text.
-                            wawiBild.Mod = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+                            wawiBild.Mod = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                             wawiBild.MainArtikelBild = 0;
                             #endregion
 
