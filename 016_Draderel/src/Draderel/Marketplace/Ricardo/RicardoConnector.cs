@@ -192,6 +192,27 @@ namespace Draderel.Marketplace.Ricardo
 
 
         /// <summary>
+        /// The Euro rate. A rate of exactly 1 or a non-positive rate from UKurs is treated as
+        /// unset; the Wawi table is queried instead, using the legacy or new schema depending on
+        /// the Wawi version. If neither source yields a positive rate, the fixed factor 1.1 is
+        /// used, so that a price is never multiplied or divided by zero or a negative value.
+        /// </summary>
+        private decimal GetEuroKurs(DatabaseConnector unicorn)
+        {
+            decimal kurs = UKurs.GetKurs(unicorn, Waehrung.EURO);
+            if (kurs == 1 || kurs <= 0)
+            {
+                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
+                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
+                else
+                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
+            }
+
+            if (kurs <= 0) kurs = 1.1m;
+            return kurs;
+        }
+
+        /// <summary>
         /// legt den Artikel auf dem Marktplatz an
         /// </summary>
         /// <param name="artikel"> die zu nutzenden Artikeldaten</param>
@@ -352,19 +373,9 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                // This mirrors the 1.1 fallback in the price calculation, so the
-                                // text and the listed price use the same rate when no rate is
-                                // configured.
-                                if (kurs <= 0) kurs = 1.1m;
+                                // The rate, with its 1.1 fallback, is the one the price calculation uses,
+                                // so the text and the listed price agree when no rate is configured.
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 // For example, 55.00 at a rate of 1.1 gives 50.00 in the text.
                                 // FinalPreis stores the undivided listed amount, not the divided
@@ -379,16 +390,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
                                 decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -398,16 +400,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -416,16 +409,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
                             decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -456,16 +440,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 decimal usdPreis = euroPreis / kurs;
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -474,16 +449,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
                                 decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -493,16 +459,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -511,16 +468,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
                             decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -937,16 +885,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 decimal usdPreis = euroPreis / kurs;
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -955,16 +894,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
                                 decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -974,16 +904,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -992,16 +913,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
                             decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -1033,16 +945,7 @@ namespace Draderel.Marketplace.Ricardo
                         {
                             if (artikel.PreiseReduziert.ContainsKey(Waehrung.EURO))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.EURO];
                                 decimal usdPreis = euroPreis / kurs;
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -1051,16 +954,7 @@ namespace Draderel.Marketplace.Ricardo
                             }
                             else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                             {
-                                decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                                if (kurs == 1 || kurs <= 0)
-                                {
-                                    if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                        kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                    else
-                                        kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                }
-
-                                if (kurs <= 0) kurs = 1.1m;
+                                decimal kurs = GetEuroKurs(Unicorn);
                                 decimal euroPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR] * kurs;
                                 decimal usdPreis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                                 zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -1070,16 +964,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.EURO))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.EURO];
                             decimal usdPreis = euroPreis / kurs;
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -1088,16 +973,7 @@ namespace Draderel.Marketplace.Ricardo
                         }
                         else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                         {
-                            decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                            if (kurs == 1 || kurs <= 0)
-                            {
-                                if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                                    kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                                else
-                                    kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                            }
-
-                            if (kurs <= 0) kurs = 1.1m;
+                            decimal kurs = GetEuroKurs(Unicorn);
                             decimal euroPreis = artikel.Preise[Waehrung.USDOLLAR] * kurs;
                             decimal usdPreis = artikel.Preise[Waehrung.USDOLLAR];
                             zahlungsarten += $"Der Umrechnungskurs beträgt: {kurs:0.0000}, d.h. {euroPreis:0.00} CHF = {usdPreis:0.00} EUR.<br>";
@@ -1576,21 +1452,7 @@ namespace Draderel.Marketplace.Ricardo
                 }
                 else if (artikel.PreiseReduziert.ContainsKey(Waehrung.USDOLLAR))
                 {
-                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, Waehrung.EURO);
-                    // A rate of exactly 1 or a non-positive rate from UKurs is treated as unset.
-                    // The Wawi table is queried instead, using the legacy or new schema depending
-                    // on the Wawi version.
-                    if (usdToEurExchangeRate == 1 || usdToEurExchangeRate <= 0)
-                    {
-                        if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                            usdToEurExchangeRate = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                        else
-                            usdToEurExchangeRate = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                    }
-
-                    // If neither source yields a positive rate, the fixed factor 1.1 is used so
-                    // that the price is never multiplied by zero or a negative value.
-                    if (usdToEurExchangeRate <= 0) usdToEurExchangeRate = 1.1m;
+                    decimal usdToEurExchangeRate = GetEuroKurs(unicorn);
                     preis = artikel.PreiseReduziert[Waehrung.USDOLLAR];
                     preis *= Convert.ToDecimal(usdToEurExchangeRate);
                 }
@@ -1645,16 +1507,7 @@ namespace Draderel.Marketplace.Ricardo
                 }
                 else if (artikel.Preise.ContainsKey(Waehrung.USDOLLAR))
                 {
-                    decimal usdToEurExchangeRate = UKurs.GetKurs(unicorn, Waehrung.EURO);
-                    if (usdToEurExchangeRate == 1 || usdToEurExchangeRate <= 0)
-                    {
-                        if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                            usdToEurExchangeRate = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                        else
-                            usdToEurExchangeRate = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                    }
-
-                    if (usdToEurExchangeRate <= 0) usdToEurExchangeRate = 1.1m;
+                    decimal usdToEurExchangeRate = GetEuroKurs(unicorn);
                     preis = artikel.Preise[Waehrung.USDOLLAR];
                     preis *= Convert.ToDecimal(usdToEurExchangeRate);
                 }
@@ -3031,16 +2884,7 @@ namespace Draderel.Marketplace.Ricardo
                     // In Euro-notice mode the shipping is divided by the configured rate, with
                     // the same 1.1 fallback used elsewhere. The original total keeps the undivided
                     // marketplace amount.
-                    decimal kurs = UKurs.GetKurs(Unicorn, Waehrung.EURO);
-                    if (kurs == 1 || kurs <= 0)
-                    {
-                        if (TVersion.GetVersion(Wawi, Shop) < JtlConnector.MinVersion)
-                            kurs = Convert.ToDecimal(Draderel.Wawi.JTL.Table.TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                        else
-                            kurs = Convert.ToDecimal(TWaehrung.GetKurs(Wawi, Waehrung.EURO));
-                    }
-
-                    if (kurs <= 0) kurs = 1.1m;
+                    decimal kurs = GetEuroKurs(Unicorn);
                     bestellung.Versandkosten = bestellung.Versandkosten / kurs;
                 }
             }
