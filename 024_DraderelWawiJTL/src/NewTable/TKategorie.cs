@@ -150,8 +150,8 @@ namespace Draderel.Wawi.JTL.NewTable
 
 
         /// <summary>
-        /// Returns null when parentKategorieWawiId is zero or below, so root categories (parent 0)
-        /// can never be read through this path.
+        /// Returns null when parentKategorieWawiId is below zero; parent 0 yields the root
+        /// categories.
         /// </summary>
         private static List<TKategorie> GetChildren(DatabaseConnector wawi, long parentKategorieWawiId)
         {
@@ -162,7 +162,7 @@ namespace Draderel.Wawi.JTL.NewTable
 
         private static IEnumerable<TKategorie> GetByOberKategorie(DatabaseConnector wawi, long parentId)
         {
-            if (parentId <= 0)
+            if (parentId < 0)
             {
                 return null;
             }
@@ -173,8 +173,7 @@ namespace Draderel.Wawi.JTL.NewTable
         }
 
         /// <summary>
-        /// Counts only active children ("Y"); unlike GetChildren, a parent id of 0 is queried as
-        /// is.
+        /// Counts only active children ("Y"); a parent id of 0 is queried as is.
         /// </summary>
         public static long GetChildrenCount(DatabaseConnector wawi, long parentKategorieWawiId)
         {
@@ -220,7 +219,7 @@ namespace Draderel.Wawi.JTL.NewTable
             }
             else
             {
-                // Null when parentId is zero or below; the null check below covers that.
+                // Null when parentId is below zero; the null check below covers that.
                 children = GetChildren(wawi, parentId);
             }
 
@@ -294,8 +293,7 @@ namespace Draderel.Wawi.JTL.NewTable
                     .Map(tKategorie => tKategorie.CreateKategorieFlat(wawi, unicorn, shop, shopSettings));
             }
 
-            // The table path turns parent 0 into null, so without custom sort this always returns
-            // an empty list.
+            // Without custom sort the categories with parent 0 are read from this table.
             var children = GetChildren(wawi, 0);
             if (children == null || children.Count == 0)
             {
