@@ -125,7 +125,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 // depends on row order.
                 var attribute = tAttributSpracheList.FirstOrDefault(x => x.Attribut == attributId);
                 // A quick substring filter before the stricter split check below.
-                if (attribute == null || attribute.Name.IsNullOrEmpty() || !attribute.Name.Contains("unicorn", StringComparison.OrdinalIgnoreCase))
+                if (attribute == null || attribute.Name.IsNullOrEmpty() || (!attribute.Name.Contains("unicorn", StringComparison.OrdinalIgnoreCase) && !attribute.Name.Contains("draderel", StringComparison.OrdinalIgnoreCase)))
                 {
                     continue;
                 }
