@@ -89,14 +89,14 @@ namespace Draderel.Wawi.JTL.NewTable
             
             if (language != null)
             {
-                result = wawi.Select<TKonfigitemsprache>().Where(Columns.Konfigitem, tKonfigitem.Konfiggruppe).Where(Columns.Sprache, language.WawiId).ExecuteFirst();
+                result = wawi.Select<TKonfigitemsprache>().Where(Columns.Konfigitem, tKonfigitem.Id).Where(Columns.Sprache, language.WawiId).ExecuteFirst();
             }
 
             if (result == null)
             {
                 // Uses the standard language when the shop language is missing or has no text.
                 language = TSpracheUsed.GetStandard(wawi);
-                result = wawi.Select<TKonfigitemsprache>().Where(Columns.Konfigitem, tKonfigitem.Konfiggruppe).Where(Columns.Sprache, language.WawiId).ExecuteFirst();
+                result = wawi.Select<TKonfigitemsprache>().Where(Columns.Konfigitem, tKonfigitem.Id).Where(Columns.Sprache, language.WawiId).ExecuteFirst();
             }
             return result;
         }
