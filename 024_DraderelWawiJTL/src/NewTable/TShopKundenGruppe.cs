@@ -150,9 +150,9 @@ namespace Draderel.Wawi.JTL.NewTable
             List<TShopKundenGruppe> lstt = wawi.Select<TShopKundenGruppe>()
                 .Where(Columns.WebShop, tShop.Id)
                 .Execute();
-            // Returns early when the shop has no more rows than excluded ids. Example: 3 rows and
-            // 2 excluded ids continue, 2 and 2 do not.
-            if (lstt.Count - kdGroupWawiIdToExclude.Count < 1)
+            // Returns early when every row of the shop is excluded. Example: 3 rows with 2 of
+            // them excluded continue, 2 rows with both excluded do not.
+            if (lstt.FindAll(t => !kdGroupWawiIdToExclude.Contains(t.KundenGruppe)).Count < 1)
                 return;
 
             foreach (TShopKundenGruppe tShopKundenGruppe in lstt)
