@@ -55,7 +55,7 @@ namespace Draderel.Wawi.JTL.NewTable
         {
             get
             {
-                return (string)this[(int)Columns.Plattform];
+                return this[(int)Columns.Plattform]?.ToString();
             }
 
             set
@@ -71,7 +71,7 @@ namespace Draderel.Wawi.JTL.NewTable
         {
             get
             {
-                return (string)this[(int)Columns.Shop];
+                return this[(int)Columns.Shop]?.ToString();
             }
 
             set
