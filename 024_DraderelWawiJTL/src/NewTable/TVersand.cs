@@ -532,11 +532,11 @@ namespace Draderel.Wawi.JTL.NewTable
         private static BestellVersandInfo GetBestellVersandInfo(DatabaseConnector wawi, Dictionary<long, BestellVersandInfo> bestellVersandInfos,
                                                                 TVersand tVersand)
         {
-            BestellVersandInfo bstvInfo = bestellVersandInfos.Get(tVersand.Lieferschein);
-            if (bstvInfo != null) return bstvInfo;
-
             int? kBestellung = TLieferschein.GetBestellungIdIdById(wawi, tVersand.Lieferschein);
             if (!kBestellung.HasValue) return null;
+
+            BestellVersandInfo bstvInfo = bestellVersandInfos.Get(kBestellung.Value);
+            if (bstvInfo != null) return bstvInfo;
 
             TAuftrag tAuftrag = TAuftrag.GetById(wawi, kBestellung.Value, false);
             if (tAuftrag == null) return null;
