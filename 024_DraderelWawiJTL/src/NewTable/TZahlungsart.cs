@@ -131,10 +131,10 @@ namespace Draderel.Wawi.JTL.NewTable
         {
             var retValue = Draderel.Common.Interface.Zahlungsart.Unbekannt;
             var name = GetNameById(wawi, zahlungsartId);
-            // Enum.Parse throws if the name matches no enum member, so every method name in use
-            // must exist in the enum.
-            if (!string.IsNullOrEmpty(name))
-                retValue = (Draderel.Common.Interface.Zahlungsart)Enum.Parse(typeof(Draderel.Common.Interface.Zahlungsart), name, true);
+            // A name that matches no enum member leaves Unbekannt.
+            Draderel.Common.Interface.Zahlungsart parsed;
+            if (!string.IsNullOrEmpty(name) && Enum.TryParse(name, true, out parsed))
+                retValue = parsed;
             return retValue;
         }
     }
