@@ -37,7 +37,7 @@ namespace Draderel.Wawi.JTL.Table
         /// </summary>
         public string Konfigitem
         {
-            get => (string)this[(int)Columns.Konfigitem];
+            get => this[(int)Columns.Konfigitem]?.ToString();
             set => this[(int)Columns.Konfigitem] = value;
         }
 
