@@ -199,7 +199,7 @@ namespace Draderel.Wawi.JTL.Table
 			RegisterColumn((int)Columns.ArtikelKArtikel, "tArtikel_kArtikel");
 			RegisterColumn((int)Columns.LieferantKLieferant, "tLieferant_kLieferant");
 			RegisterColumn((int)Columns.EkBrutto, "fEKBrutto");
-			RegisterColumn((int)Columns.EkNetto, "cLiefArtNr");
+			RegisterColumn((int)Columns.EkNetto, "fEKNetto");
 			RegisterColumn((int)Columns.LiefArtNr, "cLiefArtNr");
 			RegisterColumn((int)Columns.Waehrung, "cWaehrung");
 			RegisterColumn((int)Columns.LiefFrist, "cLiefFrist");
