@@ -195,6 +195,10 @@ namespace Draderel.Wawi.JTL.Table
                     }
                     else if (medienDatei.URL != null)
                     {
+                        // Prüfen ob diese Datei im Shop angezeigt werden soll
+                        if (!medienDateienShop.Any(ms => ms.MedienDatei == medienDatei.Id))
+                            continue;
+
                         TMedienDateiSprache medienDateiSprache = medienDateienSprache.FirstOrDefault(tmds => tmds.MedienDatei == medienDatei.Id);
                         if (medienDateiSprache == null)
                             continue;
