@@ -206,13 +206,18 @@ namespace Draderel.Wawi.JTL.Table
                 return result;
             }
             // Tiers are keyed by quantity, so two tiers with the same Anzahl collapse into one
-            // entry and the later tier's price wins. When Get returns a computed row, all five
-            // Anzahl columns are 0 and this leaves a single key 0.
-            result[preis.Anzahl1] = Common.Interface.Steuer.CalcBrutto(preis.Preis1, artikel.MwSt);
-            result[preis.Anzahl2] = Common.Interface.Steuer.CalcBrutto(preis.Preis2, artikel.MwSt);
-            result[preis.Anzahl3] = Common.Interface.Steuer.CalcBrutto(preis.Preis3, artikel.MwSt);
-            result[preis.Anzahl4] = Common.Interface.Steuer.CalcBrutto(preis.Preis4, artikel.MwSt);
-            result[preis.Anzahl5] = Common.Interface.Steuer.CalcBrutto(preis.Preis5, artikel.MwSt);
+            // entry and the later tier's price wins. Tiers with quantity 0 are unused and skipped,
+            // so a computed row from Get adds no entry.
+            if (preis.Anzahl1 != 0)
+                result[preis.Anzahl1] = Common.Interface.Steuer.CalcBrutto(preis.Preis1, artikel.MwSt);
+            if (preis.Anzahl2 != 0)
+                result[preis.Anzahl2] = Common.Interface.Steuer.CalcBrutto(preis.Preis2, artikel.MwSt);
+            if (preis.Anzahl3 != 0)
+                result[preis.Anzahl3] = Common.Interface.Steuer.CalcBrutto(preis.Preis3, artikel.MwSt);
+            if (preis.Anzahl4 != 0)
+                result[preis.Anzahl4] = Common.Interface.Steuer.CalcBrutto(preis.Preis4, artikel.MwSt);
+            if (preis.Anzahl5 != 0)
+                result[preis.Anzahl5] = Common.Interface.Steuer.CalcBrutto(preis.Preis5, artikel.MwSt);
             return result;
         }
 
