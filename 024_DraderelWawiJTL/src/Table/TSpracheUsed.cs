@@ -49,7 +49,7 @@ namespace Draderel.Wawi.JTL.Table
         public bool Standard
         {
             get { return (bool)DecodeIntBool( (int)Columns.Standard ); }
-            set { this[(int)Columns.Standard] = value; }
+            set { EncodeIntBool( (int)Columns.Standard, value ); }
         }
 
         protected override void RegisterColumns()
