@@ -65,7 +65,7 @@ namespace Draderel.Wawi.JTL.Table
             get
             {
                 // #135 \r\n entfernt weil ountBeginString acuh beim importieren geprüft wird, jetzt haben aber alle aktuell verbuchten Markierungen ein \r\n. Echt toll gelößt!
-                return (this[(int)Columns.IdentCode] as string).Replace("\r", string.Empty).Replace("\n", string.Empty);
+                return (this[(int)Columns.IdentCode] as string)?.Replace("\r", string.Empty).Replace("\n", string.Empty);
             }
             
             set { this[(int)Columns.IdentCode] = value; }
@@ -292,18 +292,18 @@ namespace Draderel.Wawi.JTL.Table
                     continue;
                 }
 
-                // Both collections are appended for each shipment, so a delivery note with several
-                // shipments is added to its order's list more than once.
+                // A delivery note with several shipments is added to its order's list only once.
                 lieferscheinVersandInfo.VersandInfos.Add(versandInfo);
-                bestellVersandInfo.LieferscheinVersandInfos.Add(lieferscheinVersandInfo);
+                if (!bestellVersandInfo.LieferscheinVersandInfos.Contains(lieferscheinVersandInfo))
+                    bestellVersandInfo.LieferscheinVersandInfos.Add(lieferscheinVersandInfo);
             }
 
             return bestellVersandInfos.Values.ToList();
         }
 
         /// <summary>
-        /// Loads a delivery note once per id and caches it. Its articles are added again on every
-        /// call, so a delivery note with two shipments lists its articles twice.
+        /// Loads a delivery note once per id and caches it. Its articles are added only when it is
+        /// first loaded.
         /// </summary>
         private static LieferscheinVersandInfo GetLieferscheinVersandInfo(DatabaseConnector wawi, DatabaseConnector unicorn, UShop shop, TVersand tVersand, Dictionary<long, LieferscheinVersandInfo> lieferscheinVersandInfos, Land steuerRelevantesLand)
         {
@@ -322,6 +322,8 @@ namespace Draderel.Wawi.JTL.Table
                     return null;
                 }
             }
+            else
+                return lvi;
 
             foreach (TLieferscheinPos tLieferscheinPos in TLieferscheinPos.GetByLieferscheinId(wawi, tVersand.Lieferschein))
             {
@@ -345,18 +347,17 @@ namespace Draderel.Wawi.JTL.Table
         }
 
         /// <summary>
-        /// Looks the order up by delivery note id but stores it under the order's WawiId, so the
-        /// cache lookup only hits when both ids happen to be equal.
+        /// Resolves the order id from the delivery note and caches the order under its WawiId.
         /// </summary>
         private static BestellVersandInfo GetBestellVersandInfo(DatabaseConnector wawi, Dictionary<long, BestellVersandInfo> bestellVersandInfos, TVersand tVersand)
         {
-            BestellVersandInfo bestellVersandInfo = bestellVersandInfos.Get(tVersand.Lieferschein);
-            if (bestellVersandInfo != null)
-                return bestellVersandInfo;
-
             int? tBestellungId = TLieferschein.GetBestellungIdIdById(wawi, tVersand.Lieferschein);
             if (!tBestellungId.HasValue)
                 return null;
+
+            BestellVersandInfo bestellVersandInfo = bestellVersandInfos.Get(tBestellungId.Value);
+            if (bestellVersandInfo != null)
+                return bestellVersandInfo;
 
             TBestellung tBestellung = TBestellung.GetById(wawi, tBestellungId.Value);
             if (tBestellung == null)
