@@ -556,15 +556,14 @@ namespace Draderel.Wawi.JTL.Table
 
 			try {
 				// Only ID, Name and Land are loaded, because Convert reads nothing else. The
-				// groups are keyed by the raw country text, and a null text becomes "Deutschland".
+				// groups are keyed by the resolved Land, and a null text becomes "Deutschland".
 				// A text that GetLand cannot resolve also falls back to the Land for
-				// "Deutschland". If two texts resolve to the same Land, ToDictionary throws, and
-				// the catch below then returns the empty dictionary.
+				// "Deutschland". Texts that resolve to the same Land share one group.
 				pretty = wawi.Select<TWarenLager>()
 						.ExplicitColumns( Columns.ID, Columns.Name, Columns.Land )
 						.Execute()
-						.GroupBy( x => x.Land, e => e.Convert() )
-						.ToDictionary( k => Draderel.Common.Interface.Land.GetLand( k.Key ?? "Deutschland" ) ?? Draderel.Common.Interface.Land.GetLand( "Deutschland" ),
+						.GroupBy( x => Draderel.Common.Interface.Land.GetLand( x.Land ?? "Deutschland" ) ?? Draderel.Common.Interface.Land.GetLand( "Deutschland" ), e => e.Convert() )
+						.ToDictionary( k => k.Key,
 							v => v.ToList() );
 			} catch( Exception ex ) {
 				// Every exception is only logged as a warning and never passed on to the caller.
