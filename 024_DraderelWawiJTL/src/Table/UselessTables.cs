@@ -101,6 +101,9 @@ namespace Draderel.Wawi.JTL.Table
 							Log.Warning(ex);
 						}
 
+						if (artikel.ArtikelAttribute == null)
+							artikel.ArtikelAttribute = new List<ArtikelAttribut>();
+
 						// Runs even when the initializer threw and the empty attribute survived;
 						// then Titel is null and a Tab of 0 fails the check. A tab number of zero
 						// or none from the name is also rejected here.
