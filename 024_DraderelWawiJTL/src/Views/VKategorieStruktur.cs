@@ -120,7 +120,7 @@ namespace Draderel.Wawi.JTL.Views
 
             ExceptionUtils.DoCatched(() =>
             {
-                List<VKategorieStruktur> resultTable = CachedExecute<VKategorieStruktur>(wawi, wawi.Select<VKategorieStruktur>().ExplicitColumns(Columns.ID).Where(Columns.Name, "LIKE", "%" + needle + "%"));
+                List<VKategorieStruktur> resultTable = CachedExecute<VKategorieStruktur>(wawi, wawi.Select<VKategorieStruktur>().ExplicitColumns(Columns.ID).Where(Columns.Aktiv, 'Y').Where(Columns.Name, "LIKE", "%" + needle + "%"));
 
                 if (resultTable.Count > 0)
                 {
