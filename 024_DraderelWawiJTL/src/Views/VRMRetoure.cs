@@ -77,8 +77,7 @@ namespace Draderel.Wawi.JTL.Views
         }
 
         /// <summary>
-        /// Only the newest 5000 returns since getSince are checked. Older unhandled ones beyond
-        /// that cap are left out until later calls.
+        /// All returns since getSince are checked, newest first.
         /// </summary>
         public static List<VRMRetoure> GetAllUnhandledForShopId(DatabaseConnector unicorn, DatabaseConnector wawi,
             long wawiShopId, long unicornShopId, DateTime getSince)
@@ -93,7 +92,6 @@ namespace Draderel.Wawi.JTL.Views
                                         .Where(Columns.Shop, wawiShopId)
                                         .Where(Columns.Erstellt, ">=", getSince)
                                         .OrderByDesc(Columns.Erstellt)
-                                        .Top(5000)
                                         .Execute();
 
                 foreach (var vrmRetoure in allRetouren)
