@@ -2457,7 +2457,7 @@ namespace Draderel.Wawi.CYLATRO.NewTable
         /// </summary>
         private static readonly List<String> FunktionsattributeNamesToLookFor = new List<String>
         {
-            "unicorn", "bildname", "keine preissuchmaschinen", "unverkaeuflich", "unverkäuflich",
+            "unicorn", "draderel", "bildname", "keine preissuchmaschinen", "unverkaeuflich", "unverkäuflich",
             "processingtime", "supplytime", "suchbegriffe", "Suchbegriffe", "fsk 18", "erscheinungsdatum", "fsk", "usk"
         };
 
