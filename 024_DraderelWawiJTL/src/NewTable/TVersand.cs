@@ -404,9 +404,9 @@ namespace Draderel.Wawi.JTL.NewTable
                     continue;
 
                 ldvInfo.VersandInfos.Add(versandInfo);
-                // The same delivery note object is added to the order once for each new parcel, so
-                // a delivery note with two parcels appears twice in the order's list.
-                bstVInfo.LieferscheinVersandInfos.Add(ldvInfo);
+                // A delivery note with several parcels is added to the order's list only once.
+                if (!bstVInfo.LieferscheinVersandInfos.Contains(ldvInfo))
+                    bstVInfo.LieferscheinVersandInfos.Add(ldvInfo);
             }
 
             return bestellVersandInfos.Values.ToList();
