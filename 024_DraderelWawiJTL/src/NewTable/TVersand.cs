@@ -437,12 +437,12 @@ namespace Draderel.Wawi.JTL.NewTable
                     return null;
                 }
             }
+            else
+                return ldvInfo;
 
             ShopSettings shopSettings = SettingsConnector.LoadSettings(unicorn, shop);
 
-            // This runs on every call, even when the delivery note came from the cache, so a
-            // delivery note with several parcels gets its items added to ldvInfo.Artikel once per
-            // parcel.
+            // The items are added only when the delivery note is first loaded.
             foreach (TLieferscheinPos tLieferscheinPos in TLieferscheinPos.GetByLieferscheinId(wawi, tVersand.Lieferschein, false))
             {
                 // Positions without an article id, such as shipping costs or vouchers to judge by
