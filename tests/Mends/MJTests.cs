@@ -1,0 +1,99 @@
+using System.Linq;
+using Backend.Tests.Common;
+using Draderel.Common.Database;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Interface;
+using Xunit;
+
+namespace Backend.Tests.Mends
+{
+    /// <summary>
+    /// The shipments without tracking number that the logistics task reports, as the old and the new ERP schema
+    /// give them, on the SQL Server stand-in.
+    /// </summary>
+    [Collection(SqlStandInCollection.Name)]
+    public class MJTests
+    {
+        private readonly SqlStandIn _server;
+
+        public MJTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        private DatabaseConnector ProductDatabase(string name)
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE " + name);
+            }
+            var db = _server.Connect(name);
+            SqlStandIn.CreateProductTables(db);
+            return db;
+        }
+
+        [Fact]
+        public void Old_schema_an_order_with_two_delivery_notes_keeps_both_and_each_note_once()
+        {
+            using (var unicorn = ProductDatabase("MJOLDSCHEMA"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                wawi.Execute("INSERT INTO tBestellung (kBestellung, cBestellNr) VALUES (9900, 'B-9900')");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9901, 9900)");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9902, 9900)");
+                // The second note has two parcels; no parcel has a tracking number yet.
+                wawi.Execute("INSERT INTO tVersand (kVersand, kLieferschein) VALUES (9901, 9901)");
+                wawi.Execute("INSERT INTO tVersand (kVersand, kLieferschein, cIdentCode) VALUES (9902, 9902, '')");
+                wawi.Execute("INSERT INTO tVersand (kVersand, kLieferschein) VALUES (9903, 9902)");
+                try
+                {
+                    var shop = new UShop { Id = 9900, Name = "Main" };
+
+                    var order = Draderel.Wawi.JTL.Table.TVersand.GetNonTrackingIdBestellVersandInfos(wawi, unicorn, shop, Land.DE).Single(i => i.WawiId == 9900);
+
+                    Assert.Equal(new long[] { 9901, 9902 }, order.LieferscheinVersandInfos.Select(l => l.WawiId));
+                    Assert.Equal(2, order.LieferscheinVersandInfos[1].VersandInfos.Count);
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM tVersand WHERE kVersand IN (9901, 9902, 9903)");
+                    wawi.Execute("DELETE FROM tLieferschein WHERE kLieferschein IN (9901, 9902)");
+                    wawi.Execute("DELETE FROM tBestellung WHERE kBestellung = 9900");
+                }
+            }
+        }
+
+        [Fact]
+        public void New_schema_an_order_with_two_delivery_notes_keeps_both_and_each_note_once()
+        {
+            using (var unicorn = ProductDatabase("MJNEWSCHEMA"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                wawi.Execute("INSERT INTO Verkauf.tAuftrag (kAuftrag, kKunde, cAuftragsNr, dErstellt) VALUES (9910, 9910, 'AU-9910', GETDATE())");
+                wawi.Execute("INSERT INTO tkunde (kKunde, cKundenNr) VALUES (9910, 'K-9910')");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9911, 9910)");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9912, 9910)");
+                wawi.Execute("INSERT INTO tVersand (kVersand, kLieferschein) VALUES (9911, 9911)");
+                wawi.Execute("INSERT INTO tVersand (kVersand, kLieferschein, cIdentCode) VALUES (9912, 9912, '')");
+                wawi.Execute("INSERT INTO tVersand (kVersand, kLieferschein) VALUES (9913, 9912)");
+                try
+                {
+                    var shop = new UShop { Id = 9910, Name = "Main" };
+
+                    var order = Draderel.Wawi.JTL.NewTable.TVersand.GetNonTrackingIdBestellVersandInfos(wawi, unicorn, shop, Land.DE).Single(i => i.WawiId == 9910);
+
+                    Assert.Equal(new long[] { 9911, 9912 }, order.LieferscheinVersandInfos.Select(l => l.WawiId));
+                    Assert.Equal(2, order.LieferscheinVersandInfos[1].VersandInfos.Count);
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM tVersand WHERE kVersand IN (9911, 9912, 9913)");
+                    wawi.Execute("DELETE FROM tLieferschein WHERE kLieferschein IN (9911, 9912)");
+                    wawi.Execute("DELETE FROM tkunde WHERE kKunde = 9910");
+                    wawi.Execute("DELETE FROM Verkauf.tAuftrag WHERE kAuftrag = 9910");
+                }
+            }
+        }
+    }
+}
+
