@@ -41,7 +41,7 @@ namespace Draderel.Wawi.JTL.NewTable
         /// </summary>
         public string Konfigitem
         {
-            get => (string)this[(int)Columns.Konfigitem];
+            get => this[(int)Columns.Konfigitem]?.ToString();
             set => this[(int)Columns.Konfigitem] = value;
         }
         public int Sprache
