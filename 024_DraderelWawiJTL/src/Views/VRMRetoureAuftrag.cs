@@ -98,7 +98,6 @@ namespace Draderel.Wawi.JTL.Views
                                         .Where(Columns.Shop, wawiShopId)
                                         .Where(Columns.Erstellt, ">=", getSince)
                                         .OrderByDesc(Columns.Erstellt)
-                                        .Top(5000)
                                         .Execute();
 
                 foreach (var vrmRetoure in allRetouren)
