@@ -40,9 +40,7 @@ namespace Draderel.Common.Database.Unicorn
         {
             try
             {
-                // Returns at most 5000 Wawi ids, highest first, so when a shop has more returns
-                // only the newest ids come back.
-                return unicorn.Select<URetoure>().ExplicitColumns(Columns.WawiId).Where(Columns.ShopId, unicornShopId).OrderByDesc(Columns.WawiId).Top(5000).Execute().Select(x => x.WawiId).ToList();
+                return unicorn.Select<URetoure>().ExplicitColumns(Columns.WawiId).Where(Columns.ShopId, unicornShopId).Execute().Select(x => x.WawiId).ToList();
             }
             catch (Exception e)
             {
