@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using System.Text;
+using Backend.Tests.Common;
+using Draderel.Common;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Interface;
+using Draderel.Wawi.JTL.Table;
+using Draderel.Wawi.JTL.Views;
+using Xunit;
+
+namespace Backend.Tests.Mends
+{
+    /// <summary> Media links and returns sent to the marketplace, on the SQL Server stand-in. </summary>
+    [Collection(SqlStandInCollection.Name)]
+    public class MLTests
+    {
+        private readonly SqlStandIn _server;
+
+        public MLTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void A_linked_media_file_not_shown_in_the_shop_is_not_added()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE MLMEDIEN");
+            }
+            using (var unicorn = _server.Connect("MLMEDIEN"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                SqlStandIn.CreateProductTables(unicorn);
+                var shop = new UShop { Id = 9851, Name = "Medien", Marketplace = Marketplaces.Etsy };
+                unicorn.Execute("INSERT INTO tEinstellungenShop (kShopId, cGroup, cKey, cValue) VALUES (9851, 'Settings', 'LanguageId', '1')");
+                wawi.Execute("INSERT INTO tMedienDatei (kMedienDatei, kArtikel, cURL, nSort) VALUES (98511, 9851, 'https://example.com/shown.pdf', 1), (98512, 9851, 'https://example.com/hidden.pdf', 2)");
+                wawi.Execute("INSERT INTO tMedienDateiShop (kMedienDatei, kShop, cInet) VALUES (98511, 9851, 'y')");
+                wawi.Execute("INSERT INTO tMedienDateiSprache (kMedienDatei, kSprache, cName) VALUES (98511, 1, 'Shown'), (98512, 1, 'Hidden')");
+                try
+                {
+                    var artikel = new Artikel { WawiId = 9851 };
+
+                    TMedienDatei.AddMedienDateien(wawi, unicorn, shop, artikel);
+
+                    Assert.Equal(new[] { "https://example.com/shown.pdf" }, artikel.ArtikelLinks.Select(x => x.Url).ToArray());
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM tMedienDatei WHERE kMedienDatei IN (98511, 98512)");
+                    wawi.Execute("DELETE FROM tMedienDateiShop WHERE kMedienDatei IN (98511, 98512)");
+                    wawi.Execute("DELETE FROM tMedienDateiSprache WHERE kMedienDatei IN (98511, 98512)");
+                }
+            }
+        }
+
+        [Fact]
+        public void An_older_unhandled_return_behind_5000_handled_ones_is_found_and_no_handled_one_comes_back()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE MLRETOURE");
+            }
+            using (var db = _server.Connect("MLRETOURE"))
+            {
+                db.Execute("CREATE TABLE draderel_vRMRetoureAuftrag (kAuftrag BIGINT NULL, kRMRetoure BIGINT NULL, cRetoureNr NVARCHAR(255) NULL, dErstellt DATETIME NULL, kShop BIGINT NULL)");
+                db.Execute("CREATE TABLE tRetoure (kId INT IDENTITY(1,1) NOT NULL PRIMARY KEY, kShopId BIGINT NULL, kWawiId BIGINT NULL)");
+                // Returns 1 to 5002, one a minute; all but return 2 are already handled.
+                for (var from = 1; from <= 5002; from += 1000)
+                {
+                    var retouren = new StringBuilder();
+                    var handled = new StringBuilder();
+                    for (var id = from; id < from + 1000 && id <= 5002; id++)
+                    {
+                        retouren.Append(retouren.Length == 0 ? "" : ", ").Append($"({id}, {id}, 'R-{id}', '{new DateTime(2021, 1, 1).AddMinutes(id):yyyy-MM-dd HH:mm:ss}', 3)");
+                        if (id != 2)
+                        {
+                            handled.Append(handled.Length == 0 ? "" : ", ").Append($"(7, {id})");
+                        }
+                    }
+                    db.Execute("INSERT INTO draderel_vRMRetoureAuftrag (kAuftrag, kRMRetoure, cRetoureNr, dErstellt, kShop) VALUES " + retouren);
+                    db.Execute("INSERT INTO tRetoure (kShopId, kWawiId) VALUES " + handled);
+                }
+
+                var unhandled = VRMRetoureAuftrag.GetAllUnhandledForShopId(db, db, 3, 7, new DateTime(2020, 1, 1));
+
+                Assert.Equal(new[] { 2L }, unhandled.Select(x => x.RMRetoure).ToArray());
+            }
+        }
+    }
+}
