@@ -85,7 +85,7 @@ namespace Draderel.Wawi.JTL.Views
             var result = new List<VRMRetoure>();
             try
             {
-                var alreadyHandled = URetoure.GetForUnicornShopId(unicorn, unicornShopId);
+                var alreadyHandled = new HashSet<long>(URetoure.GetForUnicornShopId(unicorn, unicornShopId));
 
                 // Optimierung: Suchzeitraum eingrenzen
                 var allRetouren = wawi.Select<VRMRetoure>()
@@ -97,7 +97,7 @@ namespace Draderel.Wawi.JTL.Views
                 foreach (var vrmRetoure in allRetouren)
                 {
                     // Returns already recorded on the Unicorn side for this shop are skipped.
-                    if (alreadyHandled.Any(handledId => handledId.Equals(vrmRetoure.RMRetoure))) continue;
+                    if (alreadyHandled.Contains(vrmRetoure.RMRetoure)) continue;
                     result.Add(vrmRetoure);
                 }
             }

@@ -91,7 +91,7 @@ namespace Draderel.Wawi.JTL.Views
             var result = new List<VRMRetoureAuftrag>();
             try
             {
-                var alreadyHandled = URetoure.GetForUnicornShopId(unicorn, unicornShopId);
+                var alreadyHandled = new HashSet<long>(URetoure.GetForUnicornShopId(unicorn, unicornShopId));
 
                 // Optimierung: Suchzeitraum eingrenzen
                 var allRetouren = wawi.Select<VRMRetoureAuftrag>()
@@ -102,9 +102,8 @@ namespace Draderel.Wawi.JTL.Views
 
                 foreach (var vrmRetoure in allRetouren)
                 {
-                    // A linear search over the handled ids for each row, so the cost grows with
-                    // handled × fetched.
-                    if (alreadyHandled.Any(handledId => handledId.Equals(vrmRetoure.RMRetoure))) continue;
+                    // Returns already recorded on the Unicorn side for this shop are skipped.
+                    if (alreadyHandled.Contains(vrmRetoure.RMRetoure)) continue;
                     result.Add(vrmRetoure);
                 }
             }
