@@ -10,7 +10,7 @@ namespace Draderel.Common.Database.Sex.Elements
         /// match both spellings. Other casings such as all capitals will not match. When adding a
         /// name, add both forms.
         /// </summary>
-        public static string[] x1 = new[]
+        public static string[] Names = new[]
                                         {
                                             "Alexis", "alexis",
                                             "Auguste", "auguste",
