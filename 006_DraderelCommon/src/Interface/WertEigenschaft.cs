@@ -87,32 +87,32 @@ namespace Draderel.Common.Interface
             // written out.
             eigenschaften.Sort();
 
-            string e1 = string.Empty; // EigenschaftId
-            string e2 = string.Empty; // EigenschaftName
-            string w1 = string.Empty; // WertId
-            string w2 = string.Empty; // WertName
+            string eigenschaftId = string.Empty;
+            string eigenschaftName = string.Empty;
+            string wertId = string.Empty;
+            string wertName = string.Empty;
 
             switch (info)
             {
                 case Info.Id:
                     foreach (var item in eigenschaften)
                     {
-                        e1 = item.WawiId.ToString();
-                        w1 = item.Wert.WawiId.ToString();
+                        eigenschaftId = item.WawiId.ToString();
+                        wertId = item.Wert.WawiId.ToString();
                         if (result.Length > 0)
                         {
                             result.Append(";");
                         }
                         // In Id mode the name fields stay empty, e.g. id 5 with value id 7 gives
                         // "5:=7:".
-                        result.AppendFormat("{0}:{1}={2}:{3}", e1, e2, w1, w2);
+                        result.AppendFormat("{0}:{1}={2}:{3}", eigenschaftId, eigenschaftName, wertId, wertName);
                     }
                     break;
                 case Info.Name:
                     foreach (var item in eigenschaften)
                     {
-                        e2 = item.Name;
-                        w2 = item.Wert.Wert;
+                        eigenschaftName = item.Name;
+                        wertName = item.Wert.Wert;
 
                         if (result.Length > 0)
                         {
@@ -120,22 +120,22 @@ namespace Draderel.Common.Interface
                         }
                         // In Name mode the id fields stay empty, e.g. "Farbe" with "rot" gives
                         // ":Farbe=:rot".
-                        result.AppendFormat("{0}:{1}={2}:{3}", e1, e2, w1, w2);
+                        result.AppendFormat("{0}:{1}={2}:{3}", eigenschaftId, eigenschaftName, wertId, wertName);
                     }
                     break;
                 case Info.Both:
                     foreach (var item in eigenschaften)
                     {
-                        e1 = item.WawiId.ToString();
-                        w1 = item.Wert.WawiId.ToString();
-                        e2 = item.Name;
-                        w2 = item.Wert.Wert;
+                        eigenschaftId = item.WawiId.ToString();
+                        wertId = item.Wert.WawiId.ToString();
+                        eigenschaftName = item.Name;
+                        wertName = item.Wert.Wert;
 
                         if (result.Length > 0)
                         {
                             result.Append(";");
                         }
-                        result.AppendFormat("{0}:{1}={2}:{3}", e1, e2, w1, w2);
+                        result.AppendFormat("{0}:{1}={2}:{3}", eigenschaftId, eigenschaftName, wertId, wertName);
                     }
                     break;
                 default:
