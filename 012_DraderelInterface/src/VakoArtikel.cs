@@ -107,9 +107,9 @@ namespace Draderel.Interface
                 // Equality depends only on the property list rendered with Info.Id, not on WawiId
                 // or name, so two variants with the same properties compare equal; GetHashCode
                 // uses the same string to stay consistent.
-                string s1 = WertEigenschaft.ToString(Eigenschaften, Info.Id);
-                string s2 = WertEigenschaft.ToString(art.Eigenschaften, Info.Id);
-                return s1.Equals(s2);
+                string eigenschaftIds = WertEigenschaft.ToString(Eigenschaften, Info.Id);
+                string otherEigenschaftIds = WertEigenschaft.ToString(art.Eigenschaften, Info.Id);
+                return eigenschaftIds.Equals(otherEigenschaftIds);
             }
             return false;
         }
