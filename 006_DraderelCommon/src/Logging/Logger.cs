@@ -319,17 +319,17 @@ namespace Draderel.Common.Logging
             {
                 return message;
             }
-            int num = args.Length;
-            if (num == 0)
+            int count = args.Length;
+            if (count == 0)
             {
                 return message;
             }
-            object[] arg = new object[num];
-            for (int i = 0; i < num; i++)
+            object[] formattedArgs = new object[count];
+            for (int i = 0; i < count; i++)
             {
-                arg[i] = FormatType(args[i]);
+                formattedArgs[i] = FormatType(args[i]);
             }
-            return string.Format(message, arg);
+            return string.Format(message, formattedArgs);
         }
 
         /// <summary>
