@@ -52,10 +52,10 @@ namespace Draderel.Common
 			{
 				try
 				{
-					var obj = accessList.FirstOrDefault(
+					var existing = accessList.FirstOrDefault(
 						x => x.writeAccess == writeAccess && (absolute ? x.Path == folder : x.SubPath == folder));
-					if (obj != null)
-						return obj;
+					if (existing != null)
+						return existing;
 				}
 				catch (Exception ex)
 				{
@@ -183,9 +183,9 @@ namespace Draderel.Common
 			var keys = unicorn.GetSubKeyNames();
 			foreach (var key in keys)
 			{
-				var num = Convert.ToInt32(key.ExtractDigitsToInt());
-				if (num > last)
-					last = num;
+				var instance = Convert.ToInt32(key.ExtractDigitsToInt());
+				if (instance > last)
+					last = instance;
 			}
 			return last;
 		}
