@@ -120,7 +120,7 @@ class TextSpinner2
         try
         {
             thesaurus = new MyThes();
-            thesaurus.Load(c.ck + @"\pk3_9\datafiles\th_nl_NT.dat");
+            thesaurus.Load(ProgramFolder.Path + @"\pk3_9\datafiles\th_nl_NT.dat");
         }
         catch (Exception ex)
         {
