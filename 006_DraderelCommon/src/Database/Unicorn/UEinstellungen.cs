@@ -118,8 +118,8 @@ public sealed class UEinstellungen : UnicornTable
 	/// </summary>
 	public static ReadOnlyDictionary<string, string> GetSettingDictionary(DatabaseConnector unicorn)
 	{
-		List<UEinstellungen> list = unicorn.Select<UEinstellungen>().ExplicitColumns(Columns.Key, Columns.Value).Where((Enum)Columns.Group, (object)"Settings")
-			.OrderBy((Enum)Columns.ID)
+		List<UEinstellungen> list = unicorn.Select<UEinstellungen>().ExplicitColumns(Columns.Key, Columns.Value).Where(Columns.Group, "Settings")
+			.OrderBy(Columns.ID)
 			.Execute();
 		IDictionary<string, string> dictionary = new Dictionary<string, string>();
 		foreach (UEinstellungen item in list)
@@ -134,8 +134,8 @@ public sealed class UEinstellungen : UnicornTable
 	/// </summary>
 	public static string GetSettingValue(DatabaseConnector unicorn, string key)
 	{
-		UEinstellungen uEinstellungen = unicorn.Select<UEinstellungen>().ExplicitColumns(Columns.Value).Where((Enum)Columns.Group, (object)"Settings")
-			.Where((Enum)Columns.Key, (object)key)
+		UEinstellungen uEinstellungen = unicorn.Select<UEinstellungen>().ExplicitColumns(Columns.Value).Where(Columns.Group, "Settings")
+			.Where(Columns.Key, key)
 			.ExecuteFirst();
 		return uEinstellungen?.Value;
 	}
@@ -146,8 +146,8 @@ public sealed class UEinstellungen : UnicornTable
 	/// </summary>
 	public static void SetSettingValue(DatabaseConnector unicorn, string key, string value)
 	{
-		UEinstellungen uEinstellungen = unicorn.Select<UEinstellungen>().Where((Enum)Columns.Group, (object)"Settings")
-			.Where((Enum)Columns.Key, (object)key)
+		UEinstellungen uEinstellungen = unicorn.Select<UEinstellungen>().Where(Columns.Group, "Settings")
+			.Where(Columns.Key, key)
 			.ExecuteFirst();
 		if (uEinstellungen == null)
 		{
@@ -352,7 +352,7 @@ public sealed class UEinstellungen : UnicornTable
 					if (item3.Value == null)
 					{
 						mappings.Remove(item3.Key);
-						unicorn.Delete<UEinstellungen>().Where((Enum)Columns.Group, (object)item3.Key)
+						unicorn.Delete<UEinstellungen>().Where(Columns.Group, item3.Key)
 							.Execute();
 						Log.Verbose("User " + user + ": Delete UEinstellungen Group " + item3.Key);
 						continue;
@@ -360,8 +360,8 @@ public sealed class UEinstellungen : UnicornTable
 					foreach (KeyValuePair<string, string> item4 in item3.Value)
 					{
 						mappings[item3.Key].Remove(item4.Key);
-						unicorn.Delete<UEinstellungen>().Where((Enum)Columns.Group, (object)item3.Key)
-							.Where((Enum)Columns.Key, (object)item4.Key)
+						unicorn.Delete<UEinstellungen>().Where(Columns.Group, item3.Key)
+							.Where(Columns.Key, item4.Key)
 							.Execute();
 						Log.Verbose("User " + user + ": Delete UEinstellungen Group " + item3.Key + " Key " + item4.Key);
 					}
@@ -386,8 +386,8 @@ public sealed class UEinstellungen : UnicornTable
 		{
 			int uniqueId = 2;
 			// WithoutCache makes every call read the latest stored counter.
-			UEinstellungen uEinstellungen = unicorn.Select<UEinstellungen>().WithoutCache().Where((Enum)Columns.Group, (object)"Settings")
-				.Where((Enum)Columns.Key, (object)"UniqueId")
+			UEinstellungen uEinstellungen = unicorn.Select<UEinstellungen>().WithoutCache().Where(Columns.Group, "Settings")
+				.Where(Columns.Key, "UniqueId")
 				.ExecuteFirst();
 			if (uEinstellungen == null)
 			{

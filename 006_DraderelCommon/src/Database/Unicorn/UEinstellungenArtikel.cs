@@ -99,10 +99,10 @@ public sealed class UEinstellungenArtikel : UnicornTable
 	public static Dictionary<string, Dictionary<string, string>> GetMappings(DatabaseConnector unicorn, UShop shop, Artikel artikel)
 	{
 		Dictionary<string, Dictionary<string, string>> dictionary = new Dictionary<string, Dictionary<string, string>>();
-		foreach (UEinstellungenArtikel item in unicorn.Select<UEinstellungenArtikel>().Where((Enum)Columns.ShopId, (object)shop.Id)
-			.Where((Enum)Columns.WawiArtId, (object)artikel.WawiId)
-			.WhereRaw((Enum)Columns.Group, "is not null")
-			.WhereRaw((Enum)Columns.Key, "is not null")
+		foreach (UEinstellungenArtikel item in unicorn.Select<UEinstellungenArtikel>().Where(Columns.ShopId, shop.Id)
+			.Where(Columns.WawiArtId, artikel.WawiId)
+			.WhereRaw(Columns.Group, "is not null")
+			.WhereRaw(Columns.Key, "is not null")
 			.Execute())
 		{
 			string key = item.Group ?? "Other";
@@ -129,10 +129,10 @@ public sealed class UEinstellungenArtikel : UnicornTable
 	{
 		GetMappings(unicorn, shop, artikel).ForEachChangedValue(mappings, delegate(string group, string key, string oldValue, string newValue)
 		{
-			List<UEinstellungenArtikel> list = unicorn.Select<UEinstellungenArtikel>().Where((Enum)Columns.WawiArtId, (object)artikel.WawiId)
-				.Where((Enum)Columns.ShopId, (object)shop.Id)
-				.Where((Enum)Columns.Group, (object)group)
-				.Where((Enum)Columns.Key, (object)key)
+			List<UEinstellungenArtikel> list = unicorn.Select<UEinstellungenArtikel>().Where(Columns.WawiArtId, artikel.WawiId)
+				.Where(Columns.ShopId, shop.Id)
+				.Where(Columns.Group, group)
+				.Where(Columns.Key, key)
 				.Execute();
 			// With no existing row, a new one is built and saved. With duplicate rows, all of them
 			// get the new value so they stay consistent.
@@ -162,10 +162,10 @@ public sealed class UEinstellungenArtikel : UnicornTable
 			}
 		}, delegate(string group, string key)
 		{
-			unicorn.Delete<UEinstellungenArtikel>().Where((Enum)Columns.WawiArtId, (object)artikel.WawiId)
-				.Where((Enum)Columns.ShopId, (object)shop.Id)
-				.Where((Enum)Columns.Group, (object)group)
-				.Where((Enum)Columns.Key, (object)key)
+			unicorn.Delete<UEinstellungenArtikel>().Where(Columns.WawiArtId, artikel.WawiId)
+				.Where(Columns.ShopId, shop.Id)
+				.Where(Columns.Group, group)
+				.Where(Columns.Key, key)
 				.Execute();
 			Log.Verbose("User {0}, Artikel {1} {2}({3}): Delete {4}", user, artikel.WawiId, shop.Marketplace, shop.Name, key);
 		});

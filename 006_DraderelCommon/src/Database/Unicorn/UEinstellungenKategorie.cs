@@ -96,10 +96,10 @@ public sealed class UEinstellungenKategorie : UnicornTable
 	public static Dictionary<string, Dictionary<string, string>> GetMappings(DatabaseConnector unicorn, UShop shop, Kategorie kategorie)
 	{
 		Dictionary<string, Dictionary<string, string>> dictionary = new Dictionary<string, Dictionary<string, string>>();
-		foreach (UEinstellungenKategorie item in unicorn.Select<UEinstellungenKategorie>().Where((Enum)Columns.WawiKatId, (object)kategorie.WawiId)
-			.Where((Enum)Columns.ShopId, (object)shop.Id)
-			.WhereRaw((Enum)Columns.Group, "is not null")
-			.WhereRaw((Enum)Columns.Key, "is not null")
+		foreach (UEinstellungenKategorie item in unicorn.Select<UEinstellungenKategorie>().Where(Columns.WawiKatId, kategorie.WawiId)
+			.Where(Columns.ShopId, shop.Id)
+			.WhereRaw(Columns.Group, "is not null")
+			.WhereRaw(Columns.Key, "is not null")
 			.Execute())
 		{
 			string key = item.Group ?? "Other";
@@ -134,10 +134,10 @@ public sealed class UEinstellungenKategorie : UnicornTable
 			currentMappings = GetMappings(unicorn, shop, kategorie);
 			currentMappings.ForEachChangedValue(mappings, delegate(string group, string key, string oldValue, string newValue)
 			{
-				List<UEinstellungenKategorie> list = unicorn.Select<UEinstellungenKategorie>().Where((Enum)Columns.WawiKatId, (object)kategorie.WawiId)
-					.Where((Enum)Columns.ShopId, (object)shop.Id)
-					.Where((Enum)Columns.Group, (object)group)
-					.Where((Enum)Columns.Key, (object)key)
+				List<UEinstellungenKategorie> list = unicorn.Select<UEinstellungenKategorie>().Where(Columns.WawiKatId, kategorie.WawiId)
+					.Where(Columns.ShopId, shop.Id)
+					.Where(Columns.Group, group)
+					.Where(Columns.Key, key)
 					.Execute();
 				// With no existing row, one is created. When duplicates exist, each is updated.
 				if (list.Count == 0)
@@ -168,10 +168,10 @@ public sealed class UEinstellungenKategorie : UnicornTable
 				// A failed delete is logged and does not stop the remaining keys.
 				try
 				{
-					unicorn.Delete<UEinstellungenKategorie>().Where((Enum)Columns.WawiKatId, (object)kategorie.WawiId)
-						.Where((Enum)Columns.ShopId, (object)shop.Id)
-						.Where((Enum)Columns.Group, (object)group)
-						.Where((Enum)Columns.Key, (object)key)
+					unicorn.Delete<UEinstellungenKategorie>().Where(Columns.WawiKatId, kategorie.WawiId)
+						.Where(Columns.ShopId, shop.Id)
+						.Where(Columns.Group, group)
+						.Where(Columns.Key, key)
 						.Execute();
 					Log.Verbose("User {0}, Kategorie {1} {2}({3}): Delete {4}", user, kategorie.WawiId, shop.Marketplace, shop.Name, key);
 				}
