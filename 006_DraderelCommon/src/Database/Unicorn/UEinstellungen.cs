@@ -283,14 +283,14 @@ public sealed class UEinstellungen : UnicornTable
 						mappings[newMap.Key].Add(newSetting.Key, newSetting.Value);
 						if (uEinstellungen == null)
 						{
-							UEinstellungen uEinstellungen2 = new UEinstellungen
+							UEinstellungen newRow = new UEinstellungen
 							{
 								Group = newMap.Key,
 								Key = newSetting.Key,
 								Value = newSetting.Value
 							};
-							unicorn.Insert(uEinstellungen2);
-							Log.Verbose("User " + user + ": Insert UEinstellungen Group " + uEinstellungen2.Group + " Key " + uEinstellungen2.Key);
+							unicorn.Insert(newRow);
+							Log.Verbose("User " + user + ": Insert UEinstellungen Group " + newRow.Group + " Key " + newRow.Key);
 						}
 						else if (uEinstellungen.Value != newSetting.Value)
 						{
@@ -304,14 +304,14 @@ public sealed class UEinstellungen : UnicornTable
 						mappings[newMap.Key][newSetting.Key] = newSetting.Value;
 						if (uEinstellungen == null)
 						{
-							UEinstellungen uEinstellungen3 = new UEinstellungen
+							UEinstellungen newRow = new UEinstellungen
 							{
 								Group = newMap.Key,
 								Key = newSetting.Key,
 								Value = newSetting.Value
 							};
-							unicorn.Insert(uEinstellungen3);
-							Log.Verbose("User " + user + ": Insert UEinstellungen Group " + uEinstellungen3.Group + " Key " + uEinstellungen3.Key);
+							unicorn.Insert(newRow);
+							Log.Verbose("User " + user + ": Insert UEinstellungen Group " + newRow.Group + " Key " + newRow.Key);
 						}
 						else if (uEinstellungen.Value != newSetting.Value)
 						{
@@ -323,50 +323,50 @@ public sealed class UEinstellungen : UnicornTable
 				}
 			}
 			// With allowDelete, any group or key missing from newMappings is removed. A null entry
-			// in dictionary2 marks a whole group for deletion; a non-null entry lists only the
+			// in toDelete marks a whole group for deletion; a non-null entry lists only the
 			// keys to delete.
 			if (allowDelete)
 			{
-				Dictionary<string, Dictionary<string, string>> dictionary2 = new Dictionary<string, Dictionary<string, string>>();
-				foreach (KeyValuePair<string, Dictionary<string, string>> item in mappings)
+				Dictionary<string, Dictionary<string, string>> toDelete = new Dictionary<string, Dictionary<string, string>>();
+				foreach (KeyValuePair<string, Dictionary<string, string>> map in mappings)
 				{
-					if (!dictionary.ContainsKey(item.Key))
+					if (!dictionary.ContainsKey(map.Key))
 					{
-						dictionary2.Add(item.Key, null);
+						toDelete.Add(map.Key, null);
 						continue;
 					}
-					foreach (KeyValuePair<string, string> item2 in item.Value)
+					foreach (KeyValuePair<string, string> setting in map.Value)
 					{
-						if (!dictionary[item.Key].ContainsKey(item2.Key))
+						if (!dictionary[map.Key].ContainsKey(setting.Key))
 						{
-							if (!dictionary2.ContainsKey(item.Key))
+							if (!toDelete.ContainsKey(map.Key))
 							{
-								dictionary2.Add(item.Key, new Dictionary<string, string>());
+								toDelete.Add(map.Key, new Dictionary<string, string>());
 							}
-							dictionary2[item.Key].Add(item2.Key, item2.Value);
+							toDelete[map.Key].Add(setting.Key, setting.Value);
 						}
 					}
 				}
-				foreach (KeyValuePair<string, Dictionary<string, string>> item3 in dictionary2)
+				foreach (KeyValuePair<string, Dictionary<string, string>> groupToDelete in toDelete)
 				{
-					if (item3.Value == null)
+					if (groupToDelete.Value == null)
 					{
-						mappings.Remove(item3.Key);
-						unicorn.Delete<UEinstellungen>().Where(Columns.Group, item3.Key)
+						mappings.Remove(groupToDelete.Key);
+						unicorn.Delete<UEinstellungen>().Where(Columns.Group, groupToDelete.Key)
 							.Execute();
-						Log.Verbose("User " + user + ": Delete UEinstellungen Group " + item3.Key);
+						Log.Verbose("User " + user + ": Delete UEinstellungen Group " + groupToDelete.Key);
 						continue;
 					}
-					foreach (KeyValuePair<string, string> item4 in item3.Value)
+					foreach (KeyValuePair<string, string> keyToDelete in groupToDelete.Value)
 					{
-						mappings[item3.Key].Remove(item4.Key);
-						unicorn.Delete<UEinstellungen>().Where(Columns.Group, item3.Key)
-							.Where(Columns.Key, item4.Key)
+						mappings[groupToDelete.Key].Remove(keyToDelete.Key);
+						unicorn.Delete<UEinstellungen>().Where(Columns.Group, groupToDelete.Key)
+							.Where(Columns.Key, keyToDelete.Key)
 							.Execute();
-						Log.Verbose("User " + user + ": Delete UEinstellungen Group " + item3.Key + " Key " + item4.Key);
+						Log.Verbose("User " + user + ": Delete UEinstellungen Group " + groupToDelete.Key + " Key " + keyToDelete.Key);
 					}
 				}
-				dictionary2.Clear();
+				toDelete.Clear();
 			}
 			// The merged dictionary becomes the cache for one minute, so readers see the change
 			// without a reload.
