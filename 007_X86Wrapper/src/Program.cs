@@ -127,8 +127,8 @@ namespace X86Wrapper
             }
             else
             {                
-                var myType = Activator.CreateInstance(allTypes[0]);
-                allMethods[0].Invoke(myType, parameters.Length > 0 ? parameters : null);
+                var instance = Activator.CreateInstance(allTypes[0]);
+                allMethods[0].Invoke(instance, parameters.Length > 0 ? parameters : null);
             }
 
             Console.WriteLine("");

@@ -142,8 +142,8 @@ namespace X86Wrapper.JTL
                 }
                 else
                 {
-                    var myType = Activator.CreateInstance(wawiType);                  
-                    wawiMethod.Invoke(myType, parameters);
+                    var instance = Activator.CreateInstance(wawiType);                  
+                    wawiMethod.Invoke(instance, parameters);
                 }
 
                 Console.WriteLine("");
