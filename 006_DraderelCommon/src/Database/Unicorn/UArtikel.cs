@@ -3546,13 +3546,13 @@ namespace Draderel.Common.Database.Unicorn
                     }
 
                     var extendedArtikelWawiId = extendedArtikel.WawiArtId;
-                    var extendedArtikel2 = GetFromWawiId(unicorn, shopId, new Artikel { WawiId = extendedArtikelWawiId }, StatusValue.Uploaded);
-                    if (extendedArtikel2 == null)
+                    var uploadedArtikel = GetFromWawiId(unicorn, shopId, new Artikel { WawiId = extendedArtikelWawiId }, StatusValue.Uploaded);
+                    if (uploadedArtikel == null)
                     {
                         continue;
                     }
 
-                    uArtikels.Add(extendedArtikel2);
+                    uArtikels.Add(uploadedArtikel);
                 }
             }
 

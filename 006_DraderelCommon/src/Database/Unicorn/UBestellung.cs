@@ -878,12 +878,12 @@ namespace Draderel.Common.Database.Unicorn
                     }
                 }
 
-                var uBestellungen2 = unicorn.Select<UBestellung>()
+                var canceledBestellungen = unicorn.Select<UBestellung>()
                         .Where(Columns.Finished, false)
                         .Where(Columns.Canceled, true)
                         .Execute();
 
-                foreach (UBestellung uBestellung in uBestellungen2)
+                foreach (UBestellung uBestellung in canceledBestellungen)
                 {
                     try
                     {

@@ -325,20 +325,20 @@ namespace Draderel.Common.Database.Unicorn
             var stored = FindAll(unicorn, uStorage);
             if (stored != null && stored.Count > 0)
             {
-                foreach (var uStorage1 in stored)
+                foreach (var existing in stored)
                 {
-                    uStorage1.Link = url.Trim();
-                    uStorage1.ValidTill = validTill;
+                    existing.Link = url.Trim();
+                    existing.ValidTill = validTill;
 
                     if (wawiPicId > 0)
-                        uStorage1.WawiPicId = wawiPicId;
+                        existing.WawiPicId = wawiPicId;
                     if (size > 0)
-                        uStorage1.Size = size;
+                        existing.Size = size;
 
                     try
                     {
-                        unicorn.Update(uStorage1).Execute();
-                        if (!uStorage1._gotFromCache)
+                        unicorn.Update(existing).Execute();
+                        if (!existing._gotFromCache)
                             _uStorageCacheBag.Add(uStorage);
                     }
                     catch (Exception e)
