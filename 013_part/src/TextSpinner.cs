@@ -131,7 +131,7 @@ internal class TextSpinner
     {
         // Ticks modulo Int32.MaxValue always fits in an Int32, so Convert.ToInt32 cannot overflow
         // here; one Random per spinner keeps later draws from repeating.
-        rnd = new Random(Convert.ToInt32(DateTime.Now.Ticks % 2147483647));
+        rnd = new Random(Convert.ToInt32(DateTime.Now.Ticks % Int32.MaxValue));
     }
 
     /// <summary>
