@@ -43,20 +43,20 @@ class TextSpinner2
         // tick get the same synonym picks.
         random = new Random(Convert.ToInt32(DateTime.Now.Ticks % Int32.MaxValue));
 
-        string text1 = "";
-        string text1end = "";
+        string spun = "";
+        string trailingPunctuation = "";
         for (int i = 0; i <= input.Count() - 1; i++)
         {
             if (input[i] != "")
             {
-                text1end = "";
+                trailingPunctuation = "";
                 // Empty tokens are skipped above, so taking the last character is within range
                 // here.
                 string lastchar = input[i].Substring(input[i].Length - 1, 1);
 
                 if (punctuation.Contains(lastchar))
                 {
-                    text1end = lastchar;
+                    trailingPunctuation = lastchar;
                     input[i] = input[i].Substring(0, input[i].Length - 1);
                 }
 
@@ -86,7 +86,7 @@ class TextSpinner2
                     }
                 }
 
-                if (text1end != "")
+                if (trailingPunctuation != "")
                 {
                     input[i] = input[i] + lastchar;
                 }
@@ -101,16 +101,16 @@ class TextSpinner2
                 // space.
                 if (!this.noSpaceBefore.Contains(input[i + 1]) && !input[i].EndsWith("\n"))
                 {
-                    text1 = text1 + input[i] + " ";
+                    spun = spun + input[i] + " ";
                 }
                 else
-                    text1 += input[i];
+                    spun += input[i];
             }
             else
-                text1 += input[i];
+                spun += input[i];
         }
 
-        text = text1;
+        text = spun;
 
         return text;
     }
