@@ -243,13 +243,13 @@ internal class TextSpinner
 
                     for (int i2 = 0; i2 <= (byList.Count - 1); i2++)
                     {
-                        string text2;
+                        string bracketGroup;
 
                         // The slice includes both brackets; doRandomSplit strips them.
-                        text2 = text.Substring(byList[i2].StartIndex, (byList[i2].EndIndex - byList[i2].StartIndex + 1));
+                        bracketGroup = text.Substring(byList[i2].StartIndex, (byList[i2].EndIndex - byList[i2].StartIndex + 1));
                         text = text.Remove(byList[i2].StartIndex, (byList[i2].EndIndex - byList[i2].StartIndex + 1));
 
-                        sort = doRandomSplit(text2);
+                        sort = doRandomSplit(bracketGroup);
                         text = text.Insert(byList[i2].StartIndex, sort);
 
                         // tDif + 1 is the number of characters the text shrank by. Example:
@@ -325,8 +325,8 @@ internal class TextSpinner
             {
                 string tStr = "";
 
-                string text2 = mMatch.Groups["name"].Value.ToString();
-                string text3 = mMatch.Groups["value"].Value.Replace(", space character", "");
+                string kind = mMatch.Groups["name"].Value.ToString();
+                string values = mMatch.Groups["value"].Value.Replace(", space character", "");
                 int nFrom = Convert.ToInt32(mMatch.Groups["min"].Value);
                 int nTo = Convert.ToInt32(mMatch.Groups["max"].Value);
                 string cSpaces = mMatch.Groups["numeral"].Value.ToString();
@@ -338,44 +338,44 @@ internal class TextSpinner
                     text = text.Replace(mMatch.Groups[0].Value.ToString(), "");
                 else
                 {
-                    switch (text2)
+                    switch (kind)
                     {
                         case "multiword":
                             switch (rnd.Next(3))
                             {
-                                case 0: text2 = "multiword: words"; break;
-                                case 1: text2 = "multiword: sentences"; break;
-                                default: text2 = "multiword paragraphs"; break;
+                                case 0: kind = "multiword: words"; break;
+                                case 1: kind = "multiword: sentences"; break;
+                                default: kind = "multiword paragraphs"; break;
                             }
                             break;
                     }
 
-                    string[] text5 = doRandom(text3.Split(new string[] { "--" }, StringSplitOptions.RemoveEmptyEntries));
+                    string[] shuffledValues = doRandom(values.Split(new string[] { "--" }, StringSplitOptions.RemoveEmptyEntries));
 
                     // Gives a last index from min-1 to max-1, so the loops below take min to max
                     // items. Example: min 2, max 4 gives rng_count 1..3, i.e. 2 to 4 items. A
                     // shorter split list caps the count at its number of entries.
                     int rng_count = nFrom + rnd.Next(nTo - nFrom + 1) - 1;
 
-                    if ((text2 == "multiword: sentences") || (text2 == "multiword: words"))
+                    if ((kind == "multiword: sentences") || (kind == "multiword: words"))
                     {
                         if (cMulti != "Latin Lorem Ipsum")
                             tStr = tStr + ": " + cMulti + "";
 
-                        if (text2 == "multiword: sentences")
+                        if (kind == "multiword: sentences")
                             tStr = tStr + "multiword: sentences";
                         else
-                            if (text2 == "multiword: words")
+                            if (kind == "multiword: words")
                                 tStr = tStr + "multiword: words";
 
-                        for (int i = 0; i <= (rng_count) && i < text5.Length; i++)
+                        for (int i = 0; i <= (rng_count) && i < shuffledValues.Length; i++)
                         {
-                            tStr = tStr + " " + text5[i].ToString();
+                            tStr = tStr + " " + shuffledValues[i].ToString();
                         }
 
-                        if (text2 == "multiword: sentences")
+                        if (kind == "multiword: sentences")
                             tStr += ".";
-                        else if (text2 == "multiword: words")
+                        else if (kind == "multiword: words")
                             tStr += ".";
 
                         if (cLast != "Latin Lorem Ipsum")
@@ -384,16 +384,16 @@ internal class TextSpinner
                     else
 
                     //show output in paragraphs
-                    if (text2 == "multiword paragraphs")
+                    if (kind == "multiword paragraphs")
                     {
                         tStr = "";
 
                         if (cMulti != "Latin Lorem Ipsum")
                             tStr = tStr + cMulti + ": ";
 
-                        for (int i1 = 0; i1 <= rng_count && i1 < text5.Length; i1++)
+                        for (int i1 = 0; i1 <= rng_count && i1 < shuffledValues.Length; i1++)
                         {
-                            tStr = tStr + text5[i1].ToString() + Environment.NewLine + Environment.NewLine;
+                            tStr = tStr + shuffledValues[i1].ToString() + Environment.NewLine + Environment.NewLine;
                         }
 
                         // Cuts the last two characters, one Environment.NewLine on Windows,
@@ -554,9 +554,9 @@ internal class TextSpinner
 
     private string setSortString(string text, int chunk)
     {
-        string text2 = text.Substring(1, (text.Length - 2));
+        string inner = text.Substring(1, (text.Length - 2));
 
-        text = text2;
+        text = inner;
 
         string[] tStr;
 
