@@ -105,17 +105,17 @@ public sealed class UEinstellungenArtikel : UnicornTable
 			.WhereRaw(Columns.Key, "is not null")
 			.Execute())
 		{
-			string key = item.Group ?? "Other";
-			if (dictionary.ContainsKey(key))
+			string group = item.Group ?? "Other";
+			if (dictionary.ContainsKey(group))
 			{
-				if (!dictionary[key].ContainsKey(item.Key))
+				if (!dictionary[group].ContainsKey(item.Key))
 				{
-					dictionary.Set(key, item.Key, item.Value);
+					dictionary.Set(group, item.Key, item.Value);
 				}
 			}
 			else
 			{
-				dictionary.Set(key, item.Key, item.Value);
+				dictionary.Set(group, item.Key, item.Value);
 			}
 		}
 		return dictionary;
