@@ -20,13 +20,13 @@ namespace Draderel.Utils
             {
                 string vorname = string.Empty;
                 string nachname = string.Empty;
-                string c = name;
+                string namenszeile = name;
                 string firma = string.Empty;
                 // The c/o check and the split below both ignore case, so "C/O" is split off too.
                 string[] teileUngenutztendeAdressBestandteile = { "c/o", "zhd", "z.hd.", "zu händen", "zu haenden" };
-                if (c.ContainsAny(teileUngenutztendeAdressBestandteile, StringComparison.OrdinalIgnoreCase))
+                if (namenszeile.ContainsAny(teileUngenutztendeAdressBestandteile, StringComparison.OrdinalIgnoreCase))
                 {
-                    string[] adressbestandteile = Array.FindAll(Regex.Split(c, string.Join("|", Array.ConvertAll(teileUngenutztendeAdressBestandteile, t => Regex.Escape(t))), RegexOptions.IgnoreCase), s => s.Length > 0);
+                    string[] adressbestandteile = Array.FindAll(Regex.Split(namenszeile, string.Join("|", Array.ConvertAll(teileUngenutztendeAdressBestandteile, t => Regex.Escape(t))), RegexOptions.IgnoreCase), s => s.Length > 0);
                     // Only an exact two-part split sets Firma; otherwise the whole line is still
                     // parsed as a name.
                     if (adressbestandteile.Length == 2)
@@ -36,68 +36,68 @@ namespace Draderel.Utils
                         // Muster" gives Firma "Acme GmbH".
                         firma = firma.TrimEnd(',', ';', ':');
                         firma = firma.Trim();
-                        c = adressbestandteile[1].Trim();
+                        namenszeile = adressbestandteile[1].Trim();
                     }
                 }
 
-                string[] c2 = c.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] namensteile = namenszeile.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 // Name hat nur einen einzelnen Bestandteil - d.h. Nachname
-                if (c2.Length == 1)
+                if (namensteile.Length == 1)
                 {
-                    nachname = c2[0];
+                    nachname = namensteile[0];
                 }
 
                 // Name hat zwei Bestandteile - d.h. Vor und Nachname
-                else if (c2.Length == 2)
+                else if (namensteile.Length == 2)
                 {
-                    vorname = c2[0];
-                    nachname = c2[1];
+                    vorname = namensteile[0];
+                    nachname = namensteile[1];
                 }
 
                 // Name hat drei oder mehr Bestandteile - kann auch als Anrede gekennzeichnet sein!
-                else if (c2.Length > 2)
+                else if (namensteile.Length > 2)
                 {
-                    string u = c2[0];
+                    string ersterTeil = namensteile[0];
                     // Case-sensitive salutation match; for "Herr Max Muster" the first name is
                     // "Max", not "Herr".
-                    if (new List<string> { "Herr", "Herrn", "Frau", "Firma", "Familie" }.Contains(u))
+                    if (new List<string> { "Herr", "Herrn", "Frau", "Firma", "Familie" }.Contains(ersterTeil))
                     {
-                        vorname = c2[1];
-                        c = c.Substring(c.IndexOf(u, StringComparison.Ordinal) + u.Length);
+                        vorname = namensteile[1];
+                        namenszeile = namenszeile.Substring(namenszeile.IndexOf(ersterTeil, StringComparison.Ordinal) + ersterTeil.Length);
                     }
                     else
                     {
-                        vorname = c2[0];
+                        vorname = namensteile[0];
                     }
 
                     // Middle parts are never assigned directly; they show up in the leftover text
                     // below.
-                    nachname = c2[c2.Length - 1];
+                    nachname = namensteile[namensteile.Length - 1];
                 }
 
                 // Whatever remains after removing the recognised parts is appended to Nachname in
                 // brackets, e.g. "Max von Muster" gives Nachname "Muster ( von )".
-                string v = c;
+                string rest = namenszeile;
                 if (StringExtensions.HasContent(firma))
                 {
                     // Only one occurrence of first and last name is removed, so a first name
                     // inside the last name stays intact.
-                    v = v.Replace(firma, string.Empty);
+                    rest = rest.Replace(firma, string.Empty);
                 }
 
                 if (StringExtensions.HasContent(vorname))
                 {
-                    v = EntferneEinmal(v, vorname, false);
+                    rest = EntferneEinmal(rest, vorname, false);
                 }
 
                 if (StringExtensions.HasContent(nachname))
                 {
-                    v = EntferneEinmal(v, nachname, true);
+                    rest = EntferneEinmal(rest, nachname, true);
                 }
 
-                if (StringExtensions.HasContent(v))
+                if (StringExtensions.HasContent(rest))
                 {
-                    nachname = nachname + " (" + v + ")";
+                    nachname = nachname + " (" + rest + ")";
                     if (StringExtensions.IsNullOrEmpty(firma))
                     {
                         // Without a c/o company, any leftover makes the full original input the
