@@ -224,56 +224,56 @@ namespace Draderel.Utils
 
 
         /// <summary>
-        /// Reorders frm in place by clearing it and re-adding entries in sorted order. The result
+        /// Reorders dictionary in place by clearing it and re-adding entries in sorted order. The result
         /// relies on Dictionary enumerating in insertion order when nothing has been removed since.
         /// </summary>
-        public static void OrderBy<TKey, TValue>( this Dictionary<TKey, TValue> frm, DictionaryColumn column = DictionaryColumn.Key, DictionarySorting sorting = DictionarySorting.Ascending )
+        public static void OrderBy<TKey, TValue>( this Dictionary<TKey, TValue> dictionary, DictionaryColumn column = DictionaryColumn.Key, DictionarySorting sorting = DictionarySorting.Ascending )
         {
-            // Keeps a copy of the entries, because frm is cleared before it is refilled.
-            var tmp = new Dictionary<TKey, TValue>( frm );
+            // Keeps a copy of the entries, because dictionary is cleared before it is refilled.
+            var copy = new Dictionary<TKey, TValue>( dictionary );
             try
             {
                 if ( sorting == DictionarySorting.Ascending )
                 {
                     if ( column == DictionaryColumn.Key )
                     {
-                        var qq = tmp.OrderBy( pair => pair.Key );
-                        frm.Clear();
-                        foreach ( var pair in qq )
-                            frm.Add( pair.Key, pair.Value );
+                        var sorted = copy.OrderBy( pair => pair.Key );
+                        dictionary.Clear();
+                        foreach ( var pair in sorted )
+                            dictionary.Add( pair.Key, pair.Value );
                     }
                     else // sort by value
                     {
-                        var qq = tmp.OrderBy( pair => pair.Value );
-                        frm.Clear();
-                        foreach ( var pair in qq )
-                            frm.Add( pair.Key, pair.Value );
+                        var sorted = copy.OrderBy( pair => pair.Value );
+                        dictionary.Clear();
+                        foreach ( var pair in sorted )
+                            dictionary.Add( pair.Key, pair.Value );
                     }
                 }
                 else // sort descending
                 {
                     if ( column == DictionaryColumn.Key )
                     {
-                        var qq = tmp.OrderByDescending( pair => pair.Key );
-                        frm.Clear();
-                        foreach ( var pair in qq )
-                            frm.Add( pair.Key, pair.Value );
+                        var sorted = copy.OrderByDescending( pair => pair.Key );
+                        dictionary.Clear();
+                        foreach ( var pair in sorted )
+                            dictionary.Add( pair.Key, pair.Value );
                     }
                     else // sort by value
                     {
-                        var qq = tmp.OrderByDescending( pair => pair.Value );
-                        frm.Clear();
-                        foreach ( var pair in qq )
-                            frm.Add( pair.Key, pair.Value );
+                        var sorted = copy.OrderByDescending( pair => pair.Value );
+                        dictionary.Clear();
+                        foreach ( var pair in sorted )
+                            dictionary.Add( pair.Key, pair.Value );
                     }
                 }
             }
             catch
             {
-                frm.Clear();
-                frm.AddRange( tmp );
+                dictionary.Clear();
+                dictionary.AddRange( copy );
             }
-            tmp = null;
+            copy = null;
         }
 
 
