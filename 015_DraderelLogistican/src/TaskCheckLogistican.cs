@@ -29,26 +29,26 @@ namespace Draderel.Logistican
         {
             try
             {
-                var directory = Path.GetDirectoryName(TAdressExportVorlage.WawiExportPfad);
-                var directory2 = Path.GetDirectoryName(TExportVorlage.WmsExportPfad);
-                if (directory == null)
+                var adressExportDirectory = Path.GetDirectoryName(TAdressExportVorlage.WawiExportPfad);
+                var wmsExportDirectory = Path.GetDirectoryName(TExportVorlage.WmsExportPfad);
+                if (adressExportDirectory == null)
                 {
                     throw new ArgumentException("TAdressExportVorlage.WawiExportPfad");
                 }
-                if (directory2 == null)
+                if (wmsExportDirectory == null)
                 {
                     throw new ArgumentException("TExportVorlage.WmsExportPfad");
                 }
-                if (!Directory.Exists(directory))
+                if (!Directory.Exists(adressExportDirectory))
                 {
-                    Directory.CreateDirectory(directory);
+                    Directory.CreateDirectory(adressExportDirectory);
                 }
-                if (!Directory.Exists(directory2))
+                if (!Directory.Exists(wmsExportDirectory))
                 {
-                    Directory.CreateDirectory(directory2);
+                    Directory.CreateDirectory(wmsExportDirectory);
                 }
-                DirectoryUtils.GrandFullAccessToEveryone(directory);
-                DirectoryUtils.GrandFullAccessToEveryone(directory2);
+                DirectoryUtils.GrandFullAccessToEveryone(adressExportDirectory);
+                DirectoryUtils.GrandFullAccessToEveryone(wmsExportDirectory);
             }
             catch (Exception e)
             {
@@ -81,7 +81,7 @@ namespace Draderel.Logistican
                                     {
                                         if (!TAdressExportVorlage.VorlageExists(wawi))
                                         {
-                                            var template = TAdressExportVorlage.AddVorlage(wawi);
+                                            var adressExportVorlageId = TAdressExportVorlage.AddVorlage(wawi);
                                             var allowedLogistiker = new List<ILogistiker>();
                                             foreach (var warehouseUser in shopSettings.LogisticanAllowedLogistiker)
                                             {
@@ -93,17 +93,17 @@ namespace Draderel.Logistican
                                             }
                                             foreach (var tLogistik in wawi.Select<TLogistik>().Execute())
                                             {
-                                                var logistiker2 = LogistikerUtils.GetLogistiker(uShop, tLogistik.Name);
-                                                if (logistiker2 != null && allowedLogistiker.Any(p => p.Name.Equals(logistiker2.Name)))
+                                                var logistiker = LogistikerUtils.GetLogistiker(uShop, tLogistik.Name);
+                                                if (logistiker != null && allowedLogistiker.Any(p => p.Name.Equals(logistiker.Name)))
                                                 {
                                                     foreach (var tVersandart in wawi.Select<TVersandart>().Where(TVersandart.Columns.Logistik, tLogistik.Id, false).Execute())
                                                     {
-                                                        tVersandart.AdressExportVorlage = Convert.ToInt32(template);
+                                                        tVersandart.AdressExportVorlage = Convert.ToInt32(adressExportVorlageId);
                                                         wawi.Save(tVersandart);
                                                     }
                                                 }
                                             }
-                                            var num = TExportVorlage.AddVorlage(wawi);
+                                            var exportVorlageId = TExportVorlage.AddVorlage(wawi);
                                             var allowedLogistiker2 = new List<ILogistiker>();
                                             foreach (var warehouseUser in shopSettings.LogisticanAllowedLogistiker)
                                             {
@@ -115,10 +115,10 @@ namespace Draderel.Logistican
                                             }
                                             foreach (var tLogistik in wawi.Select<TLogistik>().Execute())
                                             {
-                                                var logistiker2 = LogistikerUtils.GetLogistiker(uShop, tLogistik.Name);
-                                                if (logistiker2 != null && allowedLogistiker2.Any(p => p.Name.Equals(logistiker2.Name)))
+                                                var logistiker = LogistikerUtils.GetLogistiker(uShop, tLogistik.Name);
+                                                if (logistiker != null && allowedLogistiker2.Any(p => p.Name.Equals(logistiker.Name)))
                                                 {
-                                                    tLogistik.ExportVorlage = Convert.ToInt32(num);
+                                                    tLogistik.ExportVorlage = Convert.ToInt32(exportVorlageId);
                                                     wawi.Save(tLogistik);
                                                     TExportVorlage.SetWmsExportXmlSetting(tLogistik.Id);
                                                 }
@@ -127,30 +127,30 @@ namespace Draderel.Logistican
                                     }
                                     else if (!NewTable.TVersandExportVorlage.VorlageExists(wawi))
                                     {
-                                        var template2 = NewTable.TVersandExportVorlage.AddVorlage(wawi);
-                                        var allowedLogistiker3 = new List<ILogistiker>();
-                                        foreach (var warehouseUser2 in shopSettings.LogisticanAllowedLogistiker)
+                                        var versandExportVorlageId = NewTable.TVersandExportVorlage.AddVorlage(wawi);
+                                        var allowedLogistiker = new List<ILogistiker>();
+                                        foreach (var warehouseUser in shopSettings.LogisticanAllowedLogistiker)
                                         {
-                                            var logistiker3 = LogistikerUtils.GetLogistiker(uShop, warehouseUser2);
-                                            if (logistiker3 != null)
+                                            var logistiker = LogistikerUtils.GetLogistiker(uShop, warehouseUser);
+                                            if (logistiker != null)
                                             {
-                                                allowedLogistiker3.Add(logistiker3);
+                                                allowedLogistiker.Add(logistiker);
                                             }
                                         }
                                         foreach (var tversandart in wawi.Select<NewTable.TVersandart>().Execute())
                                         {
-                                            var logistiker4 = tversandart.GetLogistiker(uShop);
-                                            if (logistiker4 != null && allowedLogistiker3.Any(p => p.Name.Equals(logistiker4.Name)))
+                                            var logistiker = tversandart.GetLogistiker(uShop);
+                                            if (logistiker != null && allowedLogistiker.Any(p => p.Name.Equals(logistiker.Name)))
                                             {
-                                                tversandart.VersanddatenExportVorlage = Convert.ToInt32(template2);
+                                                tversandart.VersanddatenExportVorlage = Convert.ToInt32(versandExportVorlageId);
                                                 wawi.Save(tversandart);
                                             }
                                         }
                                     }
                                 }
-                                catch (Exception e2)
+                                catch (Exception e)
                                 {
-                                    Log.Warning(e2);
+                                    Log.Warning(e);
                                 }
                             }, shopSettings.JtlAccess);
                         }
@@ -165,15 +165,15 @@ namespace Draderel.Logistican
             {
 
             }
-            catch (DatabaseException e4)
+            catch (DatabaseException e)
             {
                 Log.Error("Could not connect to unicorn database");
-                Log.Error(e4);
+                Log.Error(e);
             }
-            catch (Exception e3)
+            catch (Exception e)
             {
                 Log.Wtf("Could not connect to unicorn/licence database");
-                Log.Wtf(e3);
+                Log.Wtf(e);
             }
         }
 
@@ -199,10 +199,10 @@ namespace Draderel.Logistican
             {
                 return 0;
             }
-            catch (DatabaseException e2)
+            catch (DatabaseException e)
             {
                 Log.Error("Could not connect to unicorn database");
-                Log.Error(e2);
+                Log.Error(e);
             }
             catch (Exception e)
             {
@@ -257,11 +257,11 @@ namespace Draderel.Logistican
                             {
                                 foreach (var itemError in errors)
                                 {
-                                    var flag = false;
+                                    var errorSet = false;
                                     if (itemError == ItemError.Logistican.BestellungNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Die Bestellung wurde nicht gefunden.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.LabelAlreadyInProcess)
                                     {
@@ -270,54 +270,54 @@ namespace Draderel.Logistican
                                     if (itemError == ItemError.Logistican.LieferadresseNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Die Lieferadresse wurde nicht gefunden.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.LieferscheinNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Der Lieferschein wurde nicht gefunden.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.LogistikerNotAllowed)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Der Logistiker ist für diesen Connector nicht freigeschaltet.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.LogistikerNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Der Logistiker wird von unicorn 2 nicht unterstützt.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.LogistikerNotSupported)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Der Logistiker wird von diesem Connector nicht unterstützt.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.UnknownLogisticanError)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, null);
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.VersandArtNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Die Versandart wurde nicht gefunden.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.VersandNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Der Versand wurde nicht gefunden.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.ParcelNotFound)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, "Es wurde keine Paketgröße definiert.");
-                                        flag = true;
+                                        errorSet = true;
                                     }
                                     if (itemError == ItemError.Logistican.WrongWorkstation)
                                     {
                                         ULabel.RemoveInProcess(unicorn, shop, versandInfo.WawiId, null);
                                         return;
                                     }
-                                    if (!flag)
+                                    if (!errorSet)
                                     {
                                         ULabel.SetError(unicorn, shop, versandInfo.WawiId, itemError.Message);
                                     }
@@ -340,15 +340,15 @@ namespace Draderel.Logistican
             {
                 throw;
             }
-            catch (DatabaseException e3)
+            catch (DatabaseException e)
             {
                 Log.Error("Could not connect to unicorn database");
-                Log.Error(e3);
+                Log.Error(e);
             }
-            catch (Exception e2)
+            catch (Exception e)
             {
                 Log.Wtf("Could not connect to unicorn/licence database");
-                Log.Wtf(e2);
+                Log.Wtf(e);
             }
         }
     }
