@@ -828,16 +828,16 @@ namespace Draderel.Updater
 
           try
           {
-            var update = false;
-            var direct1 = false;
-            var direct2 = false;
-            var direct3 = false;
-            var direct4 = false;
-            var direct5 = false;
-            var direct6 = false;
-            var direct7 = false;
-            var direct8 = false;
-            var direct9 = false;
+            var step10printed = false;
+            var step20printed = false;
+            var step30printed = false;
+            var step40printed = false;
+            var step50printed = false;
+            var step60printed = false;
+            var step70printed = false;
+            var step80printed = false;
+            var step90printed = false;
+            var step100printed = false;
 
             var stream = Zip.Create(fileName);
 
@@ -870,55 +870,55 @@ namespace Draderel.Updater
 
               var value = (100 * index) / (decimal)filesCount;
 
-              if (!update && value >= 10)
+              if (!step10printed && value >= 10)
               {
                 Log.Info(@"10%");
-                update = true;
+                step10printed = true;
               }
-              else if (!direct1 && value >= 20)
+              else if (!step20printed && value >= 20)
               {
                 Log.Info(@"20%");
-                direct1 = true;
+                step20printed = true;
               }
-              else if (!direct2 && value >= 30)
+              else if (!step30printed && value >= 30)
               {
                 Log.Info(@"30%");
-                direct2 = true;
+                step30printed = true;
               }
-              else if (!direct3 && value >= 40)
+              else if (!step40printed && value >= 40)
               {
                 Log.Info(@"40%");
-                direct3 = true;
+                step40printed = true;
               }
-              else if (!direct4 && value >= 50)
+              else if (!step50printed && value >= 50)
               {
                 Log.Info(@"50%");
-                direct4 = true;
+                step50printed = true;
               }
-              else if (!direct5 && value >= 60)
+              else if (!step60printed && value >= 60)
               {
                 Log.Info(@"60%");
-                direct5 = true;
+                step60printed = true;
               }
-              else if (!direct6 && value >= 70)
+              else if (!step70printed && value >= 70)
               {
                 Log.Info(@"70%");
-                direct6 = true;
+                step70printed = true;
               }
-              else if (!direct7 && value >= 80)
+              else if (!step80printed && value >= 80)
               {
                 Log.Info(@"80%");
-                direct7 = true;
+                step80printed = true;
               }
-              else if (!direct8 && value >= 90)
+              else if (!step90printed && value >= 90)
               {
                 Log.Info(@"90%");
-                direct8 = true;
+                step90printed = true;
               }
-              else if (!direct9 && direct8 && index >= filesCount - 5)
+              else if (!step100printed && step90printed && index >= filesCount - 5)
               {
                 Log.Info(@"100%");
-                direct9 = true;
+                step100printed = true;
               }
             }
 
@@ -929,18 +929,18 @@ namespace Draderel.Updater
             Log.Error(exc);
           }
 
-          var files2 = Directory.GetFiles(dir);
-          if (files2 != null)
+          var rollupFiles = Directory.GetFiles(dir);
+          if (rollupFiles != null)
           {
-            var filesToDelete = files2.Length - (int)AppSettings.MaxUpdateRollupPoints - 1;
+            var filesToDelete = rollupFiles.Length - (int)AppSettings.MaxUpdateRollupPoints - 1;
             if (filesToDelete > 0)
             {
-              files2 = files2.OrderBy(f =>
+              rollupFiles = rollupFiles.OrderBy(f =>
               {
                 System.Version v;
                 return System.Version.TryParse(Path.GetFileNameWithoutExtension(f), out v) ? v : new System.Version();
               }).ToArray();
-              foreach (var deleteFile in files2.Take(filesToDelete))
+              foreach (var deleteFile in rollupFiles.Take(filesToDelete))
               {
                 try
                 {
