@@ -46,25 +46,25 @@ namespace Draderel.Addon.Katalogdaten.icecat
             // suffix, so the numbers for one tag are not consecutive. For example, a second
             // ProductFeature could become ProductFeature_3 if two other repeats came first.
             var it = 1;
-            var _dic = new Dictionary<string, Dictionary<string, object>>();
+            var elementsByName = new Dictionary<string, Dictionary<string, object>>();
             // Descendants walks every element at every depth, so this flat map is keyed by tag
             // name across the whole tree. Only the "Product" entry is read afterwards.
             foreach (var element in xdoc.Descendants().Select(el => el))
             {
-                if (!_dic.ContainsKey(element.Name.ToString()))
+                if (!elementsByName.ContainsKey(element.Name.ToString()))
                 {
-                    _dic.Add(element.Name.ToString(), GetElement(element));
+                    elementsByName.Add(element.Name.ToString(), GetElement(element));
                 }
                 else
                 {
-                    _dic.Add(element.Name?.ToString() + "_" + it++, GetElement(element));
+                    elementsByName.Add(element.Name?.ToString() + "_" + it++, GetElement(element));
                 }
             }
 
             // GetElement wraps each element as { name: attributes and children }, which is why
             // every lookup below repeats its key twice. A missing Product element throws
             // KeyNotFoundException here rather than reaching the null check.
-            var Root = (Dictionary<string, object>)_dic["Product"]["Product"];
+            var Root = (Dictionary<string, object>)elementsByName["Product"]["Product"];
 
             if (Root == null)
             {

@@ -280,10 +280,10 @@ namespace Draderel.Addon.Katalogdaten.openEan
                             Log.Warning(ex.Message);
                         }
                     }
-                    var textAttr1 = new TTextattr {Value = attribut.Wert};
+                    var newTextAttr = new TTextattr {Value = attribut.Wert};
                     try
                     {
-                        wawi.Save(textAttr1);
+                        wawi.Save(newTextAttr);
                     }
                     catch (Exception ex)
                     {

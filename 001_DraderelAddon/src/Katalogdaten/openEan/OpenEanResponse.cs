@@ -14,16 +14,16 @@ namespace Draderel.Addon.Katalogdaten.openEan
 
         public OpenEanResponseEan(string response)
         {
-            var list = new List<string>();
-            var list2 = new List<string>();
-            var check = false;
+            var linesAfterSeparator = new List<string>();
+            var linesBeforeSeparator = new List<string>();
+            var separatorSeen = false;
 
             string[] lines = Regex.Split(response, "\r\n|\r|\n");
             foreach (var line in lines)
             {
                 if (line.Equals("---"))
                 {
-                    check = true;
+                    separatorSeen = true;
                     continue;
                 }
 
@@ -31,20 +31,20 @@ namespace Draderel.Addon.Katalogdaten.openEan
 
                 if (line.HasContent(false) && !line.Equals("---") && !line.Equals("end"))
                 {
-                    if (!check)
-                        list2.Add(line);
+                    if (!separatorSeen)
+                        linesBeforeSeparator.Add(line);
                     else
-                        list.Add(line);
+                        linesAfterSeparator.Add(line);
                 }
 
                 {
-                    if (list.Count > 0 || list2.Count > 0)
+                    if (linesAfterSeparator.Count > 0 || linesBeforeSeparator.Count > 0)
                     {
                         Success = SuccessValue.OK;
                         Result = new OpenEanProduct
                         {
                             Attribute = new List<string>(),
-                            EAN = list.Count > 0 ? list[0] : list2[0]
+                            EAN = linesAfterSeparator.Count > 0 ? linesAfterSeparator[0] : linesBeforeSeparator[0]
                         };
                     }
                     else

@@ -368,8 +368,8 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
                         {
                             try
                             {
-                                var zds = artikel.ArtikelAttribute.FindIndex(x => x.Titel == key);
-                                artikel.ArtikelAttribute[zds].Wert = value;
+                                var attributeIndex = artikel.ArtikelAttribute.FindIndex(x => x.Titel == key);
+                                artikel.ArtikelAttribute[attributeIndex].Wert = value;
                             }
                             catch
                             {

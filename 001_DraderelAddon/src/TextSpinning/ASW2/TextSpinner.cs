@@ -109,11 +109,11 @@ namespace Draderel.Addon.TextSpinning.ASW2
             {
                 // Text already holding "{", "|" and "}" is taken as spin syntax and kept; plain
                 // text first gets alternatives for words of at least 4 characters.
-                var textasw1 = this.IsPrepared(artikel.Beschreibung) ? artikel.Beschreibung : this.AutoReplaceText(artikel.Beschreibung, minWordLength:4);
-                var newtext = this.SpinText(textasw1);
+                var preparedText = this.IsPrepared(artikel.Beschreibung) ? artikel.Beschreibung : this.AutoReplaceText(artikel.Beschreibung, minWordLength:4);
+                var newtext = this.SpinText(preparedText);
                 // Both the prepared text and the spun result are stored before the article gets
                 // the spun text.
-                UArtikelbeschreibung.Save(unicorn, this.Shop, artikel, textasw1, newtext);
+                UArtikelbeschreibung.Save(unicorn, this.Shop, artikel, preparedText, newtext);
                 artikel.Beschreibung = newtext;
             }
         }
