@@ -18,9 +18,9 @@ namespace BaseConfiguration.Forms.Panels
 {
     /// <summary>
     /// Wizard step that checks the database server connection before the user may continue.
-    /// Becoming visible starts a check of the stored credentials on _bgw1. If that fails, the
+    /// Becoming visible starts a check of the stored credentials on _connectionBgw. If that fails, the
     /// credential panel is shown and the same worker checks what was typed in. After either check
-    /// succeeds, _bgw2 makes sure LICENCE and then DRADEREL exist and are not suspect. btnNext is
+    /// succeeds, _databasesBgw makes sure LICENCE and then DRADEREL exist and are not suspect. btnNext is
     /// enabled only when both succeed.
     /// </summary>
     public class PanelDatabase : PanelBase
@@ -67,9 +67,9 @@ namespace BaseConfiguration.Forms.Panels
         /// Both workers are reused across runs. Handlers are attached right before RunWorkerAsync
         /// and detached in the completed handler, so each run fires only its own DoWork.
         /// </summary>
-        private readonly BackgroundWorker _bgw1 = new BackgroundWorker();
+        private readonly BackgroundWorker _connectionBgw = new BackgroundWorker();
 
-        private readonly BackgroundWorker _bgw2 = new BackgroundWorker();
+        private readonly BackgroundWorker _databasesBgw = new BackgroundWorker();
 
         #endregion Constants and Fields
 
@@ -99,20 +99,20 @@ namespace BaseConfiguration.Forms.Panels
 
         #region Methods
 
-        private void Bgw1DoWork_CheckRegistry(object sender, DoWorkEventArgs e)
+        private void ConnectionBgw_DoWork_CheckRegistry(object sender, DoWorkEventArgs e)
         {
             SetPbMarquee(true);
             e.Result = DoesRegistryEntryExist();
             SetPbMarquee(false);
         }
         
-        private void Bgw1RunWorkerCompleted_CheckRegistry(object sender, RunWorkerCompletedEventArgs e)
+        private void ConnectionBgw_RunWorkerCompleted_CheckRegistry(object sender, RunWorkerCompletedEventArgs e)
         {
             // Detaching here is required because btnDbNext_Click attaches the manual check to this
             // same worker. Leaving these attached would run both DoWork handlers on the next
             // start.
-            _bgw1.DoWork -= Bgw1DoWork_CheckRegistry;
-            _bgw1.RunWorkerCompleted -= Bgw1RunWorkerCompleted_CheckRegistry;
+            _connectionBgw.DoWork -= ConnectionBgw_DoWork_CheckRegistry;
+            _connectionBgw.RunWorkerCompleted -= ConnectionBgw_RunWorkerCompleted_CheckRegistry;
 
             // connection worked
             if ((bool)e.Result)
@@ -120,11 +120,11 @@ namespace BaseConfiguration.Forms.Panels
                 // 10 marks a working connection; DoLicenceDbWork then reports 20–40 and
                 // DoUnicornDbWork 70–90.
                 SetPbStep(10);
-                _bgw2.DoWork += Bgw2DoWork;
-                _bgw2.ProgressChanged += Bgw2ProgressChanged;
-                _bgw2.RunWorkerCompleted += Bgw2RunWorkerCompleted;
-                _bgw2.WorkerReportsProgress = true;
-                _bgw2.RunWorkerAsync();
+                _databasesBgw.DoWork += DatabasesBgw_DoWork;
+                _databasesBgw.ProgressChanged += DatabasesBgw_ProgressChanged;
+                _databasesBgw.RunWorkerCompleted += DatabasesBgw_RunWorkerCompleted;
+                _databasesBgw.WorkerReportsProgress = true;
+                _databasesBgw.RunWorkerAsync();
 
                 return;
             }
@@ -138,7 +138,7 @@ namespace BaseConfiguration.Forms.Panels
             rtbDatabase.Visible = false;
         }
 
-        private void Bgw1DoWork_CheckManualSqlInstanceReachable(object sender, DoWorkEventArgs e)
+        private void ConnectionBgw_DoWork_CheckManualSqlInstanceReachable(object sender, DoWorkEventArgs e)
         {
             try
             {
@@ -171,24 +171,24 @@ namespace BaseConfiguration.Forms.Panels
             }
         }
 
-        private void Bgw1RunWorkerCompleted_CheckManualSqlInstanceReachable(object sender, RunWorkerCompletedEventArgs e)
+        private void ConnectionBgw_RunWorkerCompleted_CheckManualSqlInstanceReachable(object sender, RunWorkerCompletedEventArgs e)
         {
-            _bgw1.DoWork -= Bgw1DoWork_CheckManualSqlInstanceReachable;
-            _bgw1.RunWorkerCompleted -= Bgw1RunWorkerCompleted_CheckManualSqlInstanceReachable;
+            _connectionBgw.DoWork -= ConnectionBgw_DoWork_CheckManualSqlInstanceReachable;
+            _connectionBgw.RunWorkerCompleted -= ConnectionBgw_RunWorkerCompleted_CheckManualSqlInstanceReachable;
 
             // connection worked
             if ((bool)e.Result)
             {
                 SetPbStep(10);
-                // Credentials are saved before _bgw2 starts, because every later step builds its
+                // Credentials are saved before _databasesBgw starts, because every later step builds its
                 // login through GetMasterLogin from LicenceLogin and UnicornLogin, not from the
                 // text boxes.
                 SafeCredentialsToRegistry();
-                _bgw2.DoWork += Bgw2DoWork;
-                _bgw2.ProgressChanged += Bgw2ProgressChanged;
-                _bgw2.RunWorkerCompleted += Bgw2RunWorkerCompleted;
-                _bgw2.WorkerReportsProgress = true;
-                _bgw2.RunWorkerAsync();
+                _databasesBgw.DoWork += DatabasesBgw_DoWork;
+                _databasesBgw.ProgressChanged += DatabasesBgw_ProgressChanged;
+                _databasesBgw.RunWorkerCompleted += DatabasesBgw_RunWorkerCompleted;
+                _databasesBgw.WorkerReportsProgress = true;
+                _databasesBgw.RunWorkerAsync();
 
                 return;
             }
@@ -203,7 +203,7 @@ namespace BaseConfiguration.Forms.Panels
             rtbDatabase.Visible = false;
         }
 
-        private void Bgw2DoWork(object sender, DoWorkEventArgs e)
+        private void DatabasesBgw_DoWork(object sender, DoWorkEventArgs e)
         {
             // Both steps always run, licence first, even if the first fails; the result is false
             // if either fails.
@@ -220,16 +220,16 @@ namespace BaseConfiguration.Forms.Panels
             }
         }
         
-        private void Bgw2ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void DatabasesBgw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             SetPbStep(e.ProgressPercentage);
         }
 
-        private void Bgw2RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void DatabasesBgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            _bgw2.DoWork -= Bgw2DoWork;
-            _bgw2.ProgressChanged -= Bgw2ProgressChanged;
-            _bgw2.RunWorkerCompleted -= Bgw2RunWorkerCompleted;
+            _databasesBgw.DoWork -= DatabasesBgw_DoWork;
+            _databasesBgw.ProgressChanged -= DatabasesBgw_ProgressChanged;
+            _databasesBgw.RunWorkerCompleted -= DatabasesBgw_RunWorkerCompleted;
 
             // On false nothing more is logged and btnNext stays disabled; the failing step has
             // already written its reason.
@@ -251,33 +251,33 @@ namespace BaseConfiguration.Forms.Panels
         {
             if (DoesLicenceDbExist())
             {
-                _bgw2.ReportProgress(20);
+                _databasesBgw.ReportProgress(20);
 
                 if (IsLicenceDbSuspect() == false)
                 {
-                    _bgw2.ReportProgress(30);
+                    _databasesBgw.ReportProgress(30);
                     return true;
                 }
 
-                _bgw2.ReportProgress(30);
+                _databasesBgw.ReportProgress(30);
                 if (RepairLicenceDb())
                 {
-                    _bgw2.ReportProgress(40);
+                    _databasesBgw.ReportProgress(40);
                     return true;
                 }
 
-                _bgw2.ReportProgress(40);
+                _databasesBgw.ReportProgress(40);
                 return false;
             }
 
-            _bgw2.ReportProgress(20);
+            _databasesBgw.ReportProgress(20);
             if (CreateLicenceDb())
             {
-                _bgw2.ReportProgress(30);
+                _databasesBgw.ReportProgress(30);
                 return true;
             }
 
-            _bgw2.ReportProgress(30);
+            _databasesBgw.ReportProgress(30);
             return false;
         }
 
@@ -289,33 +289,33 @@ namespace BaseConfiguration.Forms.Panels
         {
             if (DoesDraderelDbExist())
             {
-                _bgw2.ReportProgress(70);
+                _databasesBgw.ReportProgress(70);
 
                 if (IsDraderelDbSuspect() == false)
                 {
-                    _bgw2.ReportProgress(80);
+                    _databasesBgw.ReportProgress(80);
                     return true;
                 }
 
-                _bgw2.ReportProgress(80);
+                _databasesBgw.ReportProgress(80);
                 if (RepairDraderelDb())
                 {
-                    _bgw2.ReportProgress(90);
+                    _databasesBgw.ReportProgress(90);
                     return true;
                 }
 
-                _bgw2.ReportProgress(90);
+                _databasesBgw.ReportProgress(90);
                 return false;
             }
 
-            _bgw2.ReportProgress(70);
+            _databasesBgw.ReportProgress(70);
             if (CreateDraderelDb())
             {
-                _bgw2.ReportProgress(80);
+                _databasesBgw.ReportProgress(80);
                 return true;
             }
 
-            _bgw2.ReportProgress(80);
+            _databasesBgw.ReportProgress(80);
             return false;
         }
 
@@ -675,10 +675,10 @@ namespace BaseConfiguration.Forms.Panels
             {
                 btnNext.Enabled = false;
                 pnlSqlInformation.Visible = false;
-                _bgw1.DoWork += Bgw1DoWork_CheckRegistry;
-                _bgw1.RunWorkerCompleted += Bgw1RunWorkerCompleted_CheckRegistry;
-                _bgw1.WorkerReportsProgress = true;
-                _bgw1.RunWorkerAsync();
+                _connectionBgw.DoWork += ConnectionBgw_DoWork_CheckRegistry;
+                _connectionBgw.RunWorkerCompleted += ConnectionBgw_RunWorkerCompleted_CheckRegistry;
+                _connectionBgw.WorkerReportsProgress = true;
+                _connectionBgw.RunWorkerAsync();
             }
         }
 
@@ -753,17 +753,17 @@ namespace BaseConfiguration.Forms.Panels
 
         /// <summary>
         /// Restores the log and progress bar that the failed check hid, then reruns the check on
-        /// _bgw1 against the entered values.
+        /// _connectionBgw against the entered values.
         /// </summary>
         private void btnDbNext_Click(object sender, EventArgs e)
         {
             pnlSqlInformation.Visible = false;
             pbDatabase.Visible = true;
             rtbDatabase.Visible = true;
-            _bgw1.DoWork += Bgw1DoWork_CheckManualSqlInstanceReachable;
-            _bgw1.RunWorkerCompleted += Bgw1RunWorkerCompleted_CheckManualSqlInstanceReachable;
-            _bgw1.WorkerReportsProgress = true;
-            _bgw1.RunWorkerAsync();
+            _connectionBgw.DoWork += ConnectionBgw_DoWork_CheckManualSqlInstanceReachable;
+            _connectionBgw.RunWorkerCompleted += ConnectionBgw_RunWorkerCompleted_CheckManualSqlInstanceReachable;
+            _connectionBgw.WorkerReportsProgress = true;
+            _connectionBgw.RunWorkerAsync();
         }
 
         private void txbHost_TextChanged(object sender, EventArgs e)

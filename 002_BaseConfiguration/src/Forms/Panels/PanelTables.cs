@@ -28,7 +28,7 @@ namespace BaseConfiguration.Forms.Panels
         private Label lblPbInfo;
         private ProgressBar pbTables;
 
-        private readonly BackgroundWorker _bgw1 = new BackgroundWorker();
+        private readonly BackgroundWorker _createTablesBgw = new BackgroundWorker();
 
         public override int _checkBoxListIndex => 3;
 
@@ -56,7 +56,7 @@ namespace BaseConfiguration.Forms.Panels
         /// it to false, and the schema check only writes to the log. Seeding and the check still
         /// run after a failed creation.
         /// </summary>
-        private void Bgw1DoWork_CreateTables(object sender, DoWorkEventArgs e)
+        private void CreateTablesBgw_DoWork(object sender, DoWorkEventArgs e)
         {
             SetPbMarquee();
 
@@ -456,10 +456,10 @@ namespace BaseConfiguration.Forms.Panels
         /// The handlers are removed so the next showing of the panel does not attach them twice.
         /// The Next button stays disabled unless the result is true.
         /// </summary>
-        private void Bgw1RunWorkerCompleted_CreateTables(object sender, RunWorkerCompletedEventArgs e)
+        private void CreateTablesBgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            _bgw1.DoWork -= Bgw1DoWork_CreateTables;
-            _bgw1.RunWorkerCompleted -= Bgw1RunWorkerCompleted_CreateTables;
+            _createTablesBgw.DoWork -= CreateTablesBgw_DoWork;
+            _createTablesBgw.RunWorkerCompleted -= CreateTablesBgw_RunWorkerCompleted;
 
             if (e.Error != null)
             {
@@ -673,10 +673,10 @@ namespace BaseConfiguration.Forms.Panels
             if (Visible)
             {
                 btnNext.Enabled = false;
-                _bgw1.DoWork += Bgw1DoWork_CreateTables;
-                _bgw1.RunWorkerCompleted += Bgw1RunWorkerCompleted_CreateTables;
-                _bgw1.WorkerReportsProgress = true;
-                _bgw1.RunWorkerAsync();
+                _createTablesBgw.DoWork += CreateTablesBgw_DoWork;
+                _createTablesBgw.RunWorkerCompleted += CreateTablesBgw_RunWorkerCompleted;
+                _createTablesBgw.WorkerReportsProgress = true;
+                _createTablesBgw.RunWorkerAsync();
             }
         }
 
