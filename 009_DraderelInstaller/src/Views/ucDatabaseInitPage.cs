@@ -505,10 +505,10 @@ namespace Draderel.Installer.Views
 
                     InitializeDatabase(sender);
                 }
-                catch (Exception exception2)
+                catch (Exception retryException)
                 {
                     Log.Error("Could still not initialize database: {0}", exception.Message);
-                    Log.Error(exception2);
+                    Log.Error(retryException);
                 }
             }
 
@@ -764,13 +764,13 @@ namespace Draderel.Installer.Views
                         };
                         cnf.CreateDatabase(database);
                     }
-                    catch (Exception exception1)
+                    catch (Exception createException)
                     {
-                        Log.Info("Could not create licence Database: {0}", exception1.Message);
-                        // This logs the outer connect exception, not exception1. exception1
+                        Log.Info("Could not create licence Database: {0}", createException.Message);
+                        // This logs the outer connect exception, not createException. createException
                         // appears only in the Info line above.
                         Log.Error(exception);
-                        RenameOldDbFiles(exception1.Message);
+                        RenameOldDbFiles(createException.Message);
                         throw;
                     }
                 }

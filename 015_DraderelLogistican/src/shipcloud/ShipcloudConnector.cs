@@ -241,7 +241,7 @@ namespace Draderel.Logistican.shipcloud
                 {
                     if (labelInfo.Articles != null && labelInfo.Articles.Count > 0)
                     {
-                        StringBuilder sb2 = new StringBuilder();
+                        StringBuilder descriptionBuilder = new StringBuilder();
 
                         foreach (LabelArticle la in labelInfo.Articles)
                         {
@@ -249,11 +249,11 @@ namespace Draderel.Logistican.shipcloud
                             {
                                 // Example entry: "2x Mug, ". The trailing comma is trimmed and the
                                 // whole text is cut to 35 characters.
-                                sb2.Append($"{la.AmountInParcel}x {la.Artikel.Name}, ");
+                                descriptionBuilder.Append($"{la.AmountInParcel}x {la.Artikel.Name}, ");
                             }
                         }
 
-                        create.description = System.StringExtensions.Cut(sb2.ToString().Trim().TrimEnd(',').Trim(), 35);
+                        create.description = System.StringExtensions.Cut(descriptionBuilder.ToString().Trim().TrimEnd(',').Trim(), 35);
                     }
 
                     // Falls back to a fixed text when there are no articles or none has an article
@@ -401,8 +401,7 @@ namespace Draderel.Logistican.shipcloud
         private string RequestGet(string group, string id)
         {
             string url = string.IsNullOrEmpty(id) ? $"https://{APIURL}/{APIVERSION}/{@group}" : $"https://{APIURL}/{APIVERSION}/{@group}/{id}";
-	        var ret = DownloadString(url);
-            return ret;
+	        return DownloadString(url);
         }
 
         private string RequestPost(string group, object parameter, bool sendAffiliate = false)
@@ -413,18 +412,14 @@ namespace Draderel.Logistican.shipcloud
             {
                 // This path sets TLS 1.2, JSON content type and the affiliate header explicitly;
                 // the other path uses the HttpUtils defaults.
-                var ret = HttpUtils.Post(url, parameter, apiKey, string.Empty, Encoding.Default, "application/json", new Dictionary<string, string>
+                return HttpUtils.Post(url, parameter, apiKey, string.Empty, Encoding.Default, "application/json", new Dictionary<string, string>
                 {
                     { "Affiliate-ID", AFFILIATEID }
                 }, SecurityProtocolLevel.Tls12);
-
-                return ret;
             }
             else
             {
-                var ret = HttpUtils.Post(url, parameter, apiKey);
-
-                return ret;
+                return HttpUtils.Post(url, parameter, apiKey);
             }
         }
 
