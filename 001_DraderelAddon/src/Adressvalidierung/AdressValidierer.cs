@@ -69,49 +69,49 @@ namespace Draderel.Addon.Adressvalidierung
 
                 IReadOnlyList<String> packstationPostfiliale = new List<String>(new string[] { "packstation", "postfiliale" });
 
-                var lA = bestellung.Lieferanschrift.Adresse;
+                var lieferadresse = bestellung.Lieferanschrift.Adresse;
 
                 // Packstation and post office addresses are left unvalidated.
-                if (lA.Straße.HasContent() && lA.Straße.ContainsAny(packstationPostfiliale, StringComparison.OrdinalIgnoreCase))
+                if (lieferadresse.Straße.HasContent() && lieferadresse.Straße.ContainsAny(packstationPostfiliale, StringComparison.OrdinalIgnoreCase))
                     return;
-                if (lA.Anmerkung.HasContent() && lA.Anmerkung.ContainsAny(packstationPostfiliale, StringComparison.OrdinalIgnoreCase))
+                if (lieferadresse.Anmerkung.HasContent() && lieferadresse.Anmerkung.ContainsAny(packstationPostfiliale, StringComparison.OrdinalIgnoreCase))
                     return;
 
 
-                var rA = bestellung.Kunde.Adresse;
+                var kundenadresse = bestellung.Kunde.Adresse;
                 // Split "Hauptstr. 5" into street and number only when no number is stored and the
                 // street holds a digit; both parts must come back non-empty.
-                if (rA.Hausnummer.IsNullOrEmpty() && rA.Straße.HasContent() && rA.Straße.Any(c => Char.IsDigit(c)))
+                if (kundenadresse.Hausnummer.IsNullOrEmpty() && kundenadresse.Straße.HasContent() && kundenadresse.Straße.Any(c => Char.IsDigit(c)))
                 {
-                    var strHnr = AddressUtils.TrenneStrasseHausnummer(rA.Straße);
+                    var strHnr = AddressUtils.TrenneStrasseHausnummer(kundenadresse.Straße);
                     if (strHnr.Str.HasContent() && strHnr.Hnr.HasContent())
                     {
-                        rA.Straße = strHnr.Str;
-                        rA.Hausnummer = strHnr.Hnr;
+                        kundenadresse.Straße = strHnr.Str;
+                        kundenadresse.Hausnummer = strHnr.Hnr;
                     }
                 }
-                if (lA.Hausnummer.IsNullOrEmpty() && lA.Straße.HasContent() && lA.Straße.Any(c => Char.IsDigit(c)))
+                if (lieferadresse.Hausnummer.IsNullOrEmpty() && lieferadresse.Straße.HasContent() && lieferadresse.Straße.Any(c => Char.IsDigit(c)))
                 {
-                    var strHnr = AddressUtils.TrenneStrasseHausnummer(lA.Straße);
+                    var strHnr = AddressUtils.TrenneStrasseHausnummer(lieferadresse.Straße);
                     if (strHnr.Str.HasContent() && strHnr.Hnr.HasContent())
                     {
-                        lA.Straße = strHnr.Str;
-                        lA.Hausnummer = strHnr.Hnr;
+                        lieferadresse.Straße = strHnr.Str;
+                        lieferadresse.Hausnummer = strHnr.Hnr;
                     }
                 }
 
                 var adressString = new StringBuilder();
-                Build(adressString, lA.Straße, " ");
-                Build(adressString, lA.Hausnummer, ",");
-                Build(adressString, lA.PLZ, " ");
-                Build(adressString, lA.Ort, ",");
-                Build(adressString, lA.Bundesland, ",");
-                if (lA.Land != null)
+                Build(adressString, lieferadresse.Straße, " ");
+                Build(adressString, lieferadresse.Hausnummer, ",");
+                Build(adressString, lieferadresse.PLZ, " ");
+                Build(adressString, lieferadresse.Ort, ",");
+                Build(adressString, lieferadresse.Bundesland, ",");
+                if (lieferadresse.Land != null)
                 {
                     // The German country name is preferred; the English one is used only when it
                     // is empty.
-                    if (!Build(adressString, lA.Land.Deutsch))
-                        Build(adressString, lA.Land.Englisch);
+                    if (!Build(adressString, lieferadresse.Land.Deutsch))
+                        Build(adressString, lieferadresse.Land.Englisch);
                 }
 
                 // Wenn es nichts zu validieren gibt ist man raus
@@ -138,22 +138,22 @@ namespace Draderel.Addon.Adressvalidierung
                 if (result.IsNullOrEmpty())
                     return;
 
-                GoogleAnswer x = JsonConvert.DeserializeObject<GoogleAnswer>(result);
+                GoogleAnswer answer = JsonConvert.DeserializeObject<GoogleAnswer>(result);
 
                 //Das Google Resultat wird ausgewertet
                 // https://developers.google.com/maps/documentation/geocoding/intro#Types
 
                 // Wenn der Status nicht OK ist, soll der Unicorn-Wert übernommen werden.
-                if (!x.status.Equals("OK"))
+                if (!answer.status.Equals("OK"))
                     return;
                 // Only the first result is used.
-                if (x.results.Length == 0)
+                if (answer.results.Length == 0)
                     return;
 
                 Boolean route = false;
                 Boolean stnumber = false;
 
-                foreach (var component in x.results[0].address_components)
+                foreach (var component in answer.results[0].address_components)
                 {
                     // Google bevorzugt long_name gegenüber short_name
                     // DE, CA haben verschiedene kurze und logische Langnamen, 
@@ -164,17 +164,17 @@ namespace Draderel.Addon.Adressvalidierung
                     if (component.types.Contains("route"))
                     {
                         route = true;
-                        lA.Straße = Uebernehme(lA.Straße, newVal);
+                        lieferadresse.Straße = Uebernehme(lieferadresse.Straße, newVal);
                     }
                     // Hauptnummer
                     if (component.types.Contains("street_number"))
                     {
                         // A house number from the answer is taken only when none was given, so an
                         // existing number is never overwritten here.
-                        if (lA.Hausnummer.IsNullOrEmpty())
+                        if (lieferadresse.Hausnummer.IsNullOrEmpty())
                         {
                             stnumber = true;
-                            lA.Hausnummer = Uebernehme(lA.Hausnummer, newVal);
+                            lieferadresse.Hausnummer = Uebernehme(lieferadresse.Hausnummer, newVal);
                         }
                     }
                     // Straße mit Hausnummer (aufteilen)
@@ -185,29 +185,29 @@ namespace Draderel.Addon.Adressvalidierung
                         if (!route && !stnumber)
                         {
                             var strHnr = AddressUtils.TrenneStrasseHausnummer(newVal);
-                            lA.Straße = Uebernehme(lA.Straße, strHnr.Str);
-                            lA.Hausnummer = Uebernehme(lA.Hausnummer, strHnr.Hnr);
+                            lieferadresse.Straße = Uebernehme(lieferadresse.Straße, strHnr.Str);
+                            lieferadresse.Hausnummer = Uebernehme(lieferadresse.Hausnummer, strHnr.Hnr);
                         }
                     }
                     // PLZ
                     if (component.types.Contains("postal_code"))
-                        lA.PLZ = Uebernehme(lA.PLZ, newVal);
+                        lieferadresse.PLZ = Uebernehme(lieferadresse.PLZ, newVal);
                     // Ort
                     if (component.types.Contains("locality"))
-                        lA.Ort = Uebernehme(lA.Ort, newVal);
+                        lieferadresse.Ort = Uebernehme(lieferadresse.Ort, newVal);
                     // Land
                     if (component.types.Contains("country"))
                     {
                         // Ist kein Land hinterlegt, wird DE gesetzt.
-                        if (lA.Land == null)
-                            lA.Land = Common.Interface.Land.DE;
+                        if (lieferadresse.Land == null)
+                            lieferadresse.Land = Common.Interface.Land.DE;
                     }
                 }
-                // Despite its name, dif is true when the addresses are equal (ignoring case).
+                // sameAddress is true when the addresses are equal (ignoring case).
                 // Changes are stored only if a recorded change exists and the text really differs;
                 // otherwise the snapshot is dropped.
-                var dif = string.Equals(bestellung.Lieferanschrift.ToString(), bestellung.LieferanschriftOriginal.ToString(), StringComparison.OrdinalIgnoreCase);
-                if (_hasChanged && !dif)
+                var sameAddress = string.Equals(bestellung.Lieferanschrift.ToString(), bestellung.LieferanschriftOriginal.ToString(), StringComparison.OrdinalIgnoreCase);
+                if (_hasChanged && !sameAddress)
                     bestellung.LieferanschriftChanges = _changes;
                 else
                     bestellung.LieferanschriftOriginal = null;
