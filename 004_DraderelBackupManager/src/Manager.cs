@@ -42,7 +42,7 @@ namespace Draderel.BackupManager
             Verbose("Call with: \n" + args.Implode("\n"));
 
             //get backup function
-            var backup = args.Length == 0 ? "backup" : args[0];
+            var mode = args.Length == 0 ? "backup" : args[0];
 
             //application path
             var environmentPath = args.Length > 1 ? args[1] : UnicornEnvironment.EnvironmentPath;
@@ -54,7 +54,7 @@ namespace Draderel.BackupManager
             {
                 try
                 {
-                    Verbose("Starting " + backup + " in 5 seconds...");
+                    Verbose("Starting " + mode + " in 5 seconds...");
                     // Gives the caller time to exit before its services and processes are stopped.
                     Thread.Sleep(5000);
                     Verbose("Stopping services...");
@@ -62,7 +62,7 @@ namespace Draderel.BackupManager
 
                     // This is a substring test, so any mode text that contains "restore" selects a
                     // restore.
-                    if (backup.ContainsAny("restore"))
+                    if (mode.ContainsAny("restore"))
                     {
                         //stop executables
                         ProcessUtils.KillProcesses("Core");
@@ -91,7 +91,7 @@ namespace Draderel.BackupManager
                         ExecuteRestore(environmentPath, path);
                         #endregion
                     }
-                    else if (backup.ContainsAny("rollup"))
+                    else if (mode.ContainsAny("rollup"))
                     {
                         #region Rollup
                         //stop executables
@@ -129,7 +129,7 @@ namespace Draderel.BackupManager
                 }
                 catch (Exception e)
                 {
-                    Log.Error($"Error on {backup}");
+                    Log.Error($"Error on {mode}");
                     Log.Error(e);
                     Verbose("Starting services...");
                     StartServices(true);
