@@ -89,7 +89,7 @@ namespace StockService
         {
             using (var unicorn = new DatabaseConnector(UnicornLogin))
             {
-                var calcPseudoGewichtung = AppSettings.UseShopInsteadOfTrigger;
+                var useShopInsteadOfTrigger = AppSettings.UseShopInsteadOfTrigger;
                 var allShops = UShop.GetShops(unicorn);
 
                 foreach (var shop in allShops)
@@ -109,7 +109,7 @@ namespace StockService
                             // Counts only the shop's articles when the shop-instead-of-trigger
                             // mode is on and a shop is set; otherwise all articles without a
                             // parent.
-                            artikelCount = calcPseudoGewichtung && shopInsteadOfTrigger > 0
+                            artikelCount = useShopInsteadOfTrigger && shopInsteadOfTrigger > 0
                                 ? TArtikelShop.GetArtikelCount(jtlConnector, new WawiShop(shopInsteadOfTrigger))
                                 : TArtikel.GetArtikelCountOhneVater(jtlConnector, false);
                         }
@@ -373,8 +373,8 @@ namespace StockService
             try
             {
                 int? neededThreadCount = null;
-                var ThrottleAction = ThrottleType.BothDecrease;
-                var CoreAllowedToRun = true;
+                var throttleAction = ThrottleType.BothDecrease;
+                var coreOrOtherServiceAllowedToRun = true;
 
                 try
                 {
@@ -386,10 +386,10 @@ namespace StockService
                         {
                             var applicationSettings = ApplicationSettings.Load(unicorn);
                             neededThreadCount = Convert.ToInt32(applicationSettings.ThreadCount);
-                            ThrottleAction = applicationSettings.ThrottleAction;
+                            throttleAction = applicationSettings.ThrottleAction;
                             // The service keeps running if either flag allows it; only when both
                             // are false does it stop itself.
-                            CoreAllowedToRun = applicationSettings.OtherServicesAllowedToRun || applicationSettings.CoreAllowedToRun;
+                            coreOrOtherServiceAllowedToRun = applicationSettings.OtherServicesAllowedToRun || applicationSettings.CoreAllowedToRun;
                         }
 
                         lastModifyWorkerCountLoad = DateTime.Now;
@@ -400,7 +400,7 @@ namespace StockService
                     Log.Warning(ex);
                 }
 
-                if (!CoreAllowedToRun)
+                if (!coreOrOtherServiceAllowedToRun)
                 {
                     Log.Info("Service isn't anymore allowed to run => call onStop()");
                     AwaitingStop = true;
@@ -432,8 +432,8 @@ namespace StockService
                     threadsPerExecutor = 1;
                 }
 
-                ModifyThreadsPerExecutor(executorQuickPrio, ThrottleAction, threadsPerExecutor);
-                ModifyThreadsPerExecutor(executorQuick, ThrottleAction, threadsPerExecutor);
+                ModifyThreadsPerExecutor(executorQuickPrio, throttleAction, threadsPerExecutor);
+                ModifyThreadsPerExecutor(executorQuick, throttleAction, threadsPerExecutor);
             }
             catch (ThreadAbortException)
             {
