@@ -690,21 +690,21 @@ namespace Draderel.UpdateService
                 {
                     using (var connector = new DatabaseConnector(UnicornLogin))
                     {
-                        var s = SettingsConnector.LoadSettings(connector);
+                        var settings = SettingsConnector.LoadSettings(connector);
                         // Counts restarts caused by crash messages within a 6-hour window. An
                         // occurrence more than 6 hours after the previous one starts the count
                         // again at 1. For example, occurrences at 08:00 and 12:00 give 2, and one
                         // at 19:00 gives 1.
-                        if (s.ClrProblemLastOccurance < DateTime.Now.AddHours(-6))
+                        if (settings.ClrProblemLastOccurance < DateTime.Now.AddHours(-6))
                         {
-                            s.ClrProblemCounter = 1;
+                            settings.ClrProblemCounter = 1;
                         }
                         else
                         {
-                            s.ClrProblemCounter += 1;
+                            settings.ClrProblemCounter += 1;
                         }
-                        s.ClrProblemLastOccurance = DateTime.Now;
-                        SettingsConnector.SaveSettings(connector, "UpdateService.ThreadLogMonitor", s, true);
+                        settings.ClrProblemLastOccurance = DateTime.Now;
+                        SettingsConnector.SaveSettings(connector, "UpdateService.ThreadLogMonitor", settings, true);
                     }
                 }
                 catch (System.Exception ex)
