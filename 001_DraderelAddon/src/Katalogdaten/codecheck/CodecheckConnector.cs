@@ -183,11 +183,11 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 					//nicht gefunden
 
 					//suche Wert
-					var valueObj = new TTextattr
+					var newTextAttr = new TTextattr
 					{
 						Value = attribut.Wert
 					};
-					wawi.Save(valueObj);
+					wawi.Save(newTextAttr);
 
 					var value = new TTextattr();
 					try
@@ -239,11 +239,11 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 					}
 					else
 					{
-						var valueObj = new TTextattr
+						var newTextAttr = new TTextattr
 						{
 							Value = attribut.Wert
 						};
-						wawi.Save(valueObj);
+						wawi.Save(newTextAttr);
 
 
 						var value = new TTextattr();

@@ -632,9 +632,9 @@ namespace Draderel.Addon.Katalogdaten.icecat
 
             // The configured account is used only when both name and password are set; otherwise
             // the fixed constants are sent.
-            bool useVal = TextUtils.HasContent(this.fullUsername) && TextUtils.HasContent(this.fullPassword);
-            string username = useVal ? this.fullUsername : NormalUsername;
-            string password = useVal ? this.fullPassword : NormalPassword;
+            bool useConfiguredAccount = TextUtils.HasContent(this.fullUsername) && TextUtils.HasContent(this.fullPassword);
+            string username = useConfiguredAccount ? this.fullUsername : NormalUsername;
+            string password = useConfiguredAccount ? this.fullPassword : NormalPassword;
 
             return new IcecatResponse(HttpGet(requestUrl, username, password));
         }

@@ -182,42 +182,42 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
                         if (att.String != 0)
                         {
-                            var str = new TString();
+                            var stringAttr = new TString();
                             try
                             {
-                                str = wawi.Select<TString>().Where(TString.Columns.ID, att.String).ExecuteFirst();
+                                stringAttr = wawi.Select<TString>().Where(TString.Columns.ID, att.String).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
                                 Log.Warning(ex.Message);
                             }
 
-                            str.Value = attr.Wert;
-                            wawi.Save(str);
+                            stringAttr.Value = attr.Wert;
+                            wawi.Save(stringAttr);
                         }
 
                         if (att.Text != 0)
                         {
-                            var str = new TTextattr();
+                            var textAttr = new TTextattr();
                             try
                             {
-                                str = wawi.Select<TTextattr>().Where(TTextattr.Columns.ID, att.Text).ExecuteFirst();
+                                textAttr = wawi.Select<TTextattr>().Where(TTextattr.Columns.ID, att.Text).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
                                 Log.Warning(ex.Message);
                             }
 
-                            str.Value = attr.Wert;
-                            wawi.Save(str);
+                            textAttr.Value = attr.Wert;
+                            wawi.Save(textAttr);
                         }
 
                         if (att.Int != 0)
                         {
-                            var str = new TInt();
+                            var intAttr = new TInt();
                             try
                             {
-                                str = wawi.Select<TInt>().Where(TInt.Columns.ID, att.Int).ExecuteFirst();
+                                intAttr = wawi.Select<TInt>().Where(TInt.Columns.ID, att.Int).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -226,8 +226,8 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
                             try
                             {
-                                str.Value = Convert.ToInt32(attr.Wert);
-                                wawi.Save(str);
+                                intAttr.Value = Convert.ToInt32(attr.Wert);
+                                wawi.Save(intAttr);
                             }
                             catch
                             {
@@ -241,10 +241,10 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
                         if (att.Float != 0)
                         {
-                            var str = new TFloat();
+                            var floatAttr = new TFloat();
                             try
                             {
-                                str = wawi.Select<TFloat>().Where(TFloat.Columns.ID, att.Float).ExecuteFirst();
+                                floatAttr = wawi.Select<TFloat>().Where(TFloat.Columns.ID, att.Float).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -253,8 +253,8 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
 
                             try
                             {
-                                str.Value = (decimal) Convert.ToDouble(attr.Wert);
-                                wawi.Save(str);
+                                floatAttr.Value = (decimal) Convert.ToDouble(attr.Wert);
+                                wawi.Save(floatAttr);
                             }
                             catch
                             {
