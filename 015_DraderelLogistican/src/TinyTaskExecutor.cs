@@ -344,12 +344,12 @@ namespace Draderel.Logistican
                         // Groups are ordered by how many of their tasks run, least first. The
                         // first task of the least busy group is taken, so one group cannot occupy
                         // every worker.
-                        foreach (List<Task> u in tasks.GroupBy(t => t.Group).Select(g => g)
+                        foreach (List<Task> groupTasks in tasks.GroupBy(t => t.Group).Select(g => g)
                             .OrderBy(l => groupedRunning.Get(l.Key, 0)).Select(t => t.ToList()))
                         {
-                            if (u.Count > 0)
+                            if (groupTasks.Count > 0)
                             {
-                                Task first = u.First();
+                                Task first = groupTasks.First();
                                 tasks.Remove(first);
                                 return first;
                             }
