@@ -130,14 +130,14 @@ namespace Draderel.Installer.Views {
             {
                 if(!(Settings.Location.Equals("Hosting"))){
                 var downloadFile = "latest_update.zip";
-                var myStringWebResource = "https://downloads.example/draderel/" + downloadFile;
+                var downloadUrl = "https://downloads.example/draderel/" + downloadFile;
 
                 var newFilePath = Path.Combine(UnicornEnvironment.LocalPath, downloadFile);
 
-                using (WebClient myWebClient = new WebClient())
+                using (WebClient client = new WebClient())
                 {
-                    myWebClient.DownloadProgressChanged += wc_DownloadProgressChanged;
-                    myWebClient.DownloadFile(myStringWebResource, newFilePath);
+                    client.DownloadProgressChanged += wc_DownloadProgressChanged;
+                    client.DownloadFile(downloadUrl, newFilePath);
                 }
                 if (File.Exists(newFilePath))
                 {
