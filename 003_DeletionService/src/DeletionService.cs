@@ -1056,7 +1056,7 @@ namespace DeletionService
 			// Key identifying this run: type, action and the current shop-to-modulo map are hashed
 			// together, so the delete and inactive passes over the same type get separate entries
 			// and never block each other.
-			var checkHashInt = (long) HashUtils.CalculateMd5Hash(type + action + GetHashFromShopModulo(shopModulo))
+			var checkHashInt = HashUtils.CalculateMd5Hash(type + action + GetHashFromShopModulo(shopModulo))
 				.ExtractDigitsToInt();
 			lock (alreadyRunningLocker)
 			{
