@@ -339,12 +339,11 @@ namespace Draderel.Logistican
                     {
                         // Counts the running tasks in each group; a group with none counts as 0.
                         Dictionary<object, int> groupedRunning = currentTasks.GroupBy(t => t.Group)
-                            .Select(g => g)
                             .ToDictionary(v => v.Key, v => v.Count());
                         // Groups are ordered by how many of their tasks run, least first. The
                         // first task of the least busy group is taken, so one group cannot occupy
                         // every worker.
-                        foreach (List<Task> groupTasks in tasks.GroupBy(t => t.Group).Select(g => g)
+                        foreach (List<Task> groupTasks in tasks.GroupBy(t => t.Group)
                             .OrderBy(l => groupedRunning.Get(l.Key, 0)).Select(t => t.ToList()))
                         {
                             if (groupTasks.Count > 0)

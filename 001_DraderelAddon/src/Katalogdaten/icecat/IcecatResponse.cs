@@ -49,7 +49,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
             var elementsByName = new Dictionary<string, Dictionary<string, object>>();
             // Descendants walks every element at every depth, so this flat map is keyed by tag
             // name across the whole tree. Only the "Product" entry is read afterwards.
-            foreach (var element in xdoc.Descendants().Select(el => el))
+            foreach (var element in xdoc.Descendants())
             {
                 if (!elementsByName.ContainsKey(element.Name.ToString()))
                 {
