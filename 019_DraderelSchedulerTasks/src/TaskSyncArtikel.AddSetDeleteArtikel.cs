@@ -35,13 +35,13 @@ namespace Draderel.Scheduler.Tasks
             // for a SKU match, then checks the upload quota, and only then uploads. Every outcome
             // is recorded through UArtikel or UVariant, and a fresh upload is attempted only after
             // none of the earlier checks has ended the call.
-            var method = $"{nameof(AddArtikel)}({artikel})";
-            Draderel.Common.Logging.Log.Verbose(method);
+            var jobMessage = $"{nameof(AddArtikel)}({artikel})";
+            Draderel.Common.Logging.Log.Verbose(jobMessage);
 
-            SetJob(method);
+            SetJob(jobMessage);
 
-            method = $@"Adding: artikel {artikel}";
-            Log.Transaction(method);
+            jobMessage = $@"Adding: artikel {artikel}";
+            Log.Transaction(jobMessage);
 
             if (marketplace.Supports(Features.ReplaceShopIdOnRawAdd))
                 artikel.ShopId = artikel.ShopId.Replace("Uni2Raw-", string.Empty);
@@ -83,15 +83,15 @@ namespace Draderel.Scheduler.Tasks
             {
                 var originalShopId = artikel.ShopId;
                 artikel.ShopId = skuId;
-                method = $@"Article {artikel.Name}({artikel.WawiId}) has SKU {artikel.ShopId}";
-                Log.Info(method);
+                jobMessage = $@"Article {artikel.Name}({artikel.WawiId}) has SKU {artikel.ShopId}";
+                Log.Info(jobMessage);
 
                 CalculateBestandsstaffelung(artikel);
                 CheckNoStockPolicyDefaultStock(artikel);
 
-                method =
+                jobMessage =
                     $@"Try set article now {artikel.Name}({artikel.WawiId})";
-                SetJob(method);
+                SetJob(jobMessage);
 
                 marketplace.SettArtikel(artikel,
                     shopId =>
@@ -140,10 +140,10 @@ namespace Draderel.Scheduler.Tasks
                 if (marketplace.UploadedArticleCount >= marketplace.MaxArticleOnMarketplace ||
                     marketplace.CheckUploadedArticleCount() >= marketplace.MaxArticleOnMarketplace)
                 {
-                    method =
+                    jobMessage =
                         $@"Set Suppress By Upload Limit {artikel.Name}({artikel.WawiId})";
                     UArtikel.SetSuppressedByUploadedLimit(Unicorn, Shop, artikel, "TaskSyncArtikel.AddArtikel", 1);
-                    SetJob(method);
+                    SetJob(jobMessage);
                     return;
                 }
             }
@@ -151,9 +151,9 @@ namespace Draderel.Scheduler.Tasks
             CalculateBestandsstaffelung(artikel);
             CheckNoStockPolicyDefaultStock(artikel);
 
-            method =
+            jobMessage =
             $@"Try add article now {artikel.Name}({artikel.WawiId})";
-            SetJob(method);
+            SetJob(jobMessage);
 
             marketplace.AdddArtikel(artikel,
                 shopId =>
@@ -166,12 +166,12 @@ namespace Draderel.Scheduler.Tasks
 
                     // Per the region name, the added entry must be logged before Success is
                     // recorded.
-                    method = $@"Added[{Shop.Marketplace}] {artikel}";
-                    Log.Transaction(method);
-                    SetJob(method);
+                    jobMessage = $@"Added[{Shop.Marketplace}] {artikel}";
+                    Log.Transaction(jobMessage);
+                    SetJob(jobMessage);
 
-                    method = $@"shopId => {shopId}";
-                    Log.Verbose(method);
+                    jobMessage = $@"shopId => {shopId}";
+                    Log.Verbose(jobMessage);
 
                     #endregion
 
@@ -263,13 +263,13 @@ namespace Draderel.Scheduler.Tasks
                         if (marketplace.Supports(Features.ReplaceShopIdOnRawAdd) && !artikel.ShopId.Contains("Uni2Raw-"))
                             artikel.ShopId = $"Uni2Raw-{artikel.ShopId}";
 
-                        method =
+                        jobMessage =
                             $@"Could not add[{Shop.Marketplace}] {artikel}: {errorsSolid.AsString()}";
-                        Log.Warning(method,Shop);
+                        Log.Warning(jobMessage,Shop);
 
-                        SetJob(method);
-                        method = $@"Error: artikel {artikel}";
-                        Log.Transaction(method);
+                        SetJob(jobMessage);
+                        jobMessage = $@"Error: artikel {artikel}";
+                        Log.Transaction(jobMessage);
 
                         UArtikel.Error(Unicorn, Shop, artikel, errorsSolid);
                     }
@@ -335,11 +335,11 @@ namespace Draderel.Scheduler.Tasks
                             SettingsConnector.SaveSettings(Unicorn, clearMethod, Shop, ShopSettings);
                         }
                     }
-                    catch (Exception errrr)
+                    catch (Exception ex)
                     {
                         // A failure while saving a pause is only logged, so the error handler
                         // still finishes normally.
-                        Log.Warning(errrr, Shop);
+                        Log.Warning(ex, Shop);
                     }
                 }
             );

@@ -56,12 +56,12 @@ namespace Draderel.Scheduler.Tasks
                         // do this here because unicorn does sync the extra child articles
                         foreach (VakoArtikel vako in artikel.VakoArtikel)
                         {
-                            foreach (WertEigenschaft artikelBild in vako.Eigenschaften.Where(x => x.Wert?.ArtikelBilder != null))
+                            foreach (WertEigenschaft eigenschaft in vako.Eigenschaften.Where(x => x.Wert?.ArtikelBilder != null))
                             {
                                 // A value image is kept if it has a WawiId, a Url or image bytes.
                                 // Images without a WawiId are still dropped later by the RemoveAll
                                 // below.
-                                foreach (ArtikelBild bild in artikelBild.Wert.ArtikelBilder.Where(b => b.WawiId != 0 || b.Url.HasContent() || b.Image != null && b.Image.Length > 0))
+                                foreach (ArtikelBild bild in eigenschaft.Wert.ArtikelBilder.Where(b => b.WawiId != 0 || b.Url.HasContent() || b.Image != null && b.Image.Length > 0))
                                 {
                                     bilder.Add(bild);
                                 }
@@ -79,9 +79,9 @@ namespace Draderel.Scheduler.Tasks
                         // do this here because unicorn does sync the extra child articles
                         foreach (VakoArtikel vako in artikel.VakoArtikel)
                         {
-                            foreach (WertEigenschaft artikelBild in vako.Eigenschaften.Where(x => x.Wert?.ArtikelBilder != null))
+                            foreach (WertEigenschaft eigenschaft in vako.Eigenschaften.Where(x => x.Wert?.ArtikelBilder != null))
                             {
-                                foreach (ArtikelBild bild in artikelBild.Wert.ArtikelBilder.Where(b => b.WawiId != 0 || b.Url.HasContent() || b.Image != null && b.Image.Length > 0))
+                                foreach (ArtikelBild bild in eigenschaft.Wert.ArtikelBilder.Where(b => b.WawiId != 0 || b.Url.HasContent() || b.Image != null && b.Image.Length > 0))
                                 {
                                     bilder.Add(bild);
                                 }
@@ -203,7 +203,7 @@ namespace Draderel.Scheduler.Tasks
 
                             SetJob(String.Format("AdddArtikelBild({0}: {1})", artikel, artikelBild));
                             marketplace.AdddArtikelBild(artikel, add,
-                                onSuccess =>
+                                shopId =>
                                 {
                                     // The article hash is computed again inside the callback, so
                                     // the stored value reflects the article after the upload.
@@ -211,8 +211,8 @@ namespace Draderel.Scheduler.Tasks
 
                                     // A null shop id from the marketplace leaves any ShopId the
                                     // image already has.
-                                    if (onSuccess != null)
-                                        add.ShopId = onSuccess;
+                                    if (shopId != null)
+                                        add.ShopId = shopId;
                                     
                                     // #6575 #7279
                                     try
@@ -368,12 +368,12 @@ namespace Draderel.Scheduler.Tasks
 
             ArtikelBild dummyArtikelBild = ArtikelBild.CreateDummyImage();
             // The stored record of the placeholder decides whether one is currently online.
-            UArtikel db = UArtikel.GetFromWawiId(Unicorn, Shop, artikel, dummyArtikelBild);
+            UArtikel dummyUArtikel = UArtikel.GetFromWawiId(Unicorn, Shop, artikel, dummyArtikelBild);
 
             // found a dummy pic in the database
             // if (artikel has at least one picture) -> delete
             // else -> do nothing
-            if (db != null)
+            if (dummyUArtikel != null)
             {
                 // delete the dummy picture as there is at least one real image
                 if (hasPictureOnline)
@@ -382,7 +382,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         // The marketplace deletes by shop id, so the fresh placeholder object
                         // takes the id from the stored record.
-                        dummyArtikelBild.ShopId = db.ShopArtId;
+                        dummyArtikelBild.ShopId = dummyUArtikel.ShopArtId;
                         LoadArtikelBilder(artikel);
                         
                         marketplace.DeleteeArtikelBild(artikel, dummyArtikelBild,

@@ -45,11 +45,11 @@ namespace Draderel.Scheduler.Tasks
 			
 			// Variants with two or fewer stored errors count as handled without asking the
 			// marketplace.
-			var var = UVariant.GetOrCreate(unicorn, shop, vako, true);
-			if(var.ErrorCount <= 2)
+			var uVariant = UVariant.GetOrCreate(unicorn, shop, vako, true);
+			if(uVariant.ErrorCount <= 2)
 				return true;
 
-			foreach(var errorCode in var.ErrorCodes)
+			foreach(var errorCode in uVariant.ErrorCodes)
 			{
 				if(!this.marketplace.HandleError(vako, errorCode))
 					return false;
@@ -129,14 +129,14 @@ namespace Draderel.Scheduler.Tasks
 			// even if no item errors came back.
 			var valid = false;
 			var errors = new List<ItemError>();
-			var e = string.Empty;
-			var c = new List<Int64>();
+			var error = string.Empty;
+			var errorCodes = new List<Int64>();
 			
 			try
 			{
 				errors = t.Assert(this.marketplace.AssertBase());
-				e = errors.Map(x => x.Message).Implode("; ");
-				c = errors.Map<ItemError, long>(x => x.Code);
+				error = errors.Map(x => x.Message).Implode("; ");
+				errorCodes = errors.Map<ItemError, long>(x => x.Code);
 
 				valid = true;
 			}
@@ -145,10 +145,10 @@ namespace Draderel.Scheduler.Tasks
 				Log.Warning(err.Message, this.Shop);
 
 				valid = false;
-				e = err.ToString();
+				error = err.ToString();
 				// Adds a generic asserting code so the failure is stored with a code even when the
 				// check produced no item errors.
-				c.Add(ItemError.Sonstiges.ErrorOnAsserting.Code);
+				errorCodes.Add(ItemError.Sonstiges.ErrorOnAsserting.Code);
 			}
 
 			// Marketplace artikel rules run only after the base rules pass without errors.
@@ -173,18 +173,18 @@ namespace Draderel.Scheduler.Tasks
 				try
 				{
 					errors = t.Assert(this.marketplace.AssertArtikel());
-					e = errors.Map(x => x.Message).Implode("; ");
-					c = errors.Map<ItemError, long>(x => x.Code);
+					error = errors.Map(x => x.Message).Implode("; ");
+					errorCodes = errors.Map<ItemError, long>(x => x.Code);
 				}
 				catch(Exception err)
 				{
 					Log.Warning(err.Message, this.Shop);
 
-					e = err.ToString();
-					c.Add(ItemError.Sonstiges.ErrorOnAsserting.Code);
+					error = err.ToString();
+					errorCodes.Add(ItemError.Sonstiges.ErrorOnAsserting.Code);
 				}
 				
-				if(errors.Count == 0 && c.Count == 0)
+				if(errors.Count == 0 && errorCodes.Count == 0)
 				{
 					onValid.Invoke(t);
 					return;
@@ -195,13 +195,13 @@ namespace Draderel.Scheduler.Tasks
 				// with T as Artikel is stored as an artikel error.
 				if(typeof(VakoArtikel).IsAssignableFrom(typeof(T)))
 				{
-					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertError, e, c, false);
+					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertError, error, errorCodes, false);
 
 					Log.Transaction("Assert error: variant/vako {0}", t);
 				}
 				else
 				{
-					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertError, e, c, false);
+					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertError, error, errorCodes, false);
 
 					Log.Transaction("Assert error: artikel {0}", t);
 				}
@@ -210,13 +210,13 @@ namespace Draderel.Scheduler.Tasks
 			{
 				if(typeof(VakoArtikel).IsAssignableFrom(typeof(T)))
 				{
-					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertError, e, c, false);
+					UVariant.Error(unicorn, this.Shop, t as VakoArtikel, ErrorValue.AssertError, error, errorCodes, false);
 
 					Log.Transaction("Assert error: variant/vako {0}", t);
 				}
 				else
 				{
-					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertError, e, c, false);
+					UArtikel.Error(unicorn, this.Shop, t, ErrorValue.AssertError, error, errorCodes, false);
 
 					Log.Transaction("Assert error: artikel {0}", t);
 				}
@@ -233,8 +233,8 @@ namespace Draderel.Scheduler.Tasks
 			ProcessUtilsSettings.CheckAndThrottleCPU();
 
 			var errors = vakoArtikel.Assert(this.marketplace.AssertBase());
-			var e = errors.Map(x => x.Message).Implode("; ");
-			var c = errors.Map<ItemError, long>(x => x.Code);
+			var error = errors.Map(x => x.Message).Implode("; ");
+			var errorCodes = errors.Map<ItemError, long>(x => x.Code);
 
 			if(errors.Count == 0)
 			{
@@ -242,8 +242,8 @@ namespace Draderel.Scheduler.Tasks
 				return;
 			}
 
-			UVariant.Error(unicorn, this.Shop, vakoArtikel, ErrorValue.AssertError, e, c, false);
-			Log.Transaction("Assert error on {0}: {1}", vakoArtikel, e);
+			UVariant.Error(unicorn, this.Shop, vakoArtikel, ErrorValue.AssertError, error, errorCodes, false);
+			Log.Transaction("Assert error on {0}: {1}", vakoArtikel, error);
 		}
 
 		

@@ -423,11 +423,11 @@ namespace Draderel.Scheduler.Tasks
          // The step with the smallest UpTo at or above the stock is used. For example, with steps
          // (UpTo 5, Stock 3) and (UpTo 20, Stock 10), a stock of 7 matches UpTo 20 and becomes 10
          // plus both buffers.
-         var res = ApplicationSettings.BestandsstaffelungSteps.OrderBy(x => x.UpTo)
+         var step = ApplicationSettings.BestandsstaffelungSteps.OrderBy(x => x.UpTo)
             .FirstOrDefault(x => lBestand <= x.UpTo);
 
          // If the stock is above every UpTo, no step matches and the stock stays as it is.
-         if (res == default(BestandsstaffelungStep))
+         if (step == default(BestandsstaffelungStep))
          {
             Log.ReleaseVerbose($"No staffel found for lagerbestand: {lBestand}");
             return false;
@@ -435,11 +435,11 @@ namespace Draderel.Scheduler.Tasks
 
          // When the step stock already equals the current stock, no buffers are added and the
          // value stays the same.
-         if (res.Stock != lBestand)
+         if (step.Stock != lBestand)
          {
-            Log.ReleaseVerbose($"Successfully set Lagerbestand to staffel.stock: {res.Stock} (from original: {lBestand})");
-            res.Stock += artikel.GlobalPuffer + artikel.ArtikelPuffer;
-            artikel.LagerbestandWawi = res.Stock;
+            Log.ReleaseVerbose($"Successfully set Lagerbestand to staffel.stock: {step.Stock} (from original: {lBestand})");
+            step.Stock += artikel.GlobalPuffer + artikel.ArtikelPuffer;
+            artikel.LagerbestandWawi = step.Stock;
          }
 
          // This is true even when the stock was left unchanged because it already matched.

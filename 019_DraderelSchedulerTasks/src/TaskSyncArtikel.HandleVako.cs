@@ -52,10 +52,10 @@ namespace Draderel.Scheduler.Tasks
 					// lookup is ignored and the raw id is kept.
 					if (vako.ShopId.Contains("Uni2Raw-") || vako.ShopId.Contains("Uni2Raw-"))
 					{
-						var artikel = UArtikel.GetFromWawiId(Unicorn, Shop, vako);
-						if (artikel != null)
+						var uArtikel = UArtikel.GetFromWawiId(Unicorn, Shop, vako);
+						if (uArtikel != null)
 						{
-							vako.ShopId = artikel.ShopArtId;
+							vako.ShopId = uArtikel.ShopArtId;
 						}
 					}
 				}
@@ -67,10 +67,10 @@ namespace Draderel.Scheduler.Tasks
 				{
 					if (vako.ShopId.Contains("Uni2Raw-") || vako.ShopId.Contains("Uni2Raw-"))
 					{
-						var uvarint = UVariant.GetFromWawiId(Unicorn, Shop, vako);
-						if (uvarint != null)
+						var uVariant = UVariant.GetFromWawiId(Unicorn, Shop, vako);
+						if (uVariant != null)
 						{
-							vako.ShopId = uvarint.ShopArtId;
+							vako.ShopId = uVariant.ShopArtId;
 						}
 					}
 				}
@@ -287,8 +287,8 @@ namespace Draderel.Scheduler.Tasks
 					{
 						try
 						{
-							var artikel = UArtikel.GetFromWawiId(Unicorn, Shop, vako.Parent);
-							if (artikel != null && !artikel.IsUploaded())
+							var uArtikel = UArtikel.GetFromWawiId(Unicorn, Shop, vako.Parent);
+							if (uArtikel != null && !uArtikel.IsUploaded())
 							{
 								// The parent is marked with this fixed id so the article table
 								// records it as uploaded through its emulated child variants.
@@ -318,8 +318,8 @@ namespace Draderel.Scheduler.Tasks
 
 						try
 						{
-							var artikel = UArtikel.GetOrCreate(Unicorn, Shop, vako);
-							if (artikel != null && !artikel.IsUploaded())
+							var uArtikel = UArtikel.GetOrCreate(Unicorn, Shop, vako);
+							if (uArtikel != null && !uArtikel.IsUploaded())
 							{
 								var md5 = string.Empty;
 								if (!marketplace.Supports(Features.Md5HashesHandledInConnector))
@@ -440,8 +440,8 @@ namespace Draderel.Scheduler.Tasks
 					//check artikel
 					try
 					{
-						var artikel = UArtikel.GetFromWawiId(Unicorn, Shop, vako.Parent);
-						if (artikel != null && !artikel.IsUploaded())
+						var uArtikel = UArtikel.GetFromWawiId(Unicorn, Shop, vako.Parent);
+						if (uArtikel != null && !uArtikel.IsUploaded())
 						{
 							vako.Parent.ShopId = "emulatedVakoChilds";
 
@@ -469,8 +469,8 @@ namespace Draderel.Scheduler.Tasks
 					{
 						try
 						{
-							var artikel = UArtikel.GetOrCreate(Unicorn, Shop, vako);
-							if (artikel != null)
+							var uArtikel = UArtikel.GetOrCreate(Unicorn, Shop, vako);
+							if (uArtikel != null)
                             {
                                 var md5 = string.Empty;
                                 if (!marketplace.Supports(Features.Md5HashesHandledInConnector))

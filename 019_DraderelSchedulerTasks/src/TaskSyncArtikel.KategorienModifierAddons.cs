@@ -72,10 +72,10 @@ namespace Draderel.Scheduler.Tasks
 						{
 							// If the marketplace already knows this category, its shop id is
 							// adopted and recorded as successful instead of creating a duplicate.
-							Interface.Kategorie kateggorieShop = marketplace.GetKategorie(kategorie);
-							if (kateggorieShop != null)
+							Interface.Kategorie kategorieShop = marketplace.GetKategorie(kategorie);
+							if (kategorieShop != null)
 							{
-								kategorie.ShopId = kateggorieShop.ShopId;
+								kategorie.ShopId = kategorieShop.ShopId;
 								UKategorie.Success(Unicorn, Shop, kategorie, ActionValue.None);
 								return;
 							}
