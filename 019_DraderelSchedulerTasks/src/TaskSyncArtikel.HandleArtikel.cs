@@ -222,7 +222,7 @@ namespace Draderel.Scheduler.Tasks
                foreach (var vako in artikel.VakoArtikel)
                {
                   SetJob(string.Format("Sort ArtikelBilder for VakoArtikel: {0}", vako));
-                  try { vako.ArtikelBilder = TArtikelBildContent.SortImages(Wawi, Shop, ShopSettings, vako.ArtikelBilder, (Artikel) vako); }
+                  try { vako.ArtikelBilder = TArtikelBildContent.SortImages(Wawi, Shop, ShopSettings, vako.ArtikelBilder, vako); }
                   catch (Exception ex)
                   {
                      Log.ReleaseVerbose(ex);
@@ -257,7 +257,7 @@ namespace Draderel.Scheduler.Tasks
          if (ApplicationSettings.SortImages)
          {
             SetJob(string.Format("Sort VakoArtikelBilder for VakoArtikel: {0}", vako));
-            try { vako.ArtikelBilder = TArtikelBildContent.SortImages(Wawi, Shop, ShopSettings, vako.ArtikelBilder, (Artikel) vako); }
+            try { vako.ArtikelBilder = TArtikelBildContent.SortImages(Wawi, Shop, ShopSettings, vako.ArtikelBilder, vako); }
             catch (Exception ex)
             {
                Log.ReleaseVerbose(ex);
@@ -400,8 +400,8 @@ namespace Draderel.Scheduler.Tasks
 
       private void CheckNoStockPolicyDefaultStock(VakoArtikel vakoArtikel)
       {
-         // This applies the same rule to a single variation child, read through its Artikel view.
-         if (!((Artikel) vakoArtikel).StockPolicy && (long) vakoArtikel.Lagerbestand == 0)
+         // This applies the same rule to a single variation child.
+         if (!vakoArtikel.StockPolicy && (long) vakoArtikel.Lagerbestand == 0)
             vakoArtikel.LagerbestandWawi = ShopSettings.NoStockPolicyDefaultStock;
       }
 

@@ -118,7 +118,7 @@ namespace Draderel.Scheduler.Tasks
 										// category is picked up again on a later run. Any other
 										// error first checks whether the category exists anyway
 										// before storing an AddFail.
-										if (errors.All(x => x.Code != ((ItemError)ItemError.Kategorien.CategoryTryLaterAgain).Code))
+										if (errors.All(x => x.Code != ItemError.Kategorien.CategoryTryLaterAgain.Code))
 										{
 											var kat = marketplace.GetKategorie(kategorie);
 											if (kat != null)
@@ -178,7 +178,7 @@ namespace Draderel.Scheduler.Tasks
 
 								// Only a category-not-found error marks the failure as retryable;
 								// all other errors are stored without retry.
-								var retry = errors.Any(x => x.Code == ((ItemError)ItemError.Kategorien.CategoryNotFound).Code);
+								var retry = errors.Any(x => x.Code == ItemError.Kategorien.CategoryNotFound.Code);
 
 								UKategorie.Error(Unicorn, Shop, kategorie, ErrorValue.AddFail, errors.AsString(), errorCodes, retry);
 
@@ -214,8 +214,8 @@ namespace Draderel.Scheduler.Tasks
 							// the marketplace, so the local record is removed as if the delete had
 							// succeeded.
 							if (errors.Any(error =>
-								error.Code == ((ItemError)ItemError.Kategorien.CategoryNotFound).Code ||
-								error.Code == ((ItemError)ItemError.Kategorien.CategoriesNotSupported).Code))
+								error.Code == ItemError.Kategorien.CategoryNotFound.Code ||
+								error.Code == ItemError.Kategorien.CategoriesNotSupported.Code))
 							{
 								UKategorie.Delete(Unicorn, Shop, kategorie);
 							}
@@ -254,8 +254,8 @@ namespace Draderel.Scheduler.Tasks
 						}, errors =>
 						{
 							if (errors.Any(error =>
-								error.Code == ((ItemError)ItemError.Kategorien.CategoryNotFound).Code ||
-								error.Code == ((ItemError)ItemError.Kategorien.CategoriesNotSupported).Code))
+								error.Code == ItemError.Kategorien.CategoryNotFound.Code ||
+								error.Code == ItemError.Kategorien.CategoriesNotSupported.Code))
 							{
 								UKategorie.Delete(Unicorn, Shop, kategorie);
 							}

@@ -517,13 +517,13 @@ namespace Draderel.Scheduler.Tasks
 								// it translates the parent text.
 								if (marketplace.Supports(Features.VakoOnly) && ShopSettings.ForceEmulatedVakos && !(marketplace is DeepLConnector))
 								{
-									UArtikel.Error(Unicorn, Shop, artikel, ((ItemError)ItemError.Artikel.Varianten.VariantParentNotAllowed).ToList());
+									UArtikel.Error(Unicorn, Shop, artikel, ItemError.Artikel.Varianten.VariantParentNotAllowed.ToList());
 									return;
 								}
 
 								if (marketplace.Supports(Features.EmulatedVakoWithoutVakoParent) && ShopSettings.ForceEmulatedVakos && !(marketplace is DeepLConnector))
 								{
-									UArtikel.Error(Unicorn, Shop, artikel, ((ItemError)ItemError.Artikel.Varianten.VariantParentNotAllowed).ToList());
+									UArtikel.Error(Unicorn, Shop, artikel, ItemError.Artikel.Varianten.VariantParentNotAllowed.ToList());
 									return;
 								}
 							}

@@ -225,7 +225,7 @@ namespace Draderel.Scheduler.Tasks
                     {
                         ExceptionUtils.DoCatched(() =>
                         {
-                            vakoArtikel.ArtikelBilder = TArtikelBildContent.SortImages(wawi, uShop, shopSettings, vakoArtikel.ArtikelBilder, (Artikel)vakoArtikel);
+                            vakoArtikel.ArtikelBilder = TArtikelBildContent.SortImages(wawi, uShop, shopSettings, vakoArtikel.ArtikelBilder, vakoArtikel);
                         }, false, Log.LogLevel.Verbose);
                     });
                 }
