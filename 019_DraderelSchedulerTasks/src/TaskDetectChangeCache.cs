@@ -98,8 +98,8 @@ namespace Draderel.Scheduler.Tasks
                     foreach (var shop in shops)
                     {
                         var shopId = shop.Id;
-                        var para = shopsConnectors.Get(shopId);
-                        if (para == null) continue;
+                        var connector = shopsConnectors.Get(shopId);
+                        if (connector == null) continue;
 
                         var settings = shopsSettings.Get(shopId);
                         if (settings == null || !settings.ShopAktiv) continue;
@@ -113,8 +113,8 @@ namespace Draderel.Scheduler.Tasks
                             // supports them natively, or when it supports pseudo variants and the
                             // shop forces emulation; the same rule is repeated in every loop below
                             // and must be changed in all places together.
-                            bool shopSupportsVariantEmulationen = para.Supports(Features.Vakos) || (para.Supports(Features.PseudoVariant) && settings.ForceEmulatedVakos);
-                            var supportedFeatures = para.SupportedFeatures;
+                            bool shopSupportsVariantEmulationen = connector.Supports(Features.Vakos) || (connector.Supports(Features.PseudoVariant) && settings.ForceEmulatedVakos);
+                            var supportedFeatures = connector.SupportedFeatures;
 
                             if (settings.SyncArtikel)
                             {

@@ -646,10 +646,10 @@ namespace Draderel.Scheduler.Tasks
                                 {
                                     if (rechnungen != null && rechnungen.Count > 0)
                                     {
-                                        var b = uBestellung.ToBestellung(Unicorn);
-                                        b.Rechnungen = rechnungen;
+                                        var bestellung = uBestellung.ToBestellung(Unicorn);
+                                        bestellung.Rechnungen = rechnungen;
 
-                                        var rSuccess = TRechnung.CreateRechnung(Wawi, Unicorn, b, this.MarketplaceConnector.Shop);
+                                        var rSuccess = TRechnung.CreateRechnung(Wawi, Unicorn, bestellung, this.MarketplaceConnector.Shop);
                                         // The order's download flag is cleared only after an
                                         // invoice has been created successfully. A failure leaves
                                         // the flag set, so the order is tried again on the next
@@ -657,7 +657,7 @@ namespace Draderel.Scheduler.Tasks
                                         if (rSuccess)
                                         {
                                             UBestellung.SetCheckInvoiceDownload(
-                                                Unicorn, MarketplaceConnector.Shop, b, false);
+                                                Unicorn, MarketplaceConnector.Shop, bestellung, false);
                                         }
 
 

@@ -654,10 +654,10 @@ namespace Draderel.Scheduler.Tasks
             var rand = new Random();
             // Random.Next has an exclusive upper bound, so for (1, 5) this gives 100 to 4900 ms.
             // The minimum is used unscaled, so the least wait is minSeconds times 100 ms.
-            var m = rand.Next(minSeconds, maxSeconds * 10) * 100;
-            var message = $"Wait {m}ms {getDownForWhat}";
+            var waitMs = rand.Next(minSeconds, maxSeconds * 10) * 100;
+            var message = $"Wait {waitMs}ms {getDownForWhat}";
             SetJob(message);
-            Thread.Sleep(m);
+            Thread.Sleep(waitMs);
         }
 
         private void CheckWawiWorkerStateAndWait()

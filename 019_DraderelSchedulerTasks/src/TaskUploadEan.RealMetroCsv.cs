@@ -98,10 +98,10 @@ namespace Draderel.Scheduler.Tasks
             var manufacturer = artikel.FindAttribute("Manufacturer").WithFallback(artikel.FindAttribute("Hersteller")).WithFallbackStringEmpty();
             if (manufacturer.IsNullOrEmpty() && artikel.Hersteller != null)
             {
-                var m = artikel.Hersteller.Name;
-                if (m.HasContent())
+                var herstellerName = artikel.Hersteller.Name;
+                if (herstellerName.HasContent())
                 {
-                    manufacturer = m;
+                    manufacturer = herstellerName;
                 }
             }
 
