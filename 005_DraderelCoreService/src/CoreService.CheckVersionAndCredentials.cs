@@ -350,9 +350,9 @@ namespace Draderel.Core.Service
                     appSettingsTemp = ApplicationSettings.Load(unicorn);
                 }
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                Log.Verbose(e2);
+                Log.Verbose(ex);
             }
 
             ForEachShop("CheckMarketCredentials", (unicorn, shop, shopSettings) =>
@@ -523,9 +523,9 @@ namespace Draderel.Core.Service
                     appSettingsTemp = ApplicationSettings.Load(unicorn);
                 }
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                Log.Verbose(e2);
+                Log.Verbose(ex);
             }
 
             ForEachShop("CheckWawiCredentials", (unicorn, shop, shopSettings) =>

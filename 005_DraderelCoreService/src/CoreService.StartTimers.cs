@@ -258,14 +258,14 @@ namespace Draderel.Core.Service
 
 								artikelIDsAdd.AddRange(selectArtikelIDsAdd);
 
-								List<long> items = unicorn.SelectModuloIds<UVariant>(
+								List<long> selectVariantIDsAdd = unicorn.SelectModuloIds<UVariant>(
 									UVariant.Columns.WawiArtId,
 									lazyShopModulo,
 									nameof(VakoArtikel),
 									uShop,
 									ActionValue.Add,
 									StatusValue.Scheduled);
-								artikelIDsAdd.AddRange(items);
+								artikelIDsAdd.AddRange(selectVariantIDsAdd);
 
 								// Article and variant IDs can overlap. Distinct keeps each ID
 								// once, and Shuffle spreads the order so the same IDs are not
@@ -291,14 +291,14 @@ namespace Draderel.Core.Service
 
 								artikelIDsMod.AddRange(selectArtikelIDsMod);
 
-								List<long> items = unicorn.SelectModuloIds<UVariant>(
+								List<long> selectVariantIDsMod = unicorn.SelectModuloIds<UVariant>(
 									UVariant.Columns.WawiArtId,
 									lazyShopModulo,
 									nameof(VakoArtikel),
 									uShop,
 									ActionValue.Mod,
 									StatusValue.Scheduled);
-								artikelIDsMod.AddRange(items);
+								artikelIDsMod.AddRange(selectVariantIDsMod);
 
 								artikelIDsMod = artikelIDsMod.Distinct().ToList();
 								artikelIDsMod.Shuffle();
@@ -384,16 +384,16 @@ namespace Draderel.Core.Service
 								}
 								// The serial lists are handed over before the parallel ones, and
 								// add is always handed over before mod for the same shop.
-								int serialTaskCount = serialAddTasks.Count;
-								if (serialTaskCount > 0)
+								int addTaskCount = serialAddTasks.Count;
+								if (addTaskCount > 0)
 								{
-									Log.Verbose($"Found {serialTaskCount} tasks for lazy add serial");
+									Log.Verbose($"Found {addTaskCount} tasks for lazy add serial");
 									DoTasksToExecutor(serialAddTasks, executorAddSerial);
 								}
-								serialTaskCount = parallelAddTasks.Count;
-								if (serialTaskCount > 0)
+								addTaskCount = parallelAddTasks.Count;
+								if (addTaskCount > 0)
 								{
-									Log.Verbose($"Found {serialTaskCount} tasks for lazy add parallel");
+									Log.Verbose($"Found {addTaskCount} tasks for lazy add parallel");
 									DoTasksToExecutor(parallelAddTasks, executorAddParallel);
 								}
 
@@ -419,16 +419,16 @@ namespace Draderel.Core.Service
 										}
 									}
 								}
-								var serialTaskCountMod = serialModTasks.Count;
-								if (serialTaskCountMod > 0)
+								var modTaskCount = serialModTasks.Count;
+								if (modTaskCount > 0)
 								{
-									Log.Verbose($"Found {serialTaskCountMod} tasks for lazy mod serial");
+									Log.Verbose($"Found {modTaskCount} tasks for lazy mod serial");
 									DoTasksToExecutor(serialModTasks, executorSetSerial);
 								}
-								serialTaskCountMod = parallelModTasks.Count;
-								if (serialTaskCountMod > 0)
+								modTaskCount = parallelModTasks.Count;
+								if (modTaskCount > 0)
 								{
-									Log.Verbose($"Found {serialTaskCountMod} tasks for lazy mod parallel");
+									Log.Verbose($"Found {modTaskCount} tasks for lazy mod parallel");
 									DoTasksToExecutor(parallelModTasks, executorSetParallel);
 								}
 							}

@@ -134,23 +134,23 @@ namespace Draderel.Core.Service
                                                 // names this unicorn shop. The first match with a
                                                 // positive id equal to shop.Id is adopted. Only if
                                                 // none matches is a new Wawi shop created below.
-                                                var shops2 = TShop.FindAllUnicornShops(wawi);
-                                                if (shops2 != null)
-                                                    foreach (var shop2 in shops2)
+                                                var unicornTShops = TShop.FindAllUnicornShops(wawi);
+                                                if (unicornTShops != null)
+                                                    foreach (var unicornTShop in unicornTShops)
                                                     {
-                                                        var kShop2 = TShop.GetUnicornShopId(shop2);
-                                                        if (kShop2 > 0 && kShop2 == shop.Id)
+                                                        var unicornShopId = TShop.GetUnicornShopId(unicornTShop);
+                                                        if (unicornShopId > 0 && unicornShopId == shop.Id)
                                                         {
-                                                            Log.ReleaseVerbose("Successfully restored tShop {0}", shop2.Id);
+                                                            Log.ReleaseVerbose("Successfully restored tShop {0}", unicornTShop.Id);
                                                             // All three ids are kept equal, so article details,
                                                             // orders and the link itself refer to the same Wawi
                                                             // shop. They are saved at once, so a failure later
                                                             // in this iteration still keeps the restored link.
-                                                            settings.ShopInsteadOfTrigger = shop2.Id;
-                                                            settings.ArticleDetailsFromShop = shop2.Id;
-                                                            settings.OrderAsShop = shop2.Id;
+                                                            settings.ShopInsteadOfTrigger = unicornTShop.Id;
+                                                            settings.ArticleDetailsFromShop = unicornTShop.Id;
+                                                            settings.OrderAsShop = unicornTShop.Id;
                                                             ShopSettings.Save(unicorn, shop, settings, CurrentServiceName);
-                                                            tShop = shop2;
+                                                            tShop = unicornTShop;
                                                             break;
                                                         }
                                                     }

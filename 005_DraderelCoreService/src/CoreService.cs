@@ -419,18 +419,18 @@ support.example/firewall";
 							// task gives 2.5, which rounds to 2 because Math.Round rounds to even;
 							// 3,500 gives 4. Zero articles or a count below half a task rounds to
 							// 0.
-							var modqPrio = (int)Math.Round(artikelCounter / (double)coreParameter[marketplace].QuickPrioArtikelPerTask);
-							var modq = (int)Math.Round(artikelCounter / (double)coreParameter[marketplace].QuickArtikelPerTask);
-							var modl = (int)Math.Round(artikelCounter / (double)coreParameter[marketplace].LazyArtikelPerTask);
+							var quickPrioModulo = (int)Math.Round(artikelCounter / (double)coreParameter[marketplace].QuickPrioArtikelPerTask);
+							var quickModulo = (int)Math.Round(artikelCounter / (double)coreParameter[marketplace].QuickArtikelPerTask);
+							var lazyModulo = (int)Math.Round(artikelCounter / (double)coreParameter[marketplace].LazyArtikelPerTask);
 							//#tasks in die jeweiligen Dictionaries schreiben
-							quickPrioShopModulo[shop] = modqPrio > 0
-								? modqPrio
+							quickPrioShopModulo[shop] = quickPrioModulo > 0
+								? quickPrioModulo
 								: 1;
-							quickShopModulo[shop] = modq > 0
-								? modq
+							quickShopModulo[shop] = quickModulo > 0
+								? quickModulo
 								: 1;
-							lazyShopModulo[shop] = modl > 0
-								? modl
+							lazyShopModulo[shop] = lazyModulo > 0
+								? lazyModulo
 								: 1;
 						}
 						catch (Exception ex)
