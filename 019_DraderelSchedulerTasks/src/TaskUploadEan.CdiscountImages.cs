@@ -44,14 +44,14 @@ namespace Draderel.Scheduler.Tasks
             {
                 // The twelve hour wait applies only to the scheduled run; an explicitly chosen
                 // product is always sent at once.
-                if (DateTime.Now < cdiscountSettings.LastProductDataUpload.AddHours(12))
+                if (DateTime.Now < cdiscountSettings.LastProductDataUpload.AddHours(CdiscountWaitTimeTillNextUpload))
                 {
                     return;
                 }
             }
 
             // Batch size per run: 35 products on a slow upstream, otherwise 350.
-            var uploadCount = appSettings.SlowUpstream ? 35 : 350;
+            var uploadCount = appSettings.SlowUpstream ? CdiscountSlowCsvLimit : CdiscountCsvLimit;
 
             SetJob(unicorn, uShop, "Start uploading batched productdata for cdiscount");
             cdiscountConnector.OnCreate();
