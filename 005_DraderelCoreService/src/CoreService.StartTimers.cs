@@ -142,9 +142,9 @@ namespace Draderel.Core.Service
 				Log.Error(ex);
 			}
 
-			// ThreadCount / 2 is integer division before any conversion, so a ThreadCount of 5
+			// ThreadCount / 2 is integer division, so a ThreadCount of 5
 			// gives 2 and a ThreadCount of 1 gives 0.
-			int halfcount = Convert.ToInt32(Convert.ToDouble(CoreServiceProxy.ThreadCount / 2));
+			int halfcount = CoreServiceProxy.ThreadCount / 2;
 
 			TaskExecutor executorParallel = new TaskExecutor("ExecutorParallel", CoreServiceProxy.ThreadCount);
 			Executors.Add(executorParallel);

@@ -165,8 +165,7 @@ namespace Draderel.Scheduler.Tasks
 				};
 
 			// True when at least one error code is in the list; an empty error list gives false.
-			var result = errors.Select(x => x.Code).Intersect(ignore).Any();
-			return result;
+			return errors.Select(x => x.Code).Intersect(ignore).Any();
 		}
 
 		private bool SetArtikelBild(Artikel artikel, ArtikelBild change, int count)

@@ -238,7 +238,7 @@ namespace Draderel.Scheduler.Executor
                                     Log.Verbose("Thread finished: {0}", worker.Name);
                                 else
                                     Log.Verbose("Thread not finished within {0} s: {1}",
-                                        Convert.ToInt32(finishwait / 1000), worker.Name);
+                                        finishwait / 1000, worker.Name);
                             }
                             else
                                 Log.Warning("Calling thread and thread to finish are the same object: {0}", worker.Name);
@@ -651,7 +651,7 @@ namespace Draderel.Scheduler.Executor
                     Log.Info("Started monitoring");
                     // The timer fires every 5 minutes on pool threads; this thread only starts it
                     // and then exits.
-                    var t = new Timer(Convert.ToDouble(CoreParameter.Minutes(MonitorIntervallMinutes)))
+                    var t = new Timer(CoreParameter.Minutes(MonitorIntervallMinutes))
                     {
                         AutoReset = true
                     };
