@@ -294,14 +294,14 @@ namespace Draderel.Scheduler.Tasks
                         builder.AppendLine("und den besten Wünschen,");
                         builder.AppendLine("");
                         builder.AppendLine("Fieldstone Apps");
-                        String htmlMailText = builder.ToString();
-                        StringBuilder builder2 = new StringBuilder();
-                        builder2.AppendLine("(betrifft: " + HtmlText(company) + ", KdNr: " + HtmlText(kundennummer) + ", Inhaber: " + HtmlText(owner) + ")<br><br>");
-                        builder2.AppendLine("Sie erhalten wie in den Einstellungen von unicorn 2 angegeben einen Fehlerbericht zu allen Artikeln, die derzeit wiederholt Fehler hatten.<br>");
-                        builder2.AppendLine("Wenn möglich schauen Sie sich die betroffenen Artikel an und versuchen Sie die jeweiligen Fehler zu beheben.<br>");
-                        builder2.AppendLine("<br>Sie können den Bericht unter folgender URL abrufen:<br><a href=\"" + urlHtml + "\" target=\"_blank\">" + urlHtml + "</a><br>");
-                        builder2.AppendLine(String.Format("<br>Hinweis: Der Bericht ist maximal 3 Monate ab Erstelldatum ({0:dd.MM.yyyy HH:mm} Uhr) online.<br>", DateTime.Now));
-                        String htmlMailTextHtml = builder2.ToString();
+                        String textPlain = builder.ToString();
+                        StringBuilder htmlBuilder = new StringBuilder();
+                        htmlBuilder.AppendLine("(betrifft: " + HtmlText(company) + ", KdNr: " + HtmlText(kundennummer) + ", Inhaber: " + HtmlText(owner) + ")<br><br>");
+                        htmlBuilder.AppendLine("Sie erhalten wie in den Einstellungen von unicorn 2 angegeben einen Fehlerbericht zu allen Artikeln, die derzeit wiederholt Fehler hatten.<br>");
+                        htmlBuilder.AppendLine("Wenn möglich schauen Sie sich die betroffenen Artikel an und versuchen Sie die jeweiligen Fehler zu beheben.<br>");
+                        htmlBuilder.AppendLine("<br>Sie können den Bericht unter folgender URL abrufen:<br><a href=\"" + urlHtml + "\" target=\"_blank\">" + urlHtml + "</a><br>");
+                        htmlBuilder.AppendLine(String.Format("<br>Hinweis: Der Bericht ist maximal 3 Monate ab Erstelldatum ({0:dd.MM.yyyy HH:mm} Uhr) online.<br>", DateTime.Now));
+                        String bodyHtml = htmlBuilder.ToString();
 
                         List<String> receipients = new List<String>();
                         // Several addresses are separated by ';', and parts without '@' are
@@ -320,13 +320,13 @@ namespace Draderel.Scheduler.Tasks
                             from = "noreply@fieldstone.example",
                             to = receipients,
                             subject = "unicorn 2 - Fehlerbericht zu " + company + ", KdNr: " + kundennummer,
-                            textPlain = htmlMailText,
+                            textPlain = textPlain,
                             server = "mailout.fieldstone.example",
                             port = 587,
                             login = "<MAIL_LOGIN>",
                             pass = "<MAIL_PASSWORD>"
                         };
-                        mailer.GenerateHtmlFromTemplate("Sehr geehrter Anwender, sehr geehrte Anwenderin,", htmlMailTextHtml);
+                        mailer.GenerateHtmlFromTemplate("Sehr geehrter Anwender, sehr geehrte Anwenderin,", bodyHtml);
 
                         // MailLastSent only moves on after a successful send. A failed upload or
                         // send makes the next run try again, but the affected articles have
