@@ -232,21 +232,21 @@ namespace Draderel.Scheduler.Tasks
                         //Translate Texts
                         if (artikel.SupportedLanguages.Count > 0 && shopSettings.DeepLAutomaticActive)
                         {
-                            using (DatabaseConnector jtlUnicorn =
+                            using (DatabaseConnector wawi =
                                 new DatabaseConnector(shopSettings.JtlAccess))
                             {
                                 var translator = new DeepL(uShop, shopSettings);
-                                translator.Apply(jtlUnicorn, unicorn, artikel);
+                                translator.Apply(wawi, unicorn, artikel);
                             }
                         }
 
                         //Convert Preise
                         if (artikel.SupportedWaehrungen.Count > 0)
                         {
-                            using (DatabaseConnector jtlUnicorn = new DatabaseConnector(shopSettings.JtlAccess))
+                            using (DatabaseConnector wawi = new DatabaseConnector(shopSettings.JtlAccess))
                             {
                                 var waehrung = Waehrung.Unknown;
-                                var defaultWaehrung = TWaehrung.GetDefault(jtlUnicorn);
+                                var defaultWaehrung = TWaehrung.GetDefault(wawi);
                                 if (defaultWaehrung != null)
                                     waehrung =
                                         WaehrungsUtil.MapFromIso(defaultWaehrung.EAMapping);
@@ -258,7 +258,7 @@ namespace Draderel.Scheduler.Tasks
                                 {
                                     var converter =
                                         new Converter(uShop, shopSettings);
-                                    converter.Apply(jtlUnicorn, unicorn, artikel);
+                                    converter.Apply(wawi, unicorn, artikel);
                                 }
                             }
                         }
