@@ -208,24 +208,24 @@ namespace Draderel.Scheduler.Tasks
 									// removed so the reimport can happen.
 									WawiProcedures.AuftragLoeschen(Wawi, tAuftrag.Id, 1, -1, "Deleted bestellung without bestellpos for enabling reimport.");
 								}
-								catch (Exception ex2)
+								catch (Exception ex)
 								{
-									Log.Warning(ex2.Message, shop);
+									Log.Warning(ex.Message, shop);
 								}
 								try
 								{
 									Unicorn.Delete(uBestellung).Execute();
 								}
-								catch (Exception ex3)
+								catch (Exception ex)
 								{
-									Log.Warning(ex3);
+									Log.Warning(ex);
 								}
 								Log.Info("Deleted bestellung without bestellpos for enabling reimport.");
 							}
 						}
-						catch (Exception ex4)
+						catch (Exception ex)
 						{
-							Log.Warning(ex4, shop);
+							Log.Warning(ex, shop);
 						}
 					}
 					try
@@ -235,9 +235,9 @@ namespace Draderel.Scheduler.Tasks
 						// surviving ids of merged orders for the following steps.
 						TAuftragMergeLog.UpdateWawiIdOfMergedOrders(Unicorn);
 					}
-					catch (Exception ex5)
+					catch (Exception ex)
 					{
-						Log.Warning(ex5, shop);
+						Log.Warning(ex, shop);
 					}
 				}
 				int count = 0;
@@ -264,9 +264,9 @@ namespace Draderel.Scheduler.Tasks
 									UBestellung.SetPaid(Unicorn, shop, bestellung, true);
 									TLog.OrderSetPaid(Wawi, shop, bestellung, "[task::setPaid(wa->mp), 1]");
 								}
-								catch (Exception ex7)
+								catch (Exception ex)
 								{
-									Log.Warning(ex7.Message);
+									Log.Warning(ex.Message);
 								}
 							}, delegate(List<ItemError> errors)
 							{
@@ -284,9 +284,9 @@ namespace Draderel.Scheduler.Tasks
 								}
 							});
 						}
-						catch (Exception ex6)
+						catch (Exception ex)
 						{
-							Log.Warning(ex6, shop);
+							Log.Warning(ex, shop);
 						}
 					}
 					Log.ReleaseVerbose($"Finished {paidCount} paid Bestellungen from marketplace");
@@ -321,9 +321,9 @@ namespace Draderel.Scheduler.Tasks
 								{
 									UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 								}
-								catch (Exception ex9)
+								catch (Exception ex)
 								{
-									Log.Warning(ex9.Message);
+									Log.Warning(ex.Message);
 								}
 								continue;
 							}
@@ -334,9 +334,9 @@ namespace Draderel.Scheduler.Tasks
 								{
 									UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 								}
-								catch (Exception ex12)
+								catch (Exception ex)
 								{
-									Log.Warning(ex12.Message);
+									Log.Warning(ex.Message);
 								}
 							}, delegate(List<ItemError> errors)
 							{
@@ -372,9 +372,9 @@ namespace Draderel.Scheduler.Tasks
 												{
 													UBestellung.SetCanceled(Unicorn, shop, bestellung, true);
 												}
-												catch (Exception ex11)
+												catch (Exception ex)
 												{
-													Log.Warning(ex11.Message);
+													Log.Warning(ex.Message);
 												}
 											}, delegate(List<ItemError> errorsInner)
 											{
@@ -389,16 +389,16 @@ namespace Draderel.Scheduler.Tasks
 											}, throwNotImplementedException: true);
 										}
 									}
-									catch (Exception ex10)
+									catch (Exception ex)
 									{
-										Log.Warning(ex10);
+										Log.Warning(ex);
 									}
 								}
 							}, throwNotImplementedException: true);
 						}
-						catch (Exception ex8)
+						catch (Exception ex)
 						{
-							Log.Warning(ex8, shop);
+							Log.Warning(ex, shop);
 						}
 						SetJob($"Handled {++handled} / {stornoCount}  canceled Bestellungen from wawi for shop {shop}");
 					}
@@ -420,9 +420,9 @@ namespace Draderel.Scheduler.Tasks
 							count++;
 							JtlConnector.SetStorno(Wawi, Unicorn, marketplaceStorno, lic, eMail);
 						}
-						catch (Exception ex13)
+						catch (Exception ex)
 						{
-							Log.Warning(ex13, shop);
+							Log.Warning(ex, shop);
 						}
 						SetJob($"Handled {++handled} / {stornoCount} canceled Bestellungen from marketplace for shop {shop}");
 					}
@@ -508,9 +508,9 @@ namespace Draderel.Scheduler.Tasks
 									}
 								});
 							}
-							catch (Exception ex14)
+							catch (Exception ex)
 							{
-								Log.Warning(ex14, shop);
+								Log.Warning(ex, shop);
 							}
 						}
 						Log.ReleaseVerbose($"Finished {feedbackCount} Bestellungen waiting for feedback");
@@ -637,9 +637,9 @@ namespace Draderel.Scheduler.Tasks
 										artikel.Menge = quantity;
 										retourBestellung.Artikel.Add(artikel);
 									}
-									catch (Exception ex15)
+									catch (Exception ex)
 									{
-										Log.Warning(ex15, shop);
+										Log.Warning(ex, shop);
 									}
 								}
 								List<VLvRetourePosition> retourePositionen = VLvRetourePosition.GetByRetoureId(Wawi, rMRetoure);
@@ -690,9 +690,9 @@ namespace Draderel.Scheduler.Tasks
 												}
 											}
 										}
-										catch (Exception ex16)
+										catch (Exception ex)
 										{
-											Log.Warning(ex16);
+											Log.Warning(ex);
 										}
 										// Return lines are matched to order articles by wawi id.
 										// The returned amount is added up, so several lines for
@@ -706,9 +706,9 @@ namespace Draderel.Scheduler.Tasks
 										originalArtikel.MengeReturned += Convert.ToInt64(retourenArtikel.Anzahl);
 										bestellRetourInfo.Artikel.Add(retourenArtikel);
 									}
-									catch (Exception ex17)
+									catch (Exception ex)
 									{
-										Log.Warning(ex17, shop);
+										Log.Warning(ex, shop);
 									}
 								}
 								// Whether or not returns are sent to the marketplace, the return
@@ -740,9 +740,9 @@ namespace Draderel.Scheduler.Tasks
 									Log.Info($"Retourenübertragung wurde für diesen Shop ({shop}) vom Händler nicht aktiviert, überspringe daher die Retoure {bestellRetourInfo}");
 								}
 							}
-							catch (Exception ex18)
+							catch (Exception ex)
 							{
-								Log.Warning(ex18, shop);
+								Log.Warning(ex, shop);
 							}
 							SetJob($"Handled {++handled} / {retourenCount} Retouren from Wawi for shop {shop}");
 						}
