@@ -234,10 +234,10 @@ namespace Draderel.Scheduler.Tasks
                     using (DatabaseConnector wawi = new DatabaseConnector(shopSettings.JtlAccess))
                     {
                         // A null result is treated as an empty queue.
-                        var kategorie = TQueue.GetKategorieDeletions(wawi, wawiShop.WawiId);
-                        if (kategorie != null)
+                        var kategorien = TQueue.GetKategorieDeletions(wawi, wawiShop.WawiId);
+                        if (kategorien != null)
                         {
-                            foreach (var k in kategorie)
+                            foreach (var kategorie in kategorien)
                             {
                                 try
                                 {
@@ -248,7 +248,7 @@ namespace Draderel.Scheduler.Tasks
                                         // Every item in the deleted category and its subcategories
                                         // is marked for update so its category assignment is
                                         // re-sent.
-                                        TKategorie.GetChildrenTree(wawi, unicorn, uShop, k, shopSettings).Visit(kat =>
+                                        TKategorie.GetChildrenTree(wawi, unicorn, uShop, kategorie, shopSettings).Visit(kat =>
                                         {
                                             var artikels = TKategorie.GetArtikel(wawi, unicorn, uShop, kat);
                                             foreach (var artikel in artikels)
@@ -273,7 +273,7 @@ namespace Draderel.Scheduler.Tasks
 
                                     // Any exception before this line leaves the category queued,
                                     // so it is retried on the next run.
-                                    TQueue.DeleteKategorie(wawi, wawiShop.WawiId, k.WawiId);
+                                    TQueue.DeleteKategorie(wawi, wawiShop.WawiId, kategorie.WawiId);
 
                                     result++;
                                 }
