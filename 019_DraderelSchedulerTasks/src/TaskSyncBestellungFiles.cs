@@ -329,18 +329,18 @@ namespace Draderel.Scheduler.Tasks
                     !MarketplaceConnector.Supports(Features.UploadDirectRechnung) &&
                     !MarketplaceConnector.Supports(Features.DownloadDirektRechnungLink))
                 {
-                    var msg1 = $"This shop ({MarketplaceConnector.Shop}) doesnt support file up- or downloads";
-                    Log.ReleaseVerbose(msg1);
-                    SetJob(msg1);
+                    var message = $"This shop ({MarketplaceConnector.Shop}) doesnt support file up- or downloads";
+                    Log.ReleaseVerbose(message);
+                    SetJob(message);
 
                     return watcherCount;
                 }
 
                 if (_shopSettings == null)
                 {
-                    var msg1 = $"This shop ({MarketplaceConnector.Shop}) hasnt loadet shopsettings properly";
-                    Log.ReleaseVerbose(msg1);
-                    SetJob(msg1);
+                    var message = $"This shop ({MarketplaceConnector.Shop}) hasnt loadet shopsettings properly";
+                    Log.ReleaseVerbose(message);
+                    SetJob(message);
 
                     return watcherCount;
                 }
@@ -390,16 +390,16 @@ namespace Draderel.Scheduler.Tasks
                             var watcher = CreateWatcher(directoryDirect, _dataTypeFilter, OnInvoice);
                             if (watcher == null)
                             {
-                                const string msg2 = "Could not create invoice watcher";
-                                Log.Warning(msg2);
-                                SetJob(msg2);
+                                const string message = "Could not create invoice watcher";
+                                Log.Warning(message);
+                                SetJob(message);
                             }
                             else
                             {
                                 _watchers.Add(watcher);
-                                var msg2 = $"Created invoice watcher for {MarketplaceConnector.Shop} on path {directoryDirect} (filter: {_dataTypeFilter})";
-                                Log.Info(msg2);
-                                SetJob(msg2);
+                                var message = $"Created invoice watcher for {MarketplaceConnector.Shop} on path {directoryDirect} (filter: {_dataTypeFilter})";
+                                Log.Info(message);
+                                SetJob(message);
                             }
 
                             // Starts a worker that only processes files directly in this folder,
@@ -430,16 +430,16 @@ namespace Draderel.Scheduler.Tasks
                             var watcher = CreateWatcher(directoryInvoice, _dataTypeFilter, OnInvoice);
                             if (watcher == null)
                             {
-                                const string msg2 = "Could not create invoice watcher";
-                                Log.Warning(msg2);
-                                SetJob(msg2);
+                                const string message = "Could not create invoice watcher";
+                                Log.Warning(message);
+                                SetJob(message);
                             }
                             else
                             {
                                 _watchers.Add(watcher);
-                                var msg2 = $"Created invoice watcher for {MarketplaceConnector.Shop} on path {directoryInvoice} (filter: {_dataTypeFilter})";
-                                Log.Info(msg2);
-                                SetJob(msg2);
+                                var message = $"Created invoice watcher for {MarketplaceConnector.Shop} on path {directoryInvoice} (filter: {_dataTypeFilter})";
+                                Log.Info(message);
+                                SetJob(message);
                             }
 
                             CheckInvoice(directoryInvoice);
@@ -449,17 +449,17 @@ namespace Draderel.Scheduler.Tasks
                         // subfolder exists. If just one of them exists, no warning is given.
                         if (!dirOk)
                         {
-                            var msg2 = $"The directories ({directoryDirect} and also {directoryInvoice} ) to monitor for invoices doenst exist (or they are not accessible) for shop {MarketplaceConnector.Shop}";
-                            Log.Warning(msg2);
-                            SetJob(msg2);
+                            var message = $"The directories ({directoryDirect} and also {directoryInvoice} ) to monitor for invoices doenst exist (or they are not accessible) for shop {MarketplaceConnector.Shop}";
+                            Log.Warning(message);
+                            SetJob(message);
                         }
                     }
                 }
                 else
                 {
-                    var msg1 = $"This marketplace ({MarketplaceConnector.Shop.Marketplace}) doenst support invoice upload";
-                    Log.ReleaseVerbose(msg1);
-                    SetJob(msg1);
+                    var message = $"This marketplace ({MarketplaceConnector.Shop.Marketplace}) doenst support invoice upload";
+                    Log.ReleaseVerbose(message);
+                    SetJob(message);
                 }
 
                 #endregion
@@ -500,16 +500,16 @@ namespace Draderel.Scheduler.Tasks
                             var watcher = CreateWatcher(directoryDirect, _dataTypeFilter, OnRefund);
                             if (watcher == null)
                             {
-                                const string msg2 = "Could not create refund watcher";
-                                Log.Warning(msg2);
-                                SetJob(msg2);
+                                const string message = "Could not create refund watcher";
+                                Log.Warning(message);
+                                SetJob(message);
                             }
                             else
                             {
                                 _watchers.Add(watcher);
-                                var msg2 = $"Created refund watcher for {MarketplaceConnector.Shop} on path {directoryDirect} (filter: {_dataTypeFilter})";
-                                Log.Info(msg2);
-                                SetJob(msg2);
+                                var message = $"Created refund watcher for {MarketplaceConnector.Shop} on path {directoryDirect} (filter: {_dataTypeFilter})";
+                                Log.Info(message);
+                                SetJob(message);
                             }
 
                             CheckRefund(directoryDirect);
@@ -538,16 +538,16 @@ namespace Draderel.Scheduler.Tasks
                             var watcher = CreateWatcher(directoryInvoice, _dataTypeFilter, OnRefund);
                             if (watcher == null)
                             {
-                                const string msg2 = "Could not create refund watcher";
-                                Log.Warning(msg2);
-                                SetJob(msg2);
+                                const string message = "Could not create refund watcher";
+                                Log.Warning(message);
+                                SetJob(message);
                             }
                             else
                             {
                                 _watchers.Add(watcher);
-                                var msg2 = $"Created refund watcher for {MarketplaceConnector.Shop} on path {directoryInvoice} (filter: {_dataTypeFilter})";
-                                Log.Info(msg2);
-                                SetJob(msg2);
+                                var message = $"Created refund watcher for {MarketplaceConnector.Shop} on path {directoryInvoice} (filter: {_dataTypeFilter})";
+                                Log.Info(message);
+                                SetJob(message);
                             }
 
                             CheckRefund(directoryInvoice);
@@ -555,17 +555,17 @@ namespace Draderel.Scheduler.Tasks
 
                         if (!dirOk)
                         {
-                            var msg2 = $"The directories ({directoryDirect} AND {directoryInvoice}) to monitor for refunds doenst exist (or they are not accessible) for shop {MarketplaceConnector.Shop}";
-                            Log.Warning(msg2);
-                            SetJob(msg2);
+                            var message = $"The directories ({directoryDirect} AND {directoryInvoice}) to monitor for refunds doenst exist (or they are not accessible) for shop {MarketplaceConnector.Shop}";
+                            Log.Warning(message);
+                            SetJob(message);
                         }
                     }
                 }
                 else
                 {
-                    var msg1 = $"This marketplace ({MarketplaceConnector.Shop.Marketplace}) doenst support refund upload";
-                    Log.ReleaseVerbose(msg1);
-                    SetJob(msg1);
+                    var message = $"This marketplace ({MarketplaceConnector.Shop.Marketplace}) doenst support refund upload";
+                    Log.ReleaseVerbose(message);
+                    SetJob(message);
                 }
 
                 #endregion
@@ -577,9 +577,9 @@ namespace Draderel.Scheduler.Tasks
                 {
                     watcher.EnableRaisingEvents = true;
                     watcherCount++;
-                    var msg2 = $"Started watcher (path: {watcher.Path}) for {MarketplaceConnector.Shop}";
-                    Log.Info(msg2);
-                    SetJob(msg2);
+                    var message = $"Started watcher (path: {watcher.Path}) for {MarketplaceConnector.Shop}";
+                    Log.Info(message);
+                    SetJob(message);
                 }
 
                 // The download thread is started after the watchers, and only if the marketplace
