@@ -375,7 +375,7 @@ namespace Draderel.Scheduler.Tasks
 
                                 foreach (var fileFullPath in files)
                                 {
-                                    var t = Task.Run(() => {
+                                    Task.Run(() => {
                                         _invoiceTodoList.Add(fileFullPath);
                                     });
                                 }
@@ -417,7 +417,7 @@ namespace Draderel.Scheduler.Tasks
 
                                 foreach (var fileFullPath in files)
                                 {
-                                    var t = Task.Run(() => {
+                                    Task.Run(() => {
                                         _invoiceTodoList.Add(fileFullPath);
                                     });
                                 }
@@ -487,7 +487,7 @@ namespace Draderel.Scheduler.Tasks
 
                                 foreach (var fileFullPath in files)
                                 {
-                                    var t = Task.Run(() => {
+                                    Task.Run(() => {
                                         _refundToDoList.Add(fileFullPath);
                                     });
                                 }
@@ -525,7 +525,7 @@ namespace Draderel.Scheduler.Tasks
 
                                 foreach (var fileFullPath in files)
                                 {
-                                    var t = Task.Run(() => {
+                                    Task.Run(() => {
                                         _refundToDoList.Add(fileFullPath);
                                     });
                                 }
@@ -702,14 +702,14 @@ namespace Draderel.Scheduler.Tasks
         /// </summary>
         private void OnInvoice(object source, FileSystemEventArgs e)
         {
-            var t = Task.Run(() => {
+            Task.Run(() => {
                 _invoiceTodoList.Add(e.FullPath);
             });
         }
 
         private void OnRefund(object source, FileSystemEventArgs e)
         {
-            var t = Task.Run(() => {
+            Task.Run(() => {
                 _refundToDoList.Add(e.FullPath);
             });
         }
