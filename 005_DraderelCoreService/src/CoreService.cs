@@ -386,20 +386,20 @@ support.example/firewall";
 						{
 							// Shops without settings or without a JTL access are skipped. They get
 							// no entry in the count dictionaries.
-							var loading = ShopSettings.Load(unicorn, shop);
-							if (loading == null)
+							var shopSettings = ShopSettings.Load(unicorn, shop);
+							if (shopSettings == null)
 							{
 								continue;
 							}
 
-							var jtlAccess = loading.JtlAccess;
+							var jtlAccess = shopSettings.JtlAccess;
 							if (jtlAccess.IsNullOrEmpty())
 							{
 								continue;
 							}
 
 							long artikelCounter = 0;
-							long shopnummer = loading.ShopInsteadOfTrigger;
+							long shopnummer = shopSettings.ShopInsteadOfTrigger;
 							using (var jtl = new DatabaseConnector(jtlAccess))
 							{
 								// lade die Anzahl aller Artikel
