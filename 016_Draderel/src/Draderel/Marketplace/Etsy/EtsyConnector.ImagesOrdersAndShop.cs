@@ -291,10 +291,10 @@ namespace Draderel.Marketplace.Etsy
                 {
                     bestellungen.Add(receipt.ToBestellung(this, Unicorn, Shop, _shopSettings));
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
                     Log.Warning("Could not convert order");
-                    Log.Warning(ex1, this.Shop);
+                    Log.Warning(ex, this.Shop);
                 }
             }
 

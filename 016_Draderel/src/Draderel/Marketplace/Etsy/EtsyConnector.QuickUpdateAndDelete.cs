@@ -68,37 +68,37 @@ namespace Draderel.Marketplace.Etsy
             // or not a number, both are read from the live inventory.
             bool get = false;
             long productId = -1;
-            object o2 = artikel.Option2;
-            if (o2 == null ||
-                !long.TryParse(o2.ToString(), out productId))
+            object storedProductId = artikel.Option2;
+            if (storedProductId == null ||
+                !long.TryParse(storedProductId.ToString(), out productId))
             {
                 get = true;
             }
 
             long offeringId = -1;
-            object o1 = artikel.Option1;
-            if (o1 == null ||
-                !long.TryParse(o1.ToString(), out offeringId))
+            object storedOfferingId = artikel.Option1;
+            if (storedOfferingId == null ||
+                !long.TryParse(storedOfferingId.ToString(), out offeringId))
             {
                 get = true;
             }
 
             if (get)
             {
-                var t1 = ListingInventory.GetInventory(this, etsyListingId);
-                if (t1.Item1 != null)
+                var inventoryResult = ListingInventory.GetInventory(this, etsyListingId);
+                if (inventoryResult.Item1 != null)
                 {
                     errors.Add(
                         new ItemError(
-                            $"{Shop}.{nameof(SetArtikelQuickEinzelArtikel)} GetInventory failed {t1.Item1}", true));
+                            $"{Shop}.{nameof(SetArtikelQuickEinzelArtikel)} GetInventory failed {inventoryResult.Item1}", true));
                     onError(errors);
                     return;
                 }
 
-                List<ListingProduct> productss = t1.Item2.products;
+                List<ListingProduct> inventoryProducts = inventoryResult.Item2.products;
                 // A single article must map to exactly one Etsy product; zero or several products
                 // are treated as an error instead of guessing which one to update.
-                if (productss.Count != 1)
+                if (inventoryProducts.Count != 1)
                 {
                     errors.Add(
                         new ItemError(
@@ -107,10 +107,10 @@ namespace Draderel.Marketplace.Etsy
                     return;
                 }
 
-                productId = productss[0].product_id;
+                productId = inventoryProducts[0].product_id;
                 // Only the first offering is used; the update below sends one offering per
                 // product.
-                offeringId = productss[0].offerings[0].offering_id;
+                offeringId = inventoryProducts[0].offerings[0].offering_id;
             }
 
             // Etsy quantities are capped here at 999, so a stock of 1500 is sent as 999; stock
@@ -142,13 +142,13 @@ namespace Draderel.Marketplace.Etsy
                     property_values = new PropertyValue[0]
                 }
             };
-            Tuple<string, ListingInventory> t2
+            Tuple<string, ListingInventory> updateResult
                 = ListingInventory.UpdateInventory(this, etsyListingId, products.ToJson());
-            string error2 = t2.Item1;
-            if (error2 != null)
+            string updateError = updateResult.Item1;
+            if (updateError != null)
             {
                 errors.Add(
-                    new ItemError($"{Shop}.{nameof(SetArtikelQuickEinzelArtikel)} UpdateInventory failed {error2}",
+                    new ItemError($"{Shop}.{nameof(SetArtikelQuickEinzelArtikel)} UpdateInventory failed {updateError}",
                         true));
                 onError(errors);
                 return;
@@ -156,13 +156,13 @@ namespace Draderel.Marketplace.Etsy
 
             // Etsy may return new product or offering ids after an update; storing them keeps the
             // next run from reading the inventory again.
-            long newProductId = t2.Item2.products[0].product_id;
+            long newProductId = updateResult.Item2.products[0].product_id;
             if (productId != newProductId)
             {
                 artikel.Option2 = newProductId;
             }
 
-            long newOfferingId = t2.Item2.products[0].offerings[0].offering_id;
+            long newOfferingId = updateResult.Item2.products[0].offerings[0].offering_id;
             if (offeringId != newOfferingId)
             {
                 artikel.Option1 = newOfferingId;
@@ -258,16 +258,16 @@ namespace Draderel.Marketplace.Etsy
                 return;
             }
 
-            Tuple<string, ListingInventory> t1 = ListingInventory.GetInventory(this, listingId);
-            string error1 = t1.Item1;
-            if (error1 != null)
+            Tuple<string, ListingInventory> inventoryResult = ListingInventory.GetInventory(this, listingId);
+            string error = inventoryResult.Item1;
+            if (error != null)
             {
-                onError(new ItemError($"{Shop}.{nameof(SetArtikelQuickVaKo)} ApiError {error1}", true)
+                onError(new ItemError($"{Shop}.{nameof(SetArtikelQuickVaKo)} ApiError {error}", true)
                     .ToList());
                 return;
             }
 
-            ListingInventory inventory = t1.Item2;
+            ListingInventory inventory = inventoryResult.Item2;
             List<ListingProduct> etsyProducts = inventory.products;
             var valueLookups = new PropIdValues();
             var idLookups = new PropIdValues();
@@ -279,12 +279,12 @@ namespace Draderel.Marketplace.Etsy
                 var etsyListingProduct = FindProduct(etsyProducts, vakoArtikel);
                 var vakoProductId = -1L;
                 //Lookup
-                object o2 = vakoArtikel.Option2;
+                object storedProductId = vakoArtikel.Option2;
                 // A failed parse leaves vakoProductId at 0 rather than -1, so the stored-variant
                 // lookup below is skipped and the SKU fallback is used.
-                if (o2 != null)
+                if (storedProductId != null)
                 {
-                    long.TryParse(o2.ToString(), out vakoProductId);
+                    long.TryParse(storedProductId.ToString(), out vakoProductId);
                 }
 
                 // When the variant has no product id of its own, the ids stored for the variant
@@ -292,13 +292,13 @@ namespace Draderel.Marketplace.Etsy
                 if (vakoProductId == -1)
                 {
                     var variant = UVariant.GetOrCreate(Unicorn, Shop, vakoArtikel);
-                    string o2FromLookups = variant.Option2;
-                    if (!string.IsNullOrEmpty(o2FromLookups))
+                    string variantProductId = variant.Option2;
+                    if (!string.IsNullOrEmpty(variantProductId))
                     {
-                        if (long.TryParse(o2FromLookups, out vakoProductId))
+                        if (long.TryParse(variantProductId, out vakoProductId))
                         {
                             vakoArtikel.Option1 = variant.Option1;
-                            vakoArtikel.Option2 = o2FromLookups;
+                            vakoArtikel.Option2 = variantProductId;
                         }
                     }
                 }
@@ -358,17 +358,17 @@ namespace Draderel.Marketplace.Etsy
 
             // The price, quantity and SKU property flags are taken from the current inventory so
             // the update does not change how Etsy varies these fields.
-            t1 = ListingInventory.UpdateInventory(this, listingId, listingProducts.ToJson(),
+            inventoryResult = ListingInventory.UpdateInventory(this, listingId, listingProducts.ToJson(),
                 inventory.price_on_property, inventory.quantity_on_property, inventory.sku_on_property);
-            error1 = t1.Item1;
-            if (error1 != null)
+            error = inventoryResult.Item1;
+            if (error != null)
             {
-                onError(new ItemError($"{Shop}.{nameof(SetArtikelQuickVaKo)} ApiError {error1}", true)
+                onError(new ItemError($"{Shop}.{nameof(SetArtikelQuickVaKo)} ApiError {error}", true)
                     .ToList());
                 return;
             }
 
-            inventory = t1.Item2;
+            inventory = inventoryResult.Item2;
             etsyProducts = inventory.products;
 
             // The ids from the updated inventory are written back to the matching variants,
@@ -404,15 +404,15 @@ namespace Draderel.Marketplace.Etsy
             // ShopId must be numeric; otherwise long.Parse throws instead of reporting through
             // onError.
             long listingId = long.Parse(artikel.ShopId);
-            Tuple<string, Listing> t1 = Listing.GetListing(this, listingId);
-            string error = t1.Item1;
+            Tuple<string, Listing> listingResult = Listing.GetListing(this, listingId);
+            string error = listingResult.Item1;
             if (error != null)
             {
                 onError(new ItemError($"{Shop}.{nameof(DeleteArtikel)} ApiError {error}", true).ToList());
                 return;
             }
 
-            Listing listing = t1.Item2;
+            Listing listing = listingResult.Item2;
             state state = GetState(listing.state);
             // Only active listings are set to inactive and only drafts are deleted; removed,
             // inactive, sold out, private, unavailable and expired listings are left as they are
@@ -450,8 +450,8 @@ namespace Draderel.Marketplace.Etsy
 
                                     if (state == state.active)
                                     {
-                                        t1 = Listing.UpdateListing(this, listingId, state: state.inactive);
-                                        error = t1.Item1;
+                                        listingResult = Listing.UpdateListing(this, listingId, state: state.inactive);
+                                        error = listingResult.Item1;
                                         if (error != null)
                                         {
                                             onError(new ItemError($"{Shop}.{nameof(DeleteArtikel)} ApiError {error}",
@@ -495,17 +495,17 @@ namespace Draderel.Marketplace.Etsy
 
             // The inventory is read and then written back in full without the removed product,
             // because the update replaces the whole inventory.
-            Tuple<string, ListingInventory> t1 = ListingInventory.GetInventory(this, listingId, false);
-            if (t1.Item1 != null)
+            Tuple<string, ListingInventory> inventoryResult = ListingInventory.GetInventory(this, listingId, false);
+            if (inventoryResult.Item1 != null)
             {
-                onError(new ItemError("Etsy DeleteVako failed " + t1.Item1, true).ToList());
+                onError(new ItemError("Etsy DeleteVako failed " + inventoryResult.Item1, true).ToList());
                 return;
             }
 
             // The variant is looked up by its ShopId as product id first, then by the stored
             // Option2/Option1 pair, then by SKU.
             long productId = long.Parse(vakoArtikel.ShopId);
-            ListingInventory realInventory = t1.Item2;
+            ListingInventory realInventory = inventoryResult.Item2;
             List<ListingProduct> listingProducts = realInventory.products;
             ListingProduct etsyListingProduct = listingProducts.FirstOrDefault(p => p.product_id == productId);
             if (etsyListingProduct == null)
@@ -530,12 +530,12 @@ namespace Draderel.Marketplace.Etsy
                 listingProducts.Remove(etsyListingProduct);
             }
 
-            t1 = ListingInventory.UpdateInventory(this, listingId, listingProducts.ToJson(),
+            inventoryResult = ListingInventory.UpdateInventory(this, listingId, listingProducts.ToJson(),
                 realInventory.price_on_property, realInventory.quantity_on_property,
                 realInventory.sku_on_property);
-            if (t1.Item1 != null)
+            if (inventoryResult.Item1 != null)
             {
-                onError(new ItemError("Etsy DeleteVako failed " + t1.Item1, true).ToList());
+                onError(new ItemError("Etsy DeleteVako failed " + inventoryResult.Item1, true).ToList());
                 return;
             }
 

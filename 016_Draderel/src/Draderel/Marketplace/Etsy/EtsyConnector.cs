@@ -236,10 +236,10 @@ namespace Draderel.Marketplace.Etsy
 				{
 					// The options are cast to string here, so they must be stored as strings or
 					// null when this runs.
-					string s0 = (string)option1;
-					string s1 = (string)option2;
+					string offeringIdText = (string)option1;
+					string productIdText = (string)option2;
 					long productId;
-					if (long.TryParse(s0, out offeringId) && long.TryParse(s1, out productId))
+					if (long.TryParse(offeringIdText, out offeringId) && long.TryParse(productIdText, out productId))
 					{
 						product = products.Find(p => p.product_id == productId && p.offerings[0].offering_id == offeringId);
 					}

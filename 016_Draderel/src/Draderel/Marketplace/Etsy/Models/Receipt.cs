@@ -370,9 +370,9 @@ namespace Draderel.Marketplace.Etsy.Models
 			}
 			else if (parts.Length > 2)
 			{
-				var m1 = parts[0];
+				var firstWord = parts[0];
 				var titles = new List<string> { "Herr", "Herrn", "Frau", "Firma", "Familie" };
-				if (titles.Contains(m1))
+				if (titles.Contains(firstWord))
 				{
 					vorname = parts[1];
 				}
