@@ -75,9 +75,9 @@ namespace Draderel.Marketplace
                 // LoaderExceptions holds the reason for each type that failed to load, which the
                 // outer exception does not show.
                 Log.Error(ex);
-                foreach (var ex1 in ex.LoaderExceptions)
+                foreach (var loaderException in ex.LoaderExceptions)
                 {
-                    Log.Error(ex1);
+                    Log.Error(loaderException);
                 }
             }
             catch (Exception ex)
@@ -109,10 +109,10 @@ namespace Draderel.Marketplace
             {
                 // Needs a public constructor taking a UShop; without one the call throws and the
                 // catch below falls back to the dummy.
-                var obj = Activator.CreateInstance(t, shop);
+                var connector = Activator.CreateInstance(t, shop);
                 // A matching type that does not derive from MarketplaceConnector yields null from
                 // as, so the dummy is used.
-                return obj as MarketplaceConnector ?? new DummyConnector(shop);
+                return connector as MarketplaceConnector ?? new DummyConnector(shop);
             }
             catch (StackOverflowException ex)
             {
@@ -122,9 +122,9 @@ namespace Draderel.Marketplace
             catch (ReflectionTypeLoadException ex)
             {
                 Log.Error(ex);
-                foreach (var ex1 in ex.LoaderExceptions)
+                foreach (var loaderException in ex.LoaderExceptions)
                 {
-                    Log.Error(ex1);
+                    Log.Error(loaderException);
                 }
             }
             catch (Exception ex)

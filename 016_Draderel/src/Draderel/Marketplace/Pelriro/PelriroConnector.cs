@@ -157,11 +157,11 @@ namespace Draderel.Marketplace.Pelriro
 
 			try
 			{
-				string str = new PelriroApiHelper(param1, param2, param3, Shop.Marketplace, Shop.Id, Shop.Name).GetProjectName("ValidateCredentials");
+				string projectName = new PelriroApiHelper(param1, param2, param3, Shop.Marketplace, Shop.Id, Shop.Name).GetProjectName("ValidateCredentials");
 
 				// The credentials are valid only if the API reports the same project name as the
 				// given key.
-				if (str == param3)
+				if (projectName == param3)
 					return true;
 
 				Log.Error("Wrong ProjectName");
@@ -998,11 +998,11 @@ namespace Draderel.Marketplace.Pelriro
 					for (int i = 1; i < vakoArtikle; i++)
 					{
 						Tuple<string, ProductVariantDraft> variantTuple = ArtikelToDraft(vakos[i], images, sProductTypeId, _shopSettings.PricingApiId, mappings, Shop, calledFromGroupChild);
-						string error3 = variantTuple.Item1;
+						string variantError = variantTuple.Item1;
 
-						if (error3 != null)
+						if (variantError != null)
 						{
-							camErrors.Add(new ItemError(new Exception(error3)));
+							camErrors.Add(new ItemError(new Exception(variantError)));
 						}
 						else
 						{
@@ -1084,11 +1084,11 @@ namespace Draderel.Marketplace.Pelriro
 				if (vakoArtikle == 0)
 				{
 					Tuple<List<ItemError>, Guid> inventoryTuple = UpdatePelriroInventory(artikel, _shopSettings.DeliveryStatementApiId);
-					List<ItemError> error1 = inventoryTuple.Item1;
+					List<ItemError> inventoryErrors = inventoryTuple.Item1;
 
-					if (error1 != null)
+					if (inventoryErrors != null)
 					{
-						onError(error1);
+						onError(inventoryErrors);
 					}
 					else
 					{
@@ -1113,11 +1113,11 @@ namespace Draderel.Marketplace.Pelriro
 					foreach (VakoArtikel vakoArt in vakos)
 					{
 						Tuple<List<ItemError>, Guid> vakoInventoryTuple = UpdatePelriroInventory(vakoArt, _shopSettings.DeliveryStatementApiId);
-						List<ItemError> error4 = vakoInventoryTuple.Item1;
+						List<ItemError> vakoInventoryErrors = vakoInventoryTuple.Item1;
 
-						if (error4 != null)
+						if (vakoInventoryErrors != null)
 						{
-							camInventoryErrors.AddRange(error4);
+							camInventoryErrors.AddRange(vakoInventoryErrors);
 						}
 						else
 						{
@@ -1454,11 +1454,11 @@ namespace Draderel.Marketplace.Pelriro
 					for (int i = 1; i < vakoArtikle; i++)
 					{
 						Tuple<string, ProductVariantDraft> variantTuple = ArtikelToDraft(vakos[i], images, sProductTypeId, _shopSettings.PricingApiId, mappings, Shop, calledFromGroupChild);
-						string error3 = variantTuple.Item1;
+						string variantError = variantTuple.Item1;
 
-						if (error3 != null)
+						if (variantError != null)
 						{
-							csaErrors.Add(new ItemError(new Exception(error3)));
+							csaErrors.Add(new ItemError(new Exception(variantError)));
 						}
 						else
 						{
