@@ -34,11 +34,11 @@ namespace Draderel.Marketplace.Allegro
         // The vendor media type selects version 1 of the public API. A plain application/json
         // Accept header would not match the representation these DTOs expect.
         request_.Headers.Accept.Add(MediaTypeWithQualityHeaderValue.Parse("application/vnd.allegro.public.v1+json"));
-        string str = stringBuilder.ToString();
+        string url = stringBuilder.ToString();
         // With a null BaseUrl the string is only the path, so the URI is relative. It then
         // resolves only against the HttpClient's BaseAddress. Without one, SendAsync throws
         // InvalidOperationException.
-        request_.RequestUri = new Uri(str, UriKind.RelativeOrAbsolute);
+        request_.RequestUri = new Uri(url, UriKind.RelativeOrAbsolute);
         // ResponseHeadersRead returns as soon as the headers arrive, so the body is still
         // streaming. It must be read inside this using block, because disposing the response
         // closes the stream.
@@ -55,23 +55,23 @@ namespace Draderel.Marketplace.Allegro
           }
           // Status codes are compared as decimal strings, so 200 becomes "200". Codes with no
           // branch fall through to the generic ApiException below.
-          string obj = ((int) response_.StatusCode).ToString();
+          string status = ((int) response_.StatusCode).ToString();
           SaleProductDto saleProductDto;
-          if (obj == "200")
+          if (status == "200")
           {
             // Deserialization is done by ReadObjectResponseAsync. Its result supplies both the
             // typed object and the raw text that the error exceptions carry.
             Client.ObjectResponseResult<SaleProductDto> objectAsync = await this.ReadObjectResponseAsync<SaleProductDto>(response_, headers_).ConfigureAwait(false);
             saleProductDto = objectAsync.Object;
           }
-          else if (obj == "401")
+          else if (status == "401")
           {
             Client.ObjectResponseResult<AuthError> objectAsync = await this.ReadObjectResponseAsync<AuthError>(response_, headers_).ConfigureAwait(false);
             // A 401 body is parsed as AuthError, so callers catch ApiException<AuthError> rather
             // than the ErrorsHolder form used for the other error codes.
             throw new ApiException<AuthError>("Unauthorized", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          else if (obj == "404")
+          else if (status == "404")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<ErrorsHolder>("Not Found", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
@@ -80,21 +80,21 @@ namespace Draderel.Marketplace.Allegro
           {
             // This branch is reached only for codes with no branch above. 204 is the only one that
             // returns null instead of throwing, and its body is never read.
-            if (!(obj == "200") && !(obj == "204"))
+            if (!(status == "200") && !(status == "204"))
             {
-              string str2;
+              string responseText;
               // With no content the exception carries null as the response text, not an empty
               // string.
               if (response_.Content == null)
               {
-                str2 = (string) null;
+                responseText = (string) null;
               }
               else
               {
-                string str1 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-                str2 = str1;
+                string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+                responseText = content;
               }
-              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, str2, headers_, (Exception) null);
+              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, responseText, headers_, (Exception) null);
             }
             // This is reached only for 204, and the caller receives null instead of a product.
             saleProductDto = (SaleProductDto) null;
@@ -130,8 +130,8 @@ namespace Draderel.Marketplace.Allegro
         request_.Content = (HttpContent) stringContent;
         request_.Method = new HttpMethod("POST");
         request_.Headers.Accept.Add(MediaTypeWithQualityHeaderValue.Parse("application/vnd.allegro.public.v1+json"));
-        string str = stringBuilder.ToString();
-        request_.RequestUri = new Uri(str, UriKind.RelativeOrAbsolute);
+        string url = stringBuilder.ToString();
+        request_.RequestUri = new Uri(url, UriKind.RelativeOrAbsolute);
         using (HttpResponseMessage response_ = await httpClient.SendAsync(request_, HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false))
         {
           Dictionary<string, IEnumerable<string>> headers_ = ((IEnumerable<KeyValuePair<string, IEnumerable<string>>>) response_.Headers).ToDictionary<KeyValuePair<string, IEnumerable<string>>, string, IEnumerable<string>>((Func<KeyValuePair<string, IEnumerable<string>>, string>) (h_ => h_.Key), (Func<KeyValuePair<string, IEnumerable<string>>, IEnumerable<string>>) (h_ => h_.Value));
@@ -140,57 +140,57 @@ namespace Draderel.Marketplace.Allegro
             foreach (KeyValuePair<string, IEnumerable<string>> keyValuePair in response_.Content.Headers)
               headers_[keyValuePair.Key] = keyValuePair.Value;
           }
-          string obj = ((int) response_.StatusCode).ToString();
+          string status = ((int) response_.StatusCode).ToString();
           SaleProductDto saleProductDto;
           // Success for a proposal is 201 only. A 200 falls through to the final branch and
           // returns null without reading the body.
-          if (obj == "201")
+          if (status == "201")
           {
             Client.ObjectResponseResult<SaleProductDto> objectAsync = await this.ReadObjectResponseAsync<SaleProductDto>(response_, headers_).ConfigureAwait(false);
             saleProductDto = objectAsync.Object;
           }
-          else if (obj == "400")
+          else if (status == "400")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<ErrorsHolder>("Bad request", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          else if (obj == "401")
+          else if (status == "401")
           {
             Client.ObjectResponseResult<AuthError> objectAsync = await this.ReadObjectResponseAsync<AuthError>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<AuthError>("Unauthorized", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          else if (obj == "403")
+          else if (status == "403")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<ErrorsHolder>("Forbidden - not allowed to access.", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          else if (obj == "409")
+          else if (status == "409")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             // On 409 the existing product's address is in the Location header. It is kept in the
             // exception's header dictionary, not in the deserialized ErrorsHolder.
             throw new ApiException<ErrorsHolder>("Product already exists. Url of the existing product is provided in the HTTP Location header field of the response.", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          else if (obj == "422")
+          else if (status == "422")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<ErrorsHolder>("Unprocessable Entity", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
           else
           {
-            if (!(obj == "200") && !(obj == "204"))
+            if (!(status == "200") && !(status == "204"))
             {
-              string str2;
+              string responseText;
               if (response_.Content == null)
               {
-                str2 = (string) null;
+                responseText = (string) null;
               }
               else
               {
-                string str1 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-                str2 = str1;
+                string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+                responseText = content;
               }
-              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, str2, headers_, (Exception) null);
+              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, responseText, headers_, (Exception) null);
             }
             // This is reached only for 200 or 204. Both return null, so a caller cannot tell them
             // apart by the result.
@@ -218,8 +218,8 @@ namespace Draderel.Marketplace.Allegro
       {
         request_.Method = new HttpMethod("GET");
         request_.Headers.Accept.Add(MediaTypeWithQualityHeaderValue.Parse("application/vnd.allegro.public.v1+json"));
-        string str = stringBuilder.ToString();
-        request_.RequestUri = new Uri(str, UriKind.RelativeOrAbsolute);
+        string url = stringBuilder.ToString();
+        request_.RequestUri = new Uri(url, UriKind.RelativeOrAbsolute);
         using (HttpResponseMessage response_ = await httpClient.SendAsync(request_, HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false))
         {
           Dictionary<string, IEnumerable<string>> headers_ = ((IEnumerable<KeyValuePair<string, IEnumerable<string>>>) response_.Headers).ToDictionary<KeyValuePair<string, IEnumerable<string>>, string, IEnumerable<string>>((Func<KeyValuePair<string, IEnumerable<string>>, string>) (h_ => h_.Key), (Func<KeyValuePair<string, IEnumerable<string>>, IEnumerable<string>>) (h_ => h_.Value));
@@ -228,46 +228,46 @@ namespace Draderel.Marketplace.Allegro
             foreach (KeyValuePair<string, IEnumerable<string>> keyValuePair in response_.Content.Headers)
               headers_[keyValuePair.Key] = keyValuePair.Value;
           }
-          string obj = ((int) response_.StatusCode).ToString();
+          string status = ((int) response_.StatusCode).ToString();
           CompatibilityListSupportedCategoriesDto supportedCategoriesDto;
-          if (obj == "200")
+          if (status == "200")
           {
             Client.ObjectResponseResult<CompatibilityListSupportedCategoriesDto> objectAsync = await this.ReadObjectResponseAsync<CompatibilityListSupportedCategoriesDto>(response_, headers_).ConfigureAwait(false);
             supportedCategoriesDto = objectAsync.Object;
           }
-          else if (obj == "401")
+          else if (status == "401")
           {
             // Unlike the unexpected-status branch, a 401 with no content reports an empty string
             // here. Callers that test the response text for null see a difference.
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = string.Empty;
+              responseText = string.Empty;
             }
             else
             {
-              string str1 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str1;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            string responseData = str2;
+            string responseData = responseText;
             // This endpoint's 401 body is kept as raw text only and is not parsed as AuthError.
             throw new ApiException("Unauthorized", (int) response_.StatusCode, responseData, headers_, (Exception) null);
           }
           else
           {
-            if (!(obj == "200") && !(obj == "204"))
+            if (!(status == "200") && !(status == "204"))
             {
-              string str2;
+              string responseText;
               if (response_.Content == null)
               {
-                str2 = (string) null;
+                responseText = (string) null;
               }
               else
               {
-                string str1 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-                str2 = str1;
+                string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+                responseText = content;
               }
-              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, str2, headers_, (Exception) null);
+              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, responseText, headers_, (Exception) null);
             }
             // Only 204 reaches this point, so a null result means the server answered with no
             // content.
@@ -312,11 +312,11 @@ namespace Draderel.Marketplace.Allegro
       if (offset.HasValue)
         stringBuilder.Append(Uri.EscapeDataString("offset") + "=").Append(Uri.EscapeDataString(this.ConvertToString((object) offset, CultureInfo.InvariantCulture))).Append("&");
       StringBuilder stringBuilder2 = stringBuilder;
-      int num1 = stringBuilder2.Length;
+      int length = stringBuilder2.Length;
       // Dropping the last character removes the final "&". For example,
       // "...groups?type=X&limit=10&" becomes "...groups?type=X&limit=10". This relies on at least
       // one parameter having been appended, which the type argument guarantees.
-      stringBuilder2.Length = num1 - 1;
+      stringBuilder2.Length = length - 1;
       HttpClient httpClient = this._httpClient;
       using (HttpRequestMessage request_ = new HttpRequestMessage())
       {
@@ -326,8 +326,8 @@ namespace Draderel.Marketplace.Allegro
           request_.Headers.TryAddWithoutValidation("If-Modified-Since", this.ConvertToString((object) if_Modified_Since, CultureInfo.InvariantCulture));
         request_.Method = new HttpMethod("GET");
         request_.Headers.Accept.Add(MediaTypeWithQualityHeaderValue.Parse("application/vnd.allegro.public.v1+json"));
-        string str = stringBuilder.ToString();
-        request_.RequestUri = new Uri(str, UriKind.RelativeOrAbsolute);
+        string url = stringBuilder.ToString();
+        request_.RequestUri = new Uri(url, UriKind.RelativeOrAbsolute);
         using (HttpResponseMessage response_ = await httpClient.SendAsync(request_, HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false))
         {
           Dictionary<string, IEnumerable<string>> headers_ = ((IEnumerable<KeyValuePair<string, IEnumerable<string>>>) response_.Headers).ToDictionary<KeyValuePair<string, IEnumerable<string>>, string, IEnumerable<string>>((Func<KeyValuePair<string, IEnumerable<string>>, string>) (h_ => h_.Key), (Func<KeyValuePair<string, IEnumerable<string>>, IEnumerable<string>>) (h_ => h_.Value));
@@ -337,9 +337,9 @@ namespace Draderel.Marketplace.Allegro
               headers_[keyValuePair.Key] = keyValuePair.Value;
           }
           int statusCode = (int) response_.StatusCode;
-          string str1 = statusCode.ToString();
+          string status = statusCode.ToString();
           string responseData;
-          if (str1 == "200")
+          if (status == "200")
           {
             Client.ObjectResponseResult<CompatibleProductsGroupsDto> objectAsync = await this.ReadObjectResponseAsync<CompatibleProductsGroupsDto>(response_, headers_).ConfigureAwait(false);
             return objectAsync.Object;
@@ -347,57 +347,57 @@ namespace Draderel.Marketplace.Allegro
           // A 304 is raised as an ApiException, not returned as null. Callers polling with
           // If-Modified-Since must catch it and check StatusCode 304 to learn that nothing
           // changed.
-          if (str1 == "304")
+          if (status == "304")
           {
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = string.Empty;
+              responseText = string.Empty;
             }
             else
             {
-              string str3 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str3;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            responseData = str2;
+            responseData = responseText;
             // The 304 body is usually empty, so the response text is typically the empty string
             // chosen above.
             throw new ApiException("Data has not been modified after the date provided in If-Modified-Since header.", (int) response_.StatusCode, responseData, headers_, (Exception) null);
           }
-          if (str1 == "400")
+          if (status == "400")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<ErrorsHolder>("Bad request", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          if (str1 == "401")
+          if (status == "401")
           {
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = string.Empty;
+              responseText = string.Empty;
             }
             else
             {
-              string str3 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str3;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            responseData = str2;
+            responseData = responseText;
             throw new ApiException("Unauthorized", (int) response_.StatusCode, responseData, headers_, (Exception) null);
           }
           // At this point 200 has already returned, so only 204 passes and yields null.
-          if (!(str1 == "200") && !(str1 == "204"))
+          if (!(status == "200") && !(status == "204"))
           {
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = (string) null;
+              responseText = (string) null;
             }
             else
             {
-              string str3 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str3;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            string responseData1 = str2;
+            string responseData1 = responseText;
             throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, responseData1, headers_, (Exception) null);
           }
           // Reached only for 204. A null result here is distinct from the 304 case, which throws.
@@ -455,10 +455,10 @@ namespace Draderel.Marketplace.Allegro
       if (offset.HasValue)
         stringBuilder.Append(Uri.EscapeDataString("offset") + "=").Append(Uri.EscapeDataString(this.ConvertToString((object) offset, CultureInfo.InvariantCulture))).Append("&");
       StringBuilder stringBuilder2 = stringBuilder;
-      int num1 = stringBuilder2.Length;
+      int length = stringBuilder2.Length;
       // As in the groups query, this removes the final "&". The mandatory type parameter
       // guarantees at least one parameter was appended.
-      stringBuilder2.Length = num1 - 1;
+      stringBuilder2.Length = length - 1;
       HttpClient httpClient = this._httpClient;
       using (HttpRequestMessage request_ = new HttpRequestMessage())
       {
@@ -468,8 +468,8 @@ namespace Draderel.Marketplace.Allegro
           request_.Headers.TryAddWithoutValidation("If-Modified-Since", this.ConvertToString((object) if_Modified_Since, CultureInfo.InvariantCulture));
         request_.Method = new HttpMethod("GET");
         request_.Headers.Accept.Add(MediaTypeWithQualityHeaderValue.Parse("application/vnd.allegro.public.v1+json"));
-        string str = stringBuilder.ToString();
-        request_.RequestUri = new Uri(str, UriKind.RelativeOrAbsolute);
+        string url = stringBuilder.ToString();
+        request_.RequestUri = new Uri(url, UriKind.RelativeOrAbsolute);
         using (HttpResponseMessage response_ = await httpClient.SendAsync(request_, HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false))
         {
           Dictionary<string, IEnumerable<string>> headers_ = ((IEnumerable<KeyValuePair<string, IEnumerable<string>>>) response_.Headers).ToDictionary<KeyValuePair<string, IEnumerable<string>>, string, IEnumerable<string>>((Func<KeyValuePair<string, IEnumerable<string>>, string>) (h_ => h_.Key), (Func<KeyValuePair<string, IEnumerable<string>>, IEnumerable<string>>) (h_ => h_.Value));
@@ -479,64 +479,64 @@ namespace Draderel.Marketplace.Allegro
               headers_[keyValuePair.Key] = keyValuePair.Value;
           }
           int statusCode = (int) response_.StatusCode;
-          string str1 = statusCode.ToString();
+          string status = statusCode.ToString();
           string responseData;
-          if (str1 == "200")
+          if (status == "200")
           {
             Client.ObjectResponseResult<CompatibleProductsListDto> objectAsync = await this.ReadObjectResponseAsync<CompatibleProductsListDto>(response_, headers_).ConfigureAwait(false);
             return objectAsync.Object;
           }
           // Unchanged data surfaces as ApiException with status 304 rather than as a null result.
-          if (str1 == "304")
+          if (status == "304")
           {
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = string.Empty;
+              responseText = string.Empty;
             }
             else
             {
-              string str3 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str3;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            responseData = str2;
+            responseData = responseText;
             throw new ApiException("Data has not been modified after the date provided in If-Modified-Since header.", (int) response_.StatusCode, responseData, headers_, (Exception) null);
           }
           // Only 400 is parsed as ErrorsHolder here. A 401 keeps just the raw text and headers.
-          if (str1 == "400")
+          if (status == "400")
           {
             Client.ObjectResponseResult<ErrorsHolder> objectAsync = await this.ReadObjectResponseAsync<ErrorsHolder>(response_, headers_).ConfigureAwait(false);
             throw new ApiException<ErrorsHolder>("Bad request", (int) response_.StatusCode, objectAsync.Text, headers_, objectAsync.Object, (Exception) null);
           }
-          if (str1 == "401")
+          if (status == "401")
           {
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = string.Empty;
+              responseText = string.Empty;
             }
             else
             {
-              string str3 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str3;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            responseData = str2;
+            responseData = responseText;
             throw new ApiException("Unauthorized", (int) response_.StatusCode, responseData, headers_, (Exception) null);
           }
           // Only 204 reaches the null return, since 200 returns earlier.
-          if (!(str1 == "200") && !(str1 == "204"))
+          if (!(status == "200") && !(status == "204"))
           {
-            string str2;
+            string responseText;
             if (response_.Content == null)
             {
-              str2 = (string) null;
+              responseText = (string) null;
             }
             else
             {
-              string str3 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-              str2 = str3;
+              string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+              responseText = content;
             }
-            string responseData1 = str2;
+            string responseData1 = responseText;
             throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, responseData1, headers_, (Exception) null);
           }
           // Reached only for 204, which returns null. No body is read.
@@ -563,8 +563,8 @@ namespace Draderel.Marketplace.Allegro
       {
         request_.Method = new HttpMethod("GET");
         request_.Headers.Accept.Add(MediaTypeWithQualityHeaderValue.Parse("application/vnd.allegro.public.v1+json"));
-        string str = stringBuilder.ToString();
-        request_.RequestUri = new Uri(str, UriKind.RelativeOrAbsolute);
+        string url = stringBuilder.ToString();
+        request_.RequestUri = new Uri(url, UriKind.RelativeOrAbsolute);
         using (HttpResponseMessage response_ = await httpClient.SendAsync(request_, HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false))
         {
           Dictionary<string, IEnumerable<string>> headers_ = ((IEnumerable<KeyValuePair<string, IEnumerable<string>>>) response_.Headers).ToDictionary<KeyValuePair<string, IEnumerable<string>>, string, IEnumerable<string>>((Func<KeyValuePair<string, IEnumerable<string>>, string>) (h_ => h_.Key), (Func<KeyValuePair<string, IEnumerable<string>>, IEnumerable<string>>) (h_ => h_.Value));
@@ -573,14 +573,14 @@ namespace Draderel.Marketplace.Allegro
             foreach (KeyValuePair<string, IEnumerable<string>> keyValuePair in response_.Content.Headers)
               headers_[keyValuePair.Key] = keyValuePair.Value;
           }
-          string obj = ((int) response_.StatusCode).ToString();
+          string status = ((int) response_.StatusCode).ToString();
           AdditionalEmailsResponse additionalEmailsResponse;
-          if (obj == "200")
+          if (status == "200")
           {
             Client.ObjectResponseResult<AdditionalEmailsResponse> objectAsync = await this.ReadObjectResponseAsync<AdditionalEmailsResponse>(response_, headers_).ConfigureAwait(false);
             additionalEmailsResponse = objectAsync.Object;
           }
-          else if (obj == "401")
+          else if (status == "401")
           {
             // A 401 here is parsed as AuthError, as for product lookup, so its details are
             // available typed.
@@ -591,19 +591,19 @@ namespace Draderel.Marketplace.Allegro
           {
             // Any status other than 200, 401 or 204 throws with the raw body, or with null when
             // there is no content.
-            if (!(obj == "200") && !(obj == "204"))
+            if (!(status == "200") && !(status == "204"))
             {
-              string str2;
+              string responseText;
               if (response_.Content == null)
               {
-                str2 = (string) null;
+                responseText = (string) null;
               }
               else
               {
-                string str1 = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
-                str2 = str1;
+                string content = await response_.Content.ReadAsStringAsync().ConfigureAwait(false);
+                responseText = content;
               }
-              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, str2, headers_, (Exception) null);
+              throw new ApiException("The HTTP status code of the response was not expected (" + (object) (int) response_.StatusCode + ").", (int) response_.StatusCode, responseText, headers_, (Exception) null);
             }
             // Only 204 arrives here and yields null.
             additionalEmailsResponse = (AdditionalEmailsResponse) null;
