@@ -765,7 +765,7 @@ namespace Draderel.Marketplace
             var groups = artikelList.GroupBy(a => UVariant.IsSuppressed(Unicorn, Shop, a.Item)).Select(g => new { suppressed = g.Key, tasks = g.ToList() }).ToList();
             foreach (var g in groups)
             {
-                var temp = new List<ResultTask<VakoArtikel>>();
+                var tasksToDelete = new List<ResultTask<VakoArtikel>>();
                 foreach (var a in g.tasks)
                 {
                     // Suppression is tested again per item here, so the result decides the outcome
@@ -778,14 +778,14 @@ namespace Draderel.Marketplace
                         }
                         else
                         {
-                            temp.Add(a);
+                            tasksToDelete.Add(a);
                         }
                     }
                 }
 
                 // An empty list is never handed to the overridable DeleteVako.
-                if (temp.Count > 0)
-                    DeleteVako(artikel, temp);
+                if (tasksToDelete.Count > 0)
+                    DeleteVako(artikel, tasksToDelete);
             }
         }
 

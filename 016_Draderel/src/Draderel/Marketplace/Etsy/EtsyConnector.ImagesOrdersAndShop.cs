@@ -495,13 +495,13 @@ namespace Draderel.Marketplace.Etsy
             {
                 // Link: https://developer.etsy.com/documentation/reference/#operation/getShopShippingProfile
                 // Holt die ShippingProfile zum UserPermalink
-                var erg = ShippingTemplate.FindAllUserShippingProfiles(this, _shopSettings.EtsyUserid, Shop);
+                var shippingProfiles = ShippingTemplate.FindAllUserShippingProfiles(this, _shopSettings.EtsyUserid, Shop);
 
                 // Titles are returned in profile order. The id-to-title map keeps the last title
                 // for a repeated id.
                 List<string> value = new List<string>();
                 Dictionary<long, string> dict = new Dictionary<long, string>();
-                foreach (var profile in erg)
+                foreach (var profile in shippingProfiles)
                 {
                     value.Add(profile.title);
                     dict[profile.shipping_template_id] = profile.title;

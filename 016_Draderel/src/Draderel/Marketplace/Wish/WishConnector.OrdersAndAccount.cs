@@ -73,8 +73,8 @@ namespace Draderel.Marketplace.Wish {
                             .Get<Marketplace.Wish.Exchange.WishStornoBestellungen>(),
                             errors => {
                             }, orders => {
-                                var tmp = new List<OrderData> { orders.Data };
-                                foreach (var bestellung in HandleOrderData(tmp)) {
+                                var orderDataList = new List<OrderData> { orders.Data };
+                                foreach (var bestellung in HandleOrderData(orderDataList)) {
                                     // An order already in the list from the first call is skipped,
                                     // so each ShopId appears at most once.
                                     if (!bestellungen.Any(best => best.ShopId.Equals(bestellung.ShopId))) {
@@ -139,8 +139,8 @@ namespace Draderel.Marketplace.Wish {
                                     }
                                 }, orders => {
                                     if (orders.Data != null) {
-                                        var tmp = new List<OrderData> { orders.Data };
-                                        var bestellungen = HandleOrderData(tmp);
+                                        var orderDataList = new List<OrderData> { orders.Data };
+                                        var bestellungen = HandleOrderData(orderDataList);
                                         if (bestellungen != null) {
                                             foreach (var bestellung in bestellungen) {
                                                 if (bestellung.BestellStatus == Status.Storniert) {

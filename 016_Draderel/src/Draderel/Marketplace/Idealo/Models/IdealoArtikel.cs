@@ -387,10 +387,10 @@ namespace Draderel.Marketplace.Idealo.Models
             var shippingTime = startInterval.ToString();
             try
             {
-                var temp = artikel.GetLieferzeitBisAddition(shopSettings);
-                if (temp > 0)
+                var lieferzeitBisAddition = artikel.GetLieferzeitBisAddition(shopSettings);
+                if (lieferzeitBisAddition > 0)
                 {
-                    shippingTime += $"-{startInterval + temp} Tage";
+                    shippingTime += $"-{startInterval + lieferzeitBisAddition} Tage";
                 }
             }
             catch (Exception e)
