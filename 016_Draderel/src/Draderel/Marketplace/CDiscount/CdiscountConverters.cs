@@ -207,7 +207,7 @@ namespace Draderel.Marketplace.CDiscount
                     artikel.Name += " (Zahlungskosten)";
                     // Type 6 together with the ShopId marker tells the local system that this line
                     // is the payment fee and not a catalogue product.
-                    artikel.ArtikelType = (BestellposType)6;
+                    artikel.ArtikelType = BestellposType.Versandzuschlag;
                 }
 
                 // Only lines with a parent SKU are tried as variants. If the variant lookup does

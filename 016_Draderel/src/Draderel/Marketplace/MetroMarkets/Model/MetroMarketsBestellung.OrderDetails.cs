@@ -80,15 +80,15 @@ namespace Draderel.Marketplace.MetroMarkets.Model
 			{
 				switch (status)
 				{
-					case 1:
+					case (int)MetroMarketsBestellungStatus.Placed:
 						return Draderel.Common.Enums.Status.Neue_Bestellung;
-					case 2:
+					case (int)MetroMarketsBestellungStatus.Canceled:
 						return Draderel.Common.Enums.Status.Storniert;
-					case 3:
+					case (int)MetroMarketsBestellungStatus.Processing:
 						return Draderel.Common.Enums.Status.Bestellung_in_Bearbeitung;
-					case 4:
+					case (int)MetroMarketsBestellungStatus.Shipped:
 						return Draderel.Common.Enums.Status.Offen;
-					case 5:
+					case (int)MetroMarketsBestellungStatus.OrderFailed:
 						return Draderel.Common.Enums.Status.Storniert;
 				}
 			}
