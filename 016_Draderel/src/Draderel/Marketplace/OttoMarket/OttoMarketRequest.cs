@@ -163,8 +163,6 @@ namespace Draderel.Marketplace.OttoMarket
                 if (uri != null)
                     endpoint = uri.AbsolutePath;
 
-                var str = endpoint.HasContent();
-
                 string body = response.Body.Get();
                 if (body.HasContent())
                 {
@@ -214,8 +212,6 @@ namespace Draderel.Marketplace.OttoMarket
                 Uri uri = response.ResponseUri.Get();
                 if (uri != null)
                     endpoint = uri.AbsolutePath;
-
-                var str = endpoint.HasContent();
 
                 string body = response.Body.Get();
                 if (body.HasContent())

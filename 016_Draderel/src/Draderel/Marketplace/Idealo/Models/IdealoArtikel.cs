@@ -167,7 +167,7 @@ namespace Draderel.Marketplace.Idealo.Models
                     }
                 });
             // repricerminimumpricepercent is only evaluated if repricerminimumpriceabsolute has not set a min_price
-            if (minimumPrice.IsApproximatelyEqual(artikel.FinalPreis, (decimal) 0.0001))
+            if (minimumPrice.IsApproximatelyEqual(artikel.FinalPreis, 0.0001m))
                 artikel.FunktionsAttribute.GetOption("repricerminimumpricepercent").ParseDecimal().Apply(
                     factor =>
                     {
@@ -185,8 +185,8 @@ namespace Draderel.Marketplace.Idealo.Models
                     });
             // The column is written only for a minimum strictly below the price and above 0.02. A
             // percentage that rounds back to the price, or down to 0.02 or less, leaves it empty.
-            if (!minimumPrice.IsApproximatelyEqual(artikel.FinalPreis, (decimal)0.0001) &&
-                minimumPrice < artikel.FinalPreis && minimumPrice > (decimal) 0.02)
+            if (!minimumPrice.IsApproximatelyEqual(artikel.FinalPreis, 0.0001m) &&
+                minimumPrice < artikel.FinalPreis && minimumPrice > 0.02m)
             {
                 DirektkaufRepricing = minimumPrice.ToString(IdealoNumberFormatOld, CultureInfo.InvariantCulture);
             }
