@@ -575,14 +575,14 @@ namespace Draderel.Marketplace.CDiscount
 			}
 
 			XNamespace offerIntegrationNamespace = XNamespace.Get("clr-namespace:Cdiscount.Service.OfferIntegration.Pivot;assembly=Cdiscount.Service.OfferIntegration");
-			XNamespace xsiNamespace = XNamespace.Get("http://schemas.microsoft.com/winfx/2006/xaml");
+			XNamespace xamlNamespace = XNamespace.Get("http://schemas.microsoft.com/winfx/2006/xaml");
 
 			var xmlOffers = new XDocument(
 				new XElement(offerIntegrationNamespace + "OfferPackage",
 					new XAttribute("Name", "OfferPackage"),
 					new XAttribute("PackageType", "Full"),
 					new XAttribute("PurgeAndReplace", "false"),
-					new XAttribute(XNamespace.Xmlns + "x", xsiNamespace),
+					new XAttribute(XNamespace.Xmlns + "x", xamlNamespace),
 					new XElement("OfferPackage.Offers", new XElement("OfferCollection", new XAttribute("Capacity", $"{offersList.Count}"), offersList))));
 
 			try
@@ -614,14 +614,14 @@ namespace Draderel.Marketplace.CDiscount
 		public static void CreateXmlStockAndPriceFile(List<XElement> stockPriceList, string tempPath, UShop shop)
 		{
 			XNamespace offerIntegrationNamespace = XNamespace.Get("clr-namespace:Cdiscount.Service.OfferIntegration.Pivot;assembly=Cdiscount.Service.OfferIntegration");
-			XNamespace xsiNamespace = XNamespace.Get("http://schemas.microsoft.com/winfx/2006/xaml");
+			XNamespace xamlNamespace = XNamespace.Get("http://schemas.microsoft.com/winfx/2006/xaml");
 
 			var xmlStockAndPrice = new XDocument(
 				new XElement(offerIntegrationNamespace + "OfferPackage",
 					new XAttribute("Name", "OffersCreation"),
 					new XAttribute("PackageType", "StockAndPrice"),
 					new XAttribute("PurgeAndReplace", "false"),
-					new XAttribute(XNamespace.Xmlns + "x", xsiNamespace),
+					new XAttribute(XNamespace.Xmlns + "x", xamlNamespace),
 					new XElement("OfferPackage.Offers", new XElement("OfferCollection", new XAttribute("Capacity", $"{stockPriceList.Count}"), stockPriceList))));
 
 			try

@@ -462,13 +462,13 @@ namespace Draderel.Marketplace.CDiscount
 
         public static void CreateXmlProductsFile(List<XElement> productsList, string path, UShop shop)
         {
-            XNamespace x = XNamespace.Get("clr-namespace:Cdiscount.Service.ProductIntegration.Pivot;assembly=Cdiscount.Service.ProductIntegration");
-            XNamespace x2 = XNamespace.Get("http://schemas.microsoft.com/winfx/2006/xaml");
+            XNamespace productIntegrationNamespace = XNamespace.Get("clr-namespace:Cdiscount.Service.ProductIntegration.Pivot;assembly=Cdiscount.Service.ProductIntegration");
+            XNamespace xamlNamespace = XNamespace.Get("http://schemas.microsoft.com/winfx/2006/xaml");
 
             var xml = new XDocument(
-                new XElement(x + "ProductPackage",
+                new XElement(productIntegrationNamespace + "ProductPackage",
                              new XAttribute("Name", "ProductCreation"),
-                             new XAttribute(XNamespace.Xmlns + "x", x2),
+                             new XAttribute(XNamespace.Xmlns + "x", xamlNamespace),
                              new XElement("ProductPackage.Products",
                                           new XElement("ProductCollection",
                                                        new XAttribute("Capacity", $"{productsList.Count}"),
