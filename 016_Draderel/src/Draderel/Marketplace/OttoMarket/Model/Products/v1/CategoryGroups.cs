@@ -52,21 +52,21 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             {
                 // Only the file name without extension is kept, so a log entry reads like
                 // "Sync.Run() on line: 42".
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
 
                 // The shop is not passed to the log here because it is the value that is null.
-                Log.Warning( $"Products.v1.CategoryGroups.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.CategoryGroups.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( interfaceObject == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.CategoryGroups.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.CategoryGroups.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             // After the checks pass, the result is null. Any exception inside the try block is
@@ -78,11 +78,11 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
                 // WithFallback supplies placeholder text when the exception message is empty, so
                 // the log line is never blank.
-                Log.Warning( $"Products.v1.CategoryGroups.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.CategoryGroups.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }
@@ -96,20 +96,20 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
         {
             if( shop == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.CategoryGroups.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.CategoryGroups.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( categorygroups == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"categorygroups is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"categorygroups is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.CategoryGroups.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.CategoryGroups.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -118,9 +118,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.CategoryGroups.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.CategoryGroups.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }

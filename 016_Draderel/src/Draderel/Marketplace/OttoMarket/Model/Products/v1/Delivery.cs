@@ -94,21 +94,21 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             {
                 // Caller info comes from the compiler attributes, e.g. "Worker.Sync() on line:
                 // 42".
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
 
                 // The warning is logged without a shop because the shop is the missing argument.
-                Log.Warning( $"Products.v1.Delivery.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Delivery.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( interfaceObject == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Delivery.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Delivery.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -117,9 +117,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.Delivery.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.Delivery.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }
@@ -133,20 +133,20 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
         {
             if( shop == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Delivery.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Delivery.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( delivery == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"delivery is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"delivery is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Delivery.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Delivery.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -155,9 +155,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.Delivery.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.Delivery.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }

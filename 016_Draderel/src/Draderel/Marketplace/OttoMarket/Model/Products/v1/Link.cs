@@ -74,21 +74,21 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             if( shop == null )
             {
                 // Builds "File.Member() on line: N" from the compiler-filled caller attributes.
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
 
                 // The shop is left out of this warning since it is the null argument.
-                Log.Warning( $"Products.v1.Link.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Link.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( interfaceObject == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Link.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Link.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -97,9 +97,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.Link.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.Link.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }
@@ -113,20 +113,20 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
         {
             if( shop == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Link.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Link.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( link == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"link is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"link is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Link.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Link.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -135,9 +135,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.Link.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.Link.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }

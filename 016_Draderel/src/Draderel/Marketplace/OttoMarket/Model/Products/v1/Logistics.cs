@@ -51,21 +51,21 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             {
                 // Caller location text comes from the attributes, e.g. "Importer.Load() on line:
                 // 10".
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for FromInterfaceObject() and cannot be null";
 
                 // No shop argument on this warning because the shop is null here.
-                Log.Warning( $"Products.v1.Logistics.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Logistics.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( interfaceObject == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"interfaceObject is a required parameter for FromInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Logistics.FromInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Logistics.FromInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -74,9 +74,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.Logistics.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.Logistics.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }
@@ -90,20 +90,20 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
         {
             if( shop == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"shop is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Logistics.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}" );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Logistics.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}" );
+                throw new InvalidDataException( logMessage );
             }
 
             if( logistics == null )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                var logMessage2     = $"logistics is a required parameter for ToInterfaceObject() and cannot be null";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var logMessage = $"logistics is a required parameter for ToInterfaceObject() and cannot be null";
 
-                Log.Warning( $"Products.v1.Logistics.ToInterfaceObject():\r\n{logMessage2}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
-                throw new InvalidDataException( logMessage2 );
+                Log.Warning( $"Products.v1.Logistics.ToInterfaceObject():\r\n{logMessage}\r\n\r\ncaller:\r\n{caller}", shop );
+                throw new InvalidDataException( logMessage );
             }
 
             try
@@ -112,9 +112,9 @@ namespace Draderel.Marketplace.OttoMarket.Model.Products.v1
             }
             catch( Exception ex )
             {
-                var sourceFilePath2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                var caller     = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
 
-                Log.Warning( $"Products.v1.Logistics.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{sourceFilePath2}", shop );
+                Log.Warning( $"Products.v1.Logistics.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop );
 
                 return null;
             }

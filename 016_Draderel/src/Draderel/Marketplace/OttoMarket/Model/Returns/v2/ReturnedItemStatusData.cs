@@ -44,8 +44,8 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2 {
                 return null;
             }
             catch(Exception ex) {
-                string caller2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                Log.Warning($"Returns.v2.ReturnedItemStatusData.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller2}", shop);
+                string caller = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                Log.Warning($"Returns.v2.ReturnedItemStatusData.FromInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop);
                 return null;
             }
         }
@@ -75,8 +75,8 @@ namespace Draderel.Marketplace.OttoMarket.Model.Returns.v2 {
                 return null;
             }
             catch(Exception ex) {
-                string caller2 = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
-                Log.Warning($"Returns.v2.ReturnedItemStatusData.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller2}", shop);
+                string caller = $"{Path.GetFileNameWithoutExtension(sourceFilePath)}.{memberName}() on line: {sourceLineNumber}";
+                Log.Warning($"Returns.v2.ReturnedItemStatusData.ToInterfaceObject():\r\n{ex.Message.WithFallback("[no exception message]")}\r\n\r\ncaller:\r\n{caller}", shop);
                 return null;
             }
         }
