@@ -353,11 +353,11 @@ namespace Draderel.Marketplace.CDiscount
                     packageId = response.PackageId;
                     break;
                 case PackageTypeEnum.Products:
-                    var response1 = api.SubmitProductPackage(header,
+                    var productResponse = api.SubmitProductPackage(header,
                         new ProductPackageRequest {ZipFileFullPath = uri.ToString()});
-                    if (!string.IsNullOrEmpty(response1.ErrorMessage))
+                    if (!string.IsNullOrEmpty(productResponse.ErrorMessage))
                     {
-                        if (response1.ErrorMessage.ToLower().Contains("quota"))
+                        if (productResponse.ErrorMessage.ToLower().Contains("quota"))
                         {
                             try
                             {
@@ -386,10 +386,10 @@ namespace Draderel.Marketplace.CDiscount
                             return -9999;
                         }
 
-                        Log.Warning("Cdiscount ProductsIntegrationReportMessage: " + response1.ErrorMessage, shop);
+                        Log.Warning("Cdiscount ProductsIntegrationReportMessage: " + productResponse.ErrorMessage, shop);
                     }
 
-                    packageId = response1.PackageId;
+                    packageId = productResponse.PackageId;
                     break;
             }
 
