@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using Backend.Tests.Common;
-using Backend.Tests.Marketplace2;
+using Backend.Tests.Marketplace;
 using Draderel.Addon.Benachrichtigungen;
 using Draderel.Common;
 using Draderel.Common.Database.Licence;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Backend.Tests.Common;
-using Backend.Tests.Marketplace2;
+using Backend.Tests.Marketplace;
 using Draderel.Addon.Katalogdaten.unicornEAN;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;

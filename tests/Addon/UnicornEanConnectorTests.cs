@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Backend.Tests.Common;
-using Backend.Tests.Marketplace2;
+using Backend.Tests.Marketplace;
 using Draderel.Addon.Katalogdaten.unicornEAN;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;

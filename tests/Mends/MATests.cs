@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Web;
 using Backend.Tests.Common;
-using Backend.Tests.Marketplace2;
+using Backend.Tests.Marketplace;
 using Draderel.Addon.Katalogdaten.openEan;
 using Draderel.Addon.Katalogdaten.unicornEAN;
 using Draderel.Common;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Backend.Tests.Common;
-using Backend.Tests.Marketplace2;
+using Backend.Tests.Marketplace;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;

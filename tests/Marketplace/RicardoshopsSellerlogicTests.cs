@@ -9,7 +9,7 @@ using Draderel.Marketplace;
 using Draderel.Marketplace.Sellerlogic;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     public class RicardoshopsSellerlogicTests
     {

@@ -13,7 +13,7 @@ using Draderel.Marketplace.MetroMarkets;
 using Draderel.Utils;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     public class MetroMarketsRequestTests
     {

@@ -6,7 +6,7 @@ using Draderel.Marketplace.OttoMarket.Model;
 using Newtonsoft.Json;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     public class OttoMarketOrderTests
     {

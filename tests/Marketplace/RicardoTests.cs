@@ -14,7 +14,7 @@ using SellerTransactionResult = Marketplace.RicardoSellerAccount.SellerTransacti
 using SoldArticleResult = Marketplace.RicardoSellerAccount.SoldArticleResult;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     public class RicardoTests
     {

@@ -17,7 +17,7 @@ using Draderel.Marketplace.CDiscountAPI;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     /// <summary>The Cdiscount order answer read into the ERP's customer and order state; offers and orders through the connector.</summary>
     // The connector reads the article settings and the media storage from the product's database: against the stand-in.

@@ -2,7 +2,7 @@ using System.ServiceModel;
 using Draderel.Marketplace.SumoScout;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     public class SumoScoutTests
     {

@@ -14,7 +14,7 @@ using Draderel.Marketplace.Wish.Exchange;
 using Newtonsoft.Json;
 using Xunit;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     // The order's item is looked up in the product's database: against the stand-in, not a missing server.
     [Collection(SqlStandInCollection.Name)]

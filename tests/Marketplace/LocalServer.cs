@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     /// <summary>Answers requests on 127.0.0.1 with a given status and the given bodies in turn (one request each), and keeps what was last asked.</summary>
     internal sealed class LocalServer : IDisposable

@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace Backend.Tests.Marketplace2
+namespace Backend.Tests.Marketplace
 {
     /// <summary>Answers FTP on 127.0.0.1 as far as FtpWebRequest's ListDirectory and DownloadFile go: lists the given files and serves them by name.</summary>
     internal sealed class LocalFtpServer : IDisposable
