@@ -9,6 +9,10 @@ using Draderel.Marketplace.Check24;
 using Draderel.Marketplace.Crowdfox;
 using Draderel.Marketplace.Dummy;
 using Draderel.Marketplace.IndividualFeed;
+using Draderel.Marketplace.ManoMano;
+using Draderel.Marketplace.MeinPaket;
+using Draderel.Marketplace.Pelriro;
+using Draderel.Marketplace.SumoScout;
 using Xunit;
 
 namespace Backend.Tests.Marketplace
@@ -37,6 +41,22 @@ namespace Backend.Tests.Marketplace
         public void A_marketplace_without_connector_falls_back_to_the_dummy()
         {
             Assert.IsType<DummyConnector>(For(9104, Marketplaces.Lafeo));
+        }
+
+        [Fact]
+        public void ManoMano_MeinPaket_SumoScout_and_Pelriro_shops_get_their_connectors()
+        {
+            Assert.IsType<ManoManoConnector>(MarketplaceConnectors.Create(new UShop { Id = 9201, Marketplace = Marketplaces.ManoMano }));
+            Assert.IsType<MeinPaketConnector>(MarketplaceConnectors.Create(new UShop { Id = 9202, Marketplace = Marketplaces.MeinPaket }));
+            Assert.IsType<SumoScoutConnector>(MarketplaceConnectors.Create(new UShop { Id = 9203, Marketplace = Marketplaces.SumoScout }));
+            Assert.IsType<PelriroConnector>(MarketplaceConnectors.Create(new UShop { Id = 9204, Marketplace = Marketplaces.Pelriro }));
+        }
+
+        [Fact]
+        public void MetroMarkets_and_CDiscount_shops_get_their_connectors()
+        {
+            Assert.IsType<Draderel.Marketplace.MetroMarkets.MetroMarketsConnector>(MarketplaceConnectors.Create(new UShop { Id = 9215, Marketplace = Marketplaces.MetroMarkets }));
+            Assert.IsType<Draderel.Marketplace.CDiscount.CdiscountConnector>(MarketplaceConnectors.Create(new UShop { Id = 9216, Marketplace = Marketplaces.CDiscount }));
         }
     }
 }
