@@ -3,7 +3,7 @@ using Draderel.Common;
 using Draderel.TempUninstaller;
 using Xunit;
 
-namespace Backend.Tests.Tools2
+namespace Backend.Tests.Tools
 {
     public class TempUninstallerTests
     {

@@ -6,7 +6,7 @@ using Draderel.BackupManager;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
-namespace Backend.Tests.Tools2
+namespace Backend.Tests.Tools
 {
     [Collection(SqlStandInCollection.Name)]
     public class BackupManagerTests

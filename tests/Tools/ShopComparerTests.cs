@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-namespace Backend.Tests.Tools2
+namespace Backend.Tests.Tools
 {
     /// <summary> Runs apart from the other tests that take over the console. </summary>
     [Collection("Console")]

@@ -2,7 +2,7 @@ using System;
 using Draderel.Updater;
 using Xunit;
 
-namespace Backend.Tests.Tools2
+namespace Backend.Tests.Tools
 {
     public class UpdaterTests
     {
