@@ -98,5 +98,67 @@ namespace Backend.Tests.Addon
                 }
             }
         }
+
+        /// <summary>A word that ends like an abbreviation ("Glas." and "s.") keeps its text when the seller's sentence is taken out.</summary>
+        [Fact]
+        public void The_ean_portal_upload_keeps_words_that_end_like_an_abbreviation()
+        {
+            var made = new List<string>();
+            var previousUrl = EanPortalUploader.Url;
+            using (var unicorn = _server.Connect())
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                foreach (var table in new[]
+                {
+                    "tEinstellungenShop (kId INT PRIMARY KEY, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)",
+                    "tEAN (kId INT PRIMARY KEY, kEAN VARCHAR(20), bSync CHAR(3) NULL, cMPN VARCHAR(255) NULL, cHersteller VARCHAR(255) NULL, cProduktbezeichnung TEXT NULL, cKurzbeschreibung TEXT NULL, cLangbeschreibung TEXT NULL, cAttribute TEXT NULL)",
+                    "tPortalNeu (kId INT PRIMARY KEY, cMarketplace VARCHAR(255) NULL, cPortalId VARCHAR(255) NULL, cEan VARCHAR(255) NULL, bSync BIT NULL)"
+                })
+                {
+                    try
+                    {
+                        unicorn.Execute("CREATE TABLE " + table);
+                        made.Add(table.Substring(0, table.IndexOf(' ')));
+                    }
+                    catch (Exception) { }
+                }
+                try
+                {
+                    var shop = new UShop { Id = 9031, Name = "Portal", Marketplace = Marketplaces.Etsy };
+                    var settings = ShopSettings.Load(unicorn, shop);
+                    settings.JtlAccess.Instance = _server.Instance;
+                    settings.JtlAccess.Database = "eazybusiness";
+                    settings.JtlAccess.User = "sa";
+                    settings.JtlAccess.Password = "test";
+                    ShopSettings.Save(unicorn, shop, settings, "test");
+                    wawi.Execute("INSERT INTO tfirma (kFirma, cName) VALUES (9031, 'Muster Handel GmbH')");
+                    unicorn.Insert(new UEAN { EAN = "4006381333948", Sync = false, Produktbezeichnung = "Vase", Langbeschreibung = "Eine Vase aus Glas. Geliefert von Muster Handel GmbH." });
+
+                    string sent = null;
+                    using (var portal = new LocalServer(200, "application/json", body =>
+                    {
+                        var fields = body.Split('&').Where(f => f.Contains("=")).ToDictionary(f => f.Substring(0, f.IndexOf('=')), f => f.Substring(f.IndexOf('=') + 1));
+                        sent = Crypter.Decrypt(fields["data"]);
+                        return JsonConvert.SerializeObject(new { key = HashUtils.CalculateMd5Hash(fields["api_key2"] + "YOUR_API_KEY"), state = 100 });
+                    }))
+                    {
+                        EanPortalUploader.Url = portal.Url.TrimEnd('/');
+                        new EanPortalUploader(shop).Handle();
+                    }
+
+                    Assert.Contains("Eine Vase aus Glas.", HttpUtility.ParseQueryString(sent)["Langbeschreibung"]);
+                }
+                finally
+                {
+                    EanPortalUploader.Url = previousUrl;
+                    wawi.Execute("DELETE FROM tfirma WHERE kFirma = 9031");
+                    unicorn.Execute("DELETE FROM tEAN WHERE kEAN = '4006381333948'");
+                    foreach (var table in made)
+                    {
+                        unicorn.Execute("DROP TABLE " + table);
+                    }
+                }
+            }
+        }
     }
 }

@@ -37,5 +37,14 @@ namespace Backend.Tests.Addon
             Assert.Equal(SuccessValue.NotFound, response.Success);
             Assert.Null(response.Result);
         }
+
+        /// <summary>The flag 128 (new attributes) sets none of the seven known ones.</summary>
+        [Fact]
+        public void Contents_with_the_new_attributes_flag_give_only_the_flags_that_are_set()
+        {
+            var response = new OpenEanResponse("error=0\r\nname=Kaffee\r\ncontents=200\r\n---\r\n");
+
+            Assert.Equal(new[] { "fair gehandeltes Produkt nach FAIRTRADE™-Standard", "glutenfrei" }, response.Result.Attribute.OrderBy(a => a));
+        }
     }
 }

@@ -166,5 +166,43 @@ namespace Backend.Tests.Services
             Assert.True(Directory.Exists(other));
             Directory.Delete(root, true);
         }
+
+        /// <summary>An old instance folder that holds an update installer is no update folder: the clean-up keeps it.</summary>
+        [Fact]
+        public void The_update_service_keeps_an_old_instance_folder()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "updates-" + Guid.NewGuid().ToString("N"));
+            var instance = Path.Combine(root, "Instanz 1");
+            Directory.CreateDirectory(instance);
+            File.WriteAllText(Path.Combine(instance, "updateInstaller.zip"), "");
+            // Mono on Linux reads a folder's creation time from its last write time.
+            Directory.SetCreationTime(instance, DateTime.Now.AddDays(-2));
+            Directory.SetLastWriteTime(instance, DateTime.Now.AddDays(-2));
+            using (var master = _server.Connect("master"))
+            {
+                try { master.Execute("CREATE DATABASE LICENCE"); } catch (Exception) { }
+            }
+            using (var licence = _server.Connect("LICENCE"))
+            using (var unicorn = _server.Connect())
+            {
+                try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
+                var madeLicenceTable = false;
+                try { licence.Execute(SqlStandIn.CreateLicenceTable); madeLicenceTable = true; } catch (Exception) { }
+                try
+                {
+                    var service = new global::Draderel.UpdateService.UpdateService();
+                    typeof(global::Draderel.UpdateService.UpdateService).GetMethod("CheckFolderForOldUpdate", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(service, new object[] { root });
+                }
+                finally
+                {
+                    if (madeLicenceTable)
+                        licence.Execute("DROP TABLE tLicence");
+                }
+            }
+
+            Assert.True(Directory.Exists(instance));
+            Directory.Delete(root, true);
+        }
     }
 }
