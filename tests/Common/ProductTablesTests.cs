@@ -3,22 +3,21 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Backend.Tests.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Xunit;
 
-namespace Backend.Tests.Mends
+namespace Backend.Tests.Common
 {
     /// <summary>
     /// The product's own tables against the SQL Server stand-in, each test in a database of its own.
     /// </summary>
     [Collection(SqlStandInCollection.Name)]
-    public class MBTests
+    public class ProductTablesTests
     {
         private readonly SqlStandIn _server;
 
-        public MBTests(SqlStandIn server)
+        public ProductTablesTests(SqlStandIn server)
         {
             _server = server;
         }
