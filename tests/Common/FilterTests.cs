@@ -1,3 +1,4 @@
+using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Exchange;
 using Xunit;
@@ -43,6 +44,18 @@ namespace Backend.Tests.Common
 
             Assert.Equal("Under", Column(row, "cOption1"));
             Assert.Equal("10", Column(row, "cOption2"));
+        }
+
+        [Fact]
+        public void Price_smoothing_with_the_default_options_rounds_commercially_to_whole_units()
+        {
+            var filter = new FilterArtikel { Type = FilterArtikel.PriceAdaptation };
+            filter.Options[FilterArtikel.EXTRA_CHARGE] = 2;
+            filter.Options[FilterArtikel.SMOOTH_ENABLED] = true;
+
+            var artikel = filter.PreisanpassungUndGlätten(new Artikel { Preis = 10.70m });
+
+            Assert.Equal(13.00m, artikel.Preis);
         }
     }
 }

@@ -53,5 +53,23 @@ namespace Backend.Tests.Common
                 Assert.Equal(new[] { "Main" }, UShop.GetActiveShops(db, false, false).Select(s => s.Name));
             }
         }
+
+        [Fact]
+        public void Updated_shop_settings_are_saved()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE MCSETTINGS");
+            }
+            using (var db = _server.Connect("MCSETTINGS"))
+            {
+                db.Execute("CREATE TABLE tEinstellungenShop (kId INT PRIMARY KEY, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)");
+                var shop = new UShop { Id = 8902, Marketplace = Marketplaces.Etsy };
+
+                ShopSettings.Update(db, shop, "test", settings => settings.ShopAktiv = true);
+
+                Assert.Equal("True", UEinstellungenShop.GetMappings(db, shop, true)["Settings"]["ShopAktiv"]);
+            }
+        }
     }
 }
