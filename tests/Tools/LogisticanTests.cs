@@ -48,6 +48,29 @@ namespace Backend.Tests.Tools
             // 500 g extra + ceil(250.1 * 3) = 751 g of mugs + the chosen 200 g box.
             Assert.Equal(1451, labelInfo.Weight);
         }
+
+        [Fact]
+        public void Declared_goods_value_counts_each_packed_item()
+        {
+            var labelInfo = new LabelInfo
+            {
+                Logistiker = new DHL(),
+                Lieferanschrift = new Anschrift { Nachname = "Muster", Adresse = new Adresse { Straße = "Hauptstraße", Hausnummer = "1", PLZ = "10115", Ort = "Berlin", Land = Land.DE } },
+                Articles = new List<LabelArticle>
+                {
+                    new LabelArticle { Artikel = new Artikel { Name = "Becher", ArtikelGewicht = 0.25f, Preis = 4.5m }, MaxPossibleAmount = 3 }
+                },
+                Parcels = new List<Parcel> { new Parcel { Weight = 200, Chosen = true } }
+            };
+
+            using (new FormLogistican(labelInfo))
+            {
+                ViewWeight.CalculateShouldWeightAndWarenwert();
+            }
+
+            // The article page packs all three mugs.
+            Assert.Equal(13.5m, labelInfo.Warenwert);
+        }
     }
 
     [Collection(SqlStandInCollection.Name)]
