@@ -156,5 +156,56 @@ namespace Backend.Tests.Scheduler
             Assert.IsType<ThreadInterruptedException>(thrown);
             Assert.Equal(1, Count(events, "Long.OnDestroy"));
         }
+
+        /// <summary> Nothing listens there: the job records can not be written, which the jobs only log. </summary>
+        private static readonly DatabaseLogin NoServer = new DatabaseLogin { Instance = "127.0.0.1,1", Database = "unicorn", User = "sa", Password = "none", Pooling = true, ConnectionTimeout = 1, CommandTimeout = 1 };
+
+        private sealed class BlockingTask : Task
+        {
+            public readonly ManualResetEventSlim Started = new ManualResetEventSlim();
+            public readonly ManualResetEventSlim Release = new ManualResetEventSlim();
+
+            public BlockingTask(string name)
+            {
+                TaskIdentifierName = name;
+            }
+
+            public override void Save(DatabaseConnector unicorn, string executor, string status)
+            {
+            }
+
+            public override void Delete(DatabaseConnector unicorn = null)
+            {
+            }
+
+            protected override int DoWork()
+            {
+                Started.Set();
+                Release.Wait(TimeSpan.FromSeconds(60));
+                return 1;
+            }
+        }
+
+        [Fact]
+        public void A_running_job_is_still_held_by_its_executor_and_not_queued_again()
+        {
+            var executor = new TaskExecutor("Test", 2);
+            executor.StartUp();
+            var running = new BlockingTask("Same");
+            using (var unicorn = new DatabaseConnector(NoServer))
+            {
+                Assert.True(executor.AddTask(unicorn, running));
+                Assert.True(running.Started.Wait(TimeSpan.FromSeconds(60)));
+
+                // The core clears the job rows only while no executor holds a task.
+                Assert.Equal(1, executor.GetTasksCount());
+                // The same job is not run a second time beside it.
+                var again = new BlockingTask("Same");
+                Assert.False(executor.AddTask(unicorn, again));
+                again.Release.Set();
+            }
+            running.Release.Set();
+            executor.Shutdown();
+        }
     }
 }

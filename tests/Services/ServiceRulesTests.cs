@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using System.Threading;
 using Backend.Tests.Common;
 using Draderel.Common;
 using Draderel.Common.Database;
@@ -203,6 +206,48 @@ namespace Backend.Tests.Services
 
             Assert.True(Directory.Exists(instance));
             Directory.Delete(root, true);
+        }
+
+        private sealed class Service : ServiceExpander
+        {
+            private Service() : base("Test")
+            {
+            }
+
+            public void Start(Thread thread) => StartThread(thread, "test");
+        }
+
+        [Fact]
+        public void A_service_thread_that_already_runs_is_not_started_again()
+        {
+            // The services read the licence and settings once, when the first is made.
+            using (var master = _server.Connect("master"))
+            {
+                try { master.Execute("CREATE DATABASE LICENCE"); } catch (Exception) { }
+            }
+            using (var licence = _server.Connect("LICENCE"))
+            using (var unicorn = _server.Connect())
+            {
+                try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
+                var madeLicenceTable = false;
+                try { licence.Execute(SqlStandIn.CreateLicenceTable); madeLicenceTable = true; } catch (Exception) { }
+                try { RuntimeHelpers.RunClassConstructor(typeof(ServiceExpander).TypeHandle); }
+                finally
+                {
+                    if (madeLicenceTable)
+                        licence.Execute("DROP TABLE tLicence");
+                }
+            }
+            var service = (Service)FormatterServices.GetUninitializedObject(typeof(Service));
+            var release = new ManualResetEventSlim();
+            var thread = new Thread(() => release.Wait(TimeSpan.FromSeconds(60))) { IsBackground = true };
+
+            service.Start(thread);
+            // The order service starts its check thread twice.
+            service.Start(thread);
+
+            release.Set();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)));
         }
     }
 }
