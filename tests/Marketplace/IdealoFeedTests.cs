@@ -29,5 +29,16 @@ namespace Backend.Tests.Marketplace
             Assert.Equal("6.00", Row("repricerminimumpricepercent", "15").DirektkaufRepricing);
             Assert.Equal("6.00", Row("repricerminimumpriceabsolute", "40", "repricerminimumpricepercent", "0,15").DirektkaufRepricing);
         }
+
+        [Fact]
+        public void An_Idealo_feed_price_of_a_thousand_or_more_is_written_without_a_thousands_separator()
+        {
+            var artikel = new Artikel { ArtikelNummer = "A-1", Name = "Sofa", Preis = 1234.5m };
+
+            var row = new IdealoArtikel(artikel, null, new UShop { Id = 9302, Marketplace = Marketplaces.Idealo }, new ShopSettings(),
+                new MarketplaceSettings(), new IdealoShopSettings(), new List<string>());
+
+            Assert.Equal("1234.50", row.Preis);
+        }
     }
 }
