@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -5,15 +6,19 @@ using System.Reflection;
 using System.Text;
 using Backend.Tests.Common;
 using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Enums;
 using Draderel.Common.Interface;
 using Draderel.Common.Settings;
 using Draderel.Marketplace;
 using Draderel.Marketplace.Check24.Helper;
 using Draderel.Marketplace.Crowdfox;
 using Draderel.Marketplace.Exchange.OpenTrans.v2._1;
+using Draderel.Marketplace.MetroMarkets.Model;
+using Draderel.Marketplace.OttoMarket.Model;
 using Draderel.Scheduler.Tasks;
 using Draderel.Wawi.JTL;
 using Draderel.Wawi.JTL.NewTable;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Backend.Tests.Marketplace
@@ -103,6 +108,33 @@ namespace Backend.Tests.Marketplace
             Assert.Equal("9,95", row.Price);
             Assert.Equal("1", row.Quantity);
             Assert.Equal("3", Assert.Single(multi).Quantity);
+        }
+
+        private const string Buyer = @"""buyerDetails"": { ""id"": ""K77"", ""firstName"": ""Eva"", ""lastName"": ""Muster"",
+    ""address"": { ""billing"": { ""firstName"": ""Eva"", ""lastName"": ""Muster"", ""street"": ""Hauptstr."", ""housenumber"": ""5"",
+      ""postalCode"": ""10115"", ""city"": ""Berlin"", ""country"": ""DE"" } } }";
+
+        [Fact]
+        public void A_failed_Metro_order_paid_by_invoice_comes_in_cancelled_and_as_invoice()
+        {
+            var order = JsonConvert.DeserializeObject<MetroMarketsBestellung>(
+                @"{ ""orderId"": ""a1b2-c3"", ""orderNumber"": ""M-5"", ""status"": 5, ""paymentMethod"": ""openinvoice"", " + Buyer + " }");
+
+            var bestellung = order.ToBestellung(new UShop { Id = 3, Name = "Metro" }, new ShopSettings());
+
+            Assert.Equal(Status.Storniert, bestellung.BestellStatus);
+            Assert.Equal(Zahlungsart.Rechnung, bestellung.Zahlungsart);
+        }
+
+        [Fact]
+        public void An_Otto_order_date_is_read_as_UTC()
+        {
+            var order = JsonConvert.DeserializeObject<OttoMarketBestellung>(
+                @"{ ""orderId"": ""a1b2-c3"", ""orderNumber"": ""B-1"", ""status"": 3, ""created"": ""2024-01-15T10:00:00"", " + Buyer + " }");
+
+            var bestellung = order.ToBestellung(new UShop { Id = 3, Name = "Otto" }, new ShopSettings());
+
+            Assert.Equal(new DateTime(2024, 1, 15, 10, 0, 0, DateTimeKind.Utc).ToLocalTime(), bestellung.Bestelldatum);
         }
     }
 
