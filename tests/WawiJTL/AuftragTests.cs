@@ -8,15 +8,15 @@ using Draderel.Wawi.CYLATRO.NewTable;
 using Draderel.Wawi.JTL.NewTable;
 using Xunit;
 
-namespace Backend.Tests.Mends
+namespace Backend.Tests.WawiJTL
 {
     /// <summary> Order look-ups of the ERP's sales tables, on the SQL Server stand-in. </summary>
     [Collection(SqlStandInCollection.Name)]
-    public class MHTests
+    public class AuftragTests
     {
         private readonly SqlStandIn _server;
 
-        public MHTests(SqlStandIn server)
+        public AuftragTests(SqlStandIn server)
         {
             _server = server;
         }
