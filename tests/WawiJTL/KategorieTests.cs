@@ -7,15 +7,15 @@ using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.NewTable;
 using Xunit;
 
-namespace Backend.Tests.Mends
+namespace Backend.Tests.WawiJTL
 {
     /// <summary> The ERP's categories as the article sync reads them, on the SQL Server stand-in. </summary>
     [Collection(SqlStandInCollection.Name)]
-    public class MITests
+    public class KategorieTests
     {
         private readonly SqlStandIn _server;
 
-        public MITests(SqlStandIn server)
+        public KategorieTests(SqlStandIn server)
         {
             _server = server;
         }
