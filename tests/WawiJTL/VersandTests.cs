@@ -5,18 +5,18 @@ using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
 using Xunit;
 
-namespace Backend.Tests.Mends
+namespace Backend.Tests.WawiJTL
 {
     /// <summary>
     /// The shipments without tracking number that the logistics task reports, as the old and the new ERP schema
     /// give them, on the SQL Server stand-in.
     /// </summary>
     [Collection(SqlStandInCollection.Name)]
-    public class MJTests
+    public class VersandTests
     {
         private readonly SqlStandIn _server;
 
-        public MJTests(SqlStandIn server)
+        public VersandTests(SqlStandIn server)
         {
             _server = server;
         }
