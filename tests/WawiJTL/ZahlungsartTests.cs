@@ -3,15 +3,15 @@ using Draderel.Common.Interface;
 using Draderel.Wawi.JTL.NewTable;
 using Xunit;
 
-namespace Backend.Tests.Mends
+namespace Backend.Tests.WawiJTL
 {
     /// <summary> Payment method look-ups in the ERP's tables, on the SQL Server stand-in. </summary>
     [Collection(SqlStandInCollection.Name)]
-    public class MKTests
+    public class ZahlungsartTests
     {
         private readonly SqlStandIn _server;
 
-        public MKTests(SqlStandIn server)
+        public ZahlungsartTests(SqlStandIn server)
         {
             _server = server;
         }
