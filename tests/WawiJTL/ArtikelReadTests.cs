@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Backend.Tests.Common;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
@@ -6,6 +7,7 @@ using Draderel.Common.Enums;
 using Draderel.Common.Interface;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL;
+using Draderel.Wawi.JTL.Table;
 using Xunit;
 
 namespace Backend.Tests.WawiJTL
@@ -77,6 +79,39 @@ namespace Backend.Tests.WawiJTL
                 Assert.IsType<JtlConnector2>(connector);
                 Assert.Equal("O-31", artikel.ArtikelNummer);
                 Assert.Equal(42m, artikel.LagerbestandWawi);
+            }
+        }
+
+        [Fact]
+        public void A_linked_media_file_not_shown_in_the_shop_is_not_added()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE MLMEDIEN");
+            }
+            using (var unicorn = _server.Connect("MLMEDIEN"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                SqlStandIn.CreateProductTables(unicorn);
+                var shop = new UShop { Id = 9851, Name = "Medien", Marketplace = Marketplaces.Etsy };
+                unicorn.Execute("INSERT INTO tEinstellungenShop (kShopId, cGroup, cKey, cValue) VALUES (9851, 'Settings', 'LanguageId', '1')");
+                wawi.Execute("INSERT INTO tMedienDatei (kMedienDatei, kArtikel, cURL, nSort) VALUES (98511, 9851, 'https://example.com/shown.pdf', 1), (98512, 9851, 'https://example.com/hidden.pdf', 2)");
+                wawi.Execute("INSERT INTO tMedienDateiShop (kMedienDatei, kShop, cInet) VALUES (98511, 9851, 'y')");
+                wawi.Execute("INSERT INTO tMedienDateiSprache (kMedienDatei, kSprache, cName) VALUES (98511, 1, 'Shown'), (98512, 1, 'Hidden')");
+                try
+                {
+                    var artikel = new Artikel { WawiId = 9851 };
+
+                    TMedienDatei.AddMedienDateien(wawi, unicorn, shop, artikel);
+
+                    Assert.Equal(new[] { "https://example.com/shown.pdf" }, artikel.ArtikelLinks.Select(x => x.Url).ToArray());
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM tMedienDatei WHERE kMedienDatei IN (98511, 98512)");
+                    wawi.Execute("DELETE FROM tMedienDateiShop WHERE kMedienDatei IN (98511, 98512)");
+                    wawi.Execute("DELETE FROM tMedienDateiSprache WHERE kMedienDatei IN (98511, 98512)");
+                }
             }
         }
     }

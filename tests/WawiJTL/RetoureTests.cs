@@ -2,57 +2,20 @@ using System;
 using System.Linq;
 using System.Text;
 using Backend.Tests.Common;
-using Draderel.Common;
-using Draderel.Common.Database.Unicorn;
-using Draderel.Common.Interface;
-using Draderel.Wawi.JTL.Table;
 using Draderel.Wawi.JTL.Views;
 using Xunit;
 
-namespace Backend.Tests.Mends
+namespace Backend.Tests.WawiJTL
 {
-    /// <summary> Media links and returns sent to the marketplace, on the SQL Server stand-in. </summary>
+    /// <summary> Returns sent to the marketplace, on the SQL Server stand-in. </summary>
     [Collection(SqlStandInCollection.Name)]
-    public class MLTests
+    public class RetoureTests
     {
         private readonly SqlStandIn _server;
 
-        public MLTests(SqlStandIn server)
+        public RetoureTests(SqlStandIn server)
         {
             _server = server;
-        }
-
-        [Fact]
-        public void A_linked_media_file_not_shown_in_the_shop_is_not_added()
-        {
-            using (var master = _server.Connect("master"))
-            {
-                master.Execute("CREATE DATABASE MLMEDIEN");
-            }
-            using (var unicorn = _server.Connect("MLMEDIEN"))
-            using (var wawi = _server.Connect("eazybusiness"))
-            {
-                SqlStandIn.CreateProductTables(unicorn);
-                var shop = new UShop { Id = 9851, Name = "Medien", Marketplace = Marketplaces.Etsy };
-                unicorn.Execute("INSERT INTO tEinstellungenShop (kShopId, cGroup, cKey, cValue) VALUES (9851, 'Settings', 'LanguageId', '1')");
-                wawi.Execute("INSERT INTO tMedienDatei (kMedienDatei, kArtikel, cURL, nSort) VALUES (98511, 9851, 'https://example.com/shown.pdf', 1), (98512, 9851, 'https://example.com/hidden.pdf', 2)");
-                wawi.Execute("INSERT INTO tMedienDateiShop (kMedienDatei, kShop, cInet) VALUES (98511, 9851, 'y')");
-                wawi.Execute("INSERT INTO tMedienDateiSprache (kMedienDatei, kSprache, cName) VALUES (98511, 1, 'Shown'), (98512, 1, 'Hidden')");
-                try
-                {
-                    var artikel = new Artikel { WawiId = 9851 };
-
-                    TMedienDatei.AddMedienDateien(wawi, unicorn, shop, artikel);
-
-                    Assert.Equal(new[] { "https://example.com/shown.pdf" }, artikel.ArtikelLinks.Select(x => x.Url).ToArray());
-                }
-                finally
-                {
-                    wawi.Execute("DELETE FROM tMedienDatei WHERE kMedienDatei IN (98511, 98512)");
-                    wawi.Execute("DELETE FROM tMedienDateiShop WHERE kMedienDatei IN (98511, 98512)");
-                    wawi.Execute("DELETE FROM tMedienDateiSprache WHERE kMedienDatei IN (98511, 98512)");
-                }
-            }
         }
 
         [Fact]
