@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Backend.Tests.Addon
 {
-    public class OpenEanAnswerTests
+    public class OpenEanResponseTests
     {
         [Fact]
         public void Reads_name_maker_before_the_comma_and_the_content_flags()
