@@ -127,7 +127,7 @@ namespace Draderel.Scheduler.Tasks
             artikel.ArtikelBilder.Sort((x, y) => x.Sort.CompareTo(y.Sort));
 
             bool interrupt = false;
-            // #6575: check image duplication
+            // check image duplication
             Dictionary<string, string> alreadyUploadedImages = new Dictionary<string, string>();
             // Only the first images up to the marketplace limit are checked. With 12 images and a
             // limit of 10, the last two are never uploaded or changed.
@@ -150,7 +150,6 @@ namespace Draderel.Scheduler.Tasks
                         // the current images.
                         LoadArtikelBilder(artikel);
 
-                        // #6575 #7279
                         // don't forget ArtikelBild.Image here; some shops use images from db, not media
                         string bildHash = string.Empty;
                         // The dedupe key prefers the file hash of the bytes, then an MD5 of the
@@ -214,7 +213,6 @@ namespace Draderel.Scheduler.Tasks
                                     if (shopId != null)
                                         add.ShopId = shopId;
                                     
-                                    // #6575 #7279
                                     try
                                     {
                                         if (bildHash.HasContent() && alreadyUploadedImages.ContainsKey(bildHash))
@@ -239,7 +237,6 @@ namespace Draderel.Scheduler.Tasks
                                 },
                                 errors =>
                                 {
-                                    // #6575 #7279
                                     try
                                     {
                                         // The key is released after a failed upload, so a later
@@ -266,7 +263,6 @@ namespace Draderel.Scheduler.Tasks
                         }
                         catch (Exception e)
                         {
-                            // #6575 #7279
                             try
                             {
                                 // An exception anywhere in the add path also releases the key. The
@@ -490,7 +486,7 @@ namespace Draderel.Scheduler.Tasks
                 }
             }
 
-            // #4350 The Issue which identified the emulated Vako to be shown independent of the new feature!
+            // The emulated Vako is shown independent of the new feature!
             if (marketplace.SupportsSome(Features.ARTIKEL_SUBITEMS, Features.ARTIKEL_VARIANTS) ||
                 (marketplace.Supports(Features.ARTIKEL_EMULATED_VARIANTS) && ShopSettings.ForceEmulatedVakos))
             {
@@ -505,7 +501,7 @@ namespace Draderel.Scheduler.Tasks
                     
                     try
                     {
-                        // #4350 Durchkopplung
+                        // Durchkopplung
                         if (marketplace.Supports(Features.ARTIKEL_VARIANTS) &&
                             !ShopSettings.ForceEmulatedVakos)
                         {
@@ -533,7 +529,7 @@ namespace Draderel.Scheduler.Tasks
                         // skipped when the application setting forbids simple variants.
                         if (ApplicationSettings != null && ApplicationSettings.NoSimpleVariantAllowedAnymore && sub.WawiId == -1)
                         {
-                            // #5874 Emulated ChildArticle is no longer supported!
+                            // Emulated ChildArticle is no longer supported!
                             Log.Warning(
                                 $"unicorn doesn't support simple variants anymore. Please use Variationskombination (\"Vako\") instead of a simple variant. unicorn will skip the variant ({sub}) now and will not sync it with the marketplace."
                             );
@@ -545,12 +541,11 @@ namespace Draderel.Scheduler.Tasks
                                 CheckForInterruptFlag();
                                 ProcessUtilsSettings.CheckAndThrottleCPU();
 
-                                // #6426
                                 // Emulated variants without Wawi ID or properties are empty.
                                 // do not sync as real product.
                                 if (sub.WawiId != -1 || (sub.Eigenschaften != null && sub.Eigenschaften.Count > 0) || (sub.EigenschaftenNamen != null && sub.EigenschaftenNamen.Count > 0))
                                 {
-                                    // #4863 Forcierte Vako Kindartikel löschen
+                                    // Forcierte Vako Kindartikel löschen
                                     // check if VarKom child has changed
                                     UVariant.CheckAction(Unicorn, Shop, sub, action);
                                     // CheckAction runs before HasChanged, so the change check sees
