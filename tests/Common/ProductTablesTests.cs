@@ -46,7 +46,7 @@ namespace Backend.Tests.Common
         [Fact]
         public void A_deleted_variant_is_queued_as_a_variant_and_taken_out_of_the_queue_again()
         {
-            using (var db = ProductDatabase("MBQUEUE"))
+            using (var db = ProductDatabase("VARIANTQUEUETEST"))
             {
                 var shop = new UShop { Id = 3301 };
                 var variant = new UVariant { WawiArtId = 40, SubWawiArtId = 41, ShopArtId = "V-41" };
@@ -63,21 +63,21 @@ namespace Backend.Tests.Common
         [Fact]
         public void Orders_not_yet_in_the_ERP_do_not_take_each_others_flags()
         {
-            using (var db = ProductDatabase("MBORDERS"))
+            using (var db = ProductDatabase("ORDERFLAGSTEST"))
             {
                 db.Execute("INSERT INTO tBestellung (kShopId, cWawiOrderId, cMarketplaceOrderId, bSend, bPaid, bCanceled, bFinished, bStatistic) VALUES (1, '0', 'PAID', 1, 1, 0, 0, 0)");
                 db.Execute("INSERT INTO tBestellung (kShopId, cWawiOrderId, cMarketplaceOrderId, bSend, bPaid, bCanceled, bFinished, bStatistic) VALUES (1, '0', 'OPEN', 0, 0, 0, 0, 0)");
 
                 UBestellung.EqualOldDuplicates(db);
 
-                Assert.Equal(0, Convert.ToInt32(Scalar("MBORDERS", "SELECT COUNT(*) FROM tBestellung WHERE cMarketplaceOrderId = 'OPEN' AND (bPaid = 1 OR bSend = 1)")));
+                Assert.Equal(0, Convert.ToInt32(Scalar("ORDERFLAGSTEST", "SELECT COUNT(*) FROM tBestellung WHERE cMarketplaceOrderId = 'OPEN' AND (bPaid = 1 OR bSend = 1)")));
             }
         }
 
         [Fact]
         public void Removing_duplicate_variant_rows_keeps_the_other_rows_under_the_same_sub_id()
         {
-            using (var db = ProductDatabase("MBVARIANTS"))
+            using (var db = ProductDatabase("VARIANTDUPLICATESTEST"))
             {
                 const string insert = "INSERT INTO tVariant (bPlayground, kShopId, cType, kWawiArtId, kSubWawiArtId, kSubSubWawiArtId, cOriginId, cStatus) VALUES ";
                 db.Execute(insert + "(0, 3303, 'VakoArtikel', 50, 51, 0, 'o1', 'Uploaded')");
@@ -86,21 +86,21 @@ namespace Backend.Tests.Common
 
                 UVariant.DeleteDuplicateEntries(db);
 
-                Assert.Equal(1, Convert.ToInt32(Scalar("MBVARIANTS", "SELECT COUNT(*) FROM tVariant WHERE cOriginId = 'o1'")));
-                Assert.Equal(1, Convert.ToInt32(Scalar("MBVARIANTS", "SELECT COUNT(*) FROM tVariant WHERE cOriginId = 'o2'")));
+                Assert.Equal(1, Convert.ToInt32(Scalar("VARIANTDUPLICATESTEST", "SELECT COUNT(*) FROM tVariant WHERE cOriginId = 'o1'")));
+                Assert.Equal(1, Convert.ToInt32(Scalar("VARIANTDUPLICATESTEST", "SELECT COUNT(*) FROM tVariant WHERE cOriginId = 'o2'")));
             }
         }
 
         [Fact]
         public void The_daily_api_limit_is_stored_on_the_scheduled_articles()
         {
-            using (var db = ProductDatabase("MBLIMIT"))
+            using (var db = ProductDatabase("APILIMITTEST"))
             {
                 db.Execute("INSERT INTO tArtikel (kShopId, kWawiArtId, kSubWawiArtId, cType, cStatus, kErrorCount) VALUES (3302, 7, -1, 'Artikel', 'Scheduled', 0)");
 
                 UArtikel.SetSuppressedByApiDailyLimit(db, new UShop { Id = 3302 });
 
-                Assert.Equal(1, Convert.ToInt32(Scalar("MBLIMIT", "SELECT COUNT(*) FROM tArtikel WHERE kErrorCount = 1 AND dSuppressUntil IS NOT NULL")));
+                Assert.Equal(1, Convert.ToInt32(Scalar("APILIMITTEST", "SELECT COUNT(*) FROM tArtikel WHERE kErrorCount = 1 AND dSuppressUntil IS NOT NULL")));
             }
         }
 

@@ -59,9 +59,9 @@ namespace Backend.Tests.Common
         {
             using (var master = _server.Connect("master"))
             {
-                master.Execute("CREATE DATABASE MCSETTINGS");
+                master.Execute("CREATE DATABASE SHOPSETTINGSTEST");
             }
-            using (var db = _server.Connect("MCSETTINGS"))
+            using (var db = _server.Connect("SHOPSETTINGSTEST"))
             {
                 db.Execute("CREATE TABLE tEinstellungenShop (kId INT PRIMARY KEY, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)");
                 var shop = new UShop { Id = 8902, Marketplace = Marketplaces.Etsy };

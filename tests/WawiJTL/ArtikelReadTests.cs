@@ -87,9 +87,9 @@ namespace Backend.Tests.WawiJTL
         {
             using (var master = _server.Connect("master"))
             {
-                master.Execute("CREATE DATABASE MLMEDIEN");
+                master.Execute("CREATE DATABASE MEDIENTEST");
             }
-            using (var unicorn = _server.Connect("MLMEDIEN"))
+            using (var unicorn = _server.Connect("MEDIENTEST"))
             using (var wawi = _server.Connect("eazybusiness"))
             {
                 SqlStandIn.CreateProductTables(unicorn);

@@ -43,9 +43,9 @@ namespace Backend.Tests.WawiJTL
         {
             using (var master = _server.Connect("master"))
             {
-                master.Execute("CREATE DATABASE MHORDERTEST");
+                master.Execute("CREATE DATABASE AUFTRAGTEST");
             }
-            using (var unicorn = _server.Connect("MHORDERTEST"))
+            using (var unicorn = _server.Connect("AUFTRAGTEST"))
             using (var wawi = _server.Connect("eazybusiness"))
             {
                 unicorn.Execute("CREATE TABLE tEinstellungenShop (kId INT PRIMARY KEY, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)");

@@ -43,7 +43,7 @@ namespace Backend.Tests.WawiJTL
         [Fact]
         public void A_category_without_parent_gets_the_root_categories_as_its_subcategories()
         {
-            using (var db = CategoryDatabase("MIROOTS"))
+            using (var db = CategoryDatabase("ROOTCATEGORIESTEST"))
             {
                 db.Execute("INSERT INTO tkategorie (kKategorie, kOberKategorie, nSort, cAktiv) VALUES (11, 0, 1, 'Y')");
                 db.Execute("INSERT INTO tkategorie (kKategorie, kOberKategorie, nSort, cAktiv) VALUES (12, 11, 1, 'Y')");
@@ -60,7 +60,7 @@ namespace Backend.Tests.WawiJTL
         [Fact]
         public void A_category_attribute_with_the_draderel_prefix_reaches_the_category()
         {
-            using (var db = CategoryDatabase("MIATTRIBUTES"))
+            using (var db = CategoryDatabase("CATEGORYATTRIBUTESTEST"))
             {
                 db.Execute("INSERT INTO tkategorie (kKategorie, kOberKategorie, nSort, cAktiv) VALUES (21, 0, 1, 'Y')");
                 db.Execute("INSERT INTO tkategorie (kKategorie, kOberKategorie, nSort, cAktiv) VALUES (22, 21, 1, 'Y')");

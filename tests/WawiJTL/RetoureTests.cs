@@ -23,9 +23,9 @@ namespace Backend.Tests.WawiJTL
         {
             using (var master = _server.Connect("master"))
             {
-                master.Execute("CREATE DATABASE MLRETOURE");
+                master.Execute("CREATE DATABASE RETOURETEST");
             }
-            using (var db = _server.Connect("MLRETOURE"))
+            using (var db = _server.Connect("RETOURETEST"))
             {
                 db.Execute("CREATE TABLE draderel_vRMRetoureAuftrag (kAuftrag BIGINT NULL, kRMRetoure BIGINT NULL, cRetoureNr NVARCHAR(255) NULL, dErstellt DATETIME NULL, kShop BIGINT NULL)");
                 db.Execute("CREATE TABLE tRetoure (kId INT IDENTITY(1,1) NOT NULL PRIMARY KEY, kShopId BIGINT NULL, kWawiId BIGINT NULL)");

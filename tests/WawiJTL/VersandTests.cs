@@ -35,7 +35,7 @@ namespace Backend.Tests.WawiJTL
         [Fact]
         public void Old_schema_an_order_with_two_delivery_notes_keeps_both_and_each_note_once()
         {
-            using (var unicorn = ProductDatabase("MJOLDSCHEMA"))
+            using (var unicorn = ProductDatabase("VERSANDOLDSCHEMATEST"))
             using (var wawi = _server.Connect("eazybusiness"))
             {
                 wawi.Execute("INSERT INTO tBestellung (kBestellung, cBestellNr) VALUES (9900, 'B-9900')");
@@ -66,7 +66,7 @@ namespace Backend.Tests.WawiJTL
         [Fact]
         public void New_schema_an_order_with_two_delivery_notes_keeps_both_and_each_note_once()
         {
-            using (var unicorn = ProductDatabase("MJNEWSCHEMA"))
+            using (var unicorn = ProductDatabase("VERSANDNEWSCHEMATEST"))
             using (var wawi = _server.Connect("eazybusiness"))
             {
                 wawi.Execute("INSERT INTO Verkauf.tAuftrag (kAuftrag, kKunde, cAuftragsNr, dErstellt) VALUES (9910, 9910, 'AU-9910', GETDATE())");
