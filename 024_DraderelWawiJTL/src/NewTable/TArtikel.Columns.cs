@@ -4,7 +4,7 @@ namespace Draderel.Wawi.JTL.NewTable
 {
     /// <summary>
     /// The columns of tArtikel: constructor, table name, the column names and the accessors the
-    /// article code reads and writes. The Columns enum stands in TArtikel.12.cs.
+    /// article code reads and writes. The Columns enum stands in TArtikel.TaxAndColumnsEnum.cs.
     /// </summary>
     public partial class TArtikel
     {
