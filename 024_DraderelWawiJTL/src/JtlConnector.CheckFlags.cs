@@ -61,13 +61,13 @@ public partial class JtlConnector
                         // A rate of zero or below is treated as 1, so the total is left unchanged
                         // instead of being divided by zero. Example: total 110 with rate 1.1 gives
                         // 100; total 110 with rate 0 stays 110.
-                        decimal kurs2 = ((kurs > 0m) ? kurs : 1m);
-                        if (kurs2 != 1m)
+                        decimal divisor = ((kurs > 0m) ? kurs : 1m);
+                        if (divisor != 1m)
                         {
                             // This changes the order total in place, so every later use of
                             // Gesamtkosten in this method, including the recorded payment and the
                             // key figures, sees the converted amount.
-                            bestellung.Gesamtkosten /= kurs2;
+                            bestellung.Gesamtkosten /= divisor;
                         }
                     }
                     catch (Exception ex)
@@ -202,39 +202,39 @@ public partial class JtlConnector
 
         // A payment is recorded only on the transition from unpaid to paid in the local record;
         // shipped orders count as paid.
-        bool flag = uBestellung.Paid;
-        bool flag2 = bestellung.BestellStatus == Status.Versandt || bestellung.Bezahlt || bestellung.Paid;
-        bool flag3 = !flag && flag2;
+        bool wasPaid = uBestellung.Paid;
+        bool isPaid = bestellung.BestellStatus == Status.Versandt || bestellung.Bezahlt || bestellung.Paid;
+        bool becamePaid = !wasPaid && isPaid;
         TBenutzer tBenutzer = TBenutzer.GetOrCreateUnicornBenutzer(unicorn, uShop);
-        if (flag3)
+        if (becamePaid)
         {
             Log.ReleaseVerbose("Bestellung bezahlt setzen, {0}", bestellung.ShopId);
             // The paid flag is set before the payment is written, so if a later step throws, the
             // payment is not attempted again on the next run.
             UBestellung.SetPaid(unicorn, this.Shop, bestellung, true);
-            decimal num = bestellung.Gesamtkosten;
+            decimal gesamtkosten = bestellung.Gesamtkosten;
             // With no usable total, one is rebuilt from the articles and shipping. A quantity of
             // zero or below counts as 1 and amounts below 0.01 are ignored. Example: 2 × 9.99 plus
             // shipping 4.90 gives 24.88. If the sum is still zero, the total is kept as it was.
-            if (num <= 0m)
+            if (gesamtkosten <= 0m)
             {
                 foreach (Artikel item in bestellung.Artikel ?? new List<Artikel>())
                 {
-                    decimal num2 = item.Preis * ((item.Menge > 0m) ? item.Menge : 1m);
-                    if (num2 >= 0.01m)
+                    decimal artikelSumme = item.Preis * ((item.Menge > 0m) ? item.Menge : 1m);
+                    if (artikelSumme >= 0.01m)
                     {
-                        num += num2;
+                        gesamtkosten += artikelSumme;
                     }
                 }
 
                 if (bestellung.Versandkosten >= 0.01m)
                 {
-                    num += bestellung.Versandkosten;
+                    gesamtkosten += bestellung.Versandkosten;
                 }
 
-                if (num > 0m)
+                if (gesamtkosten > 0m)
                 {
-                    bestellung.Gesamtkosten = num;
+                    bestellung.Gesamtkosten = gesamtkosten;
                 }
             }
 
@@ -335,13 +335,13 @@ public partial class JtlConnector
             {
                 // Looked up by id first and then by name, so a method whose id differs in this
                 // database can still be matched.
-                TZahlungsart tZahlungsart2 = TZahlungsart.GetByIdThenName(wawi, tZahlungsart.Id, tZahlungsart.Name);
-                if (tZahlungsart2 != null && !tZahlungsart2.Name.Equals(Zahlungsart.UNI.ToString()))
+                TZahlungsart storedZahlungsart = TZahlungsart.GetByIdThenName(wawi, tZahlungsart.Id, tZahlungsart.Name);
+                if (storedZahlungsart != null && !storedZahlungsart.Name.Equals(Zahlungsart.UNI.ToString()))
                 {
-                    tAuftrag.Zahlungsart = (int)tZahlungsart2.Id;
+                    tAuftrag.Zahlungsart = (int)storedZahlungsart.Id;
                     Log.ReleaseVerbose("Auftrag Zahlungsart setzen, {0}", bestellung.ShopId);
                     Procedures.Wawi.AuftragAendern(wawi, tAuftrag);
-                    TLog.OrderChanged(wawi, this.Shop, bestellung, $"Zahlungsart gesetzt: {tZahlungsart2.Name}({tZahlungsart2.Id})");
+                    TLog.OrderChanged(wawi, this.Shop, bestellung, $"Zahlungsart gesetzt: {storedZahlungsart.Name}({storedZahlungsart.Id})");
                 }
             }
             catch (Exception ex14)
@@ -351,7 +351,7 @@ public partial class JtlConnector
         }
 
         Adresse adresse = bestellung.Kunde?.Adresse;
-        Adresse adresse2 = bestellung.Lieferanschrift?.Adresse;
+        Adresse lieferAdresse = bestellung.Lieferanschrift?.Adresse;
         // Customer data is filled in only when the order carries a street.
         if (adresse != null && adresse.StrHr.HasContent())
         {
@@ -478,56 +478,56 @@ public partial class JtlConnector
                             // Each flag is computed from the original empty fields before any of
                             // them is set. The value comes from the billing address first and from
                             // the customer when the billing field is empty.
-                            bool flag4 = tAuftragAdresse.Anrede.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Anrede.HasContent() || bestellung.Kunde.Anrede.HasContent());
-                            bool flag5 = tAuftragAdresse.Titel.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Titel.HasContent() || bestellung.Kunde.Titel.HasContent());
-                            bool flag6 = tAuftragAdresse.Fax.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Fax.HasContent() || bestellung.Kunde.Fax.HasContent());
-                            bool flag7 = tAuftragAdresse.Tel.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Telefon.HasContent() || bestellung.Kunde.Telefon.HasContent());
-                            bool flag8 = tAuftragAdresse.Firma.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Firma.HasContent() || bestellung.Kunde.Firma.HasContent());
-                            bool flag9 = tAuftragAdresse.Mobil.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Mobil.HasContent() || bestellung.Kunde.Mobil.HasContent());
-                            bool flag10 = tAuftragAdresse.Name.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Nachname.HasContent() || bestellung.Kunde.Nachname.HasContent());
-                            bool flag11 = tAuftragAdresse.Vorname.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Vorname.HasContent() || bestellung.Kunde.Vorname.HasContent());
-                            bool flag12 = tAuftragAdresse.Zusatz.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.FirmenZusatz.HasContent() || bestellung.Kunde.FirmenZusatz.HasContent());
-                            if (flag4)
+                            bool fillAnrede = tAuftragAdresse.Anrede.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Anrede.HasContent() || bestellung.Kunde.Anrede.HasContent());
+                            bool fillTitel = tAuftragAdresse.Titel.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Titel.HasContent() || bestellung.Kunde.Titel.HasContent());
+                            bool fillFax = tAuftragAdresse.Fax.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Fax.HasContent() || bestellung.Kunde.Fax.HasContent());
+                            bool fillTel = tAuftragAdresse.Tel.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Telefon.HasContent() || bestellung.Kunde.Telefon.HasContent());
+                            bool fillFirma = tAuftragAdresse.Firma.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Firma.HasContent() || bestellung.Kunde.Firma.HasContent());
+                            bool fillMobil = tAuftragAdresse.Mobil.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Mobil.HasContent() || bestellung.Kunde.Mobil.HasContent());
+                            bool fillName = tAuftragAdresse.Name.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Nachname.HasContent() || bestellung.Kunde.Nachname.HasContent());
+                            bool fillVorname = tAuftragAdresse.Vorname.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.Vorname.HasContent() || bestellung.Kunde.Vorname.HasContent());
+                            bool fillZusatz = tAuftragAdresse.Zusatz.IsNullOrEmpty() && (bestellung.Rechnungsanschrift.FirmenZusatz.HasContent() || bestellung.Kunde.FirmenZusatz.HasContent());
+                            if (fillAnrede)
                             {
                                 tAuftragAdresse.Anrede = bestellung.Rechnungsanschrift.Anrede.WithFallback(bestellung.Kunde.Anrede);
                             }
 
-                            if (flag5)
+                            if (fillTitel)
                             {
                                 tAuftragAdresse.Titel = bestellung.Rechnungsanschrift.Titel.WithFallback(bestellung.Kunde.Titel);
                             }
 
-                            if (flag6)
+                            if (fillFax)
                             {
                                 tAuftragAdresse.Fax = bestellung.Rechnungsanschrift.Fax.WithFallback(bestellung.Kunde.Fax);
                             }
 
-                            if (flag7)
+                            if (fillTel)
                             {
                                 tAuftragAdresse.Tel = bestellung.Rechnungsanschrift.Telefon.WithFallback(bestellung.Kunde.Telefon);
                             }
 
-                            if (flag8)
+                            if (fillFirma)
                             {
                                 tAuftragAdresse.Firma = bestellung.Rechnungsanschrift.Firma.WithFallback(bestellung.Kunde.Firma);
                             }
 
-                            if (flag9)
+                            if (fillMobil)
                             {
                                 tAuftragAdresse.Mobil = bestellung.Rechnungsanschrift.Mobil.WithFallback(bestellung.Kunde.Mobil);
                             }
 
-                            if (flag10)
+                            if (fillName)
                             {
                                 tAuftragAdresse.Name = bestellung.Rechnungsanschrift.Nachname.WithFallback(bestellung.Kunde.Nachname);
                             }
 
-                            if (flag11)
+                            if (fillVorname)
                             {
                                 tAuftragAdresse.Vorname = bestellung.Rechnungsanschrift.Vorname.WithFallback(bestellung.Kunde.Vorname);
                             }
 
-                            if (flag12)
+                            if (fillZusatz)
                             {
                                 tAuftragAdresse.Zusatz = bestellung.Rechnungsanschrift.FirmenZusatz.WithFallback(bestellung.Kunde.FirmenZusatz);
                             }
@@ -597,17 +597,17 @@ public partial class JtlConnector
             }
 
             // Without a delivery street nothing more is done for this order.
-            if (adresse2 == null || !adresse2.StrHr.HasContent())
+            if (lieferAdresse == null || !lieferAdresse.StrHr.HasContent())
             {
                 return;
             }
 
             try
             {
-                TAuftragAdresse tAuftragAdresse2 = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, tAuftrag.Id);
+                TAuftragAdresse tLieferadresse = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, tAuftrag.Id);
                 // The delivery address is completed only while its street is empty; otherwise it
                 // is left as it is.
-                if (tAuftragAdresse2 == null || !tAuftragAdresse2.Strasse.IsNullOrEmpty())
+                if (tLieferadresse == null || !tLieferadresse.Strasse.IsNullOrEmpty())
                 {
                     return;
                 }
@@ -617,119 +617,119 @@ public partial class JtlConnector
                     // Each field takes its value from the delivery address first and from the
                     // customer when the delivery field is empty, and only when the stored field is
                     // empty.
-                    bool flag13 = tAuftragAdresse2.Anrede.IsNullOrEmpty() && (bestellung.Lieferanschrift.Anrede.HasContent() || bestellung.Kunde.Anrede.HasContent());
-                    bool flag14 = tAuftragAdresse2.Titel.IsNullOrEmpty() && (bestellung.Lieferanschrift.Titel.HasContent() || bestellung.Kunde.Titel.HasContent());
-                    bool flag15 = tAuftragAdresse2.Fax.IsNullOrEmpty() && (bestellung.Lieferanschrift.Fax.HasContent() || bestellung.Kunde.Fax.HasContent());
-                    bool flag16 = tAuftragAdresse2.Tel.IsNullOrEmpty() && (bestellung.Lieferanschrift.Telefon.HasContent() || bestellung.Kunde.Telefon.HasContent());
-                    bool flag17 = tAuftragAdresse2.Firma.IsNullOrEmpty() && (bestellung.Lieferanschrift.Firma.HasContent() || bestellung.Kunde.Firma.HasContent());
-                    bool flag18 = tAuftragAdresse2.Mobil.IsNullOrEmpty() && (bestellung.Lieferanschrift.Mobil.HasContent() || bestellung.Kunde.Mobil.HasContent());
-                    bool flag19 = tAuftragAdresse2.Name.IsNullOrEmpty() && (bestellung.Lieferanschrift.Nachname.HasContent() || bestellung.Kunde.Nachname.HasContent());
-                    bool flag20 = tAuftragAdresse2.Vorname.IsNullOrEmpty() && (bestellung.Lieferanschrift.Vorname.HasContent() || bestellung.Kunde.Vorname.HasContent());
-                    bool flag21 = tAuftragAdresse2.Zusatz.IsNullOrEmpty() && (bestellung.Lieferanschrift.FirmenZusatz.HasContent() || bestellung.Kunde.FirmenZusatz.HasContent());
-                    if (flag13)
+                    bool fillAnrede = tLieferadresse.Anrede.IsNullOrEmpty() && (bestellung.Lieferanschrift.Anrede.HasContent() || bestellung.Kunde.Anrede.HasContent());
+                    bool fillTitel = tLieferadresse.Titel.IsNullOrEmpty() && (bestellung.Lieferanschrift.Titel.HasContent() || bestellung.Kunde.Titel.HasContent());
+                    bool fillFax = tLieferadresse.Fax.IsNullOrEmpty() && (bestellung.Lieferanschrift.Fax.HasContent() || bestellung.Kunde.Fax.HasContent());
+                    bool fillTel = tLieferadresse.Tel.IsNullOrEmpty() && (bestellung.Lieferanschrift.Telefon.HasContent() || bestellung.Kunde.Telefon.HasContent());
+                    bool fillFirma = tLieferadresse.Firma.IsNullOrEmpty() && (bestellung.Lieferanschrift.Firma.HasContent() || bestellung.Kunde.Firma.HasContent());
+                    bool fillMobil = tLieferadresse.Mobil.IsNullOrEmpty() && (bestellung.Lieferanschrift.Mobil.HasContent() || bestellung.Kunde.Mobil.HasContent());
+                    bool fillName = tLieferadresse.Name.IsNullOrEmpty() && (bestellung.Lieferanschrift.Nachname.HasContent() || bestellung.Kunde.Nachname.HasContent());
+                    bool fillVorname = tLieferadresse.Vorname.IsNullOrEmpty() && (bestellung.Lieferanschrift.Vorname.HasContent() || bestellung.Kunde.Vorname.HasContent());
+                    bool fillZusatz = tLieferadresse.Zusatz.IsNullOrEmpty() && (bestellung.Lieferanschrift.FirmenZusatz.HasContent() || bestellung.Kunde.FirmenZusatz.HasContent());
+                    if (fillAnrede)
                     {
-                        tAuftragAdresse2.Anrede = bestellung.Lieferanschrift.Anrede.WithFallback(bestellung.Kunde.Anrede);
+                        tLieferadresse.Anrede = bestellung.Lieferanschrift.Anrede.WithFallback(bestellung.Kunde.Anrede);
                     }
 
-                    if (flag14)
+                    if (fillTitel)
                     {
-                        tAuftragAdresse2.Titel = bestellung.Lieferanschrift.Titel.WithFallback(bestellung.Kunde.Titel);
+                        tLieferadresse.Titel = bestellung.Lieferanschrift.Titel.WithFallback(bestellung.Kunde.Titel);
                     }
 
-                    if (flag15)
+                    if (fillFax)
                     {
-                        tAuftragAdresse2.Fax = bestellung.Lieferanschrift.Fax.WithFallback(bestellung.Kunde.Fax);
+                        tLieferadresse.Fax = bestellung.Lieferanschrift.Fax.WithFallback(bestellung.Kunde.Fax);
                     }
 
-                    if (flag16)
+                    if (fillTel)
                     {
-                        tAuftragAdresse2.Tel = bestellung.Lieferanschrift.Telefon.WithFallback(bestellung.Kunde.Telefon);
+                        tLieferadresse.Tel = bestellung.Lieferanschrift.Telefon.WithFallback(bestellung.Kunde.Telefon);
                     }
 
-                    if (flag17)
+                    if (fillFirma)
                     {
-                        tAuftragAdresse2.Firma = bestellung.Lieferanschrift.Firma.WithFallback(bestellung.Kunde.Firma);
+                        tLieferadresse.Firma = bestellung.Lieferanschrift.Firma.WithFallback(bestellung.Kunde.Firma);
                     }
 
-                    if (flag18)
+                    if (fillMobil)
                     {
-                        tAuftragAdresse2.Mobil = bestellung.Lieferanschrift.Mobil.WithFallback(bestellung.Kunde.Mobil);
+                        tLieferadresse.Mobil = bestellung.Lieferanschrift.Mobil.WithFallback(bestellung.Kunde.Mobil);
                     }
 
-                    if (flag19)
+                    if (fillName)
                     {
-                        tAuftragAdresse2.Name = bestellung.Lieferanschrift.Nachname.WithFallback(bestellung.Kunde.Nachname);
+                        tLieferadresse.Name = bestellung.Lieferanschrift.Nachname.WithFallback(bestellung.Kunde.Nachname);
                     }
 
-                    if (flag20)
+                    if (fillVorname)
                     {
-                        tAuftragAdresse2.Vorname = bestellung.Lieferanschrift.Vorname.WithFallback(bestellung.Kunde.Vorname);
+                        tLieferadresse.Vorname = bestellung.Lieferanschrift.Vorname.WithFallback(bestellung.Kunde.Vorname);
                     }
 
-                    if (flag21)
+                    if (fillZusatz)
                     {
-                        tAuftragAdresse2.Zusatz = bestellung.Lieferanschrift.FirmenZusatz.WithFallback(bestellung.Kunde.FirmenZusatz);
+                        tLieferadresse.Zusatz = bestellung.Lieferanschrift.FirmenZusatz.WithFallback(bestellung.Kunde.FirmenZusatz);
                     }
                 }
                 else
                 {
-                    if (tAuftragAdresse2.Anrede.IsNullOrEmpty() && bestellung.Kunde.Anrede.HasContent())
+                    if (tLieferadresse.Anrede.IsNullOrEmpty() && bestellung.Kunde.Anrede.HasContent())
                     {
-                        tAuftragAdresse2.Anrede = bestellung.Kunde.Anrede;
+                        tLieferadresse.Anrede = bestellung.Kunde.Anrede;
                     }
 
-                    if (tAuftragAdresse2.Titel.IsNullOrEmpty() && bestellung.Kunde.Titel.HasContent())
+                    if (tLieferadresse.Titel.IsNullOrEmpty() && bestellung.Kunde.Titel.HasContent())
                     {
-                        tAuftragAdresse2.Titel = bestellung.Kunde.Titel;
+                        tLieferadresse.Titel = bestellung.Kunde.Titel;
                     }
 
-                    if (tAuftragAdresse2.Fax.IsNullOrEmpty() && bestellung.Kunde.Fax.HasContent())
+                    if (tLieferadresse.Fax.IsNullOrEmpty() && bestellung.Kunde.Fax.HasContent())
                     {
-                        tAuftragAdresse2.Fax = bestellung.Kunde.Fax;
+                        tLieferadresse.Fax = bestellung.Kunde.Fax;
                     }
 
-                    if (tAuftragAdresse2.Tel.IsNullOrEmpty() && bestellung.Kunde.Telefon.HasContent())
+                    if (tLieferadresse.Tel.IsNullOrEmpty() && bestellung.Kunde.Telefon.HasContent())
                     {
-                        tAuftragAdresse2.Tel = bestellung.Kunde.Telefon;
+                        tLieferadresse.Tel = bestellung.Kunde.Telefon;
                     }
 
-                    if (tAuftragAdresse2.Firma.IsNullOrEmpty() && bestellung.Kunde.Firma.HasContent())
+                    if (tLieferadresse.Firma.IsNullOrEmpty() && bestellung.Kunde.Firma.HasContent())
                     {
-                        tAuftragAdresse2.Firma = bestellung.Kunde.Firma;
+                        tLieferadresse.Firma = bestellung.Kunde.Firma;
                     }
 
-                    if (tAuftragAdresse2.Mobil.IsNullOrEmpty() && bestellung.Kunde.Mobil.HasContent())
+                    if (tLieferadresse.Mobil.IsNullOrEmpty() && bestellung.Kunde.Mobil.HasContent())
                     {
-                        tAuftragAdresse2.Mobil = bestellung.Kunde.Mobil;
+                        tLieferadresse.Mobil = bestellung.Kunde.Mobil;
                     }
 
-                    if (tAuftragAdresse2.Name.IsNullOrEmpty() && bestellung.Kunde.Nachname.HasContent())
+                    if (tLieferadresse.Name.IsNullOrEmpty() && bestellung.Kunde.Nachname.HasContent())
                     {
-                        tAuftragAdresse2.Name = bestellung.Kunde.Nachname;
+                        tLieferadresse.Name = bestellung.Kunde.Nachname;
                     }
 
-                    if (tAuftragAdresse2.Vorname.IsNullOrEmpty() && bestellung.Kunde.Vorname.HasContent())
+                    if (tLieferadresse.Vorname.IsNullOrEmpty() && bestellung.Kunde.Vorname.HasContent())
                     {
-                        tAuftragAdresse2.Vorname = bestellung.Kunde.Vorname;
+                        tLieferadresse.Vorname = bestellung.Kunde.Vorname;
                     }
 
-                    if (tAuftragAdresse2.Zusatz.IsNullOrEmpty() && bestellung.Kunde.FirmenZusatz.HasContent())
+                    if (tLieferadresse.Zusatz.IsNullOrEmpty() && bestellung.Kunde.FirmenZusatz.HasContent())
                     {
-                        tAuftragAdresse2.Zusatz = bestellung.Kunde.FirmenZusatz;
+                        tLieferadresse.Zusatz = bestellung.Kunde.FirmenZusatz;
                     }
                 }
 
-                tAuftragAdresse2.Strasse = adresse2.StrHr;
-                tAuftragAdresse2.PLZ = adresse2.PLZ;
-                tAuftragAdresse2.Ort = adresse2.Ort;
-                tAuftragAdresse2.Bundesland = adresse2.Bundesland;
+                tLieferadresse.Strasse = lieferAdresse.StrHr;
+                tLieferadresse.PLZ = lieferAdresse.PLZ;
+                tLieferadresse.Ort = lieferAdresse.Ort;
+                tLieferadresse.Bundesland = lieferAdresse.Bundesland;
                 // The delivery country falls back to the billing country and then to Germany.
-                tAuftragAdresse2.Land = (adresse2.Land ?? adresse.Land)?.Deutsch ?? "Deutschland";
-                tAuftragAdresse2.ISO = (adresse2.Land ?? adresse.Land)?.Iso2 ?? "DE";
+                tLieferadresse.Land = (lieferAdresse.Land ?? adresse.Land)?.Deutsch ?? "Deutschland";
+                tLieferadresse.ISO = (lieferAdresse.Land ?? adresse.Land)?.Iso2 ?? "DE";
                 // The contact person from the delivery address takes precedence over the address
                 // note for the address addition; with neither, the addition is set to empty.
-                tAuftragAdresse2.AdressZusatz = TextUtils.HasContent(bestellung.Lieferanschrift?.Zhd) ? bestellung.Lieferanschrift?.Zhd : bestellung.Lieferanschrift?.Adresse.Anmerkung?.Replace(";", ",") ?? string.Empty;
-                tAuftragAdresse2.Update(wawi);
+                tLieferadresse.AdressZusatz = TextUtils.HasContent(bestellung.Lieferanschrift?.Zhd) ? bestellung.Lieferanschrift?.Zhd : bestellung.Lieferanschrift?.Adresse.Anmerkung?.Replace(";", ",") ?? string.Empty;
+                tLieferadresse.Update(wawi);
             }
             catch (Exception exception2)
             {
