@@ -38,102 +38,102 @@ namespace Draderel.Wawi.JTL
 		{
 			ShopSettings shopSettings = ShopSettings.Load(unicorn, Shop);
 			List<BestellVersandInfo> list = new List<BestellVersandInfo>();
-			TFirma fromJtlAccess = TFirma.GetFromJtlAccess(wawi, shopSettings.JtlAccess);
+			TFirma tFirma = TFirma.GetFromJtlAccess(wawi, shopSettings.JtlAccess);
 			WarenLager warenLager = new WarenLager
 			{
 				Name = "unbekannt"
 			};
 			warenLager.WawiId = 0L;
-			if (fromJtlAccess == null)
+			if (tFirma == null)
 			{
 				warenLager.Land = Land.DE;
 			}
 			else
 			{
-				warenLager.Land = Land.GetLandFromIso(fromJtlAccess.LandISO);
-				warenLager.AnsprechpartnerEMail = fromJtlAccess.EMail;
-				warenLager.AnsprechpartnerFax = fromJtlAccess.Fax;
-				warenLager.AnsprechpartnerNachname = fromJtlAccess.Name;
-				warenLager.AnsprechpartnerTelefon = fromJtlAccess.Tel;
-				warenLager.Ort = fromJtlAccess.Ort;
-				warenLager.Plz = fromJtlAccess.PLZ;
-				warenLager.Straße = fromJtlAccess.Strasse;
+				warenLager.Land = Land.GetLandFromIso(tFirma.LandISO);
+				warenLager.AnsprechpartnerEMail = tFirma.EMail;
+				warenLager.AnsprechpartnerFax = tFirma.Fax;
+				warenLager.AnsprechpartnerNachname = tFirma.Name;
+				warenLager.AnsprechpartnerTelefon = tFirma.Tel;
+				warenLager.Ort = tFirma.Ort;
+				warenLager.Plz = tFirma.PLZ;
+				warenLager.Straße = tFirma.Strasse;
 			}
-			List<UBestellung> source = (!getOnlyWaitingTracking) ? UBestellung.GetVersand(unicorn, Shop) : UBestellung.GetWithoutTracking(unicorn, Shop);
+			List<UBestellung> uBestellungen = (!getOnlyWaitingTracking) ? UBestellung.GetVersand(unicorn, Shop) : UBestellung.GetWithoutTracking(unicorn, Shop);
 			Log.ReleaseVerbose("Got {0} not send orders for {1}", new object[]
 			{
-				source.Count<UBestellung>(),
+				uBestellungen.Count<UBestellung>(),
 				Shop
 			});
-			foreach (UBestellung current in source)
+			foreach (UBestellung uBestellung in uBestellungen)
 			{
 				// Orders dated more than six months back are skipped entirely; orders with no date
 				// are always processed.
-				if (current.OrderDate == null || !(current.OrderDate < DateTime.Now.AddMonths(-6)))
+				if (uBestellung.OrderDate == null || !(uBestellung.OrderDate < DateTime.Now.AddMonths(-6)))
 				{
 					Bestellung bestellung = new Bestellung();
-					bestellung.WawiId = current.WawiOrderId;
-					bestellung.ShopId = current.MarketplaceOrderId;
+					bestellung.WawiId = uBestellung.WawiOrderId;
+					bestellung.ShopId = uBestellung.MarketplaceOrderId;
 					// A missing order date falls back to the current time, so Bestelldatum is
 					// never null on the result.
-					bestellung.Bestelldatum = new DateTime?(current.OrderDate ?? DateTime.Now);
-					bestellung.Gesamtkosten = current.Value;
-					bestellung.Paid = current.Paid;
-					bestellung.Bezahlt = current.Paid;
-					bestellung.Send = current.Send;
-					bestellung.Bestellnummer = current.MarketplaceOrderNumber;
-					bestellung.Option1 = current.Option1;
-					bestellung.Option2 = current.Option2;
+					bestellung.Bestelldatum = new DateTime?(uBestellung.OrderDate ?? DateTime.Now);
+					bestellung.Gesamtkosten = uBestellung.Value;
+					bestellung.Paid = uBestellung.Paid;
+					bestellung.Bezahlt = uBestellung.Paid;
+					bestellung.Send = uBestellung.Send;
+					bestellung.Bestellnummer = uBestellung.MarketplaceOrderNumber;
+					bestellung.Option1 = uBestellung.Option1;
+					bestellung.Option2 = uBestellung.Option2;
 					bestellung.Shop = Shop.Convert();
-					bestellung.Artikel.AddRange(from x in current.ShopArtIds
+					bestellung.Artikel.AddRange(from x in uBestellung.ShopArtIds
 					select new Artikel
 					{
 						ShopId = x
 					});
-					TAuftrag byId = TAuftrag.GetById(wawi, current.WawiOrderId, false);
-					if (byId == null)
+					TAuftrag tAuftrag = TAuftrag.GetById(wawi, uBestellung.WawiOrderId, false);
+					if (tAuftrag == null)
 					{
 						// When the order id no longer resolves, it is looked up again under the id
 						// it was moved to; zero or less means no successor was found.
-						int newWawiOrderId = TBestellungAlt.GetNewWawiOrderId(wawi, current.WawiOrderId);
+						int newWawiOrderId = TBestellungAlt.GetNewWawiOrderId(wawi, uBestellung.WawiOrderId);
 						if (newWawiOrderId > 0)
 						{
-							byId = TAuftrag.GetById(wawi, newWawiOrderId, false);
+							tAuftrag = TAuftrag.GetById(wawi, newWawiOrderId, false);
 						}
 					}
-					if (byId != null)
+					if (tAuftrag != null)
 					{
-						if (StringExtensions.HasContent(byId.AuftragsNr, false))
+						if (StringExtensions.HasContent(tAuftrag.AuftragsNr, false))
 						{
-							bestellung.WawiAuftragsNummer = byId.AuftragsNr;
+							bestellung.WawiAuftragsNummer = tAuftrag.AuftragsNr;
 						}
-						TAuftragAdresse lieferadresseByAuftragId = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, byId.Id, false);
+						TAuftragAdresse lieferadresseByAuftragId = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, tAuftrag.Id, false);
 						if (lieferadresseByAuftragId != null)
 						{
 							bestellung.Lieferanschrift = lieferadresseByAuftragId.ConvertKosi();
 						}
 					}
 					BestellVersandInfo bestellVersandInfo = new BestellVersandInfo(bestellung);
-					List<long> list2 = new List<long>();
+					List<long> splitAuftragIds = new List<long>();
 					// Ids are copied into a list first because the same set is walked twice: once
 					// to gather delivery notes and once for the completeness check.
-					foreach (TAuftrag current2 in TAuftrag.GetSplitBestellungen(wawi, bestellung.WawiId).ToList<TAuftrag>())
+					foreach (TAuftrag splitAuftrag in TAuftrag.GetSplitBestellungen(wawi, bestellung.WawiId).ToList<TAuftrag>())
 					{
-						list2.Add(current2.Id);
+						splitAuftragIds.Add(splitAuftrag.Id);
 					}
-					foreach (long current3 in list2)
+					foreach (long auftragId in splitAuftragIds)
 					{
 						TAuftragAdresse lieferadresseByAuftragId2 = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, bestellung.WawiId, false);
 						if (lieferadresseByAuftragId2 != null)
 						{
 							string plz = lieferadresseByAuftragId2.PLZ;
-							List<TLieferschein> byBestellungId = TLieferschein.GetByBestellungId(wawi, current3);
+							List<TLieferschein> byBestellungId = TLieferschein.GetByBestellungId(wawi, auftragId);
 							if (byBestellungId != null)
 							{
-								foreach (TLieferschein current4 in byBestellungId)
+								foreach (TLieferschein tLieferschein in byBestellungId)
 								{
-									long liefernote_id = current4.Id;
-									LieferscheinVersandInfo lieferscheinVersandInfo = current4.ToLieferscheinVersandInfo();
+									long liefernote_id = tLieferschein.Id;
+									LieferscheinVersandInfo lieferscheinVersandInfo = tLieferschein.ToLieferscheinVersandInfo();
 									List<TLieferscheinPos> byLieferscheinId = TLieferscheinPos.GetByLieferscheinId(wawi, liefernote_id, false);
 									Log.ReleaseVerbose("{0} {1} Got {2} delivery pos", new object[]
 									{
@@ -141,14 +141,14 @@ namespace Draderel.Wawi.JTL
 										lieferscheinVersandInfo,
 										byLieferscheinId.Count
 									});
-									foreach (TLieferscheinPos current5 in byLieferscheinId)
+									foreach (TLieferscheinPos tLieferscheinPos in byLieferscheinId)
 									{
-										int? artikelIdById = TAuftragPosition.GetArtikelIdById(wawi, current5.BestellPos, false);
+										int? artikelIdById = TAuftragPosition.GetArtikelIdById(wawi, tLieferscheinPos.BestellPos, false);
 										// Positions whose article id cannot be resolved are left
 										// out of the delivery note entirely.
-										if (artikelIdById is int num)
+										if (artikelIdById is int artikelId)
 										{
-											TArtikel tArtikel = TArtikel.GetById(wawi, num, false);
+											TArtikel tArtikel = TArtikel.GetById(wawi, artikelId, false);
 											// The article no longer exists in the article table,
 											// so a bare article is built from the order position's
 											// name and number instead.
@@ -156,14 +156,14 @@ namespace Draderel.Wawi.JTL
 											{
 												Artikel artikel = new Artikel
 												{
-													Menge = (long)current5.Anzahl
+													Menge = (long)tLieferscheinPos.Anzahl
 												};
-												TAuftragPosition byId2 = TAuftragPosition.GetById(wawi, current5.BestellPos);
-												if (byId2 != null)
+												TAuftragPosition tAuftragPosition = TAuftragPosition.GetById(wawi, tLieferscheinPos.BestellPos);
+												if (tAuftragPosition != null)
 												{
-													artikel.Name = byId2.Name;
-													artikel.ShopId = byId2.ArtNr;
-													artikel.ArtikelNummer = byId2.ArtNr;
+													artikel.Name = tAuftragPosition.Name;
+													artikel.ShopId = tAuftragPosition.ArtNr;
+													artikel.ArtikelNummer = tAuftragPosition.ArtNr;
 												}
 												lieferscheinVersandInfo.Artikel.Add(artikel);
 											}
@@ -186,11 +186,11 @@ namespace Draderel.Wawi.JTL
 												}
 												if (artikel2 != null)
 												{
-													artikel2.Menge = (long)current5.Anzahl;
-													foreach (VLieferscheinPosDetail current6 in VLieferscheinPosDetail.GetByLieferscheinPos(wawi, current5.Id))
+													artikel2.Menge = (long)tLieferscheinPos.Anzahl;
+													foreach (VLieferscheinPosDetail posDetail in VLieferscheinPosDetail.GetByLieferscheinPos(wawi, tLieferscheinPos.Id))
 													{
-														long warenlager = current6.Warenlager;
-														decimal anzahl = current6.Anzahl;
+														long warenlager = posDetail.Warenlager;
+														decimal anzahl = posDetail.Anzahl;
 														TWarenLager tWarenLager = TWarenLager.GetById(wawi, warenlager);
 														// Warehouse id 0 with no matching row is mapped to
 														// warehouse 1; any other unknown id falls back to
@@ -230,9 +230,9 @@ namespace Draderel.Wawi.JTL
 										lieferscheinVersandInfo,
 										byLieferschein.Count
 									});
-									foreach (TVersand current7 in byLieferschein)
+									foreach (TVersand tVersand in byLieferschein)
 									{
-										VersandInfo versandInfo = current7.ToVersandInfo(wawi, plz, current3, Shop);
+										VersandInfo versandInfo = tVersand.ToVersandInfo(wawi, plz, auftragId, Shop);
 										// A parcel already recorded as sent is dropped, so
 										// repeated runs report each parcel once. In tracking-only
 										// mode every parcel is kept.
@@ -264,11 +264,11 @@ namespace Draderel.Wawi.JTL
 					// Starts as complete and is cleared by the first split order that is not fully
 					// shipped. A lookup that throws is logged and counted as complete.
 					bestellVersandInfo.Complete = true;
-					foreach (long current8 in list2)
+					foreach (long auftragId in splitAuftragIds)
 					{
 						try
 						{
-							if (!VBestellPosLieferInfo.IsCompleteVersendet(wawi, current8))
+							if (!VBestellPosLieferInfo.IsCompleteVersendet(wawi, auftragId))
 							{
 								bestellVersandInfo.Complete = false;
 								break;
@@ -279,7 +279,7 @@ namespace Draderel.Wawi.JTL
 							Log.Warning(ex2, Shop);
 						}
 					}
-					bool flag = false;
+					bool addedWithParcel = false;
 					Log.ReleaseVerbose("{0} Got {1} delivery notes", new object[]
 					{
 						bestellung,
@@ -288,16 +288,16 @@ namespace Draderel.Wawi.JTL
 					// Without the parcel filter, the order is added once per delivery note, and an
 					// order with no delivery notes is not added at all. With the filter, it is
 					// added once, on the first note that has a parcel.
-					foreach (LieferscheinVersandInfo current9 in bestellVersandInfo.LieferscheinVersandInfos)
+					foreach (LieferscheinVersandInfo lieferscheinInfo in bestellVersandInfo.LieferscheinVersandInfos)
 					{
 						if (getOnlyWithParcel)
 						{
-							if (current9.VersandInfos.Count <= 0)
+							if (lieferscheinInfo.VersandInfos.Count <= 0)
 							{
 								continue;
 							}
 							list.Add(bestellVersandInfo);
-							flag = true;
+							addedWithParcel = true;
 							break;
 						}
 						else
@@ -305,7 +305,7 @@ namespace Draderel.Wawi.JTL
 							list.Add(bestellVersandInfo);
 						}
 					}
-					if (getOnlyWithParcel && !flag)
+					if (getOnlyWithParcel && !addedWithParcel)
 					{
 						Log.ReleaseVerbose("{0} has no parcels", new object[]
 						{
@@ -324,22 +324,22 @@ namespace Draderel.Wawi.JTL
 		public virtual List<Storno> GetStorno(DatabaseConnector wawi, DatabaseConnector unicorn, int days)
 		{
 			List<Storno> list = new List<Storno>();
-			foreach (TAuftrag current in TAuftrag.GetStornoSinceDay(wawi, days))
+			foreach (TAuftrag tAuftrag in TAuftrag.GetStornoSinceDay(wawi, days))
 			{
 				DatabaseConnector draderel = unicorn;
 				UShop shop = Shop;
 				Bestellung wawiBestellung = new Bestellung();
-				wawiBestellung.WawiId = current.Id;
-				UBestellung byWawiId = UBestellung.GetByWawiId(draderel, shop, wawiBestellung);
-				if (byWawiId != null && !byWawiId.Canceled)
+				wawiBestellung.WawiId = tAuftrag.Id;
+				UBestellung uBestellung = UBestellung.GetByWawiId(draderel, shop, wawiBestellung);
+				if (uBestellung != null && !uBestellung.Canceled)
 				{
 					Bestellung bestellung = new Bestellung();
-					bestellung.ShopId = byWawiId.MarketplaceOrderId;
+					bestellung.ShopId = uBestellung.MarketplaceOrderId;
 					try
 					{
-						if (TextUtils.HasContent(current.AuftragsNr, false))
+						if (TextUtils.HasContent(tAuftrag.AuftragsNr, false))
 						{
-							bestellung.WawiAuftragsNummer = current.AuftragsNr;
+							bestellung.WawiAuftragsNummer = tAuftrag.AuftragsNr;
 						}
 					}
 					catch (Exception ex)
@@ -348,11 +348,11 @@ namespace Draderel.Wawi.JTL
 					}
 					// Each quantity is cut to a whole number when cast to long. For example, 2.7
 					// becomes 2.
-					foreach (ValueTuple<int, decimal> current2 in TAuftragPosition.GetArtikelIdAnzahlByBestellungId(wawi, current.Id, true, false))
+					foreach (ValueTuple<int, decimal> artikelIdAnzahl in TAuftragPosition.GetArtikelIdAnzahlByBestellungId(wawi, tAuftrag.Id, true, false))
 					{
-						int item = current2.Item1;
-						long num = (long)current2.Item2;
-						TArtikel tArtikel = TArtikel.GetById(wawi, item, false);
+						int artikelId = artikelIdAnzahl.Item1;
+						long menge = (long)artikelIdAnzahl.Item2;
+						TArtikel tArtikel = TArtikel.GetById(wawi, artikelId, false);
 						if (tArtikel != null)
 						{
 							Artikel artikel = tArtikel.CreateArtikel(wawi, unicorn, Shop, new List<Sprache>
@@ -366,27 +366,27 @@ namespace Draderel.Wawi.JTL
 							{
 								artikel.ShopId = uArtikel.ShopArtId;
 							}
-							artikel.Menge = (decimal)num;
+							artikel.Menge = (decimal)menge;
 							bestellung.Artikel.Add(artikel);
 						}
 					}
 					// The customer-side reason is the default and is kept when no cancellation
 					// record or reason row exists.
-					Storno item2 = new Storno(bestellung, StornoReason.KundenSeitigeStornierung);
+					Storno storno = new Storno(bestellung, StornoReason.KundenSeitigeStornierung);
 					// Failing to read the cancellation details only loses those details; the
 					// cancellation is still returned.
 					try
 					{
-						TAuftragStorno fromAuftrag = TAuftragStorno.GetFromAuftrag(wawi, current.Id);
+						TAuftragStorno fromAuftrag = TAuftragStorno.GetFromAuftrag(wawi, tAuftrag.Id);
 						if (fromAuftrag != null)
 						{
-							item2.Stornierungsdatum = fromAuftrag.Storniert;
-							item2.Bemerkung = fromAuftrag.Kommentar;
-							item2.StornoBenutzer = fromAuftrag.Benutzer;
-							TAuftragStornogrund byId = TAuftragStornogrund.GetById(wawi, fromAuftrag.AuftragStornoGrund);
-							if (byId != null)
+							storno.Stornierungsdatum = fromAuftrag.Storniert;
+							storno.Bemerkung = fromAuftrag.Kommentar;
+							storno.StornoBenutzer = fromAuftrag.Benutzer;
+							TAuftragStornogrund tStornogrund = TAuftragStornogrund.GetById(wawi, fromAuftrag.AuftragStornoGrund);
+							if (tStornogrund != null)
 							{
-								item2.Reason = byId.MapToStornoReason();
+								storno.Reason = tStornogrund.MapToStornoReason();
 							}
 						}
 					}
@@ -394,7 +394,7 @@ namespace Draderel.Wawi.JTL
 					{
 						Log.Warning(ex2, null);
 					}
-					list.Add(item2);
+					list.Add(storno);
 				}
 			}
 			return list;
@@ -418,8 +418,8 @@ namespace Draderel.Wawi.JTL
 				return;
 			}
 			bool canceled = uBestellung.Canceled;
-			bool flag = storno.Bestellung.BestellStatus == Status.Storniert;
-			if (canceled || !flag)
+			bool isStorniert = storno.Bestellung.BestellStatus == Status.Storniert;
+			if (canceled || !isStorniert)
 			{
 				return;
 			}
@@ -447,30 +447,30 @@ namespace Draderel.Wawi.JTL
 				{
 					// An order already on a pick list is not deleted; the user is warned instead
 					// so that it is not shipped.
-					bool flag2 = TPicklistePos.BestellungAufPickliste(wawi, storno.Bestellung);
-					if (!flag2)
+					bool aufPickliste = TPicklistePos.BestellungAufPickliste(wawi, storno.Bestellung);
+					if (!aufPickliste)
 					{
-						string text = (storno.Reason != StornoReason.KundenSeitigeStornierung) ? ("Stornierungsgrund: " + storno.ReasonAsString) : "Bestellung vom Kunden storniert";
-						TAuftragText.CreateOrUpdateAnmerkung(wawi, tAuftrag.Id, text, true);
+						string stornoText = (storno.Reason != StornoReason.KundenSeitigeStornierung) ? ("Stornierungsgrund: " + storno.ReasonAsString) : "Bestellung vom Kunden storniert";
+						TAuftragText.CreateOrUpdateAnmerkung(wawi, tAuftrag.Id, stornoText, true);
 						try
 						{
 							TBenutzer byLogin = TBenutzer.GetByLogin(wawi, "Draderel");
 							// If the login is not found, user id 1 is used for the deletion.
-							int num = 1;
+							int benutzerId = 1;
 							if (byLogin != null && byLogin.Id > 0L)
 							{
 								// Convert.ToInt32 throws if the id exceeds the int range; this is
 								// caught and logged below like any other deletion failure.
-								num = Convert.ToInt32(byLogin.Id);
+								benutzerId = Convert.ToInt32(byLogin.Id);
 							}
-							Procedures.Wawi.AuftragLoeschen(wawi, tAuftrag, num, -1, text);
+							Procedures.Wawi.AuftragLoeschen(wawi, tAuftrag, benutzerId, -1, stornoText);
 						}
 						catch (Exception ex2)
 						{
 							Log.Warning(ex2, null);
 						}
 						// The change is logged even when the deletion above failed.
-						TLog.OrderChanged(wawi, Shop, storno.Bestellung, text);
+						TLog.OrderChanged(wawi, Shop, storno.Bestellung, stornoText);
 					}
 					else
 					{
@@ -571,15 +571,15 @@ namespace Draderel.Wawi.JTL
 		public static List<Artikel> FindArtikelKopfsByNameArtNr(DatabaseConnector unicorn, DatabaseConnector wawi, long shopId, ShopSettings shopSettings, string sSearch, HashSet<Features> supportedFeatures, Land steuerRelevantesLand, List<Sprache> allowedLanguages)
 		{
 			ApplicationSettings applicationSettings = ApplicationSettings.Load(unicorn);
-			long? num = null;
+			long? shopRestriction = null;
 			long shopInsteadOfTrigger = shopSettings.ShopInsteadOfTrigger;
 			// A negative value means no shop restriction, so the search receives null.
 			if (shopInsteadOfTrigger >= 0L)
 			{
-				num = new long?(shopInsteadOfTrigger);
+				shopRestriction = new long?(shopInsteadOfTrigger);
 			}
 			List<FilterArtikel> all = UFilterArtikel.Get(unicorn, shopId);
-			List<long> searchResult = VStandardArtikel.FindArtikelKopfsByNameArtNr(wawi, num, sSearch);
+			List<long> searchResult = VStandardArtikel.FindArtikelKopfsByNameArtNr(wawi, shopRestriction, sSearch);
 			return TArtikel.GetMinArtikels(wawi, applicationSettings, shopId, shopSettings, searchResult, supportedFeatures, steuerRelevantesLand, allowedLanguages, all);
 		}
 	}

@@ -195,8 +195,8 @@ namespace Draderel.Wawi.JTL
 			{
 				try
 				{
-					Artikel obj = item.CreateArtikel(wawi, unicorn, Shop, supportedLanguages, supportedFeatures, maxPictures, steuerRelevantesLand);
-					onArtikel(obj);
+					Artikel artikel = item.CreateArtikel(wawi, unicorn, Shop, supportedLanguages, supportedFeatures, maxPictures, steuerRelevantesLand);
+					onArtikel(artikel);
 				}
 				catch (NotSupportedException ex)
 				{
