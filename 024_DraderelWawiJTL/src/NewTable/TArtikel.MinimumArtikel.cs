@@ -605,9 +605,9 @@ namespace Draderel.Wawi.JTL.NewTable
                     // Several reasons can be stored in one field, separated by '|'. For example,
                     // "Kein Bild | kein bild|Preis" adds "Kein Bild" and "Preis", with the second
                     // entry dropped as a case-insensitive repeat.
-                    foreach (string text2 in tempString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                    foreach (string reason in tempString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        tempString = text2.Trim();
+                        tempString = reason.Trim();
                         if (!string.IsNullOrWhiteSpace(tempString) && !allInactiveReasons.Contains(tempString, StringComparison.OrdinalIgnoreCase))
                         {
                             allInactiveReasons += allInactiveReasons.Length > 0 ? Environment.NewLine + tempString : tempString;
@@ -636,9 +636,9 @@ namespace Draderel.Wawi.JTL.NewTable
                 tempString = uVariant.InactiveReason;
                 if (!string.IsNullOrWhiteSpace(tempString))
                 {
-                    foreach (string text2 in tempString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                    foreach (string reason in tempString.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        tempString = text2.Trim();
+                        tempString = reason.Trim();
                         if (!string.IsNullOrWhiteSpace(tempString) && !allInactiveReasons.Contains(tempString, StringComparison.OrdinalIgnoreCase))
                         {
                             allInactiveReasons += allInactiveReasons.Length > 0 ? Environment.NewLine + tempString : tempString;

@@ -582,9 +582,9 @@ namespace Draderel.Wawi.JTL.NewTable
             List<TAuftrag> list = new List<TAuftrag>();
             try
             {
-                TAuftrag byId = TAuftrag.GetById(wawi, id);
-                if (byId != null)
-                    list.Add(byId);
+                TAuftrag requestedAuftrag = TAuftrag.GetById(wawi, id);
+                if (requestedAuftrag != null)
+                    list.Add(requestedAuftrag);
                 // Adds the orders recorded as split from this one, skipping ids already in the
                 // list. The requested order, if it exists, stays first. On an error, the orders
                 // collected so far are returned.
@@ -702,14 +702,14 @@ namespace Draderel.Wawi.JTL.NewTable
             bool useMarketplaceOrderId = shopSettings.UseMarketplaceOrderId;
             // With the append-with-space strategy, the marketplace name is added after a blank.
             // For example, shopId "1001" and marketplace "Amazon" give "1001 Amazon".
-            bool flag = shopSettings.UseMarketplaceOrderIdStrategy == ShopSettings.UseMarketplaceOrderIdStrategyEnum.AttachToExternal;
+            bool attachMarketplaceName = shopSettings.UseMarketplaceOrderIdStrategy == ShopSettings.UseMarketplaceOrderIdStrategyEnum.AttachToExternal;
             string shopId = bestellung.ShopId;
             // A non-empty Bestellnummer replaces ShopId as the base number for every candidate
             // below when useBestellnummerInsteadOfShopId is set or ShopId is empty.
             if (!string.IsNullOrEmpty(bestellung.Bestellnummer) && (useBestellnummerInsteadOfShopId || string.IsNullOrEmpty(shopId)))
                 shopId = bestellung.Bestellnummer;
             string external;
-            if (flag)
+            if (attachMarketplaceName)
             {
                 string str = shopId + " " + marketplaceName;
                 external = str;
@@ -748,7 +748,7 @@ namespace Draderel.Wawi.JTL.NewTable
             string str1;
             if (useMarketplaceOrderId)
             {
-                if (flag)
+                if (attachMarketplaceName)
                 {
                     string str = shopId + " " + marketplaceName;
                     str1 = str;
@@ -756,7 +756,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 else
                     str1 = shopId;
             }
-            else if (flag)
+            else if (attachMarketplaceName)
             {
                 string str = shopId + " " + marketplaceName;
                 str1 = str;
