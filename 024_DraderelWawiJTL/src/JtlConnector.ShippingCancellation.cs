@@ -326,11 +326,9 @@ namespace Draderel.Wawi.JTL
 			List<Storno> list = new List<Storno>();
 			foreach (TAuftrag tAuftrag in TAuftrag.GetStornoSinceDay(wawi, days))
 			{
-				DatabaseConnector draderel = unicorn;
-				UShop shop = Shop;
 				Bestellung wawiBestellung = new Bestellung();
 				wawiBestellung.WawiId = tAuftrag.Id;
-				UBestellung uBestellung = UBestellung.GetByWawiId(draderel, shop, wawiBestellung);
+				UBestellung uBestellung = UBestellung.GetByWawiId(unicorn, Shop, wawiBestellung);
 				if (uBestellung != null && !uBestellung.Canceled)
 				{
 					Bestellung bestellung = new Bestellung();
@@ -366,7 +364,7 @@ namespace Draderel.Wawi.JTL
 							{
 								artikel.ShopId = uArtikel.ShopArtId;
 							}
-							artikel.Menge = (decimal)menge;
+							artikel.Menge = menge;
 							bestellung.Artikel.Add(artikel);
 						}
 					}

@@ -181,8 +181,7 @@ namespace Draderel.Wawi.JTL
 			{
 				// A language id of zero or below means none is configured: the inventory's
 				// standard language is used, and 1 if none is marked standard.
-				long num = ((((WawiObject)shopSettings.Language).WawiId <= 0) ? (TSpracheUsed.GetIdStandard(wawi) ?? 1) : ((WawiObject)shopSettings.Language).WawiId);
-				long iLangID = num;
+				long iLangID = ((shopSettings.Language.WawiId <= 0) ? (TSpracheUsed.GetIdStandard(wawi) ?? 1) : shopSettings.Language.WawiId);
 				return TLieferStatus.GetNamenBySprache(wawi, iLangID);
 			}
 		}
@@ -245,7 +244,7 @@ namespace Draderel.Wawi.JTL
 				// reported as inactive below; other actions filter them out in the query.
 				bool filterNichtAktiv = objectAction != ActionValue.Mod && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
 				Log.Verbose("Getting tArtikel");
-				TArtikel tArtikel = TArtikel.GetById(wawi, ((WawiObject)item).WawiId, filterNichtAktiv);
+				TArtikel tArtikel = TArtikel.GetById(wawi, item.WawiId, filterNichtAktiv);
 				// An article not found (or filtered as inactive) is reported through
 				// onInactiveArtikel.
 				if (tArtikel == null)
@@ -328,7 +327,7 @@ namespace Draderel.Wawi.JTL
 			}
 			try
 			{
-				TArtikel tArtikel = TArtikel.GetById(wawi, ((WawiObject)vako.Parent).WawiId, false);
+				TArtikel tArtikel = TArtikel.GetById(wawi, vako.Parent.WawiId, false);
 				if (tArtikel != null)
 				{
 					// Fixed defaults are used here: German only, no features, at most 10 pictures,
@@ -382,7 +381,7 @@ namespace Draderel.Wawi.JTL
 				}
 				bool filterNichtAktiv = objectAction != ActionValue.Mod && objectAction != ActionValue.Lazy && objectAction != ActionValue.Replicate;
 				Log.Verbose("Getting tArtikel from vako.Parent");
-				TArtikel tArtikel = TArtikel.GetById(wawi, ((WawiObject)item.Parent).WawiId, filterNichtAktiv);
+				TArtikel tArtikel = TArtikel.GetById(wawi, item.Parent.WawiId, filterNichtAktiv);
 				if (tArtikel == null)
 				{
 					try
