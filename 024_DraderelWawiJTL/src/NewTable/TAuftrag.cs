@@ -588,11 +588,10 @@ namespace Draderel.Wawi.JTL.NewTable
                 // Adds the orders recorded as split from this one, skipping ids already in the
                 // list. The requested order, if it exists, stays first. On an error, the orders
                 // collected so far are returned.
-                foreach (int id1 in TAuftragMergeLog.GetSplitBestellungen(wawi, id))
+                foreach (int kAuftrag in TAuftragMergeLog.GetSplitBestellungen(wawi, id))
                 {
-                    int kAuftrag = id1;
-                    TAuftrag tauftrag = TAuftrag.GetById(wawi, (long) kAuftrag);
-                    if (tauftrag != null && !list.Any<TAuftrag>((Func<TAuftrag, bool>) (res => res.Id == tauftrag.Id)))
+                    TAuftrag tauftrag = TAuftrag.GetById(wawi, kAuftrag);
+                    if (tauftrag != null && !list.Any<TAuftrag>(res => res.Id == tauftrag.Id))
                         list.Add(tauftrag);
                 }
             }
@@ -711,8 +710,7 @@ namespace Draderel.Wawi.JTL.NewTable
             string external;
             if (attachMarketplaceName)
             {
-                string str = shopId + " " + marketplaceName;
-                external = str;
+                external = shopId + " " + marketplaceName;
             }
             else
                 external = shopId;
@@ -750,16 +748,14 @@ namespace Draderel.Wawi.JTL.NewTable
             {
                 if (attachMarketplaceName)
                 {
-                    string str = shopId + " " + marketplaceName;
-                    str1 = str;
+                    str1 = shopId + " " + marketplaceName;
                 }
                 else
                     str1 = shopId;
             }
             else if (attachMarketplaceName)
             {
-                string str = shopId + " " + marketplaceName;
-                str1 = str;
+                str1 = shopId + " " + marketplaceName;
             }
             else
                 str1 = shopId;
