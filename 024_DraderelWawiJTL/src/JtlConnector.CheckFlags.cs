@@ -130,7 +130,7 @@ public partial class JtlConnector
         {
             // The order is released whenever the marketplace reports any status other than 0 or a
             // payment; the process status is always reset to 0.
-            if (bestellung.BestellStatus != 0 || bestellung.Bezahlt || bestellung.Paid)
+            if (bestellung.BestellStatus != Status.Eingegangen || bestellung.Bezahlt || bestellung.Paid)
             {
                 if (tAuftrag.VorgangStatus > 0)
                 {
