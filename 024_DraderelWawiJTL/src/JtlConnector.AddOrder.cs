@@ -37,9 +37,9 @@ namespace Draderel.Wawi.JTL
 
             Marketplaces marketplace = this.Shop.Marketplace;
             string type = marketplace.ToString();
-            (string wawiZahlungsartName, string wawiVersandartName) wawiZahlungsartenVersandarten = GetZahlungsartenStrings(type, s, bestellung.Zahlungsart);
-            var zahlungsartName = wawiZahlungsartenVersandarten.wawiZahlungsartName;
-            var versandartName = wawiZahlungsartenVersandarten.wawiVersandartName;
+            (string wawiZahlungsartName, string zahlungsartOriginal) zahlungsartenStrings = GetZahlungsartenStrings(type, s, bestellung.Zahlungsart);
+            var zahlungsartName = zahlungsartenStrings.wawiZahlungsartName;
+            var zahlungsartOriginal = zahlungsartenStrings.zahlungsartOriginal;
             // The order-level payment method is resolved once and then passed unchanged to both
             // CheckFlags and CreateBestellung.
             TZahlungsart zahlungsart = GetZahlungsart(wawi, zahlungsartName, bestellung.ZahlungsartIstLastschrift);
@@ -163,7 +163,7 @@ namespace Draderel.Wawi.JTL
                     }
 
                     Log.ReleaseVerbose("Bestellung is new, {0}", bestellung.ShopId);
-                    CreateBestellung(wawi, unicorn, bestellung, zahlungsart, licence, haendlerPlz, haendlerLand, this.Shop, versandartName, s, sprache, onSucces, onError, ltage);
+                    CreateBestellung(wawi, unicorn, bestellung, zahlungsart, licence, haendlerPlz, haendlerLand, this.Shop, zahlungsartOriginal, s, sprache, onSucces, onError, ltage);
                     return true;
                 }
 
@@ -176,7 +176,7 @@ namespace Draderel.Wawi.JTL
                     Procedures.Wawi.AuftragLoeschen(wawi, wawiId, 1, -1, "Order had no positions, so it was invalid and deleted.");
                     Log.ReleaseVerbose("Bestellung is new, {0}", bestellung.ShopId);
                     // Unlike the create call for a new order, this call passes no lookback date.
-                    CreateBestellung(wawi, unicorn, bestellung, zahlungsart, licence, haendlerPlz, haendlerLand, this.Shop, versandartName, s, sprache, onSucces, onError);
+                    CreateBestellung(wawi, unicorn, bestellung, zahlungsart, licence, haendlerPlz, haendlerLand, this.Shop, zahlungsartOriginal, s, sprache, onSucces, onError);
                     return true;
                 }
 

@@ -486,7 +486,7 @@ namespace Draderel.Wawi.JTL
         /// marketplace setting both are the marketplace name; otherwise, e.g. marketplace "eBay"
         /// with the combined option gives "eBay: " followed by the setting's name.
         /// </summary>
-        private static (string wawiZahlungsartName, string wawiVersandartName) GetZahlungsartenStrings(string marketplace, ShopSettings settings,
+        private static (string wawiZahlungsartName, string zahlungsartOriginal) GetZahlungsartenStrings(string marketplace, ShopSettings settings,
             Zahlungsart enumZahlungsart)
         {
             string useZa;
