@@ -134,7 +134,7 @@ namespace Draderel.Wawi.JTL
 		public virtual List<I> GetN<D, I>(DatabaseConnector wawi) where D : WawiTable, ITransformable<I>, new()
 		{
 			List<I> list = new List<I>();
-			foreach (D item in (IEnumerable<D>)wawi.Select<D>().Execute())
+			foreach (D item in wawi.Select<D>().Execute())
 			{
 				try
 				{
@@ -157,7 +157,7 @@ namespace Draderel.Wawi.JTL
 		public virtual List<I> Get<D, I>(DatabaseConnector wawi) where D : WawiTable, ITransformable<I>, new()
 		{
 			List<I> list = new List<I>();
-			foreach (D item in (IEnumerable<D>)wawi.Select<D>().Execute())
+			foreach (D item in wawi.Select<D>().Execute())
 			{
 				try
 				{
@@ -213,7 +213,7 @@ namespace Draderel.Wawi.JTL
 		public virtual void GetArtikel(DatabaseConnector wawi, DatabaseConnector unicorn, List<Sprache> supportedLanguages, HashSet<Features> supportedFeatures, bool filterUnreleased, ModuloSplit split, ActionValue objectAction, Artikel customArtikel, Action<Artikel> onArtikel, Action<Artikel> onInactiveArtikel, Action<Exception> onError, int maxPictures, Land steuerRelevantesLand)
 		{
 			Log.Method();
-			List<Artikel> list = ((customArtikel == null) ? UArtikel.GetAll(unicorn, ((TableObject)Shop).Id, false, split, objectAction) : UArtikel.GetSpecific(unicorn, ((TableObject)Shop).Id, false, customArtikel));
+			List<Artikel> list = ((customArtikel == null) ? UArtikel.GetAll(unicorn, Shop.Id, false, split, objectAction) : UArtikel.GetSpecific(unicorn, Shop.Id, false, customArtikel));
 			if (list == null)
 			{
 				Log.Verbose("artikelList was null!");
