@@ -244,7 +244,7 @@ public partial class JtlConnector
             {
                 // The order id is narrowed to int for the payment row; ids beyond the int range
                 // would not fit.
-                long id = (long)tAuftrag.Id;
+                long id = tAuftrag.Id;
                 TZahlung tZahlung = new TZahlung
                 {
                     Datum = bestellung.ZahlungsDatum ?? DateTime.Now,

@@ -76,7 +76,7 @@ namespace Draderel.Wawi.JTL
 					bestellung.ShopId = uBestellung.MarketplaceOrderId;
 					// A missing order date falls back to the current time, so Bestelldatum is
 					// never null on the result.
-					bestellung.Bestelldatum = new DateTime?(uBestellung.OrderDate ?? DateTime.Now);
+					bestellung.Bestelldatum = uBestellung.OrderDate ?? DateTime.Now;
 					bestellung.Gesamtkosten = uBestellung.Value;
 					bestellung.Paid = uBestellung.Paid;
 					bestellung.Bezahlt = uBestellung.Paid;
@@ -574,7 +574,7 @@ namespace Draderel.Wawi.JTL
 			// A negative value means no shop restriction, so the search receives null.
 			if (shopInsteadOfTrigger >= 0L)
 			{
-				shopRestriction = new long?(shopInsteadOfTrigger);
+				shopRestriction = shopInsteadOfTrigger;
 			}
 			List<FilterArtikel> all = UFilterArtikel.Get(unicorn, shopId);
 			List<long> searchResult = VStandardArtikel.FindArtikelKopfsByNameArtNr(wawi, shopRestriction, sSearch);

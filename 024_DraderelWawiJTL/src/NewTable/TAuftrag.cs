@@ -656,7 +656,7 @@ namespace Draderel.Wawi.JTL.NewTable
             // When no lower bound is given, 1 January 2001 00:00:01 is used, which in practice
             // admits every order.
             if (!oldestDate.HasValue)
-                oldestDate = new DateTime?(new DateTime(2001, 1, 1, 0, 0, 1));
+                oldestDate = new DateTime(2001, 1, 1, 0, 0, 1);
             // bestellung.Shop.Marketplace must be non-null, otherwise this line throws before any
             // lookup.
             List<TAuftrag> allByShopId1 = TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, bestellung.Shop.Marketplace.ToString(), useBestellnummerInsteadOfShopId, oldestDate);
@@ -696,7 +696,7 @@ namespace Draderel.Wawi.JTL.NewTable
             DateTime? oldestDate = null)
         {
             if (!oldestDate.HasValue)
-                oldestDate = new DateTime?(new DateTime(2001, 1, 1, 0, 0, 1));
+                oldestDate = new DateTime(2001, 1, 1, 0, 0, 1);
             ShopSettings shopSettings = ShopSettings.Load(unicorn, shop);
             bool useMarketplaceOrderId = shopSettings.UseMarketplaceOrderId;
             // With the append-with-space strategy, the marketplace name is added after a blank.
