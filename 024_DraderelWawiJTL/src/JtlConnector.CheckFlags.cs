@@ -85,9 +85,9 @@ public partial class JtlConnector
                         TArtikel.LoadMapping(wawi, uShop, artikel, settings);
                     }
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    Log.Warning(ex2, this.Shop);
+                    Log.Warning(ex, this.Shop);
                 }
 
                 if (Common.Statistic.Send(bestellung, licence, haendlerLand, haendlerPlz, unicorn, uShop))
@@ -103,9 +103,9 @@ public partial class JtlConnector
         {
             tAuftrag = TAuftrag.GetById(wawi, uBestellung.WawiOrderId);
         }
-        catch (Exception ex3)
+        catch (Exception ex)
         {
-            Log.Warning(ex3, this.Shop);
+            Log.Warning(ex, this.Shop);
         }
 
         // If the stored order id no longer resolves, the order may have been merged; the merge log
@@ -120,9 +120,9 @@ public partial class JtlConnector
                     tAuftrag = TAuftrag.GetById(wawi, newWawiOrderId);
                 }
             }
-            catch (Exception ex4)
+            catch (Exception ex)
             {
-                Log.Warning(ex4);
+                Log.Warning(ex);
             }
         }
 
@@ -156,9 +156,9 @@ public partial class JtlConnector
                 {
                     Procedures.Wawi.AuftragAendern(wawi, tAuftrag);
                 }
-                catch (Exception ex5)
+                catch (Exception ex)
                 {
-                    Log.Warning(ex5, this.Shop);
+                    Log.Warning(ex, this.Shop);
                 }
             }
 
@@ -194,9 +194,9 @@ public partial class JtlConnector
                     TLog.OrderChanged(wawi, this.Shop, bestellung, $"[{bestellung.WawiId}] Bestellung entsperrt, wurde vom Marktplatz zuerst geprüft");
                 }
             }
-            catch (Exception ex6)
+            catch (Exception ex)
             {
-                Log.Warning(ex6, this.Shop);
+                Log.Warning(ex, this.Shop);
             }
         }
 
@@ -322,9 +322,9 @@ public partial class JtlConnector
                             new JTLWorkflow(wawi, unicorn, this.Shop, settings).Auftrag(bestellung, JTLWorkflow.AuftragEvent.AuftragKomplettBezahlt);
                         }
                     }
-                    catch (Exception ex13)
+                    catch (Exception ex)
                     {
-                        Log.Warning(ex13, this.Shop);
+                        Log.Warning(ex, this.Shop);
                     }
                 }
             }
@@ -344,9 +344,9 @@ public partial class JtlConnector
                     TLog.OrderChanged(wawi, this.Shop, bestellung, $"Zahlungsart gesetzt: {storedZahlungsart.Name}({storedZahlungsart.Id})");
                 }
             }
-            catch (Exception ex14)
+            catch (Exception ex)
             {
-                Log.Warning(ex14, this.Shop);
+                Log.Warning(ex, this.Shop);
             }
         }
 
@@ -456,9 +456,9 @@ public partial class JtlConnector
                     }
                 }
             }
-            catch (Exception ex16)
+            catch (Exception ex)
             {
-                Log.Warning(ex16, this.Shop);
+                Log.Warning(ex, this.Shop);
             }
         }
 
@@ -590,9 +590,9 @@ public partial class JtlConnector
                         tAuftragAdresse.Update(wawi);
                     }
                 }
-                catch (Exception ex18)
+                catch (Exception ex)
                 {
-                    Log.Warning(ex18, this.Shop);
+                    Log.Warning(ex, this.Shop);
                 }
             }
 
@@ -731,9 +731,9 @@ public partial class JtlConnector
                 tLieferadresse.AdressZusatz = TextUtils.HasContent(bestellung.Lieferanschrift?.Zhd) ? bestellung.Lieferanschrift?.Zhd : bestellung.Lieferanschrift?.Adresse.Anmerkung?.Replace(";", ",") ?? string.Empty;
                 tLieferadresse.Update(wawi);
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Log.Warning(exception2, this.Shop);
+                Log.Warning(exception, this.Shop);
             }
         }
     }

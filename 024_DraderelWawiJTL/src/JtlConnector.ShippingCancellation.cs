@@ -274,9 +274,9 @@ namespace Draderel.Wawi.JTL
 								break;
 							}
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
-							Log.Warning(ex2, Shop);
+							Log.Warning(ex, Shop);
 						}
 					}
 					bool addedWithParcel = false;
@@ -388,9 +388,9 @@ namespace Draderel.Wawi.JTL
 							}
 						}
 					}
-					catch (Exception ex2)
+					catch (Exception ex)
 					{
-						Log.Warning(ex2, null);
+						Log.Warning(ex, null);
 					}
 					list.Add(storno);
 				}
@@ -463,9 +463,9 @@ namespace Draderel.Wawi.JTL
 							}
 							Procedures.Wawi.AuftragLoeschen(wawi, tAuftrag, benutzerId, -1, stornoText);
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
-							Log.Warning(ex2, null);
+							Log.Warning(ex, null);
 						}
 						// The change is logged even when the deletion above failed.
 						TLog.OrderChanged(wawi, Shop, storno.Bestellung, stornoText);
@@ -519,9 +519,9 @@ namespace Draderel.Wawi.JTL
 							// marked cancelled below.
 							mailer.Send();
 						}
-						catch (Exception ex3)
+						catch (Exception ex)
 						{
-							Log.Warning(ex3, Shop);
+							Log.Warning(ex, Shop);
 						}
 					}
 				}
@@ -544,9 +544,9 @@ namespace Draderel.Wawi.JTL
 							jTLWorkflow.Auftrag(bestellung, Draderel.Wawi.JTL.Workflow.JTLWorkflow.AuftragEvent.AuftragStorniert);
 						}
 					}
-					catch (Exception ex4)
+					catch (Exception ex)
 					{
-						Log.Warning(ex4, Shop);
+						Log.Warning(ex, Shop);
 					}
 				}
 				// The statistic flag is stored only when sending was reported as successful, so
@@ -556,9 +556,9 @@ namespace Draderel.Wawi.JTL
 					UBestellung.SetStatistic(unicorn, Shop, bestellung, true);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				Log.Warning(ex5, Shop);
+				Log.Warning(ex, Shop);
 			}
 		}
 

@@ -202,10 +202,10 @@ namespace Draderel.Wawi.JTL
 					Log.Warning("Artikel (" + item.ArtNr + ") not supported: " + ex.Message);
 					onError(ex);
 				}
-				catch (ArgumentException ex2)
+				catch (ArgumentException ex)
 				{
-					Log.Warning("Artikel (" + item.ArtNr + ") not valid: " + ex2.Message);
-					onError(ex2);
+					Log.Warning("Artikel (" + item.ArtNr + ") not valid: " + ex.Message);
+					onError(ex);
 				}
 			}
 		}
@@ -233,10 +233,10 @@ namespace Draderel.Wawi.JTL
 					{
 						throw;
 					}
-					catch (Exception e2)
+					catch (Exception e)
 					{
-						Log.Warning(e2, Shop);
-						onError(e2);
+						Log.Warning(e, Shop);
+						onError(e);
 					}
 					continue;
 				}
@@ -258,10 +258,10 @@ namespace Draderel.Wawi.JTL
 					{
 						throw;
 					}
-					catch (Exception e3)
+					catch (Exception e)
 					{
-						Log.Warning(e3, Shop);
-						onError(e3);
+						Log.Warning(e, Shop);
+						onError(e);
 					}
 					continue;
 				}
@@ -273,9 +273,9 @@ namespace Draderel.Wawi.JTL
 					{
 						((ArtikelBase)item).Shops = TArtikelShop.GetShopsByArtikel(wawi, item);
 					}
-					catch (Exception e4)
+					catch (Exception e)
 					{
-						Log.ReleaseVerbose(e4);
+						Log.ReleaseVerbose(e);
 					}
 					Log.Verbose("... updating artikel finished!");
 					if ((objectAction == ActionValue.Mod || objectAction == ActionValue.Lazy || objectAction == ActionValue.Replicate) && !tArtikel.Aktiv)
@@ -293,10 +293,10 @@ namespace Draderel.Wawi.JTL
 					{
 						throw;
 					}
-					catch (Exception e5)
+					catch (Exception e)
 					{
-						Log.Warning(e5, Shop);
-						onError(e5);
+						Log.Warning(e, Shop);
+						onError(e);
 					}
 				}
 				catch (NotSupportedException ex)
@@ -307,13 +307,13 @@ namespace Draderel.Wawi.JTL
 						WawiId = tArtikel.Id
 					}, ErrorValue.NotSupported, ex.Message, new List<long> { -1 });
 				}
-				catch (ArgumentException ex2)
+				catch (ArgumentException ex)
 				{
-					Log.Warning("Artikel (" + tArtikel.ArtNr + ") not valid: " + ex2.Message);
+					Log.Warning("Artikel (" + tArtikel.ArtNr + ") not valid: " + ex.Message);
 					UArtikel.Error(unicorn, Shop, new Artikel
 					{
 						WawiId = tArtikel.Id
-					}, ErrorValue.Invalid, ex2.Message, new List<long> { -1 });
+					}, ErrorValue.Invalid, ex.Message, new List<long> { -1 });
 				}
 			}
 		}
@@ -365,10 +365,10 @@ namespace Draderel.Wawi.JTL
 					{
 						throw;
 					}
-					catch (Exception e2)
+					catch (Exception e)
 					{
-						Log.Warning(e2, Shop);
-						onError(e2);
+						Log.Warning(e, Shop);
+						onError(e);
 					}
 					continue;
 				}
@@ -392,10 +392,10 @@ namespace Draderel.Wawi.JTL
 					{
 						throw;
 					}
-					catch (Exception e3)
+					catch (Exception e)
 					{
-						Log.Warning(e3, Shop);
-						onError(e3);
+						Log.Warning(e, Shop);
+						onError(e);
 					}
 					continue;
 				}
@@ -443,10 +443,10 @@ namespace Draderel.Wawi.JTL
 								{
 									throw;
 								}
-								catch (Exception e4)
+								catch (Exception e)
 								{
-									Log.Warning(e4, Shop);
-									onError(e4);
+									Log.Warning(e, Shop);
+									onError(e);
 								}
 							}
 							konfiguratorVakoSent = true;
@@ -487,10 +487,10 @@ namespace Draderel.Wawi.JTL
 						{
 							throw;
 						}
-						catch (Exception e5)
+						catch (Exception e)
 						{
-							Log.Warning(e5, Shop);
-							onError(e5);
+							Log.Warning(e, Shop);
+							onError(e);
 						}
 					}
 				}
@@ -502,13 +502,13 @@ namespace Draderel.Wawi.JTL
 						WawiId = tArtikel.Id
 					}, ErrorValue.NotSupported, ex.Message, new List<long> { -1 });
 				}
-				catch (ArgumentException ex2)
+				catch (ArgumentException ex)
 				{
-					Log.Warning("Artikel (" + tArtikel.ArtNr + ") not valid: " + ex2.Message);
+					Log.Warning("Artikel (" + tArtikel.ArtNr + ") not valid: " + ex.Message);
 					UArtikel.Error(unicorn, Shop, new Artikel
 					{
 						WawiId = tArtikel.Id
-					}, ErrorValue.Invalid, ex2.Message, new List<long> { -1 });
+					}, ErrorValue.Invalid, ex.Message, new List<long> { -1 });
 				}
 			}
 		}
