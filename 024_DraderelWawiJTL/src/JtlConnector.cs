@@ -271,7 +271,7 @@ namespace Draderel.Wawi.JTL
 					tArtikel.UpdateArtikel(wawi, unicorn, Shop, supportedLanguages, item, supportedFeatures, maxPictures, steuerRelevantesLand);
 					try
 					{
-						((ArtikelBase)item).Shops = TArtikelShop.GetShopsByArtikel(wawi, item);
+						item.Shops = TArtikelShop.GetShopsByArtikel(wawi, item);
 					}
 					catch (Exception e)
 					{
@@ -459,9 +459,9 @@ namespace Draderel.Wawi.JTL
 						// With no matching parent variant, a zero variant price takes the parent's
 						// price; for example 0 becomes 19.99 when the parent costs 19.99, while a
 						// negative parent price is not copied.
-						if (((ArtikelBase)item).Preis == decimal.Zero && ((ArtikelBase)item.Parent).Preis > decimal.Zero)
+						if (item.Preis == decimal.Zero && item.Parent.Preis > decimal.Zero)
 						{
-							((ArtikelBase)item).Preis = ((ArtikelBase)item.Parent).Preis;
+							item.Preis = item.Parent.Preis;
 						}
 						// All property values of a configurator variant are marked active.
 						foreach (WertEigenschaft eigenschaft2 in item.Eigenschaften)
