@@ -97,14 +97,14 @@ namespace Draderel.Wawi.JTL
 
                 var erArtikel = new List<Artikel>();
                 {
-                    foreach (var art1 in arts)
+                    foreach (var tArtikel in arts)
                     {
                         // Each article is read in isolation; an exception for one is logged and
                         // skipped so the remaining articles still load.
                         List<Artikel> artikel;
                         try
                         {
-                            artikel = GetArtikel(wawi, unicorn, art1, supportedLanguages, supportedFeatures, onArtikel,
+                            artikel = GetArtikel(wawi, unicorn, tArtikel, supportedLanguages, supportedFeatures, onArtikel,
                                 steuerRelevantesLand, calledFromGui, funcCreateArtikel);
                         }
                         catch (Exception ex)
@@ -175,12 +175,12 @@ namespace Draderel.Wawi.JTL
             var arts1 = TArtikel.GetByIds(wawi, artikelIds1);
             var artikel1 = new List<Artikel>();
             {
-                foreach (var art1 in arts1)
+                foreach (var tArtikel in arts1)
                 {
                     List<Artikel> artikel;
                     try
                     {
-                        artikel = GetArtikel(wawi, unicorn, art1, supportedLanguages, supportedFeatures, onArtikel, steuerRelevantesLand, calledFromGui, funcCreateArtikel);
+                        artikel = GetArtikel(wawi, unicorn, tArtikel, supportedLanguages, supportedFeatures, onArtikel, steuerRelevantesLand, calledFromGui, funcCreateArtikel);
                     }
                     catch (Exception ex)
                     {

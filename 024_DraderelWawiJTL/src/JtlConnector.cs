@@ -464,9 +464,9 @@ namespace Draderel.Wawi.JTL
 							item.Preis = item.Parent.Preis;
 						}
 						// All property values of a configurator variant are marked active.
-						foreach (WertEigenschaft eigenschaft2 in item.Eigenschaften)
+						foreach (WertEigenschaft eigenschaft in item.Eigenschaften)
 						{
-							eigenschaft2.Wert.Aktiv = true;
+							eigenschaft.Wert.Aktiv = true;
 						}
 					}
 					if (item.ArtikelNummer.IsNullOrEmpty())
