@@ -169,13 +169,13 @@ namespace Draderel.Wawi.JTL
 											}
 											else
 											{
-												Artikel artikel2 = null;
+												Artikel artikel = null;
 												try
 												{
 													// A failure to build the article is only logged;
 													// that position is then missing from the delivery
 													// note rather than aborting the whole order.
-													artikel2 = tArtikel.CreateMinimumArtikel(wawi, unicorn, Shop, new List<Sprache>
+													artikel = tArtikel.CreateMinimumArtikel(wawi, unicorn, Shop, new List<Sprache>
 													{
 														Sprache.Deutsch
 													}, new HashSet<Features>(), 1, steuerRelevantesLand, false);
@@ -184,9 +184,9 @@ namespace Draderel.Wawi.JTL
 												{
 													Log.Warning(ex, Shop);
 												}
-												if (artikel2 != null)
+												if (artikel != null)
 												{
-													artikel2.Menge = (long)tLieferscheinPos.Anzahl;
+													artikel.Menge = (long)tLieferscheinPos.Anzahl;
 													foreach (VLieferscheinPosDetail posDetail in VLieferscheinPosDetail.GetByLieferscheinPos(wawi, tLieferscheinPos.Id))
 													{
 														long warenlager = posDetail.Warenlager;
@@ -203,16 +203,16 @@ namespace Draderel.Wawi.JTL
 														// Quantities from several detail rows in the same
 														// warehouse are summed. For example, rows of 2 and 3
 														// in one warehouse give 5 for that key.
-														if (artikel2.WarenLaeger.ContainsKey(key))
+														if (artikel.WarenLaeger.ContainsKey(key))
 														{
-															artikel2.WarenLaeger[key] += anzahl;
+															artikel.WarenLaeger[key] += anzahl;
 														}
 														else
 														{
-															artikel2.WarenLaeger.Add(key, anzahl);
+															artikel.WarenLaeger.Add(key, anzahl);
 														}
 													}
-													lieferscheinVersandInfo.Artikel.Add(artikel2);
+													lieferscheinVersandInfo.Artikel.Add(artikel);
 												}
 											}
 										}
@@ -476,28 +476,28 @@ namespace Draderel.Wawi.JTL
 						string marketplaceOrderId = uBestellung.MarketplaceOrderId;
 						DateTime? orderDate = uBestellung.OrderDate;
 						string marketplace = uBestellung.Marketplace;
-						StringBuilder stringBuilder = new StringBuilder();
-						stringBuilder.AppendLine("Sehr geehrter Anwender, sehr geehrte Anwenderin,");
-						stringBuilder.AppendLine();
+						StringBuilder textBuilder = new StringBuilder();
+						textBuilder.AppendLine("Sehr geehrter Anwender, sehr geehrte Anwenderin,");
+						textBuilder.AppendLine();
 						// The order date is formatted with the current culture, and an empty
 						// placeholder appears when it is null.
-						stringBuilder.AppendLine(string.Format("die Bestellung {0} vom {1} (Marktplatz: {2})", marketplaceOrderId, orderDate, marketplace));
-						stringBuilder.AppendLine("wurde storniert.");
-						stringBuilder.AppendLine("In der Wawi existiert jedoch bereits eine Pickliste, auf der diese Bestellung aufgeführt ist,");
-						stringBuilder.AppendLine("weshalb ein Storno daher nicht automatisch in der Wawi gesetzt werden kann.");
-						stringBuilder.AppendLine("Bitte achten Sie daher darauf, die stornierte Bestellung nicht auszuliefern.");
-						stringBuilder.AppendLine();
-						stringBuilder.AppendLine("Mit freundlichen Grüßen");
-						stringBuilder.AppendLine("und den besten Wünschen,");
-						stringBuilder.AppendLine();
-						stringBuilder.AppendLine("Beispiel Team");
-						string textPlain = stringBuilder.ToString();
-						StringBuilder stringBuilder2 = new StringBuilder();
-						stringBuilder2.AppendLine(string.Format("die Bestellung {0} vom {1} (Marktplatz: {2})<br>", marketplaceOrderId, orderDate, marketplace));
-						stringBuilder2.AppendLine("wurde storniert.<br>");
-						stringBuilder2.AppendLine("In der Wawi existiert jedoch bereits eine Pickliste, auf der diese Bestellung aufgeführt ist, weshalb ein Storno daher nicht automatisch in der Wawi gesetzt werden kann.<br>");
-						stringBuilder2.AppendLine("<b>Bitte achten Sie daher darauf, die stornierte Bestellung nicht auszuliefern.</b><br>");
-						string innerHtml = stringBuilder2.ToString();
+						textBuilder.AppendLine(string.Format("die Bestellung {0} vom {1} (Marktplatz: {2})", marketplaceOrderId, orderDate, marketplace));
+						textBuilder.AppendLine("wurde storniert.");
+						textBuilder.AppendLine("In der Wawi existiert jedoch bereits eine Pickliste, auf der diese Bestellung aufgeführt ist,");
+						textBuilder.AppendLine("weshalb ein Storno daher nicht automatisch in der Wawi gesetzt werden kann.");
+						textBuilder.AppendLine("Bitte achten Sie daher darauf, die stornierte Bestellung nicht auszuliefern.");
+						textBuilder.AppendLine();
+						textBuilder.AppendLine("Mit freundlichen Grüßen");
+						textBuilder.AppendLine("und den besten Wünschen,");
+						textBuilder.AppendLine();
+						textBuilder.AppendLine("Beispiel Team");
+						string textPlain = textBuilder.ToString();
+						StringBuilder htmlBuilder = new StringBuilder();
+						htmlBuilder.AppendLine(string.Format("die Bestellung {0} vom {1} (Marktplatz: {2})<br>", marketplaceOrderId, orderDate, marketplace));
+						htmlBuilder.AppendLine("wurde storniert.<br>");
+						htmlBuilder.AppendLine("In der Wawi existiert jedoch bereits eine Pickliste, auf der diese Bestellung aufgeführt ist, weshalb ein Storno daher nicht automatisch in der Wawi gesetzt werden kann.<br>");
+						htmlBuilder.AppendLine("<b>Bitte achten Sie daher darauf, die stornierte Bestellung nicht auszuliefern.</b><br>");
+						string innerHtml = htmlBuilder.ToString();
 						try
 						{
 							Mailer mailer = new Mailer
