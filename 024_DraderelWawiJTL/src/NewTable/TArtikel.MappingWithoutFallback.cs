@@ -63,9 +63,9 @@ namespace Draderel.Wawi.JTL.NewTable
                             // still negative, id.
                             if (artikel.Parent.WawiId > 0 && checkHinweis && CheckHinweis(wawi, shop, artikel, shopSettings))
                             {
-                                var name2 = GetName(artikel.WawiId, wawi, shopSettings);
-                                if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                    artikel.Name = name2;
+                                var wawiName = GetName(artikel.WawiId, wawi, shopSettings);
+                                if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                    artikel.Name = wawiName;
                                 return;
                             }
                         }
@@ -180,9 +180,9 @@ namespace Draderel.Wawi.JTL.NewTable
                             artikel.WawiId = orEmpty[0].Id;
                             if (checkHinweis)
                                 CheckHinweis(wawi, shop, artikel, shopSettings);
-                            var name2 = GetName(orEmpty[0].Id, wawi, shopSettings);
-                            if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                artikel.Name = name2;
+                            var wawiName = GetName(orEmpty[0].Id, wawi, shopSettings);
+                            if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                artikel.Name = wawiName;
                             return;
                         }
 
@@ -255,9 +255,9 @@ namespace Draderel.Wawi.JTL.NewTable
                             artikel.WawiId = orEmpty[0].Id;
                             if (checkHinweis)
                                 CheckHinweis(wawi, shop, artikel, shopSettings);
-                            var name2 = GetName(orEmpty[0].Id, wawi, shopSettings);
-                            if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                artikel.Name = name2;
+                            var wawiName = GetName(orEmpty[0].Id, wawi, shopSettings);
+                            if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                artikel.Name = wawiName;
                             return;
                         }
 
@@ -329,9 +329,9 @@ namespace Draderel.Wawi.JTL.NewTable
                             artikel.WawiId = orEmpty[0].Id;
                             if (checkHinweis)
                                 CheckHinweis(wawi, shop, artikel, shopSettings);
-                            var name2 = GetName(orEmpty[0].Id, wawi, shopSettings);
-                            if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                artikel.Name = name2;
+                            var wawiName = GetName(orEmpty[0].Id, wawi, shopSettings);
+                            if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                artikel.Name = wawiName;
                             return;
                         }
 
@@ -401,9 +401,9 @@ namespace Draderel.Wawi.JTL.NewTable
                             artikel.WawiId = orEmpty[0].Id;
                             if (checkHinweis)
                                 CheckHinweis(wawi, shop, artikel, shopSettings);
-                            var name2 = GetName(orEmpty[0].Id, wawi, shopSettings);
-                            if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                artikel.Name = name2;
+                            var wawiName = GetName(orEmpty[0].Id, wawi, shopSettings);
+                            if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                artikel.Name = wawiName;
                             return;
                         }
                     }
@@ -432,9 +432,9 @@ namespace Draderel.Wawi.JTL.NewTable
                             ExceptionUtils.DoCatched(() => artikel.Ean = orEmpty[0].Barcode, false, Log.LogLevel.Verbose);
                         }
 
-                        var name2 = GetName(orEmpty[0].Id, wawi, shopSettings);
-                        if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                            artikel.Name = name2;
+                        var wawiName = GetName(orEmpty[0].Id, wawi, shopSettings);
+                        if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                            artikel.Name = wawiName;
                     }
                     else
                     {
@@ -489,9 +489,9 @@ namespace Draderel.Wawi.JTL.NewTable
                                 ExceptionUtils.DoCatched(() => artikel.Ean = orEmpty[0].Barcode, false, Log.LogLevel.Verbose);
                             }
 
-                            var name2 = GetName(orEmpty[0].Id, wawi, shopSettings);
-                            if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                artikel.Name = name2;
+                            var wawiName = GetName(orEmpty[0].Id, wawi, shopSettings);
+                            if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                artikel.Name = wawiName;
                         }
                         else
                         {
@@ -549,9 +549,9 @@ namespace Draderel.Wawi.JTL.NewTable
                                         ExceptionUtils.DoCatched(() => artikel.Ean = orEmptyHan[0].Barcode, false, Log.LogLevel.Verbose);
                                     }
 
-                                    var name2 = GetName(orEmptyHan[0].Id, wawi, shopSettings);
-                                    if (name2.HasContent() && !name2.Equals("unknown") && !name2.Contains("Uni2Raw-"))
-                                        artikel.Name = name2;
+                                    var wawiName = GetName(orEmptyHan[0].Id, wawi, shopSettings);
+                                    if (wawiName.HasContent() && !wawiName.Equals("unknown") && !wawiName.Contains("Uni2Raw-"))
+                                        artikel.Name = wawiName;
                                     return;
                                 }
 
@@ -589,15 +589,15 @@ namespace Draderel.Wawi.JTL.NewTable
 
                             // Name search through the article descriptions. A null artikel.Name,
                             // or an exception inside GetArtikelIdsByName, reaches the outer catch
-                            // and leaves WawiId unchanged. The temp2 null checks cannot fail,
+                            // and leaves WawiId unchanged. The idsByName null checks cannot fail,
                             // because ToList never returns null.
-                            var temp2 = TArtikelBeschreibung.GetArtikelIdsByName(wawi, artikel.Name).ToList();
+                            var idsByName = TArtikelBeschreibung.GetArtikelIdsByName(wawi, artikel.Name).ToList();
                             // A unique match by name sets only the id and the barcode. The name is
                             // kept, and CheckHinweis is left to the final check.
-                            if (temp2 != null && temp2.Count == 1)
+                            if (idsByName != null && idsByName.Count == 1)
                             {
                                 Log.ReleaseVerbose("found article by name");
-                                var id = temp2[0];
+                                var id = idsByName[0];
                                 artikel.WawiId = id;
                                 if (artikel.Ean.IsNullOrEmpty(true))
                                 {
@@ -608,10 +608,10 @@ namespace Draderel.Wawi.JTL.NewTable
                             }
                             else
                             {
-                                if (temp2 != null && temp2.Count > 1)
+                                if (idsByName != null && idsByName.Count > 1)
                                 {
                                     var active = new List<int>();
-                                    foreach (var temp in temp2)
+                                    foreach (var temp in idsByName)
                                     {
                                         // Ids found by name are checked with Exists first, because
                                         // description rows can point to articles that are no
@@ -643,11 +643,11 @@ namespace Draderel.Wawi.JTL.NewTable
                                 if (artikel.Name.EndsWith("..."))
                                 {
                                     var name = artikel.Name.Replace("...", string.Empty);
-                                    temp2 = TArtikelBeschreibung.GetArtikelIdsByName(wawi, name, true).ToList();
-                                    if (temp2 != null && temp2.Count == 1)
+                                    idsByName = TArtikelBeschreibung.GetArtikelIdsByName(wawi, name, true).ToList();
+                                    if (idsByName != null && idsByName.Count == 1)
                                     {
                                         Log.ReleaseVerbose("found article by name with ...");
-                                        var id = temp2[0];
+                                        var id = idsByName[0];
                                         artikel.WawiId = id;
                                         if (artikel.Ean.IsNullOrEmpty(true))
                                         {
