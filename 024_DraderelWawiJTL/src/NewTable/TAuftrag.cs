@@ -659,31 +659,31 @@ namespace Draderel.Wawi.JTL.NewTable
                 oldestDate = new DateTime(2001, 1, 1, 0, 0, 1);
             // bestellung.Shop.Marketplace must be non-null, otherwise this line throws before any
             // lookup.
-            List<TAuftrag> allByShopId1 = TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, bestellung.Shop.Marketplace.ToString(), useBestellnummerInsteadOfShopId, oldestDate);
+            List<TAuftrag> auftraege = TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, bestellung.Shop.Marketplace.ToString(), useBestellnummerInsteadOfShopId, oldestDate);
             // If nothing matches under the shop's marketplace name, a manually set marketplace
             // name is tried. Without one, the search ends with null.
-            if (allByShopId1 == null || allByShopId1.Count == 0)
+            if (auftraege == null || auftraege.Count == 0)
             {
                 if (string.IsNullOrEmpty(bestellung.ManuellerMarktplatz))
                     return (TAuftrag) null;
-                allByShopId1 = TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, bestellung.ManuellerMarktplatz, useBestellnummerInsteadOfShopId, oldestDate);
+                auftraege = TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, bestellung.ManuellerMarktplatz, useBestellnummerInsteadOfShopId, oldestDate);
             }
-            if (allByShopId1 == null)
+            if (auftraege == null)
                 return (TAuftrag) null;
-            if (allByShopId1.Count == 0)
+            if (auftraege.Count == 0)
                 return (TAuftrag) null;
             // Candidates are ordered newest id first. The first one whose id is not in
             // wawiArtIdAlreadyMapped is returned. If all are already mapped, or no list is given,
             // the newest candidate is returned anyway.
             if (wawiArtIdAlreadyMapped != null && wawiArtIdAlreadyMapped.Count > 0)
             {
-                foreach (TAuftrag tauftrag in allByShopId1)
+                foreach (TAuftrag tauftrag in auftraege)
                 {
                     if (!wawiArtIdAlreadyMapped.Contains(tauftrag.Id))
                         return tauftrag;
                 }
             }
-            return allByShopId1.First<TAuftrag>();
+            return auftraege.First<TAuftrag>();
         }
 
         public static List<TAuftrag> GetAllByShopId(
