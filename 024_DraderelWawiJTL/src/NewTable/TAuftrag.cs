@@ -501,7 +501,7 @@ namespace Draderel.Wawi.JTL.NewTable
             // the database, as does a read that is not only for reading (forceReadOnly false): the
             // caller writes the order back, so it must not undo what was stored since a cached read.
             if (id <= 0L)
-                return (TAuftrag) null;
+                return null;
             SelectAction<TAuftrag> selectAction = wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.ID, (object) id);
             if (bWithoutCache || !forceReadOnly)
                 selectAction.WithoutCache();
@@ -665,13 +665,13 @@ namespace Draderel.Wawi.JTL.NewTable
             if (auftraege == null || auftraege.Count == 0)
             {
                 if (string.IsNullOrEmpty(bestellung.ManuellerMarktplatz))
-                    return (TAuftrag) null;
+                    return null;
                 auftraege = TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, bestellung.ManuellerMarktplatz, useBestellnummerInsteadOfShopId, oldestDate);
             }
             if (auftraege == null)
-                return (TAuftrag) null;
+                return null;
             if (auftraege.Count == 0)
-                return (TAuftrag) null;
+                return null;
             // Candidates are ordered newest id first. The first one whose id is not in
             // wawiArtIdAlreadyMapped is returned. If all are already mapped, or no list is given,
             // the newest candidate is returned anyway.
