@@ -2139,7 +2139,7 @@ public class JtlConnector2 : JtlConnector
                 RechnungsAdresse = (int) tRechnungsadresse.Id,
                 LieferAdresse = (int) tLieferadresse.Id,
                 Anmerkung = bestellung.Anmerkung,
-                Platform = 140,
+                Platform = PlatformDraderel,
                 Firma = firma,
                 Benutzer_kBenutzer = tBenutzer.Id,
                 Kunde_kKunde = tKunde.Id,

@@ -539,7 +539,7 @@ namespace Draderel.Wawi.JTL.NewTable
             return !list.Any() ? new List<long>() : wawi.Select<TAuftrag>().ExplicitColumns(new Enum[1]
             {
                 (Enum) TAuftrag.Columns.ID
-            }).Where((Enum) TAuftrag.Columns.Platform, (object) 140).WhereIn((Enum) TAuftrag.Columns.ID, (IEnumerable<long>) list).Execute().Select<TAuftrag, long>((Func<TAuftrag, long>) (x => x.Id)).ToList<long>();
+            }).Where((Enum) TAuftrag.Columns.Platform, (object) JtlConnector.PlatformDraderel).WhereIn((Enum) TAuftrag.Columns.ID, (IEnumerable<long>) list).Execute().Select<TAuftrag, long>((Func<TAuftrag, long>) (x => x.Id)).ToList<long>();
         }
 
         public static void SetRechnungsSperreForSpecificWawiShop(
@@ -607,7 +607,7 @@ namespace Draderel.Wawi.JTL.NewTable
             // Cancelled orders (Storno 1) with Platform 140 created within the last iDays days,
             // counted from local time now. For iDays 7, that means orders created on or after now
             // minus 7 days.
-            return wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.Storno, (object) 1).Where((Enum) TAuftrag.Columns.Platform, (object) 140).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) DateTime.Now.AddDays((double) -iDays)).Execute();
+            return wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.Storno, (object) 1).Where((Enum) TAuftrag.Columns.Platform, (object) JtlConnector.PlatformDraderel).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) DateTime.Now.AddDays((double) -iDays)).Execute();
         }
 
         public static List<TAuftrag> GetNonSent(DatabaseConnector wawi)

@@ -128,7 +128,7 @@ namespace Draderel.Wawi.JTL.NewTable
             return new TQueue
             {
                 Shop = (int)shopId,
-                Plattform = 140,
+                Plattform = JtlConnector.PlatformDraderel,
                 Name = sName,
                 Wert = (int)artikelId,
                 Action = iAction,

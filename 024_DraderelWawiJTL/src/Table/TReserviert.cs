@@ -33,7 +33,7 @@ namespace Draderel.Wawi.JTL.Table {
             TReserviert tReserviert = wawi.Select<TReserviert>()
                 .Where(Columns.Artikel, artikel.WawiId)
                 .Where(Columns.Key, (int)tBestellpos.Id)
-                .Where(Columns.Platform, 140)
+                .Where(Columns.Platform, JtlConnector.PlatformDraderel)
                 .ExecuteFirst();
             if (tReserviert == null) {
                 // A new row starts with Anzahl at its default, so the += below stores just this
@@ -41,7 +41,7 @@ namespace Draderel.Wawi.JTL.Table {
                 tReserviert = new() {
                     Artikel = (int)artikel.WawiId,
                     Key = (int)tBestellpos.Id,
-                    Platform = 140
+                    Platform = JtlConnector.PlatformDraderel
                 };
             }
             // This accumulates. Calling it twice for the same line doubles the reserved amount.
@@ -51,7 +51,7 @@ namespace Draderel.Wawi.JTL.Table {
             wawi.Update(tReserviert)
                 .Where(Columns.Artikel, artikel.WawiId)
                 .Where(Columns.Key, (int)tBestellpos.Id)
-                .Where(Columns.Platform, 140)
+                .Where(Columns.Platform, JtlConnector.PlatformDraderel)
                 .Execute();
         }
 
