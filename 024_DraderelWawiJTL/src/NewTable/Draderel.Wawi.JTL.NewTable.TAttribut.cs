@@ -331,9 +331,9 @@ namespace Draderel.Wawi.JTL.NewTable
 			{
 				wawi.Insert(tAttribut);
 			}
-			catch (Exception exception2)
+			catch (Exception exception)
 			{
-				Draderel.Common.Logging.Log.Warning(exception2);
+				Draderel.Common.Logging.Log.Warning(exception);
 				return -1;
 			}
 			try
@@ -346,9 +346,9 @@ namespace Draderel.Wawi.JTL.NewTable
 					TAttribut.Columns.Id
 				}).WithoutCache().OrderByDesc(TAttribut.Columns.Id).Where(TAttribut.Columns.IstMehrsprachig, tAttribut.IstMehrsprachig, false).Where(TAttribut.Columns.IstFreifeld, tAttribut.IstFreifeld, false).Where(TAttribut.Columns.Sortierung, tAttribut.Sortierung, false).Where(TAttribut.Columns.Beschreibung, tAttribut.Beschreibung, false).Where(TAttribut.Columns.Bezugstyp, tAttribut.Bezugstyp, false).Where(TAttribut.Columns.Ausgabeweg, tAttribut.Ausgabeweg, false).Where(TAttribut.Columns.IstStandard, tAttribut.IstStandard, false).Where(TAttribut.Columns.FeldTyp, tAttribut.FeldTyp, false).Where(TAttribut.Columns.RegEx, tAttribut.RegEx, false).Where(TAttribut.Columns.GruppeName, tAttribut.GruppeName, false).Where(TAttribut.Columns.ReadOnly, tAttribut.ReadOnly, false).ExecuteFirst();
 			}
-			catch (Exception exception3)
+			catch (Exception exception)
 			{
-				Draderel.Common.Logging.Log.Warning(exception3);
+				Draderel.Common.Logging.Log.Warning(exception);
 				return -1;
 			}
 			if (tAttribut2 != null)

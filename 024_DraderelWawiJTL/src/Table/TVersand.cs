@@ -526,9 +526,9 @@ namespace Draderel.Wawi.JTL.Table
                     Log.Warning($"Couldnt map logistiker for versandart {infoVersandart} ({VersandArt}) - please rename versandart with logistikername");
                 }
             }
-            catch (Exception e2)
+            catch (Exception e)
             {
-                Log.Warning(e2);
+                Log.Warning(e);
             }
 
             return versandInfo;
