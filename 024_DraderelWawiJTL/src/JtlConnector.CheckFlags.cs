@@ -435,11 +435,11 @@ public partial class JtlConnector
                         tKunde.Zusatz = bestellung.Kunde.FirmenZusatz;
                     }
 
-                    List<TAdresse> byKundeId = TAdresse.GetByKundeId(wawi, tKunde.Id, AdresseTyp.Rechnungsadresse);
+                    List<TAdresse> tAdressen = TAdresse.GetByKundeId(wawi, tKunde.Id, AdresseTyp.Rechnungsadresse);
                     // The customer's main address is replaced when any billing address has a
                     // different non-empty street, or when none has a street. With no billing
                     // addresses at all, All returns true, so the address is also written.
-                    if (byKundeId.Any((TAdresse tAdresse) => tAdresse.Strasse.HasContent() && !tAdresse.Strasse.Equals(adresse.StrHr, StringComparison.OrdinalIgnoreCase)) || byKundeId.All((TAdresse tAdresse) => tAdresse.Strasse.IsNullOrEmpty()))
+                    if (tAdressen.Any((TAdresse tAdresse) => tAdresse.Strasse.HasContent() && !tAdresse.Strasse.Equals(adresse.StrHr, StringComparison.OrdinalIgnoreCase)) || tAdressen.All((TAdresse tAdresse) => tAdresse.Strasse.IsNullOrEmpty()))
                     {
                         tKunde.Strasse = adresse.StrHr;
                         tKunde.PLZ = adresse.PLZ;

@@ -107,10 +107,10 @@ namespace Draderel.Wawi.JTL
 						{
 							bestellung.WawiAuftragsNummer = tAuftrag.AuftragsNr;
 						}
-						TAuftragAdresse lieferadresseByAuftragId = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, tAuftrag.Id, false);
-						if (lieferadresseByAuftragId != null)
+						TAuftragAdresse lieferadresse = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, tAuftrag.Id, false);
+						if (lieferadresse != null)
 						{
-							bestellung.Lieferanschrift = lieferadresseByAuftragId.ConvertKosi();
+							bestellung.Lieferanschrift = lieferadresse.ConvertKosi();
 						}
 					}
 					BestellVersandInfo bestellVersandInfo = new BestellVersandInfo(bestellung);
@@ -123,25 +123,25 @@ namespace Draderel.Wawi.JTL
 					}
 					foreach (long auftragId in splitAuftragIds)
 					{
-						TAuftragAdresse lieferadresseByAuftragId2 = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, bestellung.WawiId, false);
-						if (lieferadresseByAuftragId2 != null)
+						TAuftragAdresse lieferadresse = TAuftragAdresse.GetLieferadresseByAuftragId(wawi, bestellung.WawiId, false);
+						if (lieferadresse != null)
 						{
-							string plz = lieferadresseByAuftragId2.PLZ;
-							List<TLieferschein> byBestellungId = TLieferschein.GetByBestellungId(wawi, auftragId);
-							if (byBestellungId != null)
+							string plz = lieferadresse.PLZ;
+							List<TLieferschein> tLieferscheine = TLieferschein.GetByBestellungId(wawi, auftragId);
+							if (tLieferscheine != null)
 							{
-								foreach (TLieferschein tLieferschein in byBestellungId)
+								foreach (TLieferschein tLieferschein in tLieferscheine)
 								{
 									long liefernote_id = tLieferschein.Id;
 									LieferscheinVersandInfo lieferscheinVersandInfo = tLieferschein.ToLieferscheinVersandInfo();
-									List<TLieferscheinPos> byLieferscheinId = TLieferscheinPos.GetByLieferscheinId(wawi, liefernote_id, false);
+									List<TLieferscheinPos> tLieferscheinPositionen = TLieferscheinPos.GetByLieferscheinId(wawi, liefernote_id, false);
 									Log.ReleaseVerbose("{0} {1} Got {2} delivery pos", new object[]
 									{
 										bestellung,
 										lieferscheinVersandInfo,
-										byLieferscheinId.Count
+										tLieferscheinPositionen.Count
 									});
-									foreach (TLieferscheinPos tLieferscheinPos in byLieferscheinId)
+									foreach (TLieferscheinPos tLieferscheinPos in tLieferscheinPositionen)
 									{
 										int? artikelIdById = TAuftragPosition.GetArtikelIdById(wawi, tLieferscheinPos.BestellPos, false);
 										// Positions whose article id cannot be resolved are left
@@ -223,14 +223,14 @@ namespace Draderel.Wawi.JTL
 										lieferscheinVersandInfo,
 										lieferscheinVersandInfo.Artikel.Count
 									});
-									List<TVersand> byLieferschein = TVersand.GetByLieferschein(wawi, liefernote_id, false);
+									List<TVersand> tVersande = TVersand.GetByLieferschein(wawi, liefernote_id, false);
 									Log.ReleaseVerbose("{0} {1} Got {2} parcels", new object[]
 									{
 										bestellung,
 										lieferscheinVersandInfo,
-										byLieferschein.Count
+										tVersande.Count
 									});
-									foreach (TVersand tVersand in byLieferschein)
+									foreach (TVersand tVersand in tVersande)
 									{
 										VersandInfo versandInfo = tVersand.ToVersandInfo(wawi, plz, auftragId, Shop);
 										// A parcel already recorded as sent is dropped, so
@@ -375,13 +375,13 @@ namespace Draderel.Wawi.JTL
 					// cancellation is still returned.
 					try
 					{
-						TAuftragStorno fromAuftrag = TAuftragStorno.GetFromAuftrag(wawi, tAuftrag.Id);
-						if (fromAuftrag != null)
+						TAuftragStorno tAuftragStorno = TAuftragStorno.GetFromAuftrag(wawi, tAuftrag.Id);
+						if (tAuftragStorno != null)
 						{
-							storno.Stornierungsdatum = fromAuftrag.Storniert;
-							storno.Bemerkung = fromAuftrag.Kommentar;
-							storno.StornoBenutzer = fromAuftrag.Benutzer;
-							TAuftragStornogrund tStornogrund = TAuftragStornogrund.GetById(wawi, fromAuftrag.AuftragStornoGrund);
+							storno.Stornierungsdatum = tAuftragStorno.Storniert;
+							storno.Bemerkung = tAuftragStorno.Kommentar;
+							storno.StornoBenutzer = tAuftragStorno.Benutzer;
+							TAuftragStornogrund tStornogrund = TAuftragStornogrund.GetById(wawi, tAuftragStorno.AuftragStornoGrund);
 							if (tStornogrund != null)
 							{
 								storno.Reason = tStornogrund.MapToStornoReason();
@@ -452,14 +452,14 @@ namespace Draderel.Wawi.JTL
 						TAuftragText.CreateOrUpdateAnmerkung(wawi, tAuftrag.Id, stornoText, true);
 						try
 						{
-							TBenutzer byLogin = TBenutzer.GetByLogin(wawi, "Draderel");
+							TBenutzer tBenutzer = TBenutzer.GetByLogin(wawi, "Draderel");
 							// If the login is not found, user id 1 is used for the deletion.
 							int benutzerId = 1;
-							if (byLogin != null && byLogin.Id > 0L)
+							if (tBenutzer != null && tBenutzer.Id > 0L)
 							{
 								// Convert.ToInt32 throws if the id exceeds the int range; this is
 								// caught and logged below like any other deletion failure.
-								benutzerId = Convert.ToInt32(byLogin.Id);
+								benutzerId = Convert.ToInt32(tBenutzer.Id);
 							}
 							Procedures.Wawi.AuftragLoeschen(wawi, tAuftrag, benutzerId, -1, stornoText);
 						}
