@@ -64,7 +64,7 @@ namespace Draderel.Wawi.JTL.Table
         {
             get
             {
-                // #135 \r\n entfernt weil ountBeginString acuh beim importieren geprüft wird, jetzt haben aber alle aktuell verbuchten Markierungen ein \r\n. Echt toll gelößt!
+                // \r\n entfernt weil ountBeginString acuh beim importieren geprüft wird, jetzt haben aber alle aktuell verbuchten Markierungen ein \r\n. Echt toll gelößt!
                 return (this[(int)Columns.IdentCode] as string)?.Replace("\r", string.Empty).Replace("\n", string.Empty);
             }
             
