@@ -30,91 +30,91 @@ namespace Draderel.Wawi.JTL.NewTable
             get => this.GetValue<int>(1);
             // The setter writes by enum while the getter reads by index 1. Both refer to the same
             // column only while the enum order stays as registered.
-            set => this[(Enum) TAuftrag.Columns.Benutzer] = (object) value;
+            set => this[TAuftrag.Columns.Benutzer] = value;
         }
 
         public int Kunde
         {
             get => this.GetValue<int>(2);
-            set => this[(Enum) TAuftrag.Columns.Kunde] = (object) value;
+            set => this[TAuftrag.Columns.Kunde] = value;
         }
 
         public string AuftragsNr
         {
-            get => (string) this[(Enum) TAuftrag.Columns.AuftragsNr];
-            set => this[(Enum) TAuftrag.Columns.AuftragsNr] = (object) value;
+            get => (string) this[TAuftrag.Columns.AuftragsNr];
+            set => this[TAuftrag.Columns.AuftragsNr] = value;
         }
 
         public int Type
         {
             get => this.GetValue<int>(4);
-            set => this[(Enum) TAuftrag.Columns.Type] = (object) value;
+            set => this[TAuftrag.Columns.Type] = value;
         }
 
         public DateTime? Erstellt
         {
-            get => (DateTime?) this[(Enum) TAuftrag.Columns.Erstellt];
-            set => this[(Enum) TAuftrag.Columns.Erstellt] = (object) value;
+            get => (DateTime?) this[TAuftrag.Columns.Erstellt];
+            set => this[TAuftrag.Columns.Erstellt] = value;
         }
 
         public int Shopauftrag
         {
             get => this.GetValue<int>(6);
-            set => this[(Enum) TAuftrag.Columns.Shopauftrag] = (object) value;
+            set => this[TAuftrag.Columns.Shopauftrag] = value;
         }
 
         public int Beschreibung
         {
             get => this.GetValue<int>(7);
-            set => this[(Enum) TAuftrag.Columns.Beschreibung] = (object) value;
+            set => this[TAuftrag.Columns.Beschreibung] = value;
         }
 
         public string Inet
         {
-            get => (string) this[(Enum) TAuftrag.Columns.Inet];
-            set => this[(Enum) TAuftrag.Columns.Inet] = (object) value;
+            get => (string) this[TAuftrag.Columns.Inet];
+            set => this[TAuftrag.Columns.Inet] = value;
         }
 
         public string Waehrung
         {
-            get => (string) this[(Enum) TAuftrag.Columns.Waehrung];
-            set => this[(Enum) TAuftrag.Columns.Waehrung] = (object) value;
+            get => (string) this[TAuftrag.Columns.Waehrung];
+            set => this[TAuftrag.Columns.Waehrung] = value;
         }
 
         public Decimal Faktor
         {
             get => this.GetValue<Decimal>(10);
-            set => this[(Enum) TAuftrag.Columns.Faktor] = (object) value;
+            set => this[TAuftrag.Columns.Faktor] = value;
         }
 
         public int Shop
         {
             get => this.GetValue<int>(11);
-            set => this[(Enum) TAuftrag.Columns.Shop] = (object) value;
+            set => this[TAuftrag.Columns.Shop] = value;
         }
 
         public int FirmaHistory
         {
             get => this.GetValue<int>(12);
-            set => this[(Enum) TAuftrag.Columns.FirmaHistory] = (object) value;
+            set => this[TAuftrag.Columns.FirmaHistory] = value;
         }
 
         public int Platform
         {
             get => this.GetValue<int>(13);
-            set => this[(Enum) TAuftrag.Columns.Platform] = (object) value;
+            set => this[TAuftrag.Columns.Platform] = value;
         }
 
         public int Sprache
         {
             get => this.GetValue<int>(14);
-            set => this[(Enum) TAuftrag.Columns.Sprache] = (object) value;
+            set => this[TAuftrag.Columns.Sprache] = value;
         }
 
         public string ExterneAuftragsnummer
         {
-            get => (string) this[(Enum) TAuftrag.Columns.ExterneAuftragsnummer];
-            set => this[(Enum) TAuftrag.Columns.ExterneAuftragsnummer] = (object) value;
+            get => (string) this[TAuftrag.Columns.ExterneAuftragsnummer];
+            set => this[TAuftrag.Columns.ExterneAuftragsnummer] = value;
         }
 
         public UStFrei Steuereinstellung
@@ -122,134 +122,134 @@ namespace Draderel.Wawi.JTL.NewTable
             // Stored as an int and cast to UStFrei, so the enum values must equal the numbers in
             // the database.
             get => (UStFrei) this.GetValue<int>(16);
-            set => this[(Enum) TAuftrag.Columns.Steuereinstellung] = (object) (int) value;
+            set => this[TAuftrag.Columns.Steuereinstellung] = (int) value;
         }
 
         public string EbayUsername
         {
-            get => (string) this[(Enum) TAuftrag.Columns.EbayUsername];
-            set => this[(Enum) TAuftrag.Columns.EbayUsername] = (object) value;
+            get => (string) this[TAuftrag.Columns.EbayUsername];
+            set => this[TAuftrag.Columns.EbayUsername] = value;
         }
 
         public string ShopZahlungsmodul
         {
-            get => (string) this[(Enum) TAuftrag.Columns.ShopZahlungsmodul];
-            set => this[(Enum) TAuftrag.Columns.ShopZahlungsmodul] = (object) value;
+            get => (string) this[TAuftrag.Columns.ShopZahlungsmodul];
+            set => this[TAuftrag.Columns.ShopZahlungsmodul] = value;
         }
 
         public int HatUpload
         {
             get => this.GetValue<int>(19);
-            set => this[(Enum) TAuftrag.Columns.HatUpload] = (object) value;
+            set => this[TAuftrag.Columns.HatUpload] = value;
         }
 
         public Decimal ZusatzGewicht
         {
             get => this.GetValue<Decimal>(20);
-            set => this[(Enum) TAuftrag.Columns.ZusatzGewicht] = (object) value;
+            set => this[TAuftrag.Columns.ZusatzGewicht] = value;
         }
 
         public string VersandlandISO
         {
-            get => (string) this[(Enum) TAuftrag.Columns.VersandlandISO];
-            set => this[(Enum) TAuftrag.Columns.VersandlandISO] = (object) value;
+            get => (string) this[TAuftrag.Columns.VersandlandISO];
+            set => this[TAuftrag.Columns.VersandlandISO] = value;
         }
 
         public string VersandlandBundeslandKuerzel
         {
-            get => (string) this[(Enum) TAuftrag.Columns.VersandlandBundeslandKuerzel];
-            set => this[(Enum) TAuftrag.Columns.VersandlandBundeslandKuerzel] = (object) value;
+            get => (string) this[TAuftrag.Columns.VersandlandBundeslandKuerzel];
+            set => this[TAuftrag.Columns.VersandlandBundeslandKuerzel] = value;
         }
 
         public string VersandlandWaehrung
         {
-            get => (string) this[(Enum) TAuftrag.Columns.VersandlandWaehrung];
-            set => this[(Enum) TAuftrag.Columns.VersandlandWaehrung] = (object) value;
+            get => (string) this[TAuftrag.Columns.VersandlandWaehrung];
+            set => this[TAuftrag.Columns.VersandlandWaehrung] = value;
         }
 
         public Decimal VersandlandWaehrungFaktor
         {
             get => this.GetValue<Decimal>(24);
-            set => this[(Enum) TAuftrag.Columns.VersandlandWaehrungFaktor] = (object) value;
+            set => this[TAuftrag.Columns.VersandlandWaehrungFaktor] = value;
         }
 
         public int VersandArt
         {
             get => this.GetValue<int>(25);
-            set => this[(Enum) TAuftrag.Columns.VersandArt] = (object) value;
+            set => this[TAuftrag.Columns.VersandArt] = value;
         }
 
         public int ZahlungszielTage
         {
             get => this.GetValue<int>(26);
-            set => this[(Enum) TAuftrag.Columns.ZahlungszielTage] = (object) value;
+            set => this[TAuftrag.Columns.ZahlungszielTage] = value;
         }
 
         public DateTime? VoraussichtlichesLieferdatum
         {
-            get => (DateTime?) this[(Enum) TAuftrag.Columns.VoraussichtlichesLieferdatum];
-            set => this[(Enum) TAuftrag.Columns.VoraussichtlichesLieferdatum] = (object) value;
+            get => (DateTime?) this[TAuftrag.Columns.VoraussichtlichesLieferdatum];
+            set => this[TAuftrag.Columns.VoraussichtlichesLieferdatum] = value;
         }
 
         public DateTime? AuslieferDatum
         {
-            get => (DateTime?) this[(Enum) TAuftrag.Columns.AuslieferDatum];
-            set => this[(Enum) TAuftrag.Columns.AuslieferDatum] = (object) value;
+            get => (DateTime?) this[TAuftrag.Columns.AuslieferDatum];
+            set => this[TAuftrag.Columns.AuslieferDatum] = value;
         }
 
         public Decimal Skonto
         {
             get => this.GetValue<Decimal>(29);
-            set => this[(Enum) TAuftrag.Columns.Skonto] = (object) value;
+            set => this[TAuftrag.Columns.Skonto] = value;
         }
 
         public int SkontoTage
         {
             get => this.GetValue<int>(30);
-            set => this[(Enum) TAuftrag.Columns.SkontoTage] = (object) value;
+            set => this[TAuftrag.Columns.SkontoTage] = value;
         }
 
         public int VorgangStatus
         {
             get => this.GetValue<int>(31);
-            set => this[(Enum) TAuftrag.Columns.VorgangStatus] = (object) value;
+            set => this[TAuftrag.Columns.VorgangStatus] = value;
         }
 
         public byte Storno
         {
             get => this.GetValue<byte>(32);
-            set => this[(Enum) TAuftrag.Columns.Storno] = (object) value;
+            set => this[TAuftrag.Columns.Storno] = value;
         }
 
         public bool KomplettAusgeliefert
         {
             // Stored as an integer column and exposed as bool through the base helpers.
-            get => this.DecodeIntBool((Enum) TAuftrag.Columns.KomplettAusgeliefert);
-            set => this.EncodeIntBool((Enum) TAuftrag.Columns.KomplettAusgeliefert, value);
+            get => this.DecodeIntBool(TAuftrag.Columns.KomplettAusgeliefert);
+            set => this.EncodeIntBool(TAuftrag.Columns.KomplettAusgeliefert, value);
         }
 
         public int LieferPrioritaet
         {
             get => this.GetValue<int>(34);
-            set => this[(Enum) TAuftrag.Columns.LieferPrioritaet] = (object) value;
+            set => this[TAuftrag.Columns.LieferPrioritaet] = value;
         }
 
         public bool PremiumVersand
         {
-            get => this.DecodeIntBool((Enum) TAuftrag.Columns.PremiumVersand);
-            set => this.EncodeIntBool((Enum) TAuftrag.Columns.PremiumVersand, value);
+            get => this.DecodeIntBool(TAuftrag.Columns.PremiumVersand);
+            set => this.EncodeIntBool(TAuftrag.Columns.PremiumVersand, value);
         }
 
         public int RueckhalteGrund
         {
             get => this.GetValue<int>(36);
-            set => this[(Enum) TAuftrag.Columns.RueckhalteGrund] = (object) value;
+            set => this[TAuftrag.Columns.RueckhalteGrund] = value;
         }
 
         public int Zahlungsart
         {
             get => this.GetValue<int>(37);
-            set => this[(Enum) TAuftrag.Columns.Zahlungsart] = (object) value;
+            set => this[TAuftrag.Columns.Zahlungsart] = value;
         }
 
         public int? Warenlager
@@ -257,163 +257,163 @@ namespace Draderel.Wawi.JTL.NewTable
             // GetValue<int> never yields null, so this getter returns a value even when the column
             // is empty. Only the setter can write null.
             get => this.GetValue<int>(38);
-            set => this[(Enum) TAuftrag.Columns.Warenlager] = (object) value;
+            set => this[TAuftrag.Columns.Warenlager] = value;
         }
 
         public bool IstExterneRechnung
         {
-            get => this.DecodeIntBool((Enum) TAuftrag.Columns.IstExterneRechnung);
-            set => this.EncodeIntBool((Enum) TAuftrag.Columns.IstExterneRechnung, value);
+            get => this.DecodeIntBool(TAuftrag.Columns.IstExterneRechnung);
+            set => this.EncodeIntBool(TAuftrag.Columns.IstExterneRechnung, value);
         }
 
         public bool IstReadOnly
         {
-            get => this.DecodeIntBool((Enum) TAuftrag.Columns.IstReadOnly);
-            set => this.EncodeIntBool((Enum) TAuftrag.Columns.IstReadOnly, value);
+            get => this.DecodeIntBool(TAuftrag.Columns.IstReadOnly);
+            set => this.EncodeIntBool(TAuftrag.Columns.IstReadOnly, value);
         }
 
         public int? MaxLiefertage
         {
             get => this.GetValue<int>(41);
-            set => this[(Enum) TAuftrag.Columns.MaxLiefertage] = (object) value;
+            set => this[TAuftrag.Columns.MaxLiefertage] = value;
         }
 
         public string OutboundId
         {
-            get => (string) this[(Enum) TAuftrag.Columns.OutboundId];
-            set => this[(Enum) TAuftrag.Columns.OutboundId] = (object) value;
+            get => (string) this[TAuftrag.Columns.OutboundId];
+            set => this[TAuftrag.Columns.OutboundId] = value;
         }
 
         public int FulfillmentLieferant
         {
             get => this.GetValue<int>(43);
-            set => this[(Enum) TAuftrag.Columns.FulfillmentLieferant] = (object) value;
+            set => this[TAuftrag.Columns.FulfillmentLieferant] = value;
         }
 
         public string UstId
         {
-            get => (string) this[(Enum) TAuftrag.Columns.UstId];
-            set => this[(Enum) TAuftrag.Columns.UstId] = (object) value;
+            get => (string) this[TAuftrag.Columns.UstId];
+            set => this[TAuftrag.Columns.UstId] = value;
         }
 
         public int Archiv
         {
             get => this.GetValue<int>(45);
-            set => this[(Enum) TAuftrag.Columns.Archiv] = (object) value;
+            set => this[TAuftrag.Columns.Archiv] = value;
         }
 
         public int Reserviert
         {
             get => this.GetValue<int>(46);
-            set => this[(Enum) TAuftrag.Columns.Reserviert] = (object) value;
+            set => this[TAuftrag.Columns.Reserviert] = value;
         }
 
         public int Debitorennr
         {
             get => this.GetValue<int>(47);
-            set => this[(Enum) TAuftrag.Columns.Debitorennr] = (object) value;
+            set => this[TAuftrag.Columns.Debitorennr] = value;
         }
 
         public int AuftragStatus
         {
             get => this.GetValue<int>(48);
-            set => this[(Enum) TAuftrag.Columns.AuftragStatus] = (object) value;
+            set => this[TAuftrag.Columns.AuftragStatus] = value;
         }
 
         public string KundenAuftragsnummer
         {
-            get => (string) this[(Enum) TAuftrag.Columns.KundenAuftragsnummer];
-            set => this[(Enum) TAuftrag.Columns.KundenAuftragsnummer] = (object) value;
+            get => (string) this[TAuftrag.Columns.KundenAuftragsnummer];
+            set => this[TAuftrag.Columns.KundenAuftragsnummer] = value;
         }
 
         public string AmazonServiceLevel
         {
-            get => (string) this[(Enum) TAuftrag.Columns.AmazonServiceLevel];
-            set => this[(Enum) TAuftrag.Columns.AmazonServiceLevel] = (object) value;
+            get => (string) this[TAuftrag.Columns.AmazonServiceLevel];
+            set => this[TAuftrag.Columns.AmazonServiceLevel] = value;
         }
 
         public DateTime? ExternesErstelldatum
         {
-            get => (DateTime?) this[(Enum) TAuftrag.Columns.ExternesErstelldatum];
-            set => this[(Enum) TAuftrag.Columns.ExternesErstelldatum] = (object) value;
+            get => (DateTime?) this[TAuftrag.Columns.ExternesErstelldatum];
+            set => this[TAuftrag.Columns.ExternesErstelldatum] = value;
         }
 
         public int Farbe
         {
             get => this.GetValue<int>(52);
-            set => this[(Enum) TAuftrag.Columns.Farbe] = (object) value;
+            set => this[TAuftrag.Columns.Farbe] = value;
         }
 
         public Decimal Finanzierungskosten
         {
             get => this.GetValue<Decimal>(53);
-            set => this[(Enum) TAuftrag.Columns.Finanzierungskosten] = (object) value;
+            set => this[TAuftrag.Columns.Finanzierungskosten] = value;
         }
 
         public int? AuftragQuelle
         {
             get => this.GetValue<int>(54);
-            set => this[(Enum) TAuftrag.Columns.AuftragQuelle] = (object) value;
+            set => this[TAuftrag.Columns.AuftragQuelle] = value;
         }
 
         public int? AuftragQuelleAktion
         {
             get => this.GetValue<int>(55);
-            set => this[(Enum) TAuftrag.Columns.AuftragQuelleAktion] = (object) value;
+            set => this[TAuftrag.Columns.AuftragQuelleAktion] = value;
         }
 
         public int? ArtikelKarton
         {
             get => this.GetValue<int>(56);
-            set => this[(Enum) TAuftrag.Columns.ArtikelKarton] = (object) value;
+            set => this[TAuftrag.Columns.ArtikelKarton] = value;
         }
 
         public int? AmazonUser
         {
             get => this.GetValue<int>(57);
-            set => this[(Enum) TAuftrag.Columns.AmazonUser] = (object) value;
+            set => this[TAuftrag.Columns.AmazonUser] = value;
         }
 
         public string KundenNr
         {
-            get => (string) this[(Enum) TAuftrag.Columns.KundenNr];
-            set => this[(Enum) TAuftrag.Columns.KundenNr] = (object) value;
+            get => (string) this[TAuftrag.Columns.KundenNr];
+            set => this[TAuftrag.Columns.KundenNr] = value;
         }
 
         public int Kundengruppe
         {
             get => this.GetValue<int>(59);
-            set => this[(Enum) TAuftrag.Columns.Kundengruppe] = (object) value;
+            set => this[TAuftrag.Columns.Kundengruppe] = value;
         }
 
         public DateTime? ErstelltWawi
         {
-            get => (DateTime?) this[(Enum) TAuftrag.Columns.ErstelltWawi];
-            set => this[(Enum) TAuftrag.Columns.ErstelltWawi] = (object) value;
+            get => (DateTime?) this[TAuftrag.Columns.ErstelltWawi];
+            set => this[TAuftrag.Columns.ErstelltWawi] = value;
         }
 
         public DateTime? AuslieferungAb
         {
-            get => (DateTime?) this[(Enum) TAuftrag.Columns.AuslieferungAb];
-            set => this[(Enum) TAuftrag.Columns.AuslieferungAb] = (object) value;
+            get => (DateTime?) this[TAuftrag.Columns.AuslieferungAb];
+            set => this[TAuftrag.Columns.AuslieferungAb] = value;
         }
 
         public string KundeUstId
         {
-            get => (string) this[(Enum) TAuftrag.Columns.KundeUstId];
-            set => this[(Enum) TAuftrag.Columns.KundeUstId] = (object) value;
+            get => (string) this[TAuftrag.Columns.KundeUstId];
+            set => this[TAuftrag.Columns.KundeUstId] = value;
         }
 
         public int IstDropshipping
         {
             get => this.GetValue<int>(63);
-            set => this[(Enum) TAuftrag.Columns.IstDropshipping] = (object) value;
+            set => this[TAuftrag.Columns.IstDropshipping] = value;
         }
 
         public int Pending
         {
             get => this.GetValue<int>(64);
-            set => this[(Enum) TAuftrag.Columns.Pending] = (object) value;
+            set => this[TAuftrag.Columns.Pending] = value;
         }
 
         /// <summary>
@@ -502,7 +502,7 @@ namespace Draderel.Wawi.JTL.NewTable
             // caller writes the order back, so it must not undo what was stored since a cached read.
             if (id <= 0L)
                 return null;
-            SelectAction<TAuftrag> selectAction = wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.ID, (object) id);
+            SelectAction<TAuftrag> selectAction = wawi.Select<TAuftrag>().Where(TAuftrag.Columns.ID, id);
             if (bWithoutCache || !forceReadOnly)
                 selectAction.WithoutCache();
             TAuftrag auftrag = selectAction.ExecuteFirst();
@@ -525,8 +525,8 @@ namespace Draderel.Wawi.JTL.NewTable
                 return new long?();
             return wawi.Select<TAuftrag>().ExplicitColumns(new Enum[1]
             {
-                (Enum) TAuftrag.Columns.ID
-            }).Where((Enum) TAuftrag.Columns.ID, (object) id).ExecuteFirst()?.Id;
+                TAuftrag.Columns.ID
+            }).Where(TAuftrag.Columns.ID, id).ExecuteFirst()?.Id;
         }
 
         public static List<long> GetIdsByIds(DatabaseConnector wawi, IEnumerable<long> ids)
@@ -538,8 +538,8 @@ namespace Draderel.Wawi.JTL.NewTable
             // the result. Null or empty input returns an empty list without a query.
             return !list.Any() ? new List<long>() : wawi.Select<TAuftrag>().ExplicitColumns(new Enum[1]
             {
-                (Enum) TAuftrag.Columns.ID
-            }).Where((Enum) TAuftrag.Columns.Platform, (object) JtlConnector.PlatformDraderel).WhereIn((Enum) TAuftrag.Columns.ID, (IEnumerable<long>) list).Execute().Select<TAuftrag, long>((Func<TAuftrag, long>) (x => x.Id)).ToList<long>();
+                TAuftrag.Columns.ID
+            }).Where(TAuftrag.Columns.Platform, JtlConnector.PlatformDraderel).WhereIn(TAuftrag.Columns.ID, (IEnumerable<long>) list).Execute().Select<TAuftrag, long>((Func<TAuftrag, long>) (x => x.Id)).ToList<long>();
         }
 
         public static void SetRechnungsSperreForSpecificWawiShop(
@@ -555,7 +555,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 // Sets both flags together for every order of the shop, so the read-only lock and
                 // the external-invoice flag never differ after this call. Errors are logged, not
                 // thrown, so callers cannot tell whether the update ran.
-                wawi.Execute(string.Format("UPDATE tAuftrag SET nIstReadOnly = {0}, nIstExterneRechnung = {1} WHERE kShop = {2}", sperren ? (object) "1" : (object) "0", sperren ? (object) "1" : (object) "0", (object) wawiShopId));
+                wawi.Execute(string.Format("UPDATE tAuftrag SET nIstReadOnly = {0}, nIstExterneRechnung = {1} WHERE kShop = {2}", sperren ? "1" : "0", sperren ? "1" : "0", wawiShopId));
             }
             catch (Exception ex)
             {
@@ -568,8 +568,8 @@ namespace Draderel.Wawi.JTL.NewTable
             // Loads only the VersandArt column. Returns null when no order has this id.
             return wawi.Select<TAuftrag>().ExplicitColumns(new Enum[1]
             {
-                (Enum) TAuftrag.Columns.VersandArt
-            }).Where((Enum) TAuftrag.Columns.ID, (object) id).ExecuteFirst()?.VersandArt;
+                TAuftrag.Columns.VersandArt
+            }).Where(TAuftrag.Columns.ID, id).ExecuteFirst()?.VersandArt;
         }
 
         public static int? GetLieferAdresseIdById(DatabaseConnector wawi, long id)
@@ -607,14 +607,14 @@ namespace Draderel.Wawi.JTL.NewTable
             // Cancelled orders (Storno 1) with Platform 140 created within the last iDays days,
             // counted from local time now. For iDays 7, that means orders created on or after now
             // minus 7 days.
-            return wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.Storno, (object) 1).Where((Enum) TAuftrag.Columns.Platform, (object) JtlConnector.PlatformDraderel).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) DateTime.Now.AddDays((double) -iDays)).Execute();
+            return wawi.Select<TAuftrag>().Where(TAuftrag.Columns.Storno, 1).Where(TAuftrag.Columns.Platform, JtlConnector.PlatformDraderel).Where(TAuftrag.Columns.Erstellt, ">=", DateTime.Now.AddDays((double) -iDays)).Execute();
         }
 
         public static List<TAuftrag> GetNonSent(DatabaseConnector wawi)
         {
             // Uses false as the filter value; how the select layer maps that onto the integer
             // column is not controlled here.
-            return wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.KomplettAusgeliefert, (object) false).Execute();
+            return wawi.Select<TAuftrag>().Where(TAuftrag.Columns.KomplettAusgeliefert, false).Execute();
         }
 
         public static Bestellung GetBestellung(DatabaseConnector wawi, long wawiId)
@@ -622,14 +622,14 @@ namespace Draderel.Wawi.JTL.NewTable
             // Fallback order: the order by its own id, then the order it was merged into, then an
             // empty TAuftrag carrying only the requested id. The result therefore always contains
             // a Bestellung, even for unknown ids.
-            TAuftrag tAuftrag = wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.ID, (object) wawiId).ExecuteFirst();
+            TAuftrag tAuftrag = wawi.Select<TAuftrag>().Where(TAuftrag.Columns.ID, wawiId).ExecuteFirst();
             if (tAuftrag != null)
                 return tAuftrag.ToBestellung(wawi);
             try
             {
                 int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, wawiId);
                 if (newWawiOrderId > 0)
-                    tAuftrag = wawi.Select<TAuftrag>().Where((Enum) TAuftrag.Columns.ID, (object) newWawiOrderId).ExecuteFirst();
+                    tAuftrag = wawi.Select<TAuftrag>().Where(TAuftrag.Columns.ID, newWawiOrderId).ExecuteFirst();
             }
             catch
             {
@@ -717,13 +717,13 @@ namespace Draderel.Wawi.JTL.NewTable
             // Lookup order, first match wins: exact number, then number followed by a space and a
             // suffix, then the merge log. The same three steps run for each candidate number.
             // Every query is uncached and limited to rows created on or after oldestDate.
-            List<TAuftrag> list1 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ExterneAuftragsnummer, (object) external).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list1 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, external).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list1.Count > 0)
                 return list1;
             // Matches stored numbers that carry a suffix after a space. For "1001" the pattern is
             // LIKE '1001 %', which finds "1001 Amazon" but not "10010". Single quotes are doubled
             // so the value stays inside the SQL string literal.
-            List<TAuftrag> list2 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).WhereRaw((Enum) TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + external?.Replace("'", "''") + " %'").OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list2 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + external?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list2.Count > 0)
                 return list2;
             // An order that was merged into another may no longer exist under its own number. The
@@ -735,7 +735,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, external);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ID, (object) newWawiOrderId).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).Execute();
+                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
                     if (list3.Count > 0)
                         return list3;
                 }
@@ -759,10 +759,10 @@ namespace Draderel.Wawi.JTL.NewTable
             }
             else
                 str1 = shopId;
-            List<TAuftrag> list4 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ExterneAuftragsnummer, (object) str1).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list4 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, str1).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list4.Count > 0)
                 return list4;
-            List<TAuftrag> list5 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).WhereRaw((Enum) TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str1?.Replace("'", "''") + " %'").OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list5 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str1?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list5.Count > 0)
                 return list5;
             try
@@ -770,7 +770,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, str1);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ID, (object) newWawiOrderId).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).Execute();
+                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
                     if (list3.Count > 0)
                         return list3;
                 }
@@ -781,10 +781,10 @@ namespace Draderel.Wawi.JTL.NewTable
             // Third candidate: the bare shop number without any marketplace suffix, whatever the
             // shop settings say.
             string str2 = shopId;
-            List<TAuftrag> list6 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ExterneAuftragsnummer, (object) str2).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list6 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, str2).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list6.Count > 0)
                 return list6;
-            List<TAuftrag> list7 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).WhereRaw((Enum) TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str2?.Replace("'", "''") + " %'").OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list7 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str2?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list7.Count > 0)
                 return list7;
             try
@@ -792,7 +792,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, str2);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ID, (object) newWawiOrderId).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).Execute();
+                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
                     if (list3.Count > 0)
                         return list3;
                 }
@@ -803,12 +803,12 @@ namespace Draderel.Wawi.JTL.NewTable
             // Last candidate: always the number with a space and the marketplace name appended,
             // whatever the shop settings say.
             string str3 = shopId + " " + marketplaceName;
-            List<TAuftrag> list8 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ExterneAuftragsnummer, (object) str3).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list8 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, str3).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list8.Count > 0)
                 return list8;
             // str3 is never null here because concatenation always yields a string, so no
             // null-conditional is needed.
-            List<TAuftrag> list9 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).WhereRaw((Enum) TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str3.Replace("'", "''") + " %'").OrderByDesc((Enum) TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> list9 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str3.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (list9.Count > 0)
                 return list9;
             try
@@ -816,7 +816,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, str3);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where((Enum) TAuftrag.Columns.ID, (object) newWawiOrderId).Where((Enum) TAuftrag.Columns.Erstellt, ">=", (object) oldestDate).Execute();
+                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
                     if (list3.Count > 0)
                         return list3;
                 }
