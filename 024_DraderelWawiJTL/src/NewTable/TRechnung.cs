@@ -721,7 +721,7 @@ namespace Draderel.Wawi.JTL.NewTable
             if (id <= 0L)
                 return -1;
             var selectAction = wawi.Select<TAuftragRechnung>()
-                .Where((Enum) TAuftragRechnung.Columns.Rechnung, (object) id, false);
+                .Where(TAuftragRechnung.Columns.Rechnung, id, false);
             if (bWithoutCache)
                 selectAction.WithoutCache();
             return selectAction.ExecuteFirst()?.Auftrag ?? -1;
@@ -738,7 +738,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 return -1;
 
             var selectAction = wawi.Select<TRechnung>()
-                .Where((Enum) Columns.RechnungsNr, (object) rechnungsNr, false);
+                .Where(Columns.RechnungsNr, rechnungsNr, false);
 
             if (bWithoutCache)
                 selectAction.WithoutCache();
@@ -749,7 +749,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 return -1;
 
             var selectAction2 = wawi.Select<TAuftragRechnung>()
-                .Where((Enum) TAuftragRechnung.Columns.Rechnung, (object) tTarget.Id, false);
+                .Where(TAuftragRechnung.Columns.Rechnung, tTarget.Id, false);
             if (bWithoutCache)
                 selectAction2.WithoutCache();
             return selectAction2.ExecuteFirst()?.Auftrag ?? -1;
@@ -764,7 +764,7 @@ namespace Draderel.Wawi.JTL.NewTable
             if (!rechnungsNr.HasContent())
                 return null;
             var selectAction = wawi.Select<TRechnung>()
-                .Where((Enum) Columns.RechnungsNr, (object) rechnungsNr, false);
+                .Where(Columns.RechnungsNr, rechnungsNr, false);
             if (bWithoutCache)
                 selectAction.WithoutCache();
             return selectAction.ExecuteFirst()?.Erstellt;
@@ -780,14 +780,14 @@ namespace Draderel.Wawi.JTL.NewTable
             if (bestellung <= 0L)
                 return null;
             var selectAction1 = wawi.Select<TAuftragRechnung>()
-                .Where((Enum) TAuftragRechnung.Columns.Auftrag, (object) bestellung, false);
+                .Where(TAuftragRechnung.Columns.Auftrag, bestellung, false);
             if (bWithoutCache)
                 selectAction1.WithoutCache();
             var tauftragRechnung = selectAction1.ExecuteFirst();
             if (tauftragRechnung == null)
                 return null;
             var selectAction2 = wawi.Select<TRechnung>()
-                .Where((Enum) Columns.ID, (object) tauftragRechnung.Rechnung, false);
+                .Where(Columns.ID, tauftragRechnung.Rechnung, false);
             if (bWithoutCache)
                 selectAction2.WithoutCache();
             return selectAction2.ExecuteFirst();
@@ -1125,7 +1125,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                 // The shipping method is read directly by its id. A missing row
                                 // leaves cVersandart null, and the invoice is then skipped.
                                 var versandart = wawi.Select<TVersandart>()
-                                    .Where((Enum) TVersandart.Columns.ID, (object) tauftrag.VersandArt)
+                                    .Where(TVersandart.Columns.ID, tauftrag.VersandArt)
                                     .ExecuteFirst();
                                 if (versandart != null)
                                 {
@@ -1401,16 +1401,16 @@ namespace Draderel.Wawi.JTL.NewTable
                                 // invoice. It matches the gross total when there is one, so the
                                 // invoice gets the payment with the same amount.
                                 var tzahlungExists = wawi.Select<TZahlung>()
-                                    .Where((Enum) TZahlung.Columns.Bestellung, (object) tauftrag.Id);
+                                    .Where(TZahlung.Columns.Bestellung, tauftrag.Id);
 
                                 // A gross total below 0.01, such as zero, disables the amount
                                 // filter, and any unassigned payment of the order matches.
                                 if (rechnung.GesamtSummeBrutto >= 0.01m)
-                                    tzahlungExists.Where((Enum) TZahlung.Columns.Betrag, (object) rechnung.GesamtSummeBrutto);
+                                    tzahlungExists.Where(TZahlung.Columns.Betrag, rechnung.GesamtSummeBrutto);
 
                                 // Only payments whose Rechnung is NULL are considered, so a
                                 // payment already linked to another invoice is never moved.
-                                tzahlungExists.WhereRaw(" AND", (Enum) TZahlung.Columns.Rechnung, "IS NULL");
+                                tzahlungExists.WhereRaw(" AND", TZahlung.Columns.Rechnung, "IS NULL");
 
                                 var updateTZahlung = tzahlungExists.ExecuteFirst();
 
@@ -1425,10 +1425,10 @@ namespace Draderel.Wawi.JTL.NewTable
                                     // If no payment matches the amount, the first unassigned
                                     // payment of the order is taken instead.
                                     var tzahlungExists2 = wawi.Select<TZahlung>()
-                                        .Where((Enum) TZahlung.Columns.Bestellung, (object) tauftrag.Id);
+                                        .Where(TZahlung.Columns.Bestellung, tauftrag.Id);
 
                                     // wir ändern dann den ersten, welcher aber keiner rechnung zugeordnet ist.
-                                    tzahlungExists2.WhereRaw(" AND", (Enum) TZahlung.Columns.Rechnung, "IS NULL");
+                                    tzahlungExists2.WhereRaw(" AND", TZahlung.Columns.Rechnung, "IS NULL");
 
                                     var updateTZahlung2 = tzahlungExists2.ExecuteFirst();
 
@@ -1784,7 +1784,7 @@ namespace Draderel.Wawi.JTL.NewTable
                 {
                     try
                     {
-                        var sql = $"DELETE FROM {tAuftragRechnung.TableName} WHERE {tAuftragRechnung.GetColumnName((Enum) Columns.ID)} = {id}";
+                        var sql = $"DELETE FROM {tAuftragRechnung.TableName} WHERE {tAuftragRechnung.GetColumnName(Columns.ID)} = {id}";
                         wawi.Execute(sql);
 
                     }
