@@ -33,7 +33,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[1] = (object) value;
+        this[1] = value;
       }
     }
 
@@ -45,7 +45,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[2] = (object) value;
+        this[2] = value;
       }
     }
 
@@ -57,7 +57,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[3] = (object) value;
+        this[3] = value;
       }
     }
 
@@ -69,7 +69,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[4] = (object) value;
+        this[4] = value;
       }
     }
 
@@ -81,7 +81,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[5] = (object) value;
+        this[5] = value;
       }
     }
 
@@ -93,7 +93,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[6] = (object) value;
+        this[6] = value;
       }
     }
 
@@ -105,7 +105,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[7] = (object) value;
+        this[7] = value;
       }
     }
 
@@ -117,7 +117,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[8] = (object) value;
+        this[8] = value;
       }
     }
 
@@ -129,7 +129,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[9] = (object) value;
+        this[9] = value;
       }
     }
 
@@ -141,7 +141,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[10] = (object) value;
+        this[10] = value;
       }
     }
 
@@ -153,7 +153,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[11] = (object) value;
+        this[11] = value;
       }
     }
 
@@ -165,7 +165,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[12] = (object) value;
+        this[12] = value;
       }
     }
 
@@ -177,7 +177,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[13] = (object) value;
+        this[13] = value;
       }
     }
 
@@ -189,7 +189,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[14] = (object) value;
+        this[14] = value;
       }
     }
 
@@ -201,7 +201,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[15] = (object) value;
+        this[15] = value;
       }
     }
 
@@ -213,7 +213,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[16] = (object) value;
+        this[16] = value;
       }
     }
 
@@ -254,7 +254,7 @@ namespace Draderel.Wawi.JTL.NewTable
         throw new ArgumentNullException(nameof (warenLagerPlatzArtikelIds));
       return TableObject.CachedExecute<TWarenLagerPlatz>(wawi, wawi.Select<TWarenLagerPlatz>().ExplicitColumns(new Enum[1]
       {
-        (Enum) Columns.WarenLager
+        Columns.WarenLager
       }).WhereIn(Columns.ID, (IEnumerable<long>) warenLagerPlatzArtikelIds)).Select<TWarenLagerPlatz, int>((Func<TWarenLagerPlatz, int>) (x => x.WarenLager)).Distinct<int>().ToList<int>();
     }
 
