@@ -33,7 +33,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[1] = (object) value;
+        this[1] = value;
       }
     }
 
@@ -45,7 +45,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[2] = (object) value;
+        this[2] = value;
       }
     }
 
@@ -57,7 +57,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[3] = (object) value;
+        this[3] = value;
       }
     }
 
@@ -69,7 +69,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[4] = (object) value;
+        this[4] = value;
       }
     }
 
@@ -81,7 +81,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[5] = (object) value;
+        this[5] = value;
       }
     }
 
@@ -93,7 +93,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[6] = (object) value;
+        this[6] = value;
       }
     }
 
@@ -105,7 +105,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[7] = (object) value;
+        this[7] = value;
       }
     }
 
@@ -117,7 +117,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[8] = (object) value;
+        this[8] = value;
       }
     }
 
@@ -129,7 +129,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[9] = (object) value;
+        this[9] = value;
       }
     }
 
@@ -158,7 +158,7 @@ namespace Draderel.Wawi.JTL.NewTable
     /// </summary>
     public static TWaehrung GetDefault(DatabaseConnector wawi)
     {
-      return TableObject.CachedExecuteFirst<TWaehrung>(wawi, wawi.Select<TWaehrung>().Where(Columns.Standard, (object) 1, false));
+      return TableObject.CachedExecuteFirst<TWaehrung>(wawi, wawi.Select<TWaehrung>().Where(Columns.Standard, 1, false));
     }
 
     /// <summary>
@@ -170,8 +170,8 @@ namespace Draderel.Wawi.JTL.NewTable
     {
       return (double) (TableObject.CachedExecuteFirst<TWaehrung>(wawi, wawi.Select<TWaehrung>().ExplicitColumns(new Enum[1]
       {
-        (Enum) Columns.Faktor
-      }).Where(Columns.EAMapping, (object) WaehrungsUtil.ToIso(waehrung), false))?.Faktor ?? Decimal.One);
+        Columns.Faktor
+      }).Where(Columns.EAMapping, WaehrungsUtil.ToIso(waehrung), false))?.Faktor ?? Decimal.One);
     }
 
     public static List<TWaehrung> GetAll(DatabaseConnector wawi)
@@ -185,7 +185,7 @@ namespace Draderel.Wawi.JTL.NewTable
     /// </summary>
     public static TWaehrung GetFromWaehrung(DatabaseConnector wawi, Waehrung waehrung)
     {
-      return TableObject.CachedExecuteFirst<TWaehrung>(wawi, wawi.Select<TWaehrung>().Where(Columns.EAMapping, (object) WaehrungsUtil.ToIso(waehrung), false));
+      return TableObject.CachedExecuteFirst<TWaehrung>(wawi, wawi.Select<TWaehrung>().Where(Columns.EAMapping, WaehrungsUtil.ToIso(waehrung), false));
     }
 
     public enum Columns
