@@ -717,15 +717,15 @@ namespace Draderel.Wawi.JTL.NewTable
             // Lookup order, first match wins: exact number, then number followed by a space and a
             // suffix, then the merge log. The same three steps run for each candidate number.
             // Every query is uncached and limited to rows created on or after oldestDate.
-            List<TAuftrag> list1 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, external).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list1.Count > 0)
-                return list1;
+            List<TAuftrag> exactOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, external).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (exactOrders.Count > 0)
+                return exactOrders;
             // Matches stored numbers that carry a suffix after a space. For "1001" the pattern is
             // LIKE '1001 %', which finds "1001 Amazon" but not "10010". Single quotes are doubled
             // so the value stays inside the SQL string literal.
-            List<TAuftrag> list2 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + external?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list2.Count > 0)
-                return list2;
+            List<TAuftrag> suffixOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + external?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (suffixOrders.Count > 0)
+                return suffixOrders;
             // An order that was merged into another may no longer exist under its own number. The
             // merge log maps the number to the surviving order, which must still be created on or
             // after oldestDate. Errors here are swallowed so the remaining candidates are still
@@ -735,44 +735,44 @@ namespace Draderel.Wawi.JTL.NewTable
                 int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, external);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
-                    if (list3.Count > 0)
-                        return list3;
+                    List<TAuftrag> mergedOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
+                    if (mergedOrders.Count > 0)
+                        return mergedOrders;
                 }
             }
             catch
             {
             }
-            string str1;
+            string configuredExternal;
             if (useMarketplaceOrderId)
             {
                 if (attachMarketplaceName)
                 {
-                    str1 = shopId + " " + marketplaceName;
+                    configuredExternal = shopId + " " + marketplaceName;
                 }
                 else
-                    str1 = shopId;
+                    configuredExternal = shopId;
             }
             else if (attachMarketplaceName)
             {
-                str1 = shopId + " " + marketplaceName;
+                configuredExternal = shopId + " " + marketplaceName;
             }
             else
-                str1 = shopId;
-            List<TAuftrag> list4 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, str1).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list4.Count > 0)
-                return list4;
-            List<TAuftrag> list5 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str1?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list5.Count > 0)
-                return list5;
+                configuredExternal = shopId;
+            List<TAuftrag> configuredExactOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, configuredExternal).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (configuredExactOrders.Count > 0)
+                return configuredExactOrders;
+            List<TAuftrag> configuredSuffixOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + configuredExternal?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (configuredSuffixOrders.Count > 0)
+                return configuredSuffixOrders;
             try
             {
-                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, str1);
+                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, configuredExternal);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
-                    if (list3.Count > 0)
-                        return list3;
+                    List<TAuftrag> mergedOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
+                    if (mergedOrders.Count > 0)
+                        return mergedOrders;
                 }
             }
             catch
@@ -780,21 +780,21 @@ namespace Draderel.Wawi.JTL.NewTable
             }
             // Third candidate: the bare shop number without any marketplace suffix, whatever the
             // shop settings say.
-            string str2 = shopId;
-            List<TAuftrag> list6 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, str2).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list6.Count > 0)
-                return list6;
-            List<TAuftrag> list7 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str2?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list7.Count > 0)
-                return list7;
+            string bareShopId = shopId;
+            List<TAuftrag> shopIdExactOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, bareShopId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (shopIdExactOrders.Count > 0)
+                return shopIdExactOrders;
+            List<TAuftrag> shopIdSuffixOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + bareShopId?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (shopIdSuffixOrders.Count > 0)
+                return shopIdSuffixOrders;
             try
             {
-                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, str2);
+                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, bareShopId);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
-                    if (list3.Count > 0)
-                        return list3;
+                    List<TAuftrag> mergedOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
+                    if (mergedOrders.Count > 0)
+                        return mergedOrders;
                 }
             }
             catch
@@ -802,23 +802,23 @@ namespace Draderel.Wawi.JTL.NewTable
             }
             // Last candidate: always the number with a space and the marketplace name appended,
             // whatever the shop settings say.
-            string str3 = shopId + " " + marketplaceName;
-            List<TAuftrag> list8 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, str3).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list8.Count > 0)
-                return list8;
-            // str3 is never null here because concatenation always yields a string, so no
-            // null-conditional is needed.
-            List<TAuftrag> list9 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + str3.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
-            if (list9.Count > 0)
-                return list9;
+            string externalWithMarketplace = shopId + " " + marketplaceName;
+            List<TAuftrag> marketplaceExactOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, externalWithMarketplace).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (marketplaceExactOrders.Count > 0)
+                return marketplaceExactOrders;
+            // externalWithMarketplace is never null here because concatenation always yields a
+            // string, so no null-conditional is needed.
+            List<TAuftrag> marketplaceSuffixOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + externalWithMarketplace.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
+            if (marketplaceSuffixOrders.Count > 0)
+                return marketplaceSuffixOrders;
             try
             {
-                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, str3);
+                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, externalWithMarketplace);
                 if (newWawiOrderId > 0)
                 {
-                    List<TAuftrag> list3 = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
-                    if (list3.Count > 0)
-                        return list3;
+                    List<TAuftrag> mergedOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();
+                    if (mergedOrders.Count > 0)
+                        return mergedOrders;
                 }
             }
             catch
