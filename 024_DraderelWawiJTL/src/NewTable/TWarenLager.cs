@@ -711,26 +711,26 @@ namespace Draderel.Wawi.JTL.NewTable
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.Land;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.Land;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string land = tFirma1.Land;
+          string land = firma.Land;
           // The order of precedence is warehouse value, then company value, then "Deutschland".
           // Example: an empty warehouse Land with company Land "Österreich" resolves via
           // GetLand("Österreich").
           string orAssign = land.WithFallback("Deutschland", false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? "Deutschland";
-        string land1 = str1.WithFallback(fallback, false);
-        Land land2 = Draderel.Common.Interface.Land.GetLand(land1);
-        warenLager.Land = land2;
+        string fallback = firmaValue ?? "Deutschland";
+        string landName = lagerValue.WithFallback(fallback, false);
+        Land resolvedLand = Draderel.Common.Interface.Land.GetLand(landName);
+        warenLager.Land = resolvedLand;
       }));
       // Street, postal code, city, contact name and e-mail follow one pattern. The warehouse value
       // comes first, then the company value, then "unknown". Fax and telephone fall back to an
@@ -738,146 +738,146 @@ namespace Draderel.Wawi.JTL.NewTable
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.Strasse;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.Strasse;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string strasse = tFirma1.Strasse;
+          string strasse = firma.Strasse;
           string orAssign = strasse.WithFallback("unknown", false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? "unknown";
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.Straße = str3;
+        string fallback = firmaValue ?? "unknown";
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.Straße = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.PLZ;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.PLZ;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string plz = tFirma1.PLZ;
+          string plz = firma.PLZ;
           string orAssign = plz.WithFallback("unknown", false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? "unknown";
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.Plz = str3;
+        string fallback = firmaValue ?? "unknown";
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.Plz = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.Ort;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.Ort;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string ort = tFirma1.Ort;
+          string ort = firma.Ort;
           string orAssign = ort.WithFallback("unknown", false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? "unknown";
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.Ort = str3;
+        string fallback = firmaValue ?? "unknown";
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.Ort = resolved;
       }));
       // The first name never consults the company record. Null becomes an empty string.
       TryUtils.DoCatched((Action) (() => result.AnsprechpartnerVorname = this.AnsprechpartnerVorname ?? string.Empty));
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.AnsprechpartnerName;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.AnsprechpartnerName;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
           // The contact's last name falls back to the company Name, not to a company contact
           // field.
-          string name = tFirma1.Name;
+          string name = firma.Name;
           string orAssign = name.WithFallback("unknown", false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? "unknown";
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerNachname = str3;
+        string fallback = firmaValue ?? "unknown";
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerNachname = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.AnsprechpartnerEMail;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.AnsprechpartnerEMail;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string eMail = tFirma1.EMail;
+          string eMail = firma.EMail;
           string orAssign = eMail.WithFallback("unknown", false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? "unknown";
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerEMail = str3;
+        string fallback = firmaValue ?? "unknown";
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerEMail = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.AnsprechpartnerFax;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.AnsprechpartnerFax;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string fax = tFirma1.Fax;
+          string fax = firma.Fax;
           string orAssign = fax.WithFallback(string.Empty, false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? string.Empty;
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerFax = str3;
+        string fallback = firmaValue ?? string.Empty;
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerFax = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
         WarenLager warenLager = result;
-        string str1 = this.AnsprechpartnerTel;
-        TFirma tFirma1 = tFirma.Value;
-        string str2;
-        if (tFirma1 == null)
+        string lagerValue = this.AnsprechpartnerTel;
+        TFirma firma = tFirma.Value;
+        string firmaValue;
+        if (firma == null)
         {
-          str2 = (string) null;
+          firmaValue = (string) null;
         }
         else
         {
-          string tel = tFirma1.Tel;
+          string tel = firma.Tel;
           string orAssign = tel.WithFallback(string.Empty, false);
-          str2 = orAssign;
+          firmaValue = orAssign;
         }
-        string fallback = str2 ?? string.Empty;
-        string str3 = str1.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerTelefon = str3;
+        string fallback = firmaValue ?? string.Empty;
+        string resolved = lagerValue.WithFallback(fallback, false);
+        warenLager.AnsprechpartnerTelefon = resolved;
       }));
       return result;
     }
