@@ -271,112 +271,112 @@ namespace Draderel.Wawi.JTL.Table
         private static long GetDefaultVersandartByGewichtUndLand(ShopSettings shopSettings, double gesamtGewicht,
             Land lieferland)
         {
-            double shippingDeUpTo = 0;
-            double shippingDe2UpTo = 0;
-            double shippingDe3UpTo = 0;
-            double shippingDe4UpTo = 0;
-            double shippingDe5UpTo = 0;
-            long defaultShippingDe = 0;
-            long defaultShippingDe2 = 0;
-            long defaultShippingDe3 = 0;
-            long defaultShippingDe4 = 0;
-            long defaultShippingDe5 = 0;
+            double gewicht1UpTo = 0;
+            double gewicht2UpTo = 0;
+            double gewicht3UpTo = 0;
+            double gewicht4UpTo = 0;
+            double gewicht5UpTo = 0;
+            long versandart1 = 0;
+            long versandart2 = 0;
+            long versandart3 = 0;
+            long versandart4 = 0;
+            long versandart5 = 0;
 
             // Countries are compared by ISO-2 code. DE, AU and CH are checked before the EU flag,
             // so their own bands win even if a country is marked EU. Any other country falls to
             // the EU or world bands.
             if (lieferland.Iso2.Equals(Land.DE.Iso2))
             {
-                shippingDeUpTo = shopSettings.DefaultShippingDe1UpTo;
-                shippingDe2UpTo = shopSettings.DefaultShippingDe2UpTo;
-                shippingDe3UpTo = shopSettings.DefaultShippingDe3UpTo;
-                shippingDe4UpTo = shopSettings.DefaultShippingDe4UpTo;
-                shippingDe5UpTo = shopSettings.DefaultShippingDe5UpTo;
-                defaultShippingDe = shopSettings.DefaultShippingDe1;
-                defaultShippingDe2 = shopSettings.DefaultShippingDe2;
-                defaultShippingDe3 = shopSettings.DefaultShippingDe3;
-                defaultShippingDe4 = shopSettings.DefaultShippingDe4;
-                defaultShippingDe5 = shopSettings.DefaultShippingDe5;
+                gewicht1UpTo = shopSettings.DefaultShippingDe1UpTo;
+                gewicht2UpTo = shopSettings.DefaultShippingDe2UpTo;
+                gewicht3UpTo = shopSettings.DefaultShippingDe3UpTo;
+                gewicht4UpTo = shopSettings.DefaultShippingDe4UpTo;
+                gewicht5UpTo = shopSettings.DefaultShippingDe5UpTo;
+                versandart1 = shopSettings.DefaultShippingDe1;
+                versandart2 = shopSettings.DefaultShippingDe2;
+                versandart3 = shopSettings.DefaultShippingDe3;
+                versandart4 = shopSettings.DefaultShippingDe4;
+                versandart5 = shopSettings.DefaultShippingDe5;
             }
             else if (lieferland.Iso2.Equals(Land.AU.Iso2))
             {
-                shippingDeUpTo = shopSettings.DefaultShippingAu1UpTo;
-                shippingDe2UpTo = shopSettings.DefaultShippingAu2UpTo;
-                shippingDe3UpTo = shopSettings.DefaultShippingAu3UpTo;
-                shippingDe4UpTo = shopSettings.DefaultShippingAu4UpTo;
-                shippingDe5UpTo = shopSettings.DefaultShippingAu5UpTo;
-                defaultShippingDe = shopSettings.DefaultShippingAu1;
-                defaultShippingDe2 = shopSettings.DefaultShippingAu2;
-                defaultShippingDe3 = shopSettings.DefaultShippingAu3;
-                defaultShippingDe4 = shopSettings.DefaultShippingAu4;
-                defaultShippingDe5 = shopSettings.DefaultShippingAu5;
+                gewicht1UpTo = shopSettings.DefaultShippingAu1UpTo;
+                gewicht2UpTo = shopSettings.DefaultShippingAu2UpTo;
+                gewicht3UpTo = shopSettings.DefaultShippingAu3UpTo;
+                gewicht4UpTo = shopSettings.DefaultShippingAu4UpTo;
+                gewicht5UpTo = shopSettings.DefaultShippingAu5UpTo;
+                versandart1 = shopSettings.DefaultShippingAu1;
+                versandart2 = shopSettings.DefaultShippingAu2;
+                versandart3 = shopSettings.DefaultShippingAu3;
+                versandart4 = shopSettings.DefaultShippingAu4;
+                versandart5 = shopSettings.DefaultShippingAu5;
             }
             else if (lieferland.Iso2.Equals(Land.CH.Iso2))
             {
-                shippingDeUpTo = shopSettings.DefaultShippingCh1UpTo;
-                shippingDe2UpTo = shopSettings.DefaultShippingCh2UpTo;
-                shippingDe3UpTo = shopSettings.DefaultShippingCh3UpTo;
-                shippingDe4UpTo = shopSettings.DefaultShippingCh4UpTo;
-                shippingDe5UpTo = shopSettings.DefaultShippingCh5UpTo;
-                defaultShippingDe = shopSettings.DefaultShippingCh1;
-                defaultShippingDe2 = shopSettings.DefaultShippingCh2;
-                defaultShippingDe3 = shopSettings.DefaultShippingCh3;
-                defaultShippingDe4 = shopSettings.DefaultShippingCh4;
-                defaultShippingDe5 = shopSettings.DefaultShippingCh5;
+                gewicht1UpTo = shopSettings.DefaultShippingCh1UpTo;
+                gewicht2UpTo = shopSettings.DefaultShippingCh2UpTo;
+                gewicht3UpTo = shopSettings.DefaultShippingCh3UpTo;
+                gewicht4UpTo = shopSettings.DefaultShippingCh4UpTo;
+                gewicht5UpTo = shopSettings.DefaultShippingCh5UpTo;
+                versandart1 = shopSettings.DefaultShippingCh1;
+                versandart2 = shopSettings.DefaultShippingCh2;
+                versandart3 = shopSettings.DefaultShippingCh3;
+                versandart4 = shopSettings.DefaultShippingCh4;
+                versandart5 = shopSettings.DefaultShippingCh5;
             }
             else if (lieferland.Eu)
             {
-                shippingDeUpTo = shopSettings.DefaultShippingEu1UpTo;
-                shippingDe2UpTo = shopSettings.DefaultShippingEu2UpTo;
-                shippingDe3UpTo = shopSettings.DefaultShippingEu3UpTo;
-                shippingDe4UpTo = shopSettings.DefaultShippingEu4UpTo;
-                shippingDe5UpTo = shopSettings.DefaultShippingEu5UpTo;
-                defaultShippingDe = shopSettings.DefaultShippingEu1;
-                defaultShippingDe2 = shopSettings.DefaultShippingEu2;
-                defaultShippingDe3 = shopSettings.DefaultShippingEu3;
-                defaultShippingDe4 = shopSettings.DefaultShippingEu4;
-                defaultShippingDe5 = shopSettings.DefaultShippingEu5;
+                gewicht1UpTo = shopSettings.DefaultShippingEu1UpTo;
+                gewicht2UpTo = shopSettings.DefaultShippingEu2UpTo;
+                gewicht3UpTo = shopSettings.DefaultShippingEu3UpTo;
+                gewicht4UpTo = shopSettings.DefaultShippingEu4UpTo;
+                gewicht5UpTo = shopSettings.DefaultShippingEu5UpTo;
+                versandart1 = shopSettings.DefaultShippingEu1;
+                versandart2 = shopSettings.DefaultShippingEu2;
+                versandart3 = shopSettings.DefaultShippingEu3;
+                versandart4 = shopSettings.DefaultShippingEu4;
+                versandart5 = shopSettings.DefaultShippingEu5;
             }
             else if (!lieferland.Eu)
             {
-                shippingDeUpTo = shopSettings.DefaultShippingWo1UpTo;
-                shippingDe2UpTo = shopSettings.DefaultShippingWo2UpTo;
-                shippingDe3UpTo = shopSettings.DefaultShippingWo3UpTo;
-                shippingDe4UpTo = shopSettings.DefaultShippingWo4UpTo;
-                shippingDe5UpTo = shopSettings.DefaultShippingWo5UpTo;
-                defaultShippingDe = shopSettings.DefaultShippingWo1;
-                defaultShippingDe2 = shopSettings.DefaultShippingWo2;
-                defaultShippingDe3 = shopSettings.DefaultShippingWo3;
-                defaultShippingDe4 = shopSettings.DefaultShippingWo4;
-                defaultShippingDe5 = shopSettings.DefaultShippingWo5;
+                gewicht1UpTo = shopSettings.DefaultShippingWo1UpTo;
+                gewicht2UpTo = shopSettings.DefaultShippingWo2UpTo;
+                gewicht3UpTo = shopSettings.DefaultShippingWo3UpTo;
+                gewicht4UpTo = shopSettings.DefaultShippingWo4UpTo;
+                gewicht5UpTo = shopSettings.DefaultShippingWo5UpTo;
+                versandart1 = shopSettings.DefaultShippingWo1;
+                versandart2 = shopSettings.DefaultShippingWo2;
+                versandart3 = shopSettings.DefaultShippingWo3;
+                versandart4 = shopSettings.DefaultShippingWo4;
+                versandart5 = shopSettings.DefaultShippingWo5;
             }
 
             // The bands are tried in order 1 to 5, and the first configured one (id > 0) whose
             // upper limit is at or above the weight wins. This means the UpTo limits should rise
             // from band 1 to band 5. Example: limits 2, 5, 10 with weight 4 picks band 2.
-            if (defaultShippingDe > 0 && gesamtGewicht <= shippingDeUpTo)
+            if (versandart1 > 0 && gesamtGewicht <= gewicht1UpTo)
             {
-                return defaultShippingDe;
+                return versandart1;
             }
 
-            if (defaultShippingDe2 > 0 && gesamtGewicht <= shippingDe2UpTo)
+            if (versandart2 > 0 && gesamtGewicht <= gewicht2UpTo)
             {
-                return defaultShippingDe2;
+                return versandart2;
             }
 
-            if (defaultShippingDe3 > 0 && gesamtGewicht <= shippingDe3UpTo)
+            if (versandart3 > 0 && gesamtGewicht <= gewicht3UpTo)
             {
-                return defaultShippingDe3;
+                return versandart3;
             }
 
-            if (defaultShippingDe4 > 0 && gesamtGewicht <= shippingDe4UpTo)
+            if (versandart4 > 0 && gesamtGewicht <= gewicht4UpTo)
             {
-                return defaultShippingDe4;
+                return versandart4;
             }
 
-            if (defaultShippingDe5 > 0 && gesamtGewicht <= shippingDe5UpTo)
+            if (versandart5 > 0 && gesamtGewicht <= gewicht5UpTo)
             {
-                return defaultShippingDe5;
+                return versandart5;
             }
 
             // If no band matches, including weights above every limit, the shop-wide default is
