@@ -780,16 +780,15 @@ namespace Draderel.Wawi.JTL.NewTable
             }
             // Third candidate: the bare shop number without any marketplace suffix, whatever the
             // shop settings say.
-            string bareShopId = shopId;
-            List<TAuftrag> shopIdExactOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, bareShopId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> shopIdExactOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ExterneAuftragsnummer, shopId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (shopIdExactOrders.Count > 0)
                 return shopIdExactOrders;
-            List<TAuftrag> shopIdSuffixOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + bareShopId?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
+            List<TAuftrag> shopIdSuffixOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).WhereRaw(TAuftrag.Columns.ExterneAuftragsnummer, "LIKE '" + shopId?.Replace("'", "''") + " %'").OrderByDesc(TAuftrag.Columns.ID).Execute();
             if (shopIdSuffixOrders.Count > 0)
                 return shopIdSuffixOrders;
             try
             {
-                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, bareShopId);
+                int newWawiOrderId = TAuftragMergeLog.GetNewWawiOrderId(wawi, shopId);
                 if (newWawiOrderId > 0)
                 {
                     List<TAuftrag> mergedOrders = wawi.Select<TAuftrag>().WithoutCache().Where(TAuftrag.Columns.ID, newWawiOrderId).Where(TAuftrag.Columns.Erstellt, ">=", oldestDate).Execute();

@@ -710,7 +710,6 @@ namespace Draderel.Wawi.JTL.NewTable
       // convert.
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.Land;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -724,20 +723,18 @@ namespace Draderel.Wawi.JTL.NewTable
           // The order of precedence is warehouse value, then company value, then "Deutschland".
           // Example: an empty warehouse Land with company Land "Österreich" resolves via
           // GetLand("Österreich").
-          string orAssign = land.WithFallback("Deutschland", false);
-          firmaValue = orAssign;
+          firmaValue = land.WithFallback("Deutschland", false);
         }
         string fallback = firmaValue ?? "Deutschland";
         string landName = lagerValue.WithFallback(fallback, false);
         Land resolvedLand = Draderel.Common.Interface.Land.GetLand(landName);
-        warenLager.Land = resolvedLand;
+        result.Land = resolvedLand;
       }));
       // Street, postal code, city, contact name and e-mail follow one pattern. The warehouse value
       // comes first, then the company value, then "unknown". Fax and telephone fall back to an
       // empty string instead.
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.Strasse;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -748,16 +745,14 @@ namespace Draderel.Wawi.JTL.NewTable
         else
         {
           string strasse = firma.Strasse;
-          string orAssign = strasse.WithFallback("unknown", false);
-          firmaValue = orAssign;
+          firmaValue = strasse.WithFallback("unknown", false);
         }
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.Straße = resolved;
+        result.Straße = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.PLZ;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -768,16 +763,14 @@ namespace Draderel.Wawi.JTL.NewTable
         else
         {
           string plz = firma.PLZ;
-          string orAssign = plz.WithFallback("unknown", false);
-          firmaValue = orAssign;
+          firmaValue = plz.WithFallback("unknown", false);
         }
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.Plz = resolved;
+        result.Plz = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.Ort;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -788,18 +781,16 @@ namespace Draderel.Wawi.JTL.NewTable
         else
         {
           string ort = firma.Ort;
-          string orAssign = ort.WithFallback("unknown", false);
-          firmaValue = orAssign;
+          firmaValue = ort.WithFallback("unknown", false);
         }
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.Ort = resolved;
+        result.Ort = resolved;
       }));
       // The first name never consults the company record. Null becomes an empty string.
       TryUtils.DoCatched((Action) (() => result.AnsprechpartnerVorname = this.AnsprechpartnerVorname ?? string.Empty));
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.AnsprechpartnerName;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -812,16 +803,14 @@ namespace Draderel.Wawi.JTL.NewTable
           // The contact's last name falls back to the company Name, not to a company contact
           // field.
           string name = firma.Name;
-          string orAssign = name.WithFallback("unknown", false);
-          firmaValue = orAssign;
+          firmaValue = name.WithFallback("unknown", false);
         }
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerNachname = resolved;
+        result.AnsprechpartnerNachname = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.AnsprechpartnerEMail;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -832,16 +821,14 @@ namespace Draderel.Wawi.JTL.NewTable
         else
         {
           string eMail = firma.EMail;
-          string orAssign = eMail.WithFallback("unknown", false);
-          firmaValue = orAssign;
+          firmaValue = eMail.WithFallback("unknown", false);
         }
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerEMail = resolved;
+        result.AnsprechpartnerEMail = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.AnsprechpartnerFax;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -852,16 +839,14 @@ namespace Draderel.Wawi.JTL.NewTable
         else
         {
           string fax = firma.Fax;
-          string orAssign = fax.WithFallback(string.Empty, false);
-          firmaValue = orAssign;
+          firmaValue = fax.WithFallback(string.Empty, false);
         }
         string fallback = firmaValue ?? string.Empty;
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerFax = resolved;
+        result.AnsprechpartnerFax = resolved;
       }));
       TryUtils.DoCatched((Action) (() =>
       {
-        WarenLager warenLager = result;
         string lagerValue = this.AnsprechpartnerTel;
         TFirma firma = tFirma.Value;
         string firmaValue;
@@ -872,12 +857,11 @@ namespace Draderel.Wawi.JTL.NewTable
         else
         {
           string tel = firma.Tel;
-          string orAssign = tel.WithFallback(string.Empty, false);
-          firmaValue = orAssign;
+          firmaValue = tel.WithFallback(string.Empty, false);
         }
         string fallback = firmaValue ?? string.Empty;
         string resolved = lagerValue.WithFallback(fallback, false);
-        warenLager.AnsprechpartnerTelefon = resolved;
+        result.AnsprechpartnerTelefon = resolved;
       }));
       return result;
     }
