@@ -39,7 +39,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[1] = (object) value;
+        this[1] = value;
       }
     }
 
@@ -51,7 +51,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[2] = (object) value;
+        this[2] = value;
       }
     }
 
@@ -63,7 +63,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[3] = (object) value;
+        this[3] = value;
       }
     }
 
@@ -75,7 +75,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[4] = (object) value;
+        this[4] = value;
       }
     }
 
@@ -87,7 +87,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[5] = (object) value;
+        this[5] = value;
       }
     }
 
@@ -99,7 +99,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[6] = (object) value;
+        this[6] = value;
       }
     }
 
@@ -111,7 +111,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[7] = (object) value;
+        this[7] = value;
       }
     }
 
@@ -123,7 +123,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[8] = (object) value;
+        this[8] = value;
       }
     }
 
@@ -135,7 +135,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[9] = (object) value;
+        this[9] = value;
       }
     }
 
@@ -147,7 +147,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[10] = (object) value;
+        this[10] = value;
       }
     }
 
@@ -159,7 +159,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[11] = (object) value;
+        this[11] = value;
       }
     }
 
@@ -171,7 +171,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[12] = (object) value;
+        this[12] = value;
       }
     }
 
@@ -183,7 +183,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[13] = (object) value;
+        this[13] = value;
       }
     }
 
@@ -195,7 +195,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[14] = (object) value;
+        this[14] = value;
       }
     }
 
@@ -207,7 +207,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[15] = (object) value;
+        this[15] = value;
       }
     }
 
@@ -219,7 +219,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[16] = (object) value;
+        this[16] = value;
       }
     }
 
@@ -231,7 +231,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[17] = (object) value;
+        this[17] = value;
       }
     }
 
@@ -243,7 +243,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[18] = (object) value;
+        this[18] = value;
       }
     }
 
@@ -255,7 +255,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[19] = (object) value;
+        this[19] = value;
       }
     }
 
@@ -267,7 +267,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[20] = (object) value;
+        this[20] = value;
       }
     }
 
@@ -279,7 +279,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[21] = (object) value;
+        this[21] = value;
       }
     }
 
@@ -291,7 +291,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[22] = (object) value;
+        this[22] = value;
       }
     }
 
@@ -303,7 +303,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[23] = (object) value;
+        this[23] = value;
       }
     }
 
@@ -315,7 +315,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[24] = (object) value;
+        this[24] = value;
       }
     }
 
@@ -327,7 +327,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[25] = (object) value;
+        this[25] = value;
       }
     }
 
@@ -339,7 +339,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[26] = (object) value;
+        this[26] = value;
       }
     }
 
@@ -351,7 +351,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[27] = (object) value;
+        this[27] = value;
       }
     }
 
@@ -363,7 +363,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[28] = (object) value;
+        this[28] = value;
       }
     }
 
@@ -375,7 +375,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[29] = (object) value;
+        this[29] = value;
       }
     }
 
@@ -387,7 +387,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[30] = (object) value;
+        this[30] = value;
       }
     }
 
@@ -399,7 +399,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[31] = (object) value;
+        this[31] = value;
       }
     }
 
@@ -411,7 +411,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[32] = (object) value;
+        this[32] = value;
       }
     }
 
@@ -423,7 +423,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[33] = (object) value;
+        this[33] = value;
       }
     }
 
@@ -435,7 +435,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[34] = (object) value;
+        this[34] = value;
       }
     }
 
@@ -447,7 +447,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[35] = (object) value;
+        this[35] = value;
       }
     }
 
@@ -459,7 +459,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[36] = (object) value;
+        this[36] = value;
       }
     }
 
@@ -471,7 +471,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[37] = (object) value;
+        this[37] = value;
       }
     }
 
@@ -483,7 +483,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[38] = (object) value;
+        this[38] = value;
       }
     }
 
@@ -495,7 +495,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[39] = (object) value;
+        this[39] = value;
       }
     }
 
@@ -507,7 +507,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[40] = (object) value;
+        this[40] = value;
       }
     }
 
@@ -519,7 +519,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[41] = (object) value;
+        this[41] = value;
       }
     }
 
@@ -531,7 +531,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[42] = (object) value;
+        this[42] = value;
       }
     }
 
@@ -543,7 +543,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[43] = (object) value;
+        this[43] = value;
       }
     }
 
@@ -555,7 +555,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[44] = (object) value;
+        this[44] = value;
       }
     }
 
@@ -567,7 +567,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[45] = (object) value;
+        this[45] = value;
       }
     }
 
@@ -579,7 +579,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[46] = (object) value;
+        this[46] = value;
       }
     }
 
@@ -591,7 +591,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[47] = (object) value;
+        this[47] = value;
       }
     }
 
@@ -603,7 +603,7 @@ namespace Draderel.Wawi.JTL.NewTable
       }
       set
       {
-        this[48] = (object) value;
+        this[48] = value;
       }
     }
 
@@ -671,7 +671,7 @@ namespace Draderel.Wawi.JTL.NewTable
     {
       if (id <= 0L)
         return (TWarenLager) null;
-      return TableObject.CachedExecuteFirst<TWarenLager>(wawi, wawi.Select<TWarenLager>().Where(Columns.ID, (object) id, false));
+      return TableObject.CachedExecuteFirst<TWarenLager>(wawi, wawi.Select<TWarenLager>().Where(Columns.ID, id, false));
     }
 
     /// <summary>
