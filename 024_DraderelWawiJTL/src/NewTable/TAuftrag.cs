@@ -826,7 +826,7 @@ namespace Draderel.Wawi.JTL.NewTable
             // A failed first pass is retried once with useBestellnummerInsteadOfShopId set to
             // true. The retry returns null instead of recursing again, so the recursion depth is
             // at most two.
-            return useBestellnummerInsteadOfShopId ? (List<TAuftrag>) null : TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, marketplaceName, true, oldestDate);
+            return useBestellnummerInsteadOfShopId ? null : TAuftrag.GetAllByShopId(wawi, unicorn, shop, bestellung, marketplaceName, true, oldestDate);
         }
 
         public Bestellung ToBestellung()

@@ -670,7 +670,7 @@ namespace Draderel.Wawi.JTL.NewTable
     public static TWarenLager GetById(DatabaseConnector wawi, long id)
     {
       if (id <= 0L)
-        return (TWarenLager) null;
+        return null;
       return TableObject.CachedExecuteFirst<TWarenLager>(wawi, wawi.Select<TWarenLager>().Where(Columns.ID, id, false));
     }
 
@@ -681,7 +681,7 @@ namespace Draderel.Wawi.JTL.NewTable
     public WarenLager Convert()
     {
       Log.Error("TWarenlager.Convert() DO NOT USE THIS ANYMORE, USE Convert(UShop) INSTEAD!!!");
-      return (WarenLager) null;
+      return null;
     }
 
     /// <summary>
@@ -697,7 +697,7 @@ namespace Draderel.Wawi.JTL.NewTable
       // fallback. It can yield null when GetFromJtlAccess finds nothing.
       Lazy<TFirma> tFirma = new Lazy<TFirma>((Func<TFirma>) (() =>
       {
-        TFirma tFirmaResult = (TFirma) null;
+        TFirma tFirmaResult = null;
         DatabaseConnector.DoWithWawi(uShop, (Action<DatabaseConnector>) (wawi => DatabaseConnector.DoWithUnicorn((Action<DatabaseConnector>) (unicorn =>
         {
           ShopSettings shopSettings = SettingsConnector.LoadSettings(unicorn, uShop);
@@ -715,7 +715,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -740,7 +740,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -758,7 +758,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -776,7 +776,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -796,7 +796,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -816,7 +816,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -834,7 +834,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
@@ -852,7 +852,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string firmaValue;
         if (firma == null)
         {
-          firmaValue = (string) null;
+          firmaValue = null;
         }
         else
         {
