@@ -539,7 +539,7 @@ namespace Draderel.Wawi.JTL.NewTable
             return !list.Any() ? new List<long>() : wawi.Select<TAuftrag>().ExplicitColumns(new Enum[1]
             {
                 TAuftrag.Columns.ID
-            }).Where(TAuftrag.Columns.Platform, JtlConnector.PlatformDraderel).WhereIn(TAuftrag.Columns.ID, (IEnumerable<long>) list).Execute().Select<TAuftrag, long>((Func<TAuftrag, long>) (x => x.Id)).ToList<long>();
+            }).Where(TAuftrag.Columns.Platform, JtlConnector.PlatformDraderel).WhereIn(TAuftrag.Columns.ID, list).Execute().Select<TAuftrag, long>(x => x.Id).ToList<long>();
         }
 
         public static void SetRechnungsSperreForSpecificWawiShop(

@@ -695,20 +695,20 @@ namespace Draderel.Wawi.JTL.NewTable
       // The company record is loaded lazily and at most once. It costs a wawi connection, a
       // unicorn connection and a settings load, and it only runs if some field reaches its
       // fallback. It can yield null when GetFromJtlAccess finds nothing.
-      Lazy<TFirma> tFirma = new Lazy<TFirma>((Func<TFirma>) (() =>
+      Lazy<TFirma> tFirma = new Lazy<TFirma>(() =>
       {
         TFirma tFirmaResult = null;
-        DatabaseConnector.DoWithWawi(uShop, (Action<DatabaseConnector>) (wawi => DatabaseConnector.DoWithUnicorn((Action<DatabaseConnector>) (unicorn =>
+        DatabaseConnector.DoWithWawi(uShop, wawi => DatabaseConnector.DoWithUnicorn(unicorn =>
         {
           ShopSettings shopSettings = SettingsConnector.LoadSettings(unicorn, uShop);
           tFirmaResult = TFirma.GetFromJtlAccess(wawi, shopSettings.JtlAccess);
-        }))));
+        }));
         return tFirmaResult;
-      }));
+      });
       // Each field is set inside its own DoCatched block. A failure while loading the company
       // record or resolving one value leaves only that field unset and lets the remaining fields
       // convert.
-      TryUtils.DoCatched((Action) (() =>
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.Land;
         TFirma firma = tFirma.Value;
@@ -729,11 +729,11 @@ namespace Draderel.Wawi.JTL.NewTable
         string landName = lagerValue.WithFallback(fallback, false);
         Land resolvedLand = Draderel.Common.Interface.Land.GetLand(landName);
         result.Land = resolvedLand;
-      }));
+      });
       // Street, postal code, city, contact name and e-mail follow one pattern. The warehouse value
       // comes first, then the company value, then "unknown". Fax and telephone fall back to an
       // empty string instead.
-      TryUtils.DoCatched((Action) (() =>
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.Strasse;
         TFirma firma = tFirma.Value;
@@ -750,8 +750,8 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
         result.Straße = resolved;
-      }));
-      TryUtils.DoCatched((Action) (() =>
+      });
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.PLZ;
         TFirma firma = tFirma.Value;
@@ -768,8 +768,8 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
         result.Plz = resolved;
-      }));
-      TryUtils.DoCatched((Action) (() =>
+      });
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.Ort;
         TFirma firma = tFirma.Value;
@@ -786,10 +786,10 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
         result.Ort = resolved;
-      }));
+      });
       // The first name never consults the company record. Null becomes an empty string.
-      TryUtils.DoCatched((Action) (() => result.AnsprechpartnerVorname = this.AnsprechpartnerVorname ?? string.Empty));
-      TryUtils.DoCatched((Action) (() =>
+      TryUtils.DoCatched(() => result.AnsprechpartnerVorname = this.AnsprechpartnerVorname ?? string.Empty);
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.AnsprechpartnerName;
         TFirma firma = tFirma.Value;
@@ -808,8 +808,8 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
         result.AnsprechpartnerNachname = resolved;
-      }));
-      TryUtils.DoCatched((Action) (() =>
+      });
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.AnsprechpartnerEMail;
         TFirma firma = tFirma.Value;
@@ -826,8 +826,8 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? "unknown";
         string resolved = lagerValue.WithFallback(fallback, false);
         result.AnsprechpartnerEMail = resolved;
-      }));
-      TryUtils.DoCatched((Action) (() =>
+      });
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.AnsprechpartnerFax;
         TFirma firma = tFirma.Value;
@@ -844,8 +844,8 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? string.Empty;
         string resolved = lagerValue.WithFallback(fallback, false);
         result.AnsprechpartnerFax = resolved;
-      }));
-      TryUtils.DoCatched((Action) (() =>
+      });
+      TryUtils.DoCatched(() =>
       {
         string lagerValue = this.AnsprechpartnerTel;
         TFirma firma = tFirma.Value;
@@ -862,7 +862,7 @@ namespace Draderel.Wawi.JTL.NewTable
         string fallback = firmaValue ?? string.Empty;
         string resolved = lagerValue.WithFallback(fallback, false);
         result.AnsprechpartnerTelefon = resolved;
-      }));
+      });
       return result;
     }
 

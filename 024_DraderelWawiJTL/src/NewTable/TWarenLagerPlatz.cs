@@ -255,7 +255,7 @@ namespace Draderel.Wawi.JTL.NewTable
       return TableObject.CachedExecute<TWarenLagerPlatz>(wawi, wawi.Select<TWarenLagerPlatz>().ExplicitColumns(new Enum[1]
       {
         Columns.WarenLager
-      }).WhereIn(Columns.ID, (IEnumerable<long>) warenLagerPlatzArtikelIds)).Select<TWarenLagerPlatz, int>((Func<TWarenLagerPlatz, int>) (x => x.WarenLager)).Distinct<int>().ToList<int>();
+      }).WhereIn(Columns.ID, warenLagerPlatzArtikelIds)).Select<TWarenLagerPlatz, int>(x => x.WarenLager).Distinct<int>().ToList<int>();
     }
 
     private enum Columns
