@@ -607,7 +607,7 @@ namespace Draderel.Wawi.JTL.NewTable
             // Cancelled orders (Storno 1) with Platform 140 created within the last iDays days,
             // counted from local time now. For iDays 7, that means orders created on or after now
             // minus 7 days.
-            return wawi.Select<TAuftrag>().Where(TAuftrag.Columns.Storno, 1).Where(TAuftrag.Columns.Platform, JtlConnector.PlatformDraderel).Where(TAuftrag.Columns.Erstellt, ">=", DateTime.Now.AddDays((double) -iDays)).Execute();
+            return wawi.Select<TAuftrag>().Where(TAuftrag.Columns.Storno, 1).Where(TAuftrag.Columns.Platform, JtlConnector.PlatformDraderel).Where(TAuftrag.Columns.Erstellt, ">=", DateTime.Now.AddDays(-iDays)).Execute();
         }
 
         public static List<TAuftrag> GetNonSent(DatabaseConnector wawi)
