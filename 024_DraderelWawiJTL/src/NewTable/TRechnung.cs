@@ -737,22 +737,22 @@ namespace Draderel.Wawi.JTL.NewTable
             if (!rechnungsNr.HasContent())
                 return -1;
 
-            var selectAction = wawi.Select<TRechnung>()
+            var rechnungSelect = wawi.Select<TRechnung>()
                 .Where(Columns.RechnungsNr, rechnungsNr, false);
 
             if (bWithoutCache)
-                selectAction.WithoutCache();
+                rechnungSelect.WithoutCache();
 
-            var tTarget = selectAction.ExecuteFirst();
+            var rechnung = rechnungSelect.ExecuteFirst();
 
-            if (tTarget == null)
+            if (rechnung == null)
                 return -1;
 
-            var selectAction2 = wawi.Select<TAuftragRechnung>()
-                .Where(TAuftragRechnung.Columns.Rechnung, tTarget.Id, false);
+            var linkSelect = wawi.Select<TAuftragRechnung>()
+                .Where(TAuftragRechnung.Columns.Rechnung, rechnung.Id, false);
             if (bWithoutCache)
-                selectAction2.WithoutCache();
-            return selectAction2.ExecuteFirst()?.Auftrag ?? -1;
+                linkSelect.WithoutCache();
+            return linkSelect.ExecuteFirst()?.Auftrag ?? -1;
         }
 
         /// <summary>
@@ -779,18 +779,18 @@ namespace Draderel.Wawi.JTL.NewTable
         {
             if (bestellung <= 0L)
                 return null;
-            var selectAction1 = wawi.Select<TAuftragRechnung>()
+            var linkSelect = wawi.Select<TAuftragRechnung>()
                 .Where(TAuftragRechnung.Columns.Auftrag, bestellung, false);
             if (bWithoutCache)
-                selectAction1.WithoutCache();
-            var tauftragRechnung = selectAction1.ExecuteFirst();
+                linkSelect.WithoutCache();
+            var tauftragRechnung = linkSelect.ExecuteFirst();
             if (tauftragRechnung == null)
                 return null;
-            var selectAction2 = wawi.Select<TRechnung>()
+            var rechnungSelect = wawi.Select<TRechnung>()
                 .Where(Columns.ID, tauftragRechnung.Rechnung, false);
             if (bWithoutCache)
-                selectAction2.WithoutCache();
-            return selectAction2.ExecuteFirst();
+                rechnungSelect.WithoutCache();
+            return rechnungSelect.ExecuteFirst();
         }
 
         /// <summary>
