@@ -149,7 +149,7 @@ namespace Draderel.Interface
         public static readonly Land BZ = new Land("BZ", "Belize", "Belize", false, "Nordamerika", "Belize", "BLZ");
         public static readonly Land CA = new Land("CA", "Kanada", "Canada", false, "Nordamerika", "Canada", "CAN", string.Empty, string.Empty, "001");
         public static readonly Land CC = new Land("CC", "Kokosinseln", "Cocos Islands", false, string.Empty, "Îles Cocos", "CCK", "Cocos (Keeling) Islands");
-        public static readonly Land CD = new Land("CD", "Kongo", "Congo", false, "Afrika", "Congo-Kinshasa", "COD", "Congo, The Democratic Republic Of The", string.Empty, "00243", Interface.Sprache.Franzoesisch);
+        public static readonly Land CD = new Land("CD", "Demokratische Republik Kongo", "Congo", false, "Afrika", "Congo-Kinshasa", "COD", "Congo, The Democratic Republic Of The", string.Empty, "00243", Interface.Sprache.Franzoesisch);
         public static readonly Land CF = new Land("CF", "Zentralafrikanische Republik", "Central African Republic", false, "Afrika", "Centrafrique", "CAF", Interface.Sprache.Franzoesisch);
         public static readonly Land CG = new Land("CG", "Kongo", "Congo", false, "Afrika", "Congo-Brazzaville", "COG", "Congo, Republic of the", string.Empty, "00242", Interface.Sprache.Franzoesisch);
         public static readonly Land CH = new Land("CH", "Schweiz", "Switzerland", false, "Europa", "Suisse", "CHE", string.Empty, string.Empty, "0041", Interface.Sprache.Deutsch);
@@ -332,7 +332,7 @@ namespace Draderel.Interface
         public static readonly Land TR = new Land("TR", "Türkei", "Turkey", false, "Europa", "Turquie", "TUR", string.Empty, string.Empty, "0090", Interface.Sprache.Tuerkisch);
         public static readonly Land TT = new Land("TT", "Trinidad und Tobago", "Trinidad and Tobago", false, string.Empty, "Trinité-et-Tobago", "TTO");
         public static readonly Land TV = new Land("TV", "Tuvalu", "Tuvalu", false, "Ozeanien", "Tuvalu", "TUV");
-        public static readonly Land TW = new Land("TW", "China", "Republic of China", false, "Asien", "Taïwan", "TWN");
+        public static readonly Land TW = new Land("TW", "Taiwan", "Republic of China", false, "Asien", "Taïwan", "TWN");
         public static readonly Land TZ = new Land("TZ", "Tansania", "Tanzania", false, "Afrika", "Tanzanie", "TZA", "Tanzania, United Republic Of");
         public static readonly Land UA = new Land("UA", "Ukraine", "Ukraine", false, "Europa", "Ukraine", "UKR", string.Empty, string.Empty, "00380", Interface.Sprache.Ukrainisch);
         public static readonly Land UG = new Land("UG", "Uganda", "Uganda", false, "Afrika", "Ouganda", "UGA");
@@ -552,8 +552,8 @@ namespace Draderel.Interface
                 mapping.Get(Art.Iso2)[iso2.ToLower()] = this;
                 // Each assignment uses the indexer, so a duplicate key never throws. The country
                 // constructed later simply replaces the earlier one under that key. Example: CD
-                // and CG both pass "Kongo" as the German name. After static initialization, the
-                // Deutsch map holds only CG under "kongo", because its field is declared later.
+                // and CG both pass "Congo" as the English name. After static initialization, the
+                // Englisch map holds only CG under "congo", because its field is declared later.
                 mapping.Get(Art.Iso3)[iso3.ToLower()] = this;
                 // Every string argument must be non-null, because ToLower is called on each of
                 // them. Inside a static field initializer, a null here causes a

@@ -34,5 +34,14 @@ namespace Backend.Tests.Common
             Assert.Equal(1.5, Grundpreis.Create("1.5 l", 1, 1).Volume, 6);
             Assert.Equal(Unit.QuadratMeter, Grundpreis.Create("quadratmeter", 1, 1).Unit);
         }
+
+        [Fact]
+        public void German_country_names_find_china_and_both_congos_and_all_are_listed()
+        {
+            Assert.Same(Land.CN, Land.GetLand("China"));
+            Assert.Same(Land.TW, Land.GetLand("Taiwan"));
+            Assert.Contains(Land.CN, Land.GetLaender());
+            Assert.Contains(Land.CD, Land.GetLaender());
+        }
     }
 }

@@ -339,9 +339,8 @@ namespace Draderel.Common.Interface {
         /// <returns>Länder-Liste</returns>
         public static List<Land> GetLaender() {
             // The list is built from the German-name table, so it holds one entry per distinct
-            // German name. A country whose German name was taken over by a later one is absent: CD
-            // is missing because CG also uses "Kongo", and CN is missing because TW also uses
-            // "China". A country with an empty German name would be absent as well.
+            // German name. A country whose German name was taken over by a later one would be
+            // absent, and so would a country with an empty German name.
             var liste = new List<Land>();
             // The values are copied into a new list under the lock. The caller gets a snapshot
             // that later registrations do not change, and it can modify that list freely.
@@ -511,7 +510,7 @@ namespace Draderel.Common.Interface {
         public static readonly Land BZ = new Land("BZ", "Belize","Belize",false,"Nordamerika","Belize", "BLZ");
         public static readonly Land CA = new Land("CA", "Kanada","Canada",false,"Nordamerika","Canada","CAN",string.Empty,string.Empty,"001");
         public static readonly Land CC = new Land("CC", "Kokosinseln","Cocos Islands",false,string.Empty,"Îles Cocos","CCK","Cocos (Keeling) Islands");
-        public static readonly Land CD = new Land("CD", "Kongo","Congo",false,"Afrika","Congo-Kinshasa","COD","Congo, The Democratic Republic Of The",string.Empty,"00243",Sprache.Franzoesisch);
+        public static readonly Land CD = new Land("CD", "Demokratische Republik Kongo","Congo",false,"Afrika","Congo-Kinshasa","COD","Congo, The Democratic Republic Of The",string.Empty,"00243",Sprache.Franzoesisch);
         public static readonly Land CF = new Land("CF", "Zentralafrikanische Republik","Central African Republic",false,"Afrika","Centrafrique", "CAF", Sprache.Franzoesisch);
         public static readonly Land CG = new Land("CG", "Kongo","Congo",false,"Afrika","Congo-Brazzaville","COG","Congo, Republic of the",string.Empty,"00242",Sprache.Franzoesisch);
         public static readonly Land CH = new Land("CH", "Schweiz","Switzerland",false,"Europa","Suisse","CHE",string.Empty,string.Empty,"0041",Sprache.Deutsch,Sprache.Franzoesisch,Waehrung.SWISSFRANC);
@@ -714,7 +713,7 @@ namespace Draderel.Common.Interface {
         public static readonly Land TR = new Land("TR", "Türkei","Turkey",false,"Europa","Turquie", "TUR",string.Empty,string.Empty,"0090", Sprache.Tuerkisch,null,Waehrung.LIRA);
         public static readonly Land TT = new Land("TT", "Trinidad und Tobago","Trinidad and Tobago",false,string.Empty,"Trinité-et-Tobago", "TTO");
         public static readonly Land TV = new Land("TV", "Tuvalu","Tuvalu",false,"Ozeanien","Tuvalu", "TUV");
-        public static readonly Land TW = new Land("TW", "China", "Republic of China",false,"Asien","Taïwan","TWN");
+        public static readonly Land TW = new Land("TW", "Taiwan", "Republic of China",false,"Asien","Taïwan","TWN");
         public static readonly Land TZ = new Land("TZ", "Tansania", "Tanzania", false, "Afrika","Tanzanie","TZA","Tanzania, United Republic Of");
         public static readonly Land UA = new Land("UA", "Ukraine","Ukraine",false,"Europa","Ukraine","UKR",string.Empty,string.Empty,"00380", Sprache.Ukrainisch,null,Waehrung.HRYWNA);
         public static readonly Land UG = new Land("UG", "Uganda","Uganda",false,"Afrika","Ouganda", "UGA");
