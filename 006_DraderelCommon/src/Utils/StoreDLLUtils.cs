@@ -59,14 +59,14 @@ namespace Draderel.Common.Utils
                 // dlls for X64.
                 foreach (KeyValuePair<byte[], String> resource in msvcr100X64)
                 {
-                    ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(windowsDir_X86, resource.Value), resource.Key), false, Log.LogLevel.Warning);
+                    ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(windowsDir_X64, resource.Value), resource.Key), false, Log.LogLevel.Warning);
                     ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(UnicornEnvironment.LocalPath, resource.Value), resource.Key), false, Log.LogLevel.Warning);
                     ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(windowsPath, "System32", resource.Value), resource.Key), false, Log.LogLevel.Warning);
                     ExceptionUtils.DoCatched(() => RegisterDll(Path.Combine(windowsPath, "System32"), resource.Value), false, Log.LogLevel.Warning);
                 }
                 foreach (KeyValuePair<byte[], String> resource in msvcr100X86)
                 {
-                    ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(windowsDir_X64, resource.Value), resource.Key), false, Log.LogLevel.Warning);
+                    ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(windowsDir_X86, resource.Value), resource.Key), false, Log.LogLevel.Warning);
                     // Both loops write msvcr100.dll into LocalPath. Since this loop runs second,
                     // its x86 copy is the one that remains there.
                     ExceptionUtils.DoCatched(() => File.WriteAllBytes(Path.Combine(UnicornEnvironment.LocalPath, resource.Value), resource.Key), false, Log.LogLevel.Warning);
