@@ -1,11 +1,26 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Backend.Tests.Common;
 using Draderel.Addon.Katalogdaten.icecat;
+using Draderel.Common;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Settings;
+using Draderel.Wawi.JTL.Table;
 using Xunit;
 
 namespace Backend.Tests.Addon
 {
+    [Collection(SqlStandInCollection.Name)]
     public class IcecatResponseTests
     {
+        private readonly SqlStandIn _server;
+
+        public IcecatResponseTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
         private const string Answer =
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
             "<ICECAT-interface>\n" +
@@ -38,6 +53,26 @@ namespace Backend.Tests.Addon
 
             Assert.Equal(SuccessValue.NoData, response.Success);
             Assert.Null(response.Result);
+        }
+
+        [Fact]
+        public void Pictures_added_to_an_article_with_a_picture_take_the_next_free_slots()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE ICECATBILD");
+            }
+            using (var wawi = _server.Connect("ICECATBILD"))
+            {
+                wawi.Execute("CREATE TABLE tArtikelBild (kArtikelBild INT NOT NULL PRIMARY KEY, pict VARBINARY(MAX) NULL, kArtikel INT NULL, cPath NVARCHAR(255) NULL, nSize INT NULL, cDelInet NVARCHAR(255) NULL, cInet NVARCHAR(255) NULL, nNr TINYINT NULL, cInetPict NVARCHAR(255) NULL, dMod NVARCHAR(255) NULL, kMainArtikelBild INT NULL)");
+                wawi.Execute("INSERT INTO tArtikelBild (kArtikelBild, kArtikel, nSize, nNr, cInetPict) VALUES (1, 9023, 50, 1, '01')");
+                var connector = new IcecatConnector(new UShop { Id = 9023, Name = "Katalog" }, new ShopSettings()) { icecatActivePicture = true };
+                var artikel = new Artikel { WawiId = 9023, ArtikelBilder = new List<ArtikelBild> { new ArtikelBild { Size = 100, Image = new byte[] { 1 } }, new ArtikelBild { Size = 200, Image = new byte[] { 2 } } } };
+
+                typeof(IcecatConnector).GetMethod("SendToWawi", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(connector, new object[] { wawi, artikel });
+
+                Assert.Equal(new[] { "01", "02", "03" }, wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, 9023).Execute().OrderBy(b => b.Nr).Select(b => b.InetPict));
+            }
         }
     }
 }

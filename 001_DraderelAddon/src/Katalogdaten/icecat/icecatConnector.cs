@@ -397,15 +397,15 @@ namespace Draderel.Addon.Katalogdaten.icecat
                                     wawiBild.Nr = 1;
                                 }
 
-                                if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                                if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.InetPict, "01").ExecuteFirst() == null)
                                 {
                                     wawiBild.InetPict = "01";
                                 }
-                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.InetPict, "02").ExecuteFirst() == null)
                                 {
                                     wawiBild.InetPict = "02";
                                 }
-                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.Size, Convert.ToInt32(artikelBild.Size)).ExecuteFirst() == null)
+                                else if (wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, artikel.WawiId).Where(TArtikelBildFull.Columns.InetPict, "03").ExecuteFirst() == null)
                                 {
                                     wawiBild.InetPict = "03";
                                 }
