@@ -514,7 +514,7 @@ internal class TextSpinner
     private string getSortString(List<SpinBlock> tSort, string text)
     {
         // Create Regex
-        MatchCollection sortMatch = Regex.Matches(text, @"{sort\((number)\).*?Result:(.*?)}");
+        MatchCollection sortMatch = Regex.Matches(text, @"{sort\((?<number>\d+)\).*?Result:(?<text>.*?)}");
 
         foreach (Match sortMatches in sortMatch)
         {
@@ -698,7 +698,7 @@ internal class TextSpinner
     {
         string tText = "";
 
-        // Parsing starts at index 5, past a fixed five-character prefix; text up to the first ")"
+        // The number starts at index 6, past the prefix "{sort("; text up to the first ")"
         // must be an integer, or Convert.ToInt32 throws and Spin shows the error dialog.
         for (int i = 5; i <= (text.Length - 1); i++)
         {
@@ -708,7 +708,7 @@ internal class TextSpinner
 
             if (tString == ")")
             {
-                tText = text.Substring(5, (i - 5));
+                tText = text.Substring(6, (i - 6));
 
                 return Convert.ToInt32(tText);
             }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Draderel.Addon.TextSpinning.ASW2;
 using Draderel.Common;
 using Draderel.Common.Interface;
@@ -26,6 +28,18 @@ namespace Backend.Tests.Addon
             spinner.Apply(null, null, artikel);
 
             Assert.Equal(beschreibung, artikel.Beschreibung);
+        }
+
+        [Fact]
+        public void A_numbered_sort_block_takes_the_option_its_result_entry_names()
+        {
+            // The text spinner of the spinning tool's library; its sort pass runs before the bracket groups.
+            var spinner = Assembly.Load("part").GetType("TextSpinner", true);
+            var sorting = spinner.GetMethod("doSortingText", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            var text = sorting.Invoke(Activator.CreateInstance(spinner, true), new object[] { "{sort(1) Result:1}} ----Ein {sort(1)alter|neuer] Stuhl" });
+
+            Assert.Equal("Ein neuer Stuhl", text);
         }
     }
 }
