@@ -109,6 +109,7 @@ namespace Draderel.Marketplace.Auvito
                     ShopCategoryIDSpecified = true,       //bool
                     ItemName = artikel.Name,        //string
                     ItemDescription = artikel.Beschreibung,  //string
+                    StartPrice = (double)artikel.FinalPreis,   //double
                     StartPriceSpecified = true,       //bool
                     ShippingDetails = artikel.Lieferzeit > 0 ? $"Lieferbar in ca {artikel.Lieferzeit} Tagen" : null,   //string
                     ItemCount = (int)artikel.Lagerbestand, //int                      Ausschreibung: Einzelartikel 1, Mehrere Artikel: Anzahl
@@ -118,12 +119,14 @@ namespace Draderel.Marketplace.Auvito
                     Currency = "EUR", //string
                     BuyNow = true,    //bool   Sofort-Kauf
                     BuyNowSpecified = true,   //bool
+                    BuyNowPrice = (double)artikel.FinalPreis,  //double
                     BuyNowPriceSpecified = true,  //bool
                     ReservePriceSpecified = true, //bool
                     PrivateAuction = true,   //bool    Verstecke den Käufer
                     PrivateAuctionSpecified = true,   //bool
                     PriceOffer = false,  //bool         Käufer können Angeobte abgeben
                     PriceOfferSpecified = true, //bool
+                    VatRate = (double)artikel.MwSt.Satz,   //double
                     VatRateSpecified = true,     //bool   Soll die Mehrwertsteuer angezeigt werden
                     Payment = new PaymentType
                     {
