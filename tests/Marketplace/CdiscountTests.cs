@@ -103,6 +103,48 @@ namespace Backend.Tests.Marketplace
         }
 
         [Fact]
+        public void A_reduced_price_goes_out_as_the_offer_price_with_the_normal_price_struck_through()
+        {
+            const string submitted = "<SubmitOfferPackageResponse xmlns=\"http://www.cdiscount.com\"><SubmitOfferPackageResult><OperationSuccess>true</OperationSuccess><PackageId>7008</PackageId></SubmitOfferPackageResult></SubmitOfferPackageResponse>";
+            using (var storage = new LocalServer(200, "text/plain", "https://storage.example/cdiscount/offers.zip"))
+            using (var service = new LocalServer(200, "text/xml; charset=utf-8", string.Format(Soap, submitted)))
+            using (var unicorn = _server.Connect())
+            {
+                try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
+                try { unicorn.Execute("CREATE TABLE tEinstellungenArtikel (kId INT PRIMARY KEY, kWawiArtId BIGINT NULL, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
+                SettingsConnector.RefreshAppSettingsCache();
+                var appSettings = ApplicationSettings.Load(unicorn).GetCopy();
+                appSettings.MediaStorageUrl = storage.Url;
+                ApplicationSettings.Save(unicorn, appSettings, "test", true);
+                try
+                {
+                    var artikel = new Artikel { WawiId = 42, ArtikelNummer = "CD-42", Ean = "4006381333948", Preis = 19.9m, PreisReduziert = 14.9m, LagerbestandWawi = 5 };
+
+                    Connector(9244, service).AddArtikel(new List<ResultTask<Artikel>> { new ResultTask<Artikel>(artikel, id => { }, errors => { }) });
+
+                    string offers = null;
+                    using (var zip = new ZipInputStream(new MemoryStream(storage.RequestData)))
+                    {
+                        for (var entry = zip.GetNextEntry(); entry != null; entry = zip.GetNextEntry())
+                        {
+                            if (entry.Name.EndsWith("Offers.xml"))
+                                offers = new StreamReader(zip).ReadToEnd();
+                        }
+                    }
+                    var offer = XDocument.Parse(offers).Descendants().Single(e => e.Name.LocalName == "Offer");
+                    Assert.Equal("14.90", (string)offer.Attribute("Price"));
+                    Assert.Equal("19.90", (string)offer.Attribute("StrikedPrice"));
+                }
+                finally
+                {
+                    MarketplaceAPIServiceClient.ServiceAddress = null;
+                    appSettings.MediaStorageUrl = null;
+                    ApplicationSettings.Save(unicorn, appSettings, "test", true);
+                }
+            }
+        }
+
+        [Fact]
         public void An_order_answer_becomes_an_order_with_customer_and_lines_through_the_connector()
         {
             const string orders =

@@ -103,7 +103,7 @@ namespace Draderel.Marketplace.CDiscount
 			// has no case for it.
 			var offerXElement = new XElement("Dummy");
 
-			var prices = GetPrices(artikel);
+			var prices = GetPrices(artikel, pricingList != null);
 			var price = prices[PriceString];
 			var strikedPrice = prices[StrikedPriceString];
 
@@ -470,7 +470,7 @@ namespace Draderel.Marketplace.CDiscount
 			var cArtikel = CdiscountConnector.AutoMapArtikelToCDiscountArtikel(unicorn, shop, shopSettings, marketplaceSettings, artikel);
 			XElement pricingList = CdiscountConnector.GetDiscountInformationAsXElement(cArtikel);
 
-			var prices = GetPrices(artikel);
+			var prices = GetPrices(artikel, pricingList != null);
 			var price = prices[PriceString];
 			var strikedPrice = prices[StrikedPriceString];
 
@@ -504,7 +504,7 @@ namespace Draderel.Marketplace.CDiscount
 			return offerXElement;
 		}
 
-		private static Dictionary<string, decimal> GetPrices(Artikel art)
+		private static Dictionary<string, decimal> GetPrices(Artikel art, bool discountListed)
 		{
 			var prices = new Dictionary<string, decimal>
 			{
@@ -512,16 +512,17 @@ namespace Draderel.Marketplace.CDiscount
 				{StrikedPriceString, art.Preis}
 			};
 
-			// PreisReduziert is used as the struck-through price only when it exceeds Preis by
-			// more than 0.01. Otherwise PreisUvp is used if it exceeds Preis by more than 0.01.
+			// PreisReduziert is sent as the price, with Preis struck through, when it is below
+			// Preis by more than 0.01 and no discount component takes the reduction off Preis.
+			// Otherwise PreisUvp is struck through if it exceeds Preis by more than 0.01.
 			// With no usable reference price, both values equal Preis. For example, Preis 20,
 			// PreisUvp 25 gives price 20 and strikedPrice 25.
 			if (art.PreisReduziert > decimal.Zero)
 			{
 				if (art.PreisReduziert + 0.01m < art.Preis)
 				{
-					prices[PriceString] = art.Preis;
-					prices[StrikedPriceString] = art.PreisReduziert;
+					prices[PriceString] = discountListed ? art.Preis : art.PreisReduziert;
+					prices[StrikedPriceString] = art.Preis;
 				}
 				else if (art.PreisUvp > decimal.Zero)
 				{
