@@ -145,6 +145,12 @@ namespace Backend.Tests.Marketplace
         }
 
         [Fact]
+        public void An_article_without_a_CDiscount_attribute_is_offered_on_CDiscount_by_default()
+        {
+            Assert.Equal("Yes", new CdiscountArtikel().CDiscount);
+        }
+
+        [Fact]
         public void An_order_answer_becomes_an_order_with_customer_and_lines_through_the_connector()
         {
             const string orders =

@@ -289,6 +289,7 @@ namespace Draderel.Marketplace.CDiscount
                         {
                             _cDiscount = "No";
                         }
+                        _cDiscount = tmp ? "Yes" : "No";
                     }
                     catch (Exception)
                     {
@@ -296,7 +297,6 @@ namespace Draderel.Marketplace.CDiscount
                         _cDiscount = "Yes";
                     }
                 }
-                _cDiscount = tmp ? "Yes" : "No";
                 return _cDiscount;
             }
         }
