@@ -405,7 +405,18 @@ namespace Draderel.Marketplace
 
             try
             {
-                // Variant image batches flush before the variant article batches below.
+                addVakoArtikelBatch.Flush();
+            }
+            catch (NotImplementedException) { }
+            catch (Exception e)
+            {
+                Log.Warning(e);
+            }
+
+            try
+            {
+                // Variant image batches flush after the variant adds above, so a new variant
+                // exists before its images are sent.
                 addVakoBildBatch.Flush();
             }
             catch (NotImplementedException) { }
@@ -427,16 +438,6 @@ namespace Draderel.Marketplace
             try
             {
                 deleteVakoBildBatch.Flush();
-            }
-            catch (NotImplementedException) { }
-            catch (Exception e)
-            {
-                Log.Warning(e);
-            }
-
-            try
-            {
-                addVakoArtikelBatch.Flush();
             }
             catch (NotImplementedException) { }
             catch (Exception e)
