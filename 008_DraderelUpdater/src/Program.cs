@@ -186,9 +186,7 @@ namespace Draderel.Updater
 
       //create update directory to prevent missing directory system exception
       //create updatesystem log directory to prevent missing log directory system exception
-      DirectoryUtils.CreateIfNotExists(UnicornEnvironment.EnvironmentPath, true);
-
-      DirectoryUtils.GrandFullAccessToEveryone(UnicornEnvironment.EnvironmentPath);
+      DirectoryUtils.CreateIfNotExists(UnicornEnvironment.EnvironmentPath);
 
       var rnd = new Random();
       var urls = new[] { @"http://update.updatehost-1.example/", @"http://update.updatehost-2.example/", @"http://update.updatehost-3.example/" }.Distinct().OrderBy(x => rnd.Next()).ToList();
@@ -815,15 +813,6 @@ namespace Draderel.Updater
           if (!Directory.Exists(dir))
             Directory.CreateDirectory(dir);
 
-          //Update rollup wird von Core.exe und Updater.exe erstellt (Der Shadowcopy Service ist aber auch mit rechten)
-          try
-          {
-            DirectoryUtils.GrandFullAccessToEveryone(dir);
-          }
-          catch (Exception)
-          {
-          }
-
           var fileName = Path.Combine(dir, $"{VersionUtils.Version}.zip");
 
           try
@@ -1087,8 +1076,6 @@ namespace Draderel.Updater
               }
 
               Directory.Move(Path.Combine(Path.GetTempPath(), "updateSystem.Net.Logs"), prog);
-
-              DirectoryUtils.GrandFullAccessToEveryone(prog);
             }
             catch (Exception ex)
             {
