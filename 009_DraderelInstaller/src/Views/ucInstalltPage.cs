@@ -78,7 +78,6 @@ namespace Draderel.Installer.Views
             var source = UnicornEnvironment.EnvironmentPath;
             var target = Settings.InstallPath;
             Directory.CreateDirectory(target);
-            DirectoryUtils.GrandFullAccessToEveryone(target);
 
             var files = ProgramFiles.SelectMany(pattern => Directory.GetFiles(source, pattern)).ToList();
             for (int i = 0; i < files.Count; i++)

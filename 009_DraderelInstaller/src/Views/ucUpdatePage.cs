@@ -141,7 +141,6 @@ namespace Draderel.Installer.Views {
                 }
                 if (File.Exists(newFilePath))
                 {
-                    DirectoryUtils.GrandFullAccessToEveryone(Settings.InstallPath);
                     Program.Extract(newFilePath, Settings.InstallPath);
                     
                     string root = Path.Combine(Settings.InstallPath,"latest_update");
@@ -154,7 +153,6 @@ namespace Draderel.Installer.Views {
                         try
                         {
                             Directory.CreateDirectory(dirPath.Replace(root, Settings.InstallPath));
-                            DirectoryUtils.GrandFullAccessToEveryone(dirPath);
                         }
                         catch (Exception ex)
                         {
