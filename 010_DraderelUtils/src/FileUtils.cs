@@ -57,8 +57,6 @@ namespace Draderel.Utils
             string destinationFile = Path.Combine(destinationPath, fileName);
             if (!File.Exists(destinationFile))
             {
-                DirectoryUtils.GrandFullAccessToEveryone(destinationPath);
-
                 string sourceFile = Path.Combine(sourcePath, fileName);
                 
                 try
