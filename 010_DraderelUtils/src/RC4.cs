@@ -125,7 +125,7 @@ namespace Draderel.Utils
                 }
                 this.permVectors[key] = vector;
             }
-            return this.permVectors[key];
+            return new Dictionary<int, int>(this.permVectors[key]);
         }
 
         private static string Md5(string input)
