@@ -277,8 +277,8 @@ namespace Draderel.Common.Utils
         }
 
         /// <summary>
-        /// Checks from the lowest level upward: with the defaults, 3 tasks gives Above, 7 gives
-        /// High and 9 gives Critical.
+        /// Checks from the lowest level upward: with the defaults, 3 tasks gives Above, 5 gives
+        /// High and 7 or more give Critical.
         /// </summary>
         private static WaitLevel CheckWaitingTasks(DatabaseConnector connector, int waitingTimeMs = 80)
         {
