@@ -1,6 +1,12 @@
+using System.Linq;
 using System.Reflection;
+using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
+using Draderel.Common.Settings;
+using Draderel.Common.Settings.Access;
+using Draderel.Marketplace;
 using Draderel.Marketplace.InternationalMarketplaceNetwork;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Backend.Tests.Marketplace
@@ -18,6 +24,36 @@ namespace Backend.Tests.Marketplace
             Assert.Equal("4PX", Carrier(VersandDienstleister.FourPx));
             Assert.Equal("Hermes", Carrier(VersandDienstleister.Hermes));
             Assert.Null(Carrier(VersandDienstleister.Spedition));
+        }
+
+        [Fact]
+        public void Orders_are_paged_by_their_start_position_so_each_order_comes_once()
+        {
+            // The server holds three orders and answers from the asked start position (1 = first order).
+            string Page(string body)
+            {
+                var offset = (int)JObject.Parse(body)["offset"];
+                var orders = Enumerable.Range(offset, 100).Where(n => n <= 3)
+                    .Select(n => "{\"marketplace_code\":\"R1\",\"marketplace_order_id\":\"O" + n + "\",\"order_status\":\"InProgress\"}");
+                return "{\"pagination_result\":{\"total_entry_count\":3},\"orders\":[" + string.Join(",", orders) + "]}";
+            }
+            using (var server = new LocalServer(200, "application/json", Page, Page))
+            {
+                InternationalMarketplaceNetworkRequest.BaseUrl = server.Url;
+                try
+                {
+                    var connector = new InternationalMarketplaceNetworkConnector(new UShop { Id = 9603, Name = "IMN", Marketplace = Marketplaces.InternationalMarketplaceNetwork });
+                    typeof(MarketplaceConnector).GetProperty("ShopSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, new ShopSettings());
+                    typeof(InternationalMarketplaceNetworkConnector).GetField("access", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, new InternationalMarketplaceNetworkAccess { MerchantCode = "m", PrimaryToken = "t" });
+
+                    Assert.Equal(new[] { "O1", "O2", "O3" }, connector.Bestellungen.Select(b => b.ShopId).ToArray());
+                    Assert.Equal(101, (int)JObject.Parse(server.RequestBody)["offset"]);
+                }
+                finally
+                {
+                    InternationalMarketplaceNetworkRequest.BaseUrl = "https://sellerportal.int-mkp-prod.com/api/v1.0";
+                }
+            }
         }
     }
 }

@@ -433,18 +433,18 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
             get
             {
                 var result = new List<Bestellung>();
-                // The first page is requested with offset 1, and each later request adds 1. The
-                // value is passed unchanged as the "offset" field of the list filter.
+                // The first page is requested with offset 1, and each later request adds PAGE_SIZE.
+                // The value is passed unchanged as the "offset" field of the list filter.
                 var offset = 1;
                 List<Bestellung> bestellungenWithOffset;
-                // Pages are requested at offset 1, 2, 3 and so on until a call returns an empty
+                // Pages are requested at offset 1, 101, 201 and so on until a call returns an empty
                 // list. GetBestellungen catches its own failures and returns whatever it has
                 // gathered, so a failed call, or a page whose orders were all skipped, also ends
                 // paging.
                 while ((bestellungenWithOffset = GetBestellungen(offset)).Count > 0)
                 {
                     result.AddRange(bestellungenWithOffset);
-                    offset++;
+                    offset += PAGE_SIZE;
                 }
                 return result;
             }
