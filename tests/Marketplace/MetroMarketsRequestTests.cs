@@ -41,6 +41,17 @@ namespace Backend.Tests.Marketplace
         }
 
         [Fact]
+        public void The_details_of_one_refusal_stay_with_its_error_and_not_with_the_shared_one()
+        {
+            var first = Refused("POST", "offers", "{\"status\":400,\"invalidParams\":[{\"name\":\"price\",\"reason\":\"first\"}]}");
+            var second = Refused("POST", "offers", "{\"status\":400,\"invalidParams\":[{\"name\":\"price\",\"reason\":\"second\"}]}");
+
+            Assert.Contains("first", first.AdditionalInformation);
+            Assert.Contains("second", second.AdditionalInformation);
+            Assert.Null(ItemError.Artikel.Allgemeines.ParamterNotValid.AdditionalInformation);
+        }
+
+        [Fact]
         public void Other_invalid_parameters_and_plain_messages_are_mapped_by_their_kind()
         {
             Assert.Equal(ItemError.Artikel.Allgemeines.ParamterNotValid,

@@ -740,12 +740,12 @@ namespace Draderel.Marketplace.Metro_Markets
         }
 
         /// <summary>
-        /// Logs the mapped error with its context and stores the log text in AdditionalInformation.
-        /// For predefined shared errors, this changes an instance other calls also see.
+        /// Logs the mapped error with its context and stores the log text in AdditionalInformation
+        /// of a copy, so the predefined shared error that other calls also see stays unchanged.
         /// </summary>
         private static ItemError GenerateItemError(string endpoint, string extendetInformation, string json, ItemError basicItemError, string httpMethod, string clientKey, int statuscode, UShop shop, string correlationIdMessage, string additionInformation = null)
         {
-            var itemError = basicItemError;
+            var itemError = new ItemError(basicItemError.Code, basicItemError.Message, basicItemError.ErrorType, basicItemError.Description, basicItemError.Link, false);
 
             try
             {
