@@ -1,8 +1,13 @@
+using System;
+using System.Collections.Generic;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Interface;
+using Draderel.Common.Exceptions;
 using Draderel.Common.Settings;
+using Draderel.Marketplace.OttoMarket;
 using Draderel.Marketplace.OttoMarket.Model;
+using Draderel.Utils;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -56,6 +61,23 @@ namespace Backend.Tests.Marketplace
             var order = JsonConvert.DeserializeObject<OttoMarketBestellung>(answer);
 
             Assert.Null(order.ToBestellung(new UShop { Id = 3 }, new ShopSettings()));
+        }
+
+        [Theory]
+        [InlineData("<html><body>502 Bad Gateway</body></html>")]
+        public void A_failed_call_without_an_error_json_is_reported_as_failed(string body)
+        {
+            var response = new ApiRequest.ApiResponse
+            {
+                StatusCode = 502,
+                HttpMethod = "GET",
+                Body = new Some<string>(body),
+                ResponseUri = new Some<Uri>(new Uri("https://api.otto.market/v2/orders"))
+            };
+            var errors = new List<ItemError>();
+
+            Assert.False(OttoMarketRequest.Handle(response, errors.AddRange));
+            Assert.Single(errors);
         }
     }
 }

@@ -295,12 +295,20 @@ namespace Draderel.Marketplace.OttoMarket
         }
 
         /// <summary>
-        /// Warnings come before errors, one per line. A JSON body that does not match the wrapper
-        /// makes DeserializeObject throw here.
+        /// Warnings come before errors, one per line. A body that is no JSON of the wrapper, such
+        /// as a gateway's text or markup page, is returned as it is.
         /// </summary>
         private static string GetMessage(string json)
         {
-            OttoMarketErrorWrapper ottoMarketErrorWrapper = Newtonsoft.Json.JsonConvert.DeserializeObject<OttoMarketErrorWrapper>(json);
+            OttoMarketErrorWrapper ottoMarketErrorWrapper;
+            try
+            {
+                ottoMarketErrorWrapper = Newtonsoft.Json.JsonConvert.DeserializeObject<OttoMarketErrorWrapper>(json);
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+                return json;
+            }
             if (ottoMarketErrorWrapper == null)
                 return "ottoMarketErrorWrapper was null";
             if (ottoMarketErrorWrapper.Errors == null || ottoMarketErrorWrapper.Errors.Count == 0)
