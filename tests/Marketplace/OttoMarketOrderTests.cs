@@ -65,6 +65,7 @@ namespace Backend.Tests.Marketplace
 
         [Theory]
         [InlineData("<html><body>502 Bad Gateway</body></html>")]
+        [InlineData("")]
         public void A_failed_call_without_an_error_json_is_reported_as_failed(string body)
         {
             var response = new ApiRequest.ApiResponse

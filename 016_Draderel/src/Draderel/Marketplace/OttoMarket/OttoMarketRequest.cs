@@ -181,7 +181,7 @@ namespace Draderel.Marketplace.OttoMarket
                 // returns true as if the call had succeeded.
                 if (!handle(error))
                 {
-                    onError(error.ToList());
+                    onError((error ?? ItemError.Sonstiges.Kommunikation.UnknownKomunikationError).ToList());
                     return false;
                 }
 
@@ -227,7 +227,7 @@ namespace Draderel.Marketplace.OttoMarket
                 
                 if (!handle(error))
                 {
-                    onError(error.ToList());
+                    onError((error ?? ItemError.Sonstiges.Kommunikation.UnknownKomunikationError).ToList());
                     return false;
                 }
 
