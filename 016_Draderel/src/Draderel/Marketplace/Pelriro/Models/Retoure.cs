@@ -9,11 +9,7 @@ namespace Draderel.Marketplace.Pelriro.Models {
 		public string OrderNumber { get; set; } //orderNumber
 		public string LineItemId { get; set; } //lineItemId
 		public int Quantity { get; set; } //quantity
-		/// <summary>
-		/// Typed as int although the column is named comment, so free text in that cell fails
-		/// conversion on read.
-		/// </summary>
-		public int Comment { get; set; } //comment
+		public string Comment { get; set; } //comment
 		public string ShipmentState { get; set; } //shipmentState
 		/// <summary>
 		/// A blank or unparsable date fails the row, because DateTime cannot be null.
