@@ -46,12 +46,13 @@ namespace Backend.Tests.Marketplace
             return connector;
         }
 
-        [Fact]
-        public void A_new_offer_goes_out_as_an_offer_package_on_the_media_storage_whose_link_is_submitted()
+        /// <summary>
+        /// Adds the article through the connector, with the media storage of the product's settings on this machine,
+        /// and returns the offers of the package put there.
+        /// </summary>
+        private XDocument AddedOffers(long shopId, LocalServer service, ResultTask<Artikel> task)
         {
-            const string submitted = "<SubmitOfferPackageResponse xmlns=\"http://www.cdiscount.com\"><SubmitOfferPackageResult><OperationSuccess>true</OperationSuccess><PackageId>7007</PackageId></SubmitOfferPackageResult></SubmitOfferPackageResponse>";
             using (var storage = new LocalServer(200, "text/plain", "https://storage.example/cdiscount/offers.zip"))
-            using (var service = new LocalServer(200, "text/xml; charset=utf-8", string.Format(Soap, submitted)))
             using (var unicorn = _server.Connect())
             {
                 try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
@@ -62,16 +63,8 @@ namespace Backend.Tests.Marketplace
                 ApplicationSettings.Save(unicorn, appSettings, "test", true);
                 try
                 {
-                    var connector = Connector(9241, service);
-                    var artikel = new Artikel { WawiId = 41, ArtikelNummer = "CD-41", Ean = "4006381333931", Preis = 19.9m, PreisUvp = 24.9m, LagerbestandWawi = 5 };
-                    var errors = new List<ItemError>();
-                    var answered = false;
+                    Connector(shopId, service).AddArtikel(new List<ResultTask<Artikel>> { task });
 
-                    connector.AddArtikel(new List<ResultTask<Artikel>> { new ResultTask<Artikel>(artikel, id => answered = true, errors.AddRange) });
-
-                    Assert.Empty(errors);
-                    Assert.True(answered);
-                    // The package on the storage holds the offer in the form of the offer integration.
                     string offers = null;
                     using (var zip = new ZipInputStream(new MemoryStream(storage.RequestData)))
                     {
@@ -81,17 +74,7 @@ namespace Backend.Tests.Marketplace
                                 offers = new StreamReader(zip).ReadToEnd();
                         }
                     }
-                    var offer = XDocument.Parse(offers).Descendants().Single(e => e.Name.LocalName == "Offer");
-                    Assert.Equal("OfferPackage", XDocument.Parse(offers).Root.Name.LocalName);
-                    Assert.Equal("CD-41", (string)offer.Attribute("SellerProductId"));
-                    Assert.Equal("4006381333931", (string)offer.Attribute("ProductEan"));
-                    Assert.Equal("19.90", (string)offer.Attribute("Price"));
-                    Assert.Equal("24.90", (string)offer.Attribute("StrikedPrice"));
-                    Assert.Equal("5", (string)offer.Attribute("Stock"));
-                    // Its address is what the service is asked to take in.
-                    Assert.Equal("\"http://www.cdiscount.com/IMarketplaceAPIService/SubmitOfferPackage\"", service.SoapAction);
-                    Assert.Contains(">https://storage.example/cdiscount/offers.zip<", service.RequestBody);
-                    Assert.Contains(">t0k<", service.RequestBody);
+                    return XDocument.Parse(offers);
                 }
                 finally
                 {
@@ -103,44 +86,46 @@ namespace Backend.Tests.Marketplace
         }
 
         [Fact]
+        public void A_new_offer_goes_out_as_an_offer_package_on_the_media_storage_whose_link_is_submitted()
+        {
+            const string submitted = "<SubmitOfferPackageResponse xmlns=\"http://www.cdiscount.com\"><SubmitOfferPackageResult><OperationSuccess>true</OperationSuccess><PackageId>7007</PackageId></SubmitOfferPackageResult></SubmitOfferPackageResponse>";
+            using (var service = new LocalServer(200, "text/xml; charset=utf-8", string.Format(Soap, submitted)))
+            {
+                var artikel = new Artikel { WawiId = 41, ArtikelNummer = "CD-41", Ean = "4006381333931", Preis = 19.9m, PreisUvp = 24.9m, LagerbestandWawi = 5 };
+                var errors = new List<ItemError>();
+                var answered = false;
+
+                var offers = AddedOffers(9241, service, new ResultTask<Artikel>(artikel, id => answered = true, errors.AddRange));
+
+                Assert.Empty(errors);
+                Assert.True(answered);
+                // The package on the storage holds the offer in the form of the offer integration.
+                var offer = offers.Descendants().Single(e => e.Name.LocalName == "Offer");
+                Assert.Equal("OfferPackage", offers.Root.Name.LocalName);
+                Assert.Equal("CD-41", (string)offer.Attribute("SellerProductId"));
+                Assert.Equal("4006381333931", (string)offer.Attribute("ProductEan"));
+                Assert.Equal("19.90", (string)offer.Attribute("Price"));
+                Assert.Equal("24.90", (string)offer.Attribute("StrikedPrice"));
+                Assert.Equal("5", (string)offer.Attribute("Stock"));
+                // Its address is what the service is asked to take in.
+                Assert.Equal("\"http://www.cdiscount.com/IMarketplaceAPIService/SubmitOfferPackage\"", service.SoapAction);
+                Assert.Contains(">https://storage.example/cdiscount/offers.zip<", service.RequestBody);
+                Assert.Contains(">t0k<", service.RequestBody);
+            }
+        }
+
+        [Fact]
         public void A_reduced_price_goes_out_as_the_offer_price_with_the_normal_price_struck_through()
         {
             const string submitted = "<SubmitOfferPackageResponse xmlns=\"http://www.cdiscount.com\"><SubmitOfferPackageResult><OperationSuccess>true</OperationSuccess><PackageId>7008</PackageId></SubmitOfferPackageResult></SubmitOfferPackageResponse>";
-            using (var storage = new LocalServer(200, "text/plain", "https://storage.example/cdiscount/offers.zip"))
             using (var service = new LocalServer(200, "text/xml; charset=utf-8", string.Format(Soap, submitted)))
-            using (var unicorn = _server.Connect())
             {
-                try { unicorn.Execute("CREATE TABLE tEinstellungen (kId INT PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
-                try { unicorn.Execute("CREATE TABLE tEinstellungenArtikel (kId INT PRIMARY KEY, kWawiArtId BIGINT NULL, kShopId INT NULL, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)"); } catch (Exception) { }
-                SettingsConnector.RefreshAppSettingsCache();
-                var appSettings = ApplicationSettings.Load(unicorn).GetCopy();
-                appSettings.MediaStorageUrl = storage.Url;
-                ApplicationSettings.Save(unicorn, appSettings, "test", true);
-                try
-                {
-                    var artikel = new Artikel { WawiId = 42, ArtikelNummer = "CD-42", Ean = "4006381333948", Preis = 19.9m, PreisReduziert = 14.9m, LagerbestandWawi = 5 };
+                var artikel = new Artikel { WawiId = 42, ArtikelNummer = "CD-42", Ean = "4006381333948", Preis = 19.9m, PreisReduziert = 14.9m, LagerbestandWawi = 5 };
 
-                    Connector(9244, service).AddArtikel(new List<ResultTask<Artikel>> { new ResultTask<Artikel>(artikel, id => { }, errors => { }) });
+                var offer = AddedOffers(9244, service, new ResultTask<Artikel>(artikel, id => { }, errors => { })).Descendants().Single(e => e.Name.LocalName == "Offer");
 
-                    string offers = null;
-                    using (var zip = new ZipInputStream(new MemoryStream(storage.RequestData)))
-                    {
-                        for (var entry = zip.GetNextEntry(); entry != null; entry = zip.GetNextEntry())
-                        {
-                            if (entry.Name.EndsWith("Offers.xml"))
-                                offers = new StreamReader(zip).ReadToEnd();
-                        }
-                    }
-                    var offer = XDocument.Parse(offers).Descendants().Single(e => e.Name.LocalName == "Offer");
-                    Assert.Equal("14.90", (string)offer.Attribute("Price"));
-                    Assert.Equal("19.90", (string)offer.Attribute("StrikedPrice"));
-                }
-                finally
-                {
-                    MarketplaceAPIServiceClient.ServiceAddress = null;
-                    appSettings.MediaStorageUrl = null;
-                    ApplicationSettings.Save(unicorn, appSettings, "test", true);
-                }
+                Assert.Equal("14.90", (string)offer.Attribute("Price"));
+                Assert.Equal("19.90", (string)offer.Attribute("StrikedPrice"));
             }
         }
 
