@@ -74,5 +74,29 @@ namespace Backend.Tests.Addon
                 Assert.Equal(new[] { "01", "02", "03" }, wawi.Select<TArtikelBildFull>().Where(TArtikelBildFull.Columns.Artikel, 9023).Execute().OrderBy(b => b.Nr).Select(b => b.InetPict));
             }
         }
+
+        [Fact]
+        public void A_feature_value_another_article_holds_too_gets_its_own_text_row()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE ICECATATTR");
+            }
+            using (var wawi = _server.Connect("ICECATATTR"))
+            {
+                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
+                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
+                wawi.Execute("INSERT INTO ttextattr (kTextAttr, cValue) VALUES (1, '16 GB')");
+                wawi.Execute("INSERT INTO tattribut (kAttribut, kArtikel, kText, cName) VALUES (1, 9030, 1, 'Speicher')");
+                var connector = new IcecatConnector(new UShop { Id = 9031, Name = "Katalog" }, new ShopSettings()) { icecatActiveAttribute = true };
+                var sendToWawi = typeof(IcecatConnector).GetMethod("SendToWawi", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                sendToWawi.Invoke(connector, new object[] { wawi, new Artikel { WawiId = 9031, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "Speicher", Wert = "16 GB" } } } });
+                sendToWawi.Invoke(connector, new object[] { wawi, new Artikel { WawiId = 9031, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "Speicher", Wert = "32 GB" } } } });
+
+                Assert.Equal("16 GB", TArtikelAttribute.GetByArtikelIdName(wawi, 9030, "Speicher").Value);
+                Assert.Equal("32 GB", TArtikelAttribute.GetByArtikelIdName(wawi, 9031, "Speicher").Value);
+            }
+        }
     }
 }

@@ -285,15 +285,13 @@ namespace Draderel.Addon.Katalogdaten.icecat
 
                             TTextattr newTextAttribs = new TTextattr();
                             newTextAttribs.Value = icecatAttribut.Wert;
-                            // The new text row's id is found by searching for its value with LIKE,
-                            // so an earlier row with the same text, or a value holding wildcard
-                            // characters, can supply a different id.
+                            // Save gives the new text row its id, by which it is read back and linked.
                             wawi.Save(newTextAttribs);
 
                             TTextattr firstOrDefault = new TTextattr();
                             try
                             {
-                                firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.Value, "LIKE", icecatAttribut.Wert).ExecuteFirst();
+                                firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.ID, newTextAttribs.Id).ExecuteFirst();
                             }
                             catch (Exception ex)
                             {
@@ -336,7 +334,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
                                 TTextattr firstOrDefault = new TTextattr();
                                 try
                                 {
-                                    firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.Value, "LIKE", icecatAttribut.Wert).ExecuteFirst();
+                                    firstOrDefault = wawi.Select<TTextattr>().Where(TTextattr.Columns.ID, newTextAttribs.Id).ExecuteFirst();
                                 }
                                 catch (Exception e)
                                 {
