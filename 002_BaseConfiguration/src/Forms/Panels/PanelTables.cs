@@ -636,8 +636,9 @@ namespace BaseConfiguration.Forms.Panels
         }
 
         /// <summary>
-        /// Only a missing registry entry counts as failure. Every other exception is ignored and
-        /// the query counts as executed.
+        /// A missing registry entry or a failed statement counts as failure. A create of an object
+        /// that exists already (error 2714) counts as executed, so the step can run again on an
+        /// installed database.
         /// </summary>
         private bool ExecuteQuery(DatabaseConnector connector, string query)
         {
@@ -652,9 +653,13 @@ namespace BaseConfiguration.Forms.Panels
                 WriteRtbEntry("There is no valid sql connection information in the registry");
                 return false;
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                // ignore
+                if ((e.InnerException as System.Data.SqlClient.SqlException)?.Number != 2714)
+                {
+                    WriteRtbEntry("Error on executing query: (" + (e.InnerException?.Message).WithFallback(e.Message) + ")");
+                    return false;
+                }
             }
 
             return true;
