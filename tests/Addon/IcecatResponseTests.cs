@@ -47,6 +47,19 @@ namespace Backend.Tests.Addon
         }
 
         [Fact]
+        public void A_product_without_ean_or_thumbnail_size_keeps_its_data_features_and_pictures()
+        {
+            var answer = Answer.Replace("  <EANCode EAN=\"4006381333931\"/>\n", "  <ProductGallery><ProductPicture Pic=\"g.jpg\" Size=\"300\" ThumbPic=\"gt.jpg\"/></ProductGallery>\n").Replace(" ThumbPicSize=\"10\"", string.Empty);
+
+            var response = new IcecatResponse(answer);
+
+            Assert.Equal("Stick 16", response.Result.Name);
+            Assert.Null(response.Result.EAN);
+            Assert.Equal(2, response.Result.ProductFeature.Count);
+            Assert.Equal("g.jpg", Assert.Single(response.Result.ProductGallery).Pic);
+        }
+
+        [Fact]
         public void An_answer_without_status_code_is_no_data()
         {
             var response = new IcecatResponse("<ICECAT-interface><Error>no product</Error></ICECAT-interface>");

@@ -113,24 +113,24 @@ namespace Draderel.Addon.Katalogdaten.icecat
             var gallery = new List<Gallery>();
             try
             {
-                // Takes every picture field from the first ProductPicture. If any one attribute is
-                // missing, the whole picture is dropped, not just that field.
+                // Takes every picture field from the first ProductPicture. A missing attribute leaves
+                // only its field null; without a ProductPicture no picture is added.
                 var mainFeature = new Gallery
                 {
-                    LowPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowPic"].ToString(),
-                    LowPicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowPicHeight"].ToString(),
-                    LowPicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowPicWidth"].ToString(),
-                    LowSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["LowSize"].ToString(),
-                    Pic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic"].ToString(),
-                    Pic500x500 = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500"].ToString(),
-                    Pic500x500Height = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500Height"].ToString(),
-                    Pic500x500Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500Size"].ToString(),
-                    Pic500x500Width = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Pic500x500Width"].ToString(),
-                    PicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["PicHeight"].ToString(),
-                    PicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["PicWidth"].ToString(),
-                    Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["Size"].ToString(),
-                    ThumbPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["ThumbPic"].ToString(),
-                    ThumbSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"])["ThumbSize"].ToString()
+                    LowPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowPic"),
+                    LowPicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowPicHeight"),
+                    LowPicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowPicWidth"),
+                    LowSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowSize"),
+                    Pic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic"),
+                    Pic500x500 = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500"),
+                    Pic500x500Height = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500Height"),
+                    Pic500x500Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500Size"),
+                    Pic500x500Width = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500Width"),
+                    PicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "PicHeight"),
+                    PicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "PicWidth"),
+                    Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Size"),
+                    ThumbPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "ThumbPic"),
+                    ThumbSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "ThumbSize")
                 };
                 gallery.Add(mainFeature);
             }
@@ -147,20 +147,20 @@ namespace Draderel.Addon.Katalogdaten.icecat
                 {
                     var g = new Gallery
                     {
-                        LowPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowPic"].ToString(),
-                        LowPicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowPicHeight"].ToString(),
-                        LowPicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowPicWidth"].ToString(),
-                        LowSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["LowSize"].ToString(),
-                        Pic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic"].ToString(),
-                        Pic500x500 = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500"].ToString(),
-                        Pic500x500Height = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500Height"].ToString(),
-                        Pic500x500Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500Size"].ToString(),
-                        Pic500x500Width = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Pic500x500Width"].ToString(),
-                        PicHeight = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["PicHeight"].ToString(),
-                        PicWidth = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["PicWidth"].ToString(),
-                        Size = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["Size"].ToString(),
-                        ThumbPic = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["ThumbPic"].ToString(),
-                        ThumbSize = ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"])["ThumbSize"].ToString()
+                        LowPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowPic"),
+                        LowPicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowPicHeight"),
+                        LowPicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowPicWidth"),
+                        LowSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowSize"),
+                        Pic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic"),
+                        Pic500x500 = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500"),
+                        Pic500x500Height = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500Height"),
+                        Pic500x500Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500Size"),
+                        Pic500x500Width = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500Width"),
+                        PicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "PicHeight"),
+                        PicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "PicWidth"),
+                        Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Size"),
+                        ThumbPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "ThumbPic"),
+                        ThumbSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "ThumbSize")
                     };
                     gallery.Add(g);
                 }
@@ -196,32 +196,33 @@ namespace Draderel.Addon.Katalogdaten.icecat
             }
             try
             {
-                // An empty product was already set above, so any missing field here leaves Result
-                // empty with Success unchanged. The failure is only written to the console.
+                // A missing attribute or EAN code leaves only its field null. An empty product was
+                // already set above, so a Code that is no number leaves Result empty with Success
+                // unchanged. The failure is only written to the console.
                 Result = new IcecatProduct
                 {
                     Code = System.Convert.ToInt16(Root["Code"].ToString()),
-                    ID = Root["ID"].ToString(),
-                    Name = Root["Name"].ToString(),
-                    ProdId = Root["Prod_id"].ToString(),
-                    Quality = Root["Quality"].ToString(),
-                    ReleaseDate = Root["ReleaseDate"].ToString(),
-                    Title = Root["Title"].ToString(),
-                    EAN = ((Dictionary<string, object>)((Dictionary<string, object>)Root["EANCode"])["EANCode"])["EAN"].ToString(),
-                    HighPic = Root["HighPic"].ToString(),
-                    HighPicHeight = Root["HighPicHeight"].ToString(),
-                    HighPicSize = Root["HighPicSize"].ToString(),
-                    HighPicWidth = Root["HighPicWidth"].ToString(),
-                    LowPic = Root["LowPic"].ToString(),
-                    LowPicHeight = Root["LowPicHeight"].ToString(),
-                    LowPicSize = Root["LowPicSize"].ToString(),
-                    LowPicWidth = Root["LowPicWidth"].ToString(),
-                    Pic500x500 = Root["Pic500x500"].ToString(),
-                    Pic500x500Height = Root["Pic500x500Height"].ToString(),
-                    Pic500x500Size = Root["Pic500x500Size"].ToString(),
-                    Pic500x500Width = Root["Pic500x500Width"].ToString(),
-                    ThumbPic = Root["ThumbPic"].ToString(),
-                    ThumbPicSize = Root["ThumbPicSize"].ToString(),
+                    ID = GetValue(Root, "ID"),
+                    Name = GetValue(Root, "Name"),
+                    ProdId = GetValue(Root, "Prod_id"),
+                    Quality = GetValue(Root, "Quality"),
+                    ReleaseDate = GetValue(Root, "ReleaseDate"),
+                    Title = GetValue(Root, "Title"),
+                    EAN = Root.ContainsKey("EANCode") ? GetValue((Dictionary<string, object>)((Dictionary<string, object>)Root["EANCode"])["EANCode"], "EAN") : null,
+                    HighPic = GetValue(Root, "HighPic"),
+                    HighPicHeight = GetValue(Root, "HighPicHeight"),
+                    HighPicSize = GetValue(Root, "HighPicSize"),
+                    HighPicWidth = GetValue(Root, "HighPicWidth"),
+                    LowPic = GetValue(Root, "LowPic"),
+                    LowPicHeight = GetValue(Root, "LowPicHeight"),
+                    LowPicSize = GetValue(Root, "LowPicSize"),
+                    LowPicWidth = GetValue(Root, "LowPicWidth"),
+                    Pic500x500 = GetValue(Root, "Pic500x500"),
+                    Pic500x500Height = GetValue(Root, "Pic500x500Height"),
+                    Pic500x500Size = GetValue(Root, "Pic500x500Size"),
+                    Pic500x500Width = GetValue(Root, "Pic500x500Width"),
+                    ThumbPic = GetValue(Root, "ThumbPic"),
+                    ThumbPicSize = GetValue(Root, "ThumbPicSize"),
                     LongDesc = longDesc,
                     ShortDesc = shortDesc,
                     ProductFeature = features,
@@ -296,6 +297,15 @@ namespace Draderel.Addon.Katalogdaten.icecat
             }
 
             return node;
+        }
+
+        /// <summary>
+        /// The text of one attribute of a row built by GetElement, or null when the element lacks it.
+        /// </summary>
+        private static string GetValue(Dictionary<string, object> row, string name)
+        {
+            object value;
+            return row.TryGetValue(name, out value) ? value.ToString() : null;
         }
     }
 }
