@@ -89,6 +89,27 @@ namespace Backend.Tests.Addon
         }
 
         [Fact]
+        public void An_answer_without_ean_keeps_the_articles_ean()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE ICECATEAN");
+            }
+            using (var wawi = _server.Connect("ICECATEAN"))
+            {
+                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
+                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
+                var connector = new IcecatConnector(new UShop { Id = 9032, Name = "Katalog" }, new ShopSettings());
+                var artikel = new Artikel { WawiId = 9032, Name = "Stick 16", Ean = "4006381333931" };
+
+                typeof(IcecatConnector).GetMethod("VerarbeiteResponse", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(connector, new object[] { wawi, artikel, new IcecatResponse(Answer.Replace("  <EANCode EAN=\"4006381333931\"/>\n", string.Empty)) });
+
+                Assert.Equal("ST-16", artikel.Mpn);
+                Assert.Equal("4006381333931", artikel.Ean);
+            }
+        }
+
+        [Fact]
         public void A_feature_value_another_article_holds_too_gets_its_own_text_row()
         {
             using (var master = _server.Connect("master"))

@@ -474,7 +474,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
             return null;
         }
         /// <summary>
-        /// Fills empty name and manufacturer, always takes MPN and EAN from the answer, appends new
+        /// Fills empty name and manufacturer, takes the MPN and any EAN from the answer, appends new
         /// description text, adds pictures and features, and stamps the last-update attribute with
         /// today's date.
         /// </summary>
@@ -497,15 +497,15 @@ namespace Draderel.Addon.Katalogdaten.icecat
                 Log.Info("got new hersteller data for {0}: {1}", artikel.Name, icecatProduct.Title.Replace(icecatProduct.Name, string.Empty));
             }
 
-            // Any difference overwrites the article's MPN and EAN with the answer, including with
-            // an empty or null value.
+            // Any difference overwrites the article's MPN with the answer, including with an empty
+            // or null value; the EAN only with one the answer holds.
             if (artikel.Mpn == null || artikel.Mpn != icecatProduct.ProdId)
             {
                 artikel.Mpn = icecatProduct.ProdId;
                 Log.Info("got new mpn data for {0}: {1}", artikel.Name, icecatProduct.ProdId);
             }
 
-            if (artikel.Ean == null || artikel.Ean != icecatProduct.EAN)
+            if (icecatProduct.EAN.HasContent() && (artikel.Ean == null || artikel.Ean != icecatProduct.EAN))
             {
                 artikel.Ean = icecatProduct.EAN;
                 Log.Info("got new ean data for {0}: {1}", artikel.Name, icecatProduct.EAN);
