@@ -33,7 +33,7 @@ namespace Draderel.Common.Database
         }
 
         /// <summary>
-        /// Copies every setting from another login except Mars, which keeps its default false.
+        /// Copies every setting from another login.
         /// </summary>
         public DatabaseLogin(ILogin login)
         {
@@ -42,6 +42,7 @@ namespace Draderel.Common.Database
             Instance = login.Instance;
             Database = login.Database;
             Pooling = login.Pooling;
+            Mars = login.Mars;
             MinPoolSize = login.MinPoolSize;
             MaxPoolSize = login.MaxPoolSize;
             ConnectionTimeout = login.ConnectionTimeout;
