@@ -33,6 +33,17 @@ namespace Backend.Tests.Common
         }
 
         [Fact]
+        public void String_in_lists_keep_an_apostrophe_of_a_value()
+        {
+            var db = Connector();
+            var names = new[] { "O'Brien", "Main" };
+
+            Assert.EndsWith("WHERE cName IN ('O''Brien', 'Main')", Flat(db.Select<UShop>().WhereIn(UShop.Columns.Name, names).CreateSql(true)));
+            Assert.EndsWith("WHERE cName NOT IN ('O''Brien', 'Main')", Flat(db.Select<UShop>().WhereNotIn(UShop.Columns.Name, names).CreateSql(true)));
+            Assert.EndsWith("WHERE cName IN ('O''Brien', 'Main')", Flat(db.AggregateFunction<UShop>(0L).Count().WhereIn(UShop.Columns.Name, names).CreateSql(true)));
+        }
+
+        [Fact]
         public void Insert_sends_the_key_unless_the_database_generates_it()
         {
             var shop = new UShop { Id = 7, Name = "Main", Marketplace = Marketplaces.Etsy };

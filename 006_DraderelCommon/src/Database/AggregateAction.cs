@@ -160,7 +160,7 @@ namespace Draderel.Common.Database
                     .ToList();
             var wherein =
                 array.Distinct()
-                    .Select(x => "'" + x.Replace("'", "\"") + "'").Distinct().ToList();
+                    .Select(x => "'" + x.Replace("'", "''") + "'").Distinct().ToList();
             if (DictStringWhereIn.ContainsKey(column))
                 DictStringWhereIn[column] = DictStringWhereIn[column].Union(data).ToList();
             else

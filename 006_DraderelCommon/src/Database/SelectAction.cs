@@ -250,7 +250,7 @@ namespace Draderel.Common.Database
         {
             string[] values = enumerable as string[] ?? enumerable.ToArray();
             var stringDistinct = values.Distinct().ToList();
-            var signedStringsDistinct = values.Select(x => "'" + x.Replace("'", "\"") + "'").Distinct().ToList();
+            var signedStringsDistinct = values.Select(x => "'" + x.Replace("'", "''") + "'").Distinct().ToList();
 
             if (DictStringWhereIn.ContainsKey(column))
                 DictStringWhereIn[column] = DictStringWhereIn[column].Union(stringDistinct).ToList();
@@ -297,7 +297,7 @@ namespace Draderel.Common.Database
 
         public SelectAction<T> WhereNotIn(Enum column, IEnumerable<string> enumerable)
         {
-            enumerable = enumerable.Select(x => "'" + x.Replace("'", "\"") + "'").Distinct();
+            enumerable = enumerable.Select(x => "'" + x.Replace("'", "''") + "'").Distinct();
             var inCondition = string.Join(", ", enumerable);
 
             if (string.IsNullOrEmpty(inCondition))
