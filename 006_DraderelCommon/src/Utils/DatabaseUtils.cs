@@ -249,7 +249,11 @@ namespace Draderel.Common.Utils
                 using (DatabaseConnector unicorn = new DatabaseConnector(new UnicornLogin()))
                 {
                     ApplicationSettings settings = SettingsConnector.LoadSettings(unicorn);
-                    settings.HostWaitTime = hostWaitTime;
+                    // Only this host's entry goes into the stored map, so the stored wait times
+                    // of the other hosts stay, also while the cache has not been loaded yet.
+                    Dictionary<string, long> storedWaitTime = settings.HostWaitTime;
+                    storedWaitTime[login.Instance] = waitTime;
+                    settings.HostWaitTime = storedWaitTime;
                     SettingsConnector.SaveSettings(unicorn, "DatabaseUtils", settings, true);
                 }
             }
