@@ -136,6 +136,14 @@ namespace Backend.Tests.Marketplace
         }
 
         [Fact]
+        public void A_LowestAllowedPrice_attribute_is_the_floor_price_not_the_article_price()
+        {
+            var artikel = new CdiscountArtikel { Preis = 20m, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "LowestAllowedPrice", Wert = "12" } } };
+
+            Assert.Equal(12m, artikel.LowestAllowedPrice);
+        }
+
+        [Fact]
         public void An_order_answer_becomes_an_order_with_customer_and_lines_through_the_connector()
         {
             const string orders =

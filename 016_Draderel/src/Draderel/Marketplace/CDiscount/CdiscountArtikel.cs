@@ -429,10 +429,10 @@ namespace Draderel.Marketplace.CDiscount
                         return defaultValue;
                     }
 
-                    if (decimal.TryParse(ArtikelAttribute.First(attribut => attribut.Titel.Equals("LowestAllowedPrice")).Wert, out _lowestAllowedPrice))
+                    if (decimal.TryParse(ArtikelAttribute.First(attribut => attribut.Titel.Equals("LowestAllowedPrice")).Wert, out decimal lowestAllowedPrice))
                     {
                         // If the ArtikelAttribute for the lowest price is provided and valid, set _lowestAllowedPrice to the following value
-                        _lowestAllowedPrice = Preis;
+                        _lowestAllowedPrice = lowestAllowedPrice;
                     }
                 }
                 catch (Exception e)
