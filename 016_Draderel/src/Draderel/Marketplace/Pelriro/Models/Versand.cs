@@ -12,15 +12,15 @@ namespace Draderel.Marketplace.Pelriro.Models {
 		public string Itemid { get; set; } //item.id
 		public int Itemquantity { get; set; } //item.quantity
 		/// <summary>
-		/// The parcel columns are typed as int, so decimal sizes or weights, blank cells, or
-		/// alphanumeric tracking ids fail conversion on read.
+		/// The parcel id, size and weight columns are typed as int, so decimal sizes or weights or
+		/// blank cells fail conversion on read.
 		/// </summary>
 		public int Parcelid { get; set; } //parcel.id
 		public int Parcellength { get; set; } //parcel.length
 		public int Parcelheight { get; set; } //parcel.height
 		public int Parcelwidth { get; set; } //parcel.width
 		public int Parcelweight { get; set; } //parcel.weight
-		public int ParceltrackingId { get; set; } //parcel.trackingId
+		public string ParceltrackingId { get; set; } //parcel.trackingId
 		public string Parcelcarrier { get; set; } //parcel.carrier
 		/// <summary>
 		/// Written as a number, not as true or false.
