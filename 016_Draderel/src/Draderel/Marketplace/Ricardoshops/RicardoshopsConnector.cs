@@ -249,10 +249,8 @@ namespace Draderel.Marketplace.Ricardoshops
                       value = 0.0;
 
                     product.deliveryCosts = new deliveryCosts();
-                    // Preise is indexed directly here, so an article without a EUR entry in Preise
-                    // throws; the surrounding catch then leaves noDeliveryCosts false and the
-                    // lookup falls through to the versandgruppe and default settings.
-                    product.deliveryCosts.currency = (artikel.Preise[Waehrung.EURO] > 0 ? Waehrung.EURO : Waehrung.SWISSFRANC).ToIso();
+                    // The delivery costs are in the currency the price above was given in.
+                    product.deliveryCosts.currency = product.price.currency;
                     product.deliveryCosts.Text = value.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                     noDeliveryCosts = true;
                   }
@@ -282,7 +280,7 @@ namespace Draderel.Marketplace.Ricardoshops
                             value = 0.0;
 
                           product.deliveryCosts = new deliveryCosts();
-                          product.deliveryCosts.currency = (artikel.Preise[Waehrung.EURO] > 0 ? Waehrung.EURO : Waehrung.SWISSFRANC).ToIso();
+                          product.deliveryCosts.currency = product.price.currency;
                           product.deliveryCosts.Text = value.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                           noDeliveryCosts = true;
                         }
@@ -318,7 +316,7 @@ namespace Draderel.Marketplace.Ricardoshops
                         value = 0.0;
 
                       product.deliveryCosts = new deliveryCosts();
-                      product.deliveryCosts.currency = (artikel.Preise[Waehrung.EURO] > 0 ? Waehrung.EURO : Waehrung.SWISSFRANC).ToIso();
+                      product.deliveryCosts.currency = product.price.currency;
                       product.deliveryCosts.Text = value.ToString("F", CultureInfo.GetCultureInfo("en-US").NumberFormat);
                     }
                     catch
