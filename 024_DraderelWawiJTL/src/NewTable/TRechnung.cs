@@ -1237,7 +1237,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                 trechnung.VersandlandWaehrung = tauftrag.VersandlandWaehrung;
                                 trechnung.VersandlandWaehrungsFaktor = tauftrag.VersandlandWaehrungFaktor;
                                 trechnung.Waehrung = tauftrag.Waehrung;
-                                trechnung.WaehrungsFaktor = tauftrag.VersandlandWaehrungFaktor;
+                                trechnung.WaehrungsFaktor = tauftrag.Faktor;
                                 trechnung.ZahlungsartInt = tauftrag.Zahlungsart;
                                 trechnung.ZahlungsartString = cZahlungsart;
                                 trechnung.Sprache = tauftrag.Sprache;
