@@ -535,7 +535,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                     return false;
                                 }
 
-                                if (ukpStueckliste.Id != (tAuftragsPos.AuftragStueckliste ?? 0))
+                                if (ukpStueckliste.Id != tAuftragsPos.Id)
                                 {
                                     var tAuftragsRechnungPosStueckliste = new TRechnungPosition();
                                     tAuftragsRechnungPosStueckliste.Rechnung = (int)tRechnung.Id;
