@@ -285,8 +285,8 @@ namespace Draderel.Wawi.JTL
 						bestellung,
 						bestellVersandInfo.LieferscheinVersandInfos.Count
 					});
-					// Without the parcel filter, the order is added once per delivery note, and an
-					// order with no delivery notes is not added at all. With the filter, it is
+					// Without the parcel filter, the order is added once, on its first delivery note,
+					// and an order with no delivery notes is not added at all. With the filter, it is
 					// added once, on the first note that has a parcel.
 					foreach (LieferscheinVersandInfo lieferscheinInfo in bestellVersandInfo.LieferscheinVersandInfos)
 					{
@@ -303,6 +303,7 @@ namespace Draderel.Wawi.JTL
 						else
 						{
 							list.Add(bestellVersandInfo);
+							break;
 						}
 					}
 					if (getOnlyWithParcel && !addedWithParcel)

@@ -1,8 +1,10 @@
+using System;
 using System.Linq;
 using Backend.Tests.Common;
 using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Interface;
+using Draderel.Wawi.JTL;
 using Xunit;
 
 namespace Backend.Tests.WawiJTL
@@ -91,6 +93,35 @@ namespace Backend.Tests.WawiJTL
                     wawi.Execute("DELETE FROM tLieferschein WHERE kLieferschein IN (9911, 9912)");
                     wawi.Execute("DELETE FROM tkunde WHERE kKunde = 9910");
                     wawi.Execute("DELETE FROM Verkauf.tAuftrag WHERE kAuftrag = 9910");
+                }
+            }
+        }
+
+        [Fact]
+        public void Without_the_parcel_filter_an_order_with_two_delivery_notes_is_listed_once()
+        {
+            using (var unicorn = ProductDatabase("VERSANDLISTTEST"))
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                var shop = new UShop { Id = 9920, Name = "Main", Marketplace = Marketplaces.Etsy };
+                UBestellung.Save(unicorn, shop, new Bestellung { Shop = shop.Convert(), ShopId = "M-9920", WawiId = 9920, Bestelldatum = DateTime.Now });
+                wawi.Execute("INSERT INTO Verkauf.tAuftrag (kAuftrag, cAuftragsNr, dErstellt) VALUES (9920, 'AU-9920', GETDATE())");
+                wawi.Execute("INSERT INTO Verkauf.tAuftragAdresse (kAuftrag, cPLZ, nTyp) VALUES (9920, '10115', 0)");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9921, 9920)");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9922, 9920)");
+                try
+                {
+                    // As the shipping task's logistics pass (DoBestellungenUpdateLogistics) asks for its orders.
+                    var orders = JtlConnector.Create(null, shop).GetVersand(wawi, unicorn, false, false, Land.DE);
+
+                    var order = Assert.Single(orders);
+                    Assert.Equal(new long[] { 9921, 9922 }, order.LieferscheinVersandInfos.Select(l => l.WawiId));
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM tLieferschein WHERE kLieferschein IN (9921, 9922)");
+                    wawi.Execute("DELETE FROM Verkauf.tAuftragAdresse WHERE kAuftrag = 9920");
+                    wawi.Execute("DELETE FROM Verkauf.tAuftrag WHERE kAuftrag = 9920");
                 }
             }
         }
