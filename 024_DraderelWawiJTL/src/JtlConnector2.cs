@@ -3225,7 +3225,7 @@ public class JtlConnector2 : JtlConnector
             {
                 var bestellPosId = tBestellpos.Id;
                 var artikelId = tBestellpos.Artikel_kArtikel;
-                var anzahl = (int) tBestellpos.Anzahl;
+                var anzahl = tBestellpos.Anzahl;
 
                 var lieferscheinPosCount = TLieferscheinPos.GetAnzahlHack1(wawi, bestellPosId, currentBestellungId);
                 var lieferscheinPosArtikelList = TLieferscheinPos.GetListBestellPosHack1(wawi, bestellPosId, currentBestellungId);
@@ -3233,8 +3233,8 @@ public class JtlConnector2 : JtlConnector
                 Log.ReleaseVerbose($"{bestellung} Bestellpos {artikelId} Lieferscheine #{lieferscheinPosCount}");
                 Log.ReleaseVerbose($"{bestellung} Bestellpos {artikelId} Lieferscheine [{string.Join(", ", lieferscheinPosArtikelList)}]");
 
-                // The order counts as complete only if every line's quantity, truncated to int, is
-                // covered by its delivery note quantity across all split orders.
+                // The order counts as complete only if every line's quantity is covered by its
+                // delivery note quantity across all split orders.
                 if (anzahl <= lieferscheinPosCount)
                 {
                     continue;

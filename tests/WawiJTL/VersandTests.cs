@@ -125,6 +125,29 @@ namespace Backend.Tests.WawiJTL
                 }
             }
         }
+
+        [Fact]
+        public void Half_units_on_two_delivery_notes_add_up_to_their_sum_in_the_old_and_the_new_schema()
+        {
+            using (var wawi = _server.Connect("eazybusiness"))
+            {
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9931, 9930)");
+                wawi.Execute("INSERT INTO tLieferschein (kLieferschein, kBestellung) VALUES (9932, 9930)");
+                wawi.Execute("INSERT INTO tLieferscheinPos (kLieferscheinPos, kLieferschein, kBestellPos, fAnzahl) VALUES (9931, 9931, 9930, 0.5)");
+                wawi.Execute("INSERT INTO tLieferscheinPos (kLieferscheinPos, kLieferschein, kBestellPos, fAnzahl) VALUES (9932, 9932, 9930, 1)");
+                try
+                {
+                    // What the completeness check of the shipping task sets against the ordered quantity: 1.5 of 2 is short.
+                    Assert.Equal(1.5m, Draderel.Wawi.JTL.Table.TLieferscheinPos.GetAnzahlHack1(wawi, 9930, 9930));
+                    Assert.Equal(1.5m, Draderel.Wawi.JTL.NewTable.TLieferscheinPos.GetAnzahlHack1(wawi, 9930, 9930));
+                }
+                finally
+                {
+                    wawi.Execute("DELETE FROM tLieferscheinPos WHERE kLieferscheinPos IN (9931, 9932)");
+                    wawi.Execute("DELETE FROM tLieferschein WHERE kLieferschein IN (9931, 9932)");
+                }
+            }
+        }
     }
 }
 

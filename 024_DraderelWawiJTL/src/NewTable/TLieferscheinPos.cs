@@ -95,9 +95,9 @@ namespace Draderel.Wawi.JTL.NewTable
 		/// order. The order id is written straight into the SQL text; as a long it can only hold
 		/// digits and a sign. Returns 0 without a query for non-positive order ids.
 		/// </summary>
-		public static long GetAnzahlHack1(DatabaseConnector wawi, long bestellPosId, long bestellungId) {
+		public static decimal GetAnzahlHack1(DatabaseConnector wawi, long bestellPosId, long bestellungId) {
 			if (bestellungId <= 0) return 0;
-			return wawi.AggregateFunction<TLieferscheinPos>(0L).Sum(Columns.Anzahl).Where(Columns.BestellPos, "=",
+			return wawi.AggregateFunction<TLieferscheinPos>(0m).Sum(Columns.Anzahl).Where(Columns.BestellPos, "=",
 				bestellPosId,
 				$" AND kLieferschein IN (SELECT kLieferschein FROM tLieferschein WHERE kBestellung = {bestellungId})").Execute();
 		}

@@ -114,11 +114,11 @@ namespace Draderel.Wawi.JTL.Table
         /// <summary>
         /// Sums the quantity shipped for one order line, counting only delivery notes of the given
         /// order. bestellungId is placed into the SQL text itself, not passed as a parameter. The
-        /// 0L sets the result type to long, so fractional quantities are not kept in this result.
+        /// 0m sets the result type to decimal, so fractional quantities are kept in this result.
         /// </summary>
-        public static long GetAnzahlHack1( DatabaseConnector wawi, long bestellPosId, long bestellungId )
+        public static decimal GetAnzahlHack1( DatabaseConnector wawi, long bestellPosId, long bestellungId )
         {
-            return wawi.AggregateFunction<TLieferscheinPos>( 0L ).Sum( Columns.Anzahl ).Where( Columns.BestellPos, "=", bestellPosId, $" AND kLieferschein IN (SELECT kLieferschein FROM tLieferschein WHERE kBestellung = {bestellungId})", false ).Execute();
+            return wawi.AggregateFunction<TLieferscheinPos>( 0m ).Sum( Columns.Anzahl ).Where( Columns.BestellPos, "=", bestellPosId, $" AND kLieferschein IN (SELECT kLieferschein FROM tLieferschein WHERE kBestellung = {bestellungId})", false ).Execute();
         }
 
         /// <summary>
