@@ -189,13 +189,18 @@ namespace Draderel.Wawi.JTL.NewTable
                 {
                     tshop.Gesperrt = 0;
                     // Both triggers on tShop are switched off around the write so they do not
-                    // react to this row. The ENABLE statements are not inside a finally block, so
-                    // a failed update leaves both triggers disabled.
-                    wawi.Execute("DISABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
-                    wawi.Execute("DISABLE TRIGGER draderel_trShop ON dbo.tShop;");
-                    wawi.Update(tshop).Execute();
-                    wawi.Execute("ENABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
-                    wawi.Execute("ENABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                    // react to this row. They are switched on again even when the update fails.
+                    try
+                    {
+                        wawi.Execute("DISABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
+                        wawi.Execute("DISABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                        wawi.Update(tshop).Execute();
+                    }
+                    finally
+                    {
+                        wawi.Execute("ENABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
+                        wawi.Execute("ENABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                    }
                 }
 
                 return true;
