@@ -247,11 +247,17 @@ namespace Draderel.Wawi.JTL.NewTable
 
                     // The triggers are switched off for the insert, the same as in
                     // SetShopGesperrt.
-                    wawi.Execute("DISABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
-                    wawi.Execute("DISABLE TRIGGER draderel_trShop ON dbo.tShop;");
-                    wawi.Insert(dummyShop);
-                    wawi.Execute("ENABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
-                    wawi.Execute("ENABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                    try
+                    {
+                        wawi.Execute("DISABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
+                        wawi.Execute("DISABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                        wawi.Insert(dummyShop);
+                    }
+                    finally
+                    {
+                        wawi.Execute("ENABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
+                        wawi.Execute("ENABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                    }
 
                     try
                     {
@@ -321,20 +327,26 @@ namespace Draderel.Wawi.JTL.NewTable
                 wawiShop.Aktiv = 1;
                 wawiShop.Gesperrt = 0;
 
-                // If Insert or Update throws, the ENABLE statements below are skipped and the
+                // If Insert or Update throws, the triggers are switched on again and the
                 // exception goes to the outer catch.
-                wawi.Execute("DISABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
-                wawi.Execute("DISABLE TRIGGER draderel_trShop ON dbo.tShop;");
-                if (isInserting)
+                try
                 {
-                    wawi.Insert(wawiShop);
+                    wawi.Execute("DISABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
+                    wawi.Execute("DISABLE TRIGGER draderel_trShop ON dbo.tShop;");
+                    if (isInserting)
+                    {
+                        wawi.Insert(wawiShop);
+                    }
+                    else
+                    {
+                        wawi.Update(wawiShop).Execute();
+                    }
                 }
-                else
+                finally
                 {
-                    wawi.Update(wawiShop).Execute();
+                    wawi.Execute("ENABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
+                    wawi.Execute("ENABLE TRIGGER draderel_trShop ON dbo.tShop;");
                 }
-                wawi.Execute("ENABLE TRIGGER tgr_tShop_INSUP ON dbo.tShop;");
-                wawi.Execute("ENABLE TRIGGER draderel_trShop ON dbo.tShop;");
 
                 try
                 {
