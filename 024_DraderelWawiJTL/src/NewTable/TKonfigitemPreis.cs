@@ -29,6 +29,7 @@ namespace Draderel.Wawi.JTL.NewTable
         #region Table
 
         public override string TableName => "tkonfigitempreis";
+        public override bool HasId => false;
 
         #endregion Table
 

@@ -29,6 +29,8 @@ namespace Draderel.Wawi.JTL.Table
 
 		public override string TableName => "tkonfigitempreis";
 
+		public override bool HasId => false;
+
 		public int Konfigitem
 		{
 			get => GetValue<int>((int)Columns.Konfigitem);
