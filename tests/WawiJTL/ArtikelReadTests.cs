@@ -83,6 +83,39 @@ namespace Backend.Tests.WawiJTL
         }
 
         [Fact]
+        public void A_variation_refreshed_from_the_ERP_keeps_the_name_of_its_value()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE VARIATIONTEST");
+            }
+            using (var wawi = _server.Connect("VARIATIONTEST"))
+            {
+                wawi.Execute("CREATE TABLE tversion (cVersion NVARCHAR(255) NOT NULL PRIMARY KEY)");
+                wawi.Execute("CREATE TABLE tSpracheUsed (kSprache INT PRIMARY KEY, cNameEng NVARCHAR(255) NULL, cNameDeu NVARCHAR(255) NULL, cISO NVARCHAR(255) NULL, nStandard INT NULL, cKultur NVARCHAR(255) NULL, cISO2 NVARCHAR(255) NULL)");
+                wawi.Execute("CREATE TABLE tEigenschaft (kEigenschaft INT PRIMARY KEY, kArtikel INT NULL, cWaehlbar NVARCHAR(255) NULL, nSort INT NULL, cTyp NVARCHAR(255) NULL, cAktiv NVARCHAR(1) NULL)");
+                wawi.Execute("CREATE TABLE tEigenschaftWert (kEigenschaftWert INT PRIMARY KEY, kEigenschaft INT NULL, fAufpreis DECIMAL(25,13) NULL, cArtNr NVARCHAR(255) NULL, nSort INT NULL, fLagerbestand DECIMAL(25,13) NULL, cBarcode NVARCHAR(255) NULL, cAktiv NVARCHAR(1) NULL)");
+                wawi.Execute("CREATE TABLE tEigenschaftSprache (kEigenschaft INT NULL, kSprache INT NULL, cName NVARCHAR(255) NULL)");
+                wawi.Execute("CREATE TABLE tEigenschaftWertSprache (kEigenschaftWert INT NULL, kSprache INT NULL, cName NVARCHAR(255) NULL)");
+                wawi.Execute("INSERT INTO tversion (cVersion) VALUES ('1.5.48.0')");
+                wawi.Execute("INSERT INTO tEigenschaft (kEigenschaft, kArtikel, cAktiv) VALUES (41, 40, 'Y')");
+                wawi.Execute("INSERT INTO tEigenschaftWert (kEigenschaftWert, kEigenschaft, cAktiv) VALUES (42, 41, 'Y')");
+                wawi.Execute("INSERT INTO tEigenschaftSprache (kEigenschaft, kSprache, cName) VALUES (41, 2, 'Farbe')");
+                wawi.Execute("INSERT INTO tEigenschaftWertSprache (kEigenschaftWert, kSprache, cName) VALUES (42, 2, 'Rot')");
+                var eigenschaft = new WertEigenschaft(41, 42);
+                var vako = new VakoArtikel(new Artikel(), new List<WertEigenschaft>());
+                vako.EigenschaftenMultiLanguage[Sprache.Deutsch] = new List<WertEigenschaft> { eigenschaft };
+                var artikel = new Artikel { WawiId = 40 };
+                artikel.VakoArtikel.Add(vako);
+
+                Draderel.Wawi.JTL.NewTable.TArtikel.Update(wawi, new UShop { Id = 9404, Name = "Main", Marketplace = Marketplaces.Etsy }, artikel);
+
+                Assert.Equal("Farbe", eigenschaft.Name);
+                Assert.Equal("Rot", eigenschaft.Wert.Wert);
+            }
+        }
+
+        [Fact]
         public void A_linked_media_file_not_shown_in_the_shop_is_not_added()
         {
             using (var master = _server.Connect("master"))

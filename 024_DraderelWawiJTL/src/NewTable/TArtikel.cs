@@ -57,9 +57,8 @@ namespace Draderel.Wawi.JTL.NewTable
             if (!TEigenschaftwert.Exists(wawi, eigenschaftswertId))
                 return;
 
-            // The value text is set to the property name looked up above, not to a name of the
-            // value itself.
-            eigenschaft.Wert.Wert = name;
+            // The value text is the value's own name in the language, else its first stored name.
+            eigenschaft.Wert.Wert = TEigenschaftWertSprache.GetName(wawi, eigenschaftswertId, sprache.WawiId) ?? TEigenschaftWertSprache.GetName(wawi, eigenschaftswertId);
             eigenschaft.Wert.Sprache = sprache;
         }
 
