@@ -63,8 +63,9 @@ namespace Draderel.Interface
 						//min. 2 Zeichen auswerten
 						if (nameMatch.Length < 2) continue;
 						// With an empty name, for example from "123 Spedition", nothing can match
-						// and the result stays Other. A two-letter alias matches only at the start.
-						if (nameMatch.Length == 2 ? name.StartsWith(nameMatch, StringComparison.Ordinal) : name.Contains(nameMatch))
+						// and the result stays Other. A two-letter alias matches only the whole first
+						// word, so "SP Paket" is Sp, but "Spedition Müller" is not.
+						if (nameMatch.Length == 2 ? Regex.Match(Versanddienstleister.Trim(), @"^\p{L}+").ToString().ToUpper() == nameMatch : name.Contains(nameMatch))
 						{
 							versandDienstleister = mapping.Key;
 							break;

@@ -43,5 +43,12 @@ namespace Backend.Tests.Common
             Assert.Contains(Land.CN, Land.GetLaender());
             Assert.Contains(Land.CD, Land.GetLaender());
         }
+
+        [Fact]
+        public void Forwarder_named_spedition_is_no_swiss_post_but_the_abbreviation_is()
+        {
+            Assert.Equal(VersandDienstleister.Other, VersandInfo.GetVersanddienstleisterFromString("Spedition Müller"));
+            Assert.Equal(VersandDienstleister.Sp, VersandInfo.GetVersanddienstleisterFromString("SP Paket"));
+        }
     }
 }

@@ -213,7 +213,8 @@ namespace Draderel.Common.Interface
                         // Aliases shorter than two characters after normalization are skipped,
                         // because a one-letter substring would match almost any input. Two-letter
                         // aliases such as "GO", "SP", "DP", "CP" and "DX" still take part. They
-                        // match only at the start of the key, not anywhere inside it.
+                        // match only the whole first word of the input, so "SP Paket" is Sp, but
+                        // "Spedition Müller" is not.
                         if (correctValue.Length < 2)
                         {
                             //Zu kurze Kürzel würden zu falschen Treffern führen
@@ -223,7 +224,7 @@ namespace Draderel.Common.Interface
                         // case-sensitive. Both sides are already upper-cased, so case plays no
                         // part. Example: input "GLS Paket" gives the key "GLSPAKET". The exact
                         // pass misses, and here "GLS" is found inside it, so the result is Gls.
-                        if (correctValue.Length == 2 ? versanddienstleister.StartsWith(correctValue, StringComparison.Ordinal) : versanddienstleister.Contains(correctValue)) { return line.Key; }
+                        if (correctValue.Length == 2 ? correctLabelRegex.Match(needle.Trim()).ToString().ToUpper() == correctValue : versanddienstleister.Contains(correctValue)) { return line.Key; }
                     }
                     catch
                     {
