@@ -359,6 +359,18 @@ namespace Draderel.Interface
         /// </summary>
         public static readonly Land TF = new Land("TF", "Französisches Süd- und Antarktisgebiete ", "French Southern Territories", false, "Antarktis", "Antarctica", "TAAF", "Antarctica");
 
+        /// <summary>
+        /// GG, IM and JE share the dialling code of GB and are registered after it. The code goes
+        /// back to GB here, so "0044" finds Great Britain.
+        /// </summary>
+        static Land()
+        {
+            lock (mapping)
+            {
+                mapping.Get(Art.Vorwahl)[GB.Vorwahl] = GB;
+            }
+        }
+
         #endregion Länder
 
         /// <summary>
@@ -575,8 +587,9 @@ namespace Draderel.Interface
                 // French name.
                 mapping.Get(Art.Franzoesisch)[franzoesisch.ToLower()] = this;
                 // Several countries share a dialling code, for example "001" and "0044". Under
-                // each code the Vorwahl map keeps only the last country constructed with it.
-                // Countries without a code register under the empty key.
+                // each code the Vorwahl map keeps only the last country constructed with it; the
+                // static constructor gives "0044" back to GB. Countries without a code register
+                // under the empty key.
                 mapping.Get(Art.Vorwahl)[vorwahl.ToLower()] = this;
                 // The language is indexed by the lower-cased ToString of sprache. Many countries
                 // share a language, so each key keeps only the last country constructed with it. A

@@ -45,6 +45,12 @@ namespace Backend.Tests.Common
         }
 
         [Fact]
+        public void Dialling_codes_find_their_own_country()
+        {
+            Assert.Same(Land.GB, Land.GetLand("0044"));
+        }
+
+        [Fact]
         public void Forwarder_named_spedition_is_no_swiss_post_but_the_abbreviation_is()
         {
             Assert.Equal(VersandDienstleister.Other, VersandInfo.GetVersanddienstleisterFromString("Spedition Müller"));

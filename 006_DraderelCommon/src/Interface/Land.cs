@@ -744,6 +744,15 @@ namespace Draderel.Common.Interface {
         /// </summary>
         public static readonly Land TF = new Land("TF", "Französisches Süd- und Antarktisgebiete ", "French Southern Territories", false, "Antarktis", "Antarctica", "TAAF", "Antarctica");
         /// <summary>
+        /// GG, IM and JE share the dialling code of GB and are registered after it. The code goes
+        /// back to GB here, so "0044" finds Great Britain.
+        /// </summary>
+        static Land() {
+            lock (MappingLocker) {
+                Mapping.Get(Art.Vorwahl)[GB.Vorwahl] = GB;
+            }
+        }
+        /// <summary>
         /// Bundesland (Deutschland) auf ISO-3166-Alpha2 Code abbilden.
         /// </summary>
         /// <param name="bundesland">Bundesland</param>
