@@ -48,6 +48,8 @@ namespace Backend.Tests.Common
         public void Dialling_codes_find_their_own_country()
         {
             Assert.Same(Land.GB, Land.GetLand("0044"));
+            Assert.Same(Land.ET, Land.GetLand("00251"));
+            Assert.Same(Land.GA, Land.GetLand("00241"));
         }
 
         [Fact]

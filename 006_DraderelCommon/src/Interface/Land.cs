@@ -542,7 +542,7 @@ namespace Draderel.Common.Interface {
         public static readonly Land EH = new Land("EH", "Westsahara","Western Sahara",false,"Afrika","Sahara occidental", "ESH", Sprache.Spanisch);
         public static readonly Land ER = new Land("ER", "Eritrea","Eritrea",false,"Afrika","Érythrée", "ERI");
         public static readonly Land ES = new Land("ES", "Spanien","Spain",true,"Europa","Espagne","ESP",string.Empty,string.Empty,"0034",Sprache.Spanisch,null,Waehrung.EURO);
-        public static readonly Land ET = new Land("ET", "Äthiopien","Ethiopia",false,"Afrika","Éthiopie","ETH",string.Empty,string.Empty,"00241");
+        public static readonly Land ET = new Land("ET", "Äthiopien","Ethiopia",false,"Afrika","Éthiopie","ETH",string.Empty,string.Empty,"00251");
         public static readonly Land FI = new Land("FI", "Finnland","Finland",true,"Europa","Finlande","FIN","Åland Islands",string.Empty,"00358",Sprache.Finnisch,null,Waehrung.EURO);
         public static readonly Land FJ = new Land("FJ", "Fidschi","Fiji",false,"Ozeanien","Fidji","FJI");
         public static readonly Land FK = new Land("FK", "Falklandinseln","Falkland Islands",false,"Suedamerika","Îles Malouines", "FLK");
