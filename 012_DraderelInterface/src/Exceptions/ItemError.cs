@@ -292,7 +292,7 @@ namespace Draderel.Interface.Exceptions
                     : base(code, message, type, description, link, lookup) { }
             }
             /// <summary>
-            /// Price errors, codes 13001 to 13020 and 13999. The limit wording in these texts
+            /// Price errors, codes 13001 to 13020, 13022 and 13999. The limit wording in these texts
             /// treats 9,999.99 EUR as the highest price allowed.
             /// </summary>
             public class Preise : Artikel
@@ -308,14 +308,9 @@ namespace Draderel.Interface.Exceptions
                 public static readonly Artikel.Preise PriceMustBeGreater0 = new Artikel.Preise(13003, "PriceMustBeGreater0",
                     "Der Artikelpreis (ggf. Sonderpreise und/oder Kategorie-, bzw. Kundengruppenrabatte beachten) muss größer 0,00 EUR sein.<br>Bitte vergeben Sie einen höheren Preis in der Wawi.", true);
 
-                public static readonly Artikel.Preise PriceMustBeSmaller10000 = new Artikel.Preise(13004, "PriceMustBeSmaller10000",
+                public static readonly Artikel.Preise PriceMustBeSmaller10000 = new Artikel.Preise(13022, "PriceMustBeSmaller10000",
                     "Der Artikelpreis darf auf diesem Marktplatz höchstens 9.999,99 EUR betragen.", true);
 
-                /// <summary>
-                /// Uses code 13004, the same code as PriceMustBeSmaller10000. Because this
-                /// initializer runs later, GetFromId(13004) returns this entry.
-                /// PriceMustBeSmaller10000 can still be found by name.
-                /// </summary>
                 public static readonly Artikel.Preise CurrencyNotFound = new Artikel.Preise(13004, "CurrencyNotFound",
                     "Es wurde keine (gültige) Währung übergeben.<br>Bitte eröffnen Sie hierzu ein Ticket in unserem Kundencenter unter help.example/kdcenter.",
                     new Link("http://help.example/ticketerstellen"), true);
