@@ -31,6 +31,7 @@ namespace Draderel.Scheduler.Tasks
                             BackupManager.Manager.Backup(db);
                         }
                         appSettings.LastAutoBackup = DateTime.Now;
+                        ApplicationSettings.Save(db, appSettings, CurrentTaskName);
                     }
                 }
                 catch (Exception e)

@@ -3,6 +3,10 @@ using System.IO;
 using System.Linq;
 using Backend.Tests.Common;
 using Draderel.BackupManager;
+using Draderel.Common;
+using Draderel.Common.Database.Unicorn;
+using Draderel.Common.Settings;
+using Draderel.Scheduler.Tasks;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
@@ -47,6 +51,35 @@ namespace Backend.Tests.Tools
             finally
             {
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void A_run_of_the_backup_task_stores_its_time_for_the_core_to_read_after_a_restart()
+        {
+            using (var db = _server.Connect())
+            {
+                try { db.Execute("DROP TABLE tEinstellungen"); } catch (Exception) { }
+                db.Execute("CREATE TABLE tEinstellungen (kId INT IDENTITY(1,1) PRIMARY KEY, cGroup VARCHAR(255) NULL, cKey VARCHAR(255) NULL, cValue TEXT NULL)");
+                try
+                {
+                    UEinstellungen.GetMappings(db, true);
+                    SettingsConnector.RefreshAppSettingsCache();
+                    // The time is stored to the second.
+                    var started = DateTime.Now.AddSeconds(-1);
+
+                    new TaskBackup().Start();
+
+                    // Read from the database, as a new process of the core reads it.
+                    UEinstellungen.GetMappings(db, true);
+                    SettingsConnector.RefreshAppSettingsCache();
+                    Assert.True(ApplicationSettings.Load(db).LastAutoBackup >= started);
+                }
+                finally
+                {
+                    db.Execute("DROP TABLE tEinstellungen");
+                    SettingsConnector.RefreshAppSettingsCache();
+                }
             }
         }
     }
