@@ -158,7 +158,7 @@ namespace Draderel.Logistican
         /// </summary>
         public void Abort()
         {
-            foreach (Thread thread in threads)
+            foreach (Thread thread in threads.ToList())
                 try
                 {
                     if (Thread.CurrentThread != thread)

@@ -71,6 +71,24 @@ namespace Backend.Tests.Tools
             // The article page packs all three mugs.
             Assert.Equal(13.5m, labelInfo.Warenwert);
         }
+
+        [Fact]
+        public void Abort_ends_every_worker_although_each_aborted_one_leaves_the_pool()
+        {
+            var executor = new TinyTaskExecutor("Abort", 4);
+            executor.StartUp();
+            try
+            {
+                // The workers wait for their first task.
+                Thread.Sleep(300);
+
+                executor.Abort();
+            }
+            finally
+            {
+                executor.Shutdown();
+            }
+        }
     }
 
     [Collection(SqlStandInCollection.Name)]
