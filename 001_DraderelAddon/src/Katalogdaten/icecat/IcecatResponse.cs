@@ -115,23 +115,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
             {
                 // Takes every picture field from the first ProductPicture. A missing attribute leaves
                 // only its field null; without a ProductPicture no picture is added.
-                var mainFeature = new Gallery
-                {
-                    LowPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowPic"),
-                    LowPicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowPicHeight"),
-                    LowPicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowPicWidth"),
-                    LowSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "LowSize"),
-                    Pic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic"),
-                    Pic500x500 = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500"),
-                    Pic500x500Height = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500Height"),
-                    Pic500x500Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500Size"),
-                    Pic500x500Width = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Pic500x500Width"),
-                    PicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "PicHeight"),
-                    PicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "PicWidth"),
-                    Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "Size"),
-                    ThumbPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "ThumbPic"),
-                    ThumbSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"], "ThumbSize")
-                };
+                var mainFeature = ToGallery((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture"])["ProductPicture"]);
                 gallery.Add(mainFeature);
             }
             catch
@@ -145,23 +129,7 @@ namespace Draderel.Addon.Katalogdaten.icecat
             {
                 try
                 {
-                    var g = new Gallery
-                    {
-                        LowPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowPic"),
-                        LowPicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowPicHeight"),
-                        LowPicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowPicWidth"),
-                        LowSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "LowSize"),
-                        Pic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic"),
-                        Pic500x500 = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500"),
-                        Pic500x500Height = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500Height"),
-                        Pic500x500Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500Size"),
-                        Pic500x500Width = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Pic500x500Width"),
-                        PicHeight = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "PicHeight"),
-                        PicWidth = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "PicWidth"),
-                        Size = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "Size"),
-                        ThumbPic = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "ThumbPic"),
-                        ThumbSize = GetValue((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"], "ThumbSize")
-                    };
+                    var g = ToGallery((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Root["ProductGallery"])["ProductGallery"])["ProductPicture_" + i])["ProductPicture"]);
                     gallery.Add(g);
                 }
                 catch
@@ -297,6 +265,30 @@ namespace Draderel.Addon.Katalogdaten.icecat
             }
 
             return node;
+        }
+
+        /// <summary>
+        /// The fields of one ProductPicture row; a missing attribute leaves only its field null.
+        /// </summary>
+        private static Gallery ToGallery(Dictionary<string, object> picture)
+        {
+            return new Gallery
+            {
+                LowPic = GetValue(picture, "LowPic"),
+                LowPicHeight = GetValue(picture, "LowPicHeight"),
+                LowPicWidth = GetValue(picture, "LowPicWidth"),
+                LowSize = GetValue(picture, "LowSize"),
+                Pic = GetValue(picture, "Pic"),
+                Pic500x500 = GetValue(picture, "Pic500x500"),
+                Pic500x500Height = GetValue(picture, "Pic500x500Height"),
+                Pic500x500Size = GetValue(picture, "Pic500x500Size"),
+                Pic500x500Width = GetValue(picture, "Pic500x500Width"),
+                PicHeight = GetValue(picture, "PicHeight"),
+                PicWidth = GetValue(picture, "PicWidth"),
+                Size = GetValue(picture, "Size"),
+                ThumbPic = GetValue(picture, "ThumbPic"),
+                ThumbSize = GetValue(picture, "ThumbSize")
+            };
         }
 
         /// <summary>
