@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Backend.Tests.Common;
 using Draderel.Addon.Katalogdaten.icecat;
+using OpenEanConnector = Draderel.Addon.Katalogdaten.openEan.OpenEanConnector;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
@@ -130,6 +131,30 @@ namespace Backend.Tests.Addon
 
                 Assert.Equal("16 GB", TArtikelAttribute.GetByArtikelIdName(wawi, 9030, "Speicher").Value);
                 Assert.Equal("32 GB", TArtikelAttribute.GetByArtikelIdName(wawi, 9031, "Speicher").Value);
+            }
+        }
+
+        [Fact]
+        public void An_open_ean_attribute_value_another_article_holds_too_gets_its_own_text_row()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE OPENEANATTR");
+            }
+            using (var wawi = _server.Connect("OPENEANATTR"))
+            {
+                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
+                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
+                wawi.Execute("INSERT INTO ttextattr (kTextAttr, cValue) VALUES (1, 'ja')");
+                wawi.Execute("INSERT INTO tattribut (kAttribut, kArtikel, kText, cName) VALUES (1, 9033, 1, 'laktosefrei')");
+                var connector = new OpenEanConnector(new UShop { Id = 9034, Name = "Katalog" }, new ShopSettings());
+                var sendToWawi = typeof(OpenEanConnector).GetMethod("SendToWawi", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                sendToWawi.Invoke(connector, new object[] { wawi, new Artikel { WawiId = 9034, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "laktosefrei", Wert = "ja" } } } });
+                sendToWawi.Invoke(connector, new object[] { wawi, new Artikel { WawiId = 9034, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "laktosefrei", Wert = "nein" } } } });
+
+                Assert.Equal("ja", TArtikelAttribute.GetByArtikelIdName(wawi, 9033, "laktosefrei").Value);
+                Assert.Equal("nein", TArtikelAttribute.GetByArtikelIdName(wawi, 9034, "laktosefrei").Value);
             }
         }
     }

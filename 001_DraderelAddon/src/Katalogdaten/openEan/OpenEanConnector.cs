@@ -229,7 +229,7 @@ namespace Draderel.Addon.Katalogdaten.openEan
                     try
                     {
                         textAttrSelect = wawi.Select<TTextattr>()
-                            .Where(TTextattr.Columns.Value, "LIKE", attribut.Wert)
+                            .Where(TTextattr.Columns.ID, textAttr.Id)
                             .ExecuteFirst();
                     }
                     catch (Exception ex)
@@ -293,7 +293,7 @@ namespace Draderel.Addon.Katalogdaten.openEan
                     try
                     {
                         textAttrSelect = wawi.Select<TTextattr>()
-                            .Where(TTextattr.Columns.Value, "LIKE", attribut.Wert)
+                            .Where(TTextattr.Columns.ID, newTextAttr.Id)
                             .ExecuteFirst();
                     }
                     catch (Exception ex)
