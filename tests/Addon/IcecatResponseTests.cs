@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Backend.Tests.Common;
 using Draderel.Addon.Katalogdaten.icecat;
+using CodecheckConnector = Draderel.Addon.Katalogdaten.codecheck.CodecheckConnector;
 using OpenEanConnector = Draderel.Addon.Katalogdaten.openEan.OpenEanConnector;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
@@ -155,6 +156,31 @@ namespace Backend.Tests.Addon
 
                 Assert.Equal("ja", TArtikelAttribute.GetByArtikelIdName(wawi, 9033, "laktosefrei").Value);
                 Assert.Equal("nein", TArtikelAttribute.GetByArtikelIdName(wawi, 9034, "laktosefrei").Value);
+            }
+        }
+
+        [Fact]
+        public void A_codecheck_attribute_value_another_article_holds_too_gets_its_own_text_row()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE CODECHECKATTR");
+            }
+            using (var wawi = _server.Connect("CODECHECKATTR"))
+            {
+                wawi.Execute("CREATE TABLE tArtikel (kArtikel INT PRIMARY KEY)");
+                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
+                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
+                wawi.Execute("INSERT INTO ttextattr (kTextAttr, cValue) VALUES (1, '100% Baumwolle')");
+                wawi.Execute("INSERT INTO tattribut (kAttribut, kArtikel, kText, cName) VALUES (1, 9035, 1, 'Material')");
+                var connector = new CodecheckConnector(new UShop { Id = 9036, Name = "Katalog" }, new ShopSettings());
+                var sendToWawi = typeof(CodecheckConnector).GetMethod("SendToWawi", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                sendToWawi.Invoke(connector, new object[] { wawi, new Artikel { WawiId = 9036, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "Material", Wert = "100% Baumwolle" } } } });
+                sendToWawi.Invoke(connector, new object[] { wawi, new Artikel { WawiId = 9036, ArtikelAttribute = new List<ArtikelAttribut> { new ArtikelAttribut { Titel = "Material", Wert = "100% Leinen" } } } });
+
+                Assert.Equal("100% Baumwolle", TArtikelAttribute.GetByArtikelIdName(wawi, 9035, "Material").Value);
+                Assert.Equal("100% Leinen", TArtikelAttribute.GetByArtikelIdName(wawi, 9036, "Material").Value);
             }
         }
     }

@@ -176,8 +176,8 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 					Log.Warning(ex.Message);
 				}
 
-				// No attribute with this name exists yet: first store the text, then look it up by
-				// value to get its id.
+				// No attribute with this name exists yet: first store the text, then read it back by
+				// the id that Save gave it.
 				if (dbAttribut == null)
 				{
 					//nicht gefunden
@@ -192,11 +192,8 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 					var value = new TTextattr();
 					try
 					{
-						// With no wildcards, LIKE acts as an equality test on the value. A value
-						// containing % or _ can match a different row, and the first match is
-						// linked.
 						value = wawi.Select<TTextattr>()
-							.Where(TTextattr.Columns.Value, "LIKE", attribut.Wert)
+							.Where(TTextattr.Columns.ID, newTextAttr.Id)
 							.ExecuteFirst();
 					}
 					catch (Exception ex)
@@ -250,7 +247,7 @@ namespace Draderel.Addon.Katalogdaten.codecheck
 						try
 						{
 							value = wawi.Select<TTextattr>()
-								.Where(TTextattr.Columns.Value, "LIKE", attribut.Wert)
+								.Where(TTextattr.Columns.ID, newTextAttr.Id)
 								.ExecuteFirst();
 						}
 						catch (Exception ex)
