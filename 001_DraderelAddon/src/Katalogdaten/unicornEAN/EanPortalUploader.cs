@@ -267,9 +267,10 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
             text = text.Replace(".\n", ". \n");
             text = text.Replace(".\\", ". \\");
 
-            // Unlike "." and "!", every "?", ":" and ";" gets a space after it, so each occurrence
-            // becomes a split point; "12:30" turns into "12: 30" and is split there.
-            text = text.Replace("?", "? ");
+            // Unlike "." and "!", every "?", ":" and ";" outside a tag gets a space after it, so each
+            // occurrence becomes a split point; "12:30" turns into "12: 30" and is split there. Inside
+            // a tag, and a colon before "//", they stay as they are, so a link's address is kept whole.
+            text = Regex.Replace(text, @"\?(?![^<>]*>)", "? ");
             text = text.Replace("?<", "? ");
             text = text.Replace("?<", "? <");
             text = text.Replace("?\r", "? \r");
@@ -281,14 +282,14 @@ namespace Draderel.Addon.Katalogdaten.unicornEAN
             text = text.Replace("!\n", "! \n");
             text = text.Replace("!\\", "! \\");
 
-            text = text.Replace(":", ": ");
+            text = Regex.Replace(text, @":(?!//|[^<>]*>)", ": ");
             text = text.Replace(":<", ": ");
             text = text.Replace(":<", ": <");
             text = text.Replace(":\r", ": \r");
             text = text.Replace(":\n", ": \n");
             text = text.Replace(":\\", ": \\");
 
-            text = text.Replace(";", "; ");
+            text = Regex.Replace(text, @";(?![^<>]*>)", "; ");
             text = text.Replace(";<", "; ");
             text = text.Replace(";<", "; <");
             text = text.Replace(";\r", "; \r");
