@@ -38,6 +38,17 @@ namespace Backend.Tests.Common
         }
 
         [Fact]
+        public void Api_quota_restore_time_and_cooldown_are_kept_apart()
+        {
+            var settings = new ShopSettings();
+            settings.ApiQuotaCooldown = new DateTime(2024, 5, 1, 10, 0, 0);
+            settings.ApiQuotaRestore = new DateTime(2024, 6, 1, 12, 0, 0);
+
+            Assert.Equal(new DateTime(2024, 5, 1, 10, 0, 0), settings.ApiQuotaCooldown);
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 0, 0), settings.ApiQuotaRestore);
+        }
+
+        [Fact]
         public void Application_settings_come_back_from_their_stored_form()
         {
             var settings = new ApplicationSettings();

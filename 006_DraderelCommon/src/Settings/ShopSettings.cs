@@ -1319,8 +1319,8 @@ namespace Draderel.Common.Settings
 
         public DateTime? ApiQuotaRestore
         {
-            get => GetDateTimeSettingsNullable("ApiQuotaCooldown");
-            set => SetSetting("ApiQuotaCooldown", value, false);
+            get => GetDateTimeSettingsNullable("ApiQuotaRestore");
+            set => SetSetting("ApiQuotaRestore", value, false);
         }
 
         public long ApiUploadRequestCount
