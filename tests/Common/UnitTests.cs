@@ -50,6 +50,8 @@ namespace Backend.Tests.Common
             Assert.Same(Land.GB, Land.GetLand("0044"));
             Assert.Same(Land.ET, Land.GetLand("00251"));
             Assert.Same(Land.GA, Land.GetLand("00241"));
+            Assert.Same(Land.MN, Land.GetLand("00976"));
+            Assert.Same(Land.MM, Land.GetLand("0095"));
         }
 
         [Fact]

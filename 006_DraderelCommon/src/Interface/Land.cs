@@ -622,8 +622,8 @@ namespace Draderel.Common.Interface {
         public static readonly Land MH = new Land("MH", "Marshallinseln","Marshall Islands",false,"Ozeanien","Marshall","MHL");
         public static readonly Land MK = new Land("MK", "Mazedonien","Macedonia",false,"Europa","Macédoine","MKD","Macedonia, The Former Yugoslav Republic of", string.Empty,"00389");
         public static readonly Land ML = new Land("ML", "Mali","Mali",false,"Afrika","Mali","MLI",string.Empty,string.Empty,"00223", Sprache.Franzoesisch);
-        public static readonly Land MM = new Land("MM", "Myanmar","Myanmar",false,"Asien","Birmanie","MMR",string.Empty,string.Empty,"00976");
-        public static readonly Land MN = new Land("MN", "Mongolei","Mongolia",false,"Asien","Mongolie","MNG");
+        public static readonly Land MM = new Land("MM", "Myanmar","Myanmar",false,"Asien","Birmanie","MMR",string.Empty,string.Empty,"0095");
+        public static readonly Land MN = new Land("MN", "Mongolei","Mongolia",false,"Asien","Mongolie","MNG",string.Empty,string.Empty,"00976");
         public static readonly Land MO = new Land("MO", "Macau","Macau",false,string.Empty,"Macao","MAC", Sprache.Portugiesisch);
         public static readonly Land MP = new Land("MP", "Marianen","Mariana Islands",false,"Ozeanien","Îles Mariannes du Nord","MNP", "Northern Mariana Islands");
         public static readonly Land MQ = new Land("MQ", "Martinique","Martinique",false,string.Empty,"Martinique","MTQ");
