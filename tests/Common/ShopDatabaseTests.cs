@@ -55,6 +55,26 @@ namespace Backend.Tests.Common
         }
 
         [Fact]
+        public void A_procedure_started_without_waiting_is_ended_and_its_connection_serves_the_next_command()
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE PROCEDURETEST");
+            }
+            using (var db = _server.Connect("PROCEDURETEST"))
+            {
+                db.Execute("CREATE TABLE tRun (kId INT NULL)");
+                db.Execute("CREATE PROCEDURE spRun @Id INT AS BEGIN INSERT INTO tRun (kId) VALUES (@Id) END");
+                var done = new System.Threading.ManualResetEvent(false);
+
+                db.ExecuteProcedureWithoutWaiting("spRun", new System.Collections.Generic.Dictionary<string, object> { { "Id", 5 } }, result => done.Set(), null);
+
+                Assert.True(done.WaitOne(10000));
+                Assert.Equal(1, db.Execute("SELECT COUNT(*) FROM tRun WHERE kId = 5", 0));
+            }
+        }
+
+        [Fact]
         public void Updated_shop_settings_are_saved()
         {
             using (var master = _server.Connect("master"))

@@ -391,7 +391,7 @@ namespace Draderel.Common.Database
 
             try
             {
-                using (SqlCommand cmd = _dbConn.CreateCommand(query))
+                SqlCommand cmd = _dbConn.CreateCommand(query);
                 {
                     foreach (KeyValuePair<string, object> param in parameters)
                     {
@@ -399,11 +399,30 @@ namespace Draderel.Common.Database
                     }
                     try
                     {
-                        // BeginExecuteNonQuery only starts the command. Disposing cmd when the
-                        // using block ends can happen before the callback runs. A deadlock that
-                        // happens after the start is not seen here, because it would surface in
-                        // EndExecuteNonQuery.
-                        cmd.BeginExecuteNonQuery(callback, stateObject);
+                        // BeginExecuteNonQuery only starts the command. When it has run, the
+                        // callback below ends it, which frees the connection for the next command,
+                        // then disposes cmd and calls the caller's callback. An error that
+                        // happens after the start (a deadlock too) surfaces in EndExecuteNonQuery
+                        // and is logged there, unless the procedure is a monitor one.
+                        cmd.BeginExecuteNonQuery(result =>
+                        {
+                            try
+                            {
+                                cmd.EndExecuteNonQuery(result);
+                            }
+                            catch (Exception e)
+                            {
+                                if (!name.ToLower().Contains("monitor"))
+                                {
+                                    Log.Warning(e);
+                                }
+                            }
+                            finally
+                            {
+                                cmd.Dispose();
+                            }
+                            callback?.Invoke(result);
+                        }, stateObject);
                     }
                     catch (SqlException e)
                     {
