@@ -185,7 +185,7 @@ namespace Draderel.Interface
         public static readonly Land FO = new Land("FO", "Färöer", "Faroe Islands", false, "Europa", "Îles Féroé", "FRO");
         public static readonly Land FR = new Land("FR", "Frankreich", "France", true, "Europa", "France", "FRA", string.Empty, string.Empty, "0033", Interface.Sprache.Franzoesisch);
         public static readonly Land GA = new Land("GA", "Gabun", "Gabonese Republic", false, "Afrika", "Gabon", "GAB", string.Empty, string.Empty, "00241", Interface.Sprache.Franzoesisch);
-        public static readonly Land GB = new Land("GB", "Großbritannien", "Great Britain", true, "Europa", "Royaume-Uni", "GBR", "United Kingdom", string.Empty, "0044");
+        public static readonly Land GB = new Land("GB", "Großbritannien", "Great Britain", false, "Europa", "Royaume-Uni", "GBR", "United Kingdom", string.Empty, "0044");
         public static readonly Land GD = new Land("GD", "Grenada", "Grenada", false, string.Empty, "Grenade", "GRD");
         public static readonly Land GE = new Land("GE", "Georgien", "Georgia", false, "Asien", "Géorgie", "GEO", string.Empty, string.Empty, "00995", Interface.Sprache.Georgisch);
         public static readonly Land GF = new Land("GF", "Französich-Guayana", "French Guiana", false, "Suedamerika", "Guyane française", "GUF");

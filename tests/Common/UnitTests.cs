@@ -55,6 +55,14 @@ namespace Backend.Tests.Common
         }
 
         [Fact]
+        public void The_eu_list_holds_croatia_but_no_longer_great_britain()
+        {
+            var eu = Land.GetLaender(LandKriterien.EU);
+            Assert.Contains(Land.HR, eu);
+            Assert.DoesNotContain(Land.GB, eu);
+        }
+
+        [Fact]
         public void Forwarder_named_spedition_is_no_swiss_post_but_the_abbreviation_is()
         {
             Assert.Equal(VersandDienstleister.Other, VersandInfo.GetVersanddienstleisterFromString("Spedition Müller"));
