@@ -73,9 +73,9 @@ class TextSpinner2
                         {
                             for (int z = 0; z <= this.thesResult.Meanings[j].Synonyms.Count - 1; z++)
                             {
-                                // Every character outside ASCII letters and digits is dropped, so
-                                // multi-word or accented synonyms come out joined or shortened.
-                                synonym = Regex.Replace(this.thesResult.Meanings[j].Synonyms[z].ToString(), @"[^0-9a-zA-Z]", "", RegexOptions.IgnoreCase);
+                                // Every character outside letters (accented ones too), digits and
+                                // spaces is dropped, so multi-word synonyms keep their spaces.
+                                synonym = Regex.Replace(this.thesResult.Meanings[j].Synonyms[z].ToString(), @"[^0-9\p{L} ]", "", RegexOptions.IgnoreCase);
                                 if (synonym != "" && synonym.Length > 1 && !ContainsIgnoreCase(synonyms, synonym))
                                 {
                                     synonyms.Add(synonym);

@@ -41,5 +41,31 @@ namespace Backend.Tests.Addon
 
             Assert.Equal("Ein neuer Stuhl", text);
         }
+
+        [Fact]
+        public void A_dutch_synonym_keeps_its_accents_and_its_space()
+        {
+            // The synonym spinner of the spinning tool's library, with a thesaurus of one word and one synonym.
+            var spinner = Assembly.Load("part").GetType("TextSpinner2", true);
+            var thesaurusField = spinner.GetField("thesaurus", BindingFlags.NonPublic | BindingFlags.Static);
+            var file = System.IO.Path.GetTempFileName();
+            var before = thesaurusField.GetValue(null);
+            try
+            {
+                System.IO.File.WriteAllText(file, "UTF-8\neenmaal|1\n(bijw)|één keer\n");
+                var thesaurus = Activator.CreateInstance(thesaurusField.FieldType);
+                thesaurusField.FieldType.GetMethod("Load").Invoke(thesaurus, new object[] { file });
+                thesaurusField.SetValue(null, thesaurus);
+
+                var text = spinner.GetMethod("Spin").Invoke(Activator.CreateInstance(spinner), new object[] { "Nog eenmaal", 7 });
+
+                Assert.Equal("Nog <id=eenmaal><|smnzr(één keer><|smnzr)|>", text);
+            }
+            finally
+            {
+                thesaurusField.SetValue(null, before);
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }
