@@ -272,7 +272,11 @@ namespace Draderel.Logistican
         private void Interrupt(Task task)
         {
             Log.Method();
+            // Each list is changed under its own lock, as the workers change it. Lock order is
+            // currentTasksLocker, threadsLocker, interruptedTasksLocker.
             lock (currentTasksLocker)
+            lock (threadsLocker)
+            lock (interruptedTasksLocker)
             {
                 threads.Remove(task.Worker);
                 currentTasks.Remove(task);
