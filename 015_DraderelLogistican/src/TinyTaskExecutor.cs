@@ -107,13 +107,16 @@ namespace Draderel.Logistican
             // task.
             interrupted = true;
             ExceptionUtils.DoCatched(Interrupt, false, Log.LogLevel.Verbose);
-            if (threads != null && threads.Count > 0)
+            List<Thread> workers;
+            lock (threadsLocker)
+                workers = threads.ToList();
+            if (workers.Count > 0)
             {
                 // The 30 s budget is split across workers, e.g. 3 workers wait up to 10000 ms
                 // each, so Shutdown takes about 30 s at most. A copy is walked, as each worker
                 // takes itself out of the list when it ends.
-                int timeout = Convert.ToInt32(30000.0 / threads.Count);
-                foreach (Thread thread in threads.ToList())
+                int timeout = Convert.ToInt32(30000.0 / workers.Count);
+                foreach (Thread thread in workers)
                 {
                     try
                     {
@@ -158,7 +161,10 @@ namespace Draderel.Logistican
         /// </summary>
         public void Abort()
         {
-            foreach (Thread thread in threads.ToList())
+            List<Thread> workers;
+            lock (threadsLocker)
+                workers = threads.ToList();
+            foreach (Thread thread in workers)
                 try
                 {
                     if (Thread.CurrentThread != thread)
@@ -202,6 +208,7 @@ namespace Draderel.Logistican
                     Log.ReleaseVerbose("Increasing thread count in {0} by {1}", name, increment);
                 // Interrupted tasks still occupy a worker, so they count toward the target; e.g.
                 // count 4, 2 threads and 1 interrupted task creates one thread.
+                lock (threadsLocker)
                 while (threads.Count + interruptedTasks.Count < count)
                 {
                     if (interrupted) return;
@@ -226,12 +233,15 @@ namespace Draderel.Logistican
 
             Log.ReleaseVerbose("{0}: {1} {2} {3}", name, threads.Count, currentTasks.Count, interruptedTasks.Count);
             // Lists workers that are neither running nor waiting, for diagnostics.
-            List<string> list = threads.Where(thread => thread.ThreadState != ThreadState.Running &&
-                                                        thread.ThreadState != ThreadState.WaitSleepJoin)
-                .Select(thread => thread.Name + " (" + thread.ThreadState + ")").ToList();
+            List<string> list;
+            lock (threadsLocker)
+                list = threads.Where(thread => thread.ThreadState != ThreadState.Running &&
+                                               thread.ThreadState != ThreadState.WaitSleepJoin)
+                    .Select(thread => thread.Name + " (" + thread.ThreadState + ")").ToList();
             if (list.Count > 0)
                 Log.ReleaseVerbose("{0}: {1}", name, list.Implode(", "));
 
+            lock (interruptedTasksLocker)
             if (interruptedTasks.Count > 0)
             {
                 Log.ReleaseVerbose("{0}:\n{1}", name, interruptedTasks.Map(t => t + " (" + t.Worker.ThreadState + " " + t.TimeSinceLastInterruptCheck.TotalSeconds + " s)").Implode(",\n"));
