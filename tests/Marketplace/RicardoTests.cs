@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.ServiceModel;
 using System.Text;
+using Backend.Tests.Common;
+using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Exceptions;
 using Draderel.Common.Interface;
+using Draderel.Common.Settings;
 using Draderel.Marketplace;
 using Draderel.Marketplace.Ricardo;
 using Marketplace.RicardoSell;
@@ -16,8 +19,16 @@ using Xunit;
 
 namespace Backend.Tests.Marketplace
 {
+    [Collection(SqlStandInCollection.Name)]
     public class RicardoTests
     {
+        private readonly SqlStandIn _server;
+
+        public RicardoTests(SqlStandIn server)
+        {
+            _server = server;
+        }
+
         [Fact]
         public void Json_call_sends_the_wrapped_parameter_as_the_token_user_and_reads_the_result()
         {
@@ -114,6 +125,42 @@ namespace Backend.Tests.Marketplace
             Assert.False((bool)CallPrivate("HandleKnownErrorCode", onError, 999999));
 
             Assert.Equal(new ItemError[] { ItemError.Artikel.Allgemeines.ArticleNotFound, ItemError.Artikel.Preise.PriceTooHigh }, errors);
+        }
+
+        [Fact]
+        public void An_update_refused_for_a_higher_quantity_closes_the_listing_to_list_it_anew()
+        {
+            var asked = new List<string>();
+            Func<string, string> answer = body =>
+            {
+                asked.Add(body.Substring(2, body.IndexOf('"', 2) - 2));
+                var code = body.Contains("updateArticleParameter") ? 81 : 999;
+                return "{\"ErrorCodes\":[{\"Key\":" + code + ",\"Value\":\"Refused\"}],\"ErrorCodesType\":\"ArticleErrors\"}";
+            };
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE RICARDORELISTTEST");
+            }
+            using (var unicorn = _server.Connect("RICARDORELISTTEST"))
+            using (var server = new LocalServer(200, "application/json", answer, answer, answer, answer, answer, answer))
+            {
+                SqlStandIn.CreateProductTables(unicorn);
+                var connector = new RicardoConnector(new UShop { Id = 9302, Marketplace = Marketplaces.Ricardo });
+                typeof(MarketplaceConnector).GetProperty("ShopSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, new ShopSettings());
+                typeof(MarketplaceConnector).GetField("LicenceKey", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, "KEY-1");
+                typeof(MarketplaceConnector).GetField("KdNr", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, "1");
+                typeof(MarketplaceConnector).GetField("<Unicorn>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, unicorn);
+                connector.OnCreate();
+                var helper = typeof(RicardoConnector).GetField("_shopHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connector);
+                helper.GetType().GetProperty("BaseUrl").SetValue(helper, server.Url);
+                var errors = new List<ItemError>();
+
+                connector.SetArtikel(new Artikel { WawiId = 4711, ShopId = "987654", Name = "Tasse", Beschreibung = "Eine Tasse", Preis = 12m, Preise = { [Waehrung.EURO] = 12m } }, id => { }, errors.AddRange);
+
+                Assert.Contains("updateArticleParameter", asked);
+                Assert.Equal("closeArticleParameter", asked[asked.Count - 1]);
+                Assert.NotEmpty(errors);
+            }
         }
 
         [Fact]

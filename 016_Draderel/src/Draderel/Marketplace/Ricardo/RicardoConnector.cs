@@ -1089,9 +1089,13 @@ namespace Draderel.Marketplace.Ricardo
                 // one.
                 onSuccess.Invoke(null);
             }
-            catch (FaultException fex)
+            // A JSON answer refusing a higher quantity (81) or price (83) takes this path too, so
+            // it is relisted as a fault with these codes is.
+            catch (Exception updateException) when (updateException is FaultException
+                || updateException is RichardoHelperJsonException jex && jex.JsonError.ErrorCodesType == "ArticleErrors" && jex.JsonError.ErrorCodes.Any(e => e.Key == 81 || e.Key == 83))
             {
-                int errorCode = HandleFaultException(fex);
+                FaultException fex = updateException as FaultException;
+                int errorCode = fex != null ? HandleFaultException(fex) : ((RichardoHelperJsonException)updateException).JsonError.ErrorCodes.First(e => e.Key == 81 || e.Key == 83).Key;
                 string errorMessage = errorCode.ToString();
 
                 bool needesRelist = false;
@@ -1289,9 +1293,8 @@ namespace Draderel.Marketplace.Ricardo
                     }
                     else if (jex.JsonError.ErrorCodesType == "ArticleErrors")
                     {
-                        // In the JSON error path, 81 and 83 set needsRelist, but that flag is not
-                        // read afterwards. These codes are reported like other unknown errors and
-                        // no relist happens.
+                        // 81 and 83 are taken by the catch above, which relists; needsRelist
+                        // is not read here.
                         if (errorCode.Key == 81 || errorCode.Key == 83)
                         {
                             needsRelist = true;
