@@ -411,6 +411,9 @@ namespace Draderel.Wawi.JTL.NewTable
                 // Create numbers from 1 and does not read existing rows. CreateVersandpositionen
                 // continues after the highest Sort this leaves.
                 var posSort = 1;
+                // Invoice row of each configurator parent already inserted in this call, by its
+                // order row, so lines sharing a parent share one parent row.
+                var konfigVaterRechnungPosIds = new Dictionary<long, int>();
                 foreach (var rechnungspos in rechnung.Rechnungspositionen)
                 {
                     try
@@ -474,7 +477,7 @@ namespace Draderel.Wawi.JTL.NewTable
                             var tRechnungsPositionKonfiguratorvaterId = 0;
                             // The cast to long? lets a missing parent reference count as 0, so
                             // only positive ids lead to a parent row.
-                            if (((long?)tAuftragsPos.KonfigVater ?? 0) > 0)
+                            if (((long?)tAuftragsPos.KonfigVater ?? 0) > 0 && !konfigVaterRechnungPosIds.TryGetValue(tAuftragsPos.KonfigVater.Value, out tRechnungsPositionKonfiguratorvaterId))
                             {
                                 var ukpVater = TAuftragPosition.GetById(wawi, tAuftragsPos.KonfigVater.Value);
                                 // The parent must belong to the same order. Otherwise the whole
@@ -506,10 +509,11 @@ namespace Draderel.Wawi.JTL.NewTable
                                 tAuftragsKonfiguratorvaterpos.Gewicht = 0;
                                 tAuftragsKonfiguratorvaterpos.Versandgewicht = 0;
                                 tAuftragsKonfiguratorvaterpos.EkNetto = ukpVater.EKNetto;
-                                // A configurator parent row is inserted for every child line that
-                                // has a parent, taking its Sort before the child so it is listed
-                                // directly above it. Its quantity and prices come from the order,
-                                // not from the marketplace.
+                                // A configurator parent row is inserted for the first child line
+                                // of that parent, taking its Sort before the child so it is listed
+                                // directly above it; later children of it point to the same row.
+                                // Its quantity and prices come from the order, not from the
+                                // marketplace.
                                 tAuftragsKonfiguratorvaterpos.Sort = posSort++;
                                 tAuftragsKonfiguratorvaterpos.Steuerschluessel = ukpVater.Steuerschluessel;
                                 tAuftragsKonfiguratorvaterpos.Steuerklasse = ukpVater.Steuerklasse;
@@ -520,6 +524,7 @@ namespace Draderel.Wawi.JTL.NewTable
                                 // Kept so the child row below can point to the invoice row of its
                                 // parent instead of the order row.
                                 tRechnungsPositionKonfiguratorvaterId = (int)tAuftragsKonfiguratorvaterpos.Id;
+                                konfigVaterRechnungPosIds[tAuftragsPos.KonfigVater.Value] = tRechnungsPositionKonfiguratorvaterId;
                             }
 
                             // falls es diese pos als stuecklistenposition in Auftrag gibt, muss auch diese Rechnung eine Stückliste haben!
@@ -584,8 +589,8 @@ namespace Draderel.Wawi.JTL.NewTable
                             tRechnungsPosition.VkNetto = rechnungspos.PreisPerUnitNetto >= 0.01M ? rechnungspos.PreisPerUnitNetto : tAuftragsPos.VKNetto;
                             tRechnungsPosition.Rabatt = rechnungspos.RabattPerUnitNetto >= 0.01M ? rechnungspos.RabattPerUnitNetto : tAuftragsPos.Rabatt;
                             tRechnungsPosition.Type = (int)tAuftragsPos.Type; // int --- variiert
-                            // Only set when a parent row was inserted above. Otherwise the column
-                            // is left unset on the new row.
+                            // Only set when a parent row was inserted above or for an earlier line.
+                            // Otherwise the column is left unset on the new row.
                             if (tRechnungsPositionKonfiguratorvaterId > 0) { tRechnungsPosition.KonfigVaterRechnungPos = tRechnungsPositionKonfiguratorvaterId; }
                             // Same rule for the bill-of-materials parent: set only when a parent
                             // row was inserted for this line.
