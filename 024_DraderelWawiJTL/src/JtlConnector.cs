@@ -422,7 +422,10 @@ namespace Draderel.Wawi.JTL
 							}
 							foreach (WertEigenschaft eigenschaft in vakoArtikel.Eigenschaften)
 							{
-								eigenschaft.Wert.Aktiv = true;
+								if (eigenschaft.Wert != null)
+								{
+									eigenschaft.Wert.Aktiv = true;
+								}
 							}
 							// A variant without its own article number takes the parent's number.
 							if (vakoArtikel.ArtikelNummer.IsNullOrEmpty())
@@ -466,7 +469,10 @@ namespace Draderel.Wawi.JTL
 						// All property values of a configurator variant are marked active.
 						foreach (WertEigenschaft eigenschaft in item.Eigenschaften)
 						{
-							eigenschaft.Wert.Aktiv = true;
+							if (eigenschaft.Wert != null)
+							{
+								eigenschaft.Wert.Aktiv = true;
+							}
 						}
 					}
 					if (item.ArtikelNummer.IsNullOrEmpty())
