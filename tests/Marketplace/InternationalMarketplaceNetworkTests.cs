@@ -27,6 +27,15 @@ namespace Backend.Tests.Marketplace
         }
 
         [Fact]
+        public void Credentials_whose_test_request_cannot_be_sent_are_not_reported_valid()
+        {
+            // A token pasted with a line break in it cannot go into a request header, so the test request throws before it is sent.
+            var connector = new InternationalMarketplaceNetworkConnector(new UShop { Id = 9604, Name = "IMN", Marketplace = Marketplaces.InternationalMarketplaceNetwork });
+
+            Assert.False(connector.ValidateCredentials("m", "0a1b2c\n3d4e5f"));
+        }
+
+        [Fact]
         public void Orders_are_paged_by_their_start_position_so_each_order_comes_once()
         {
             // The server holds three orders and answers from the asked start position (1 = first order).

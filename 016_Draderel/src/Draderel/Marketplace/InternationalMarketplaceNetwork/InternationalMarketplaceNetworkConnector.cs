@@ -1048,6 +1048,7 @@ namespace Draderel.Marketplace.InternationalMarketplaceNetwork
             catch (Exception e)
             {
                 Log.Warning($"{nameof(InternationalMarketplaceNetworkConnector)}.{nameof(ValidateCredentials)}():\r\n{e.Message}", Shop);
+                success = false;
             }
             return success;
         }
