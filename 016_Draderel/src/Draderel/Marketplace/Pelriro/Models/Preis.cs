@@ -6,11 +6,7 @@ namespace Draderel.Marketplace.Pelriro.Models {
 	/// in the row's currency code.
 	/// </summary>
 	public class Preis {
-		/// <summary>
-		/// Typed as int, so a SKU with letters or leading zeros cannot be held, and an empty cell
-		/// fails conversion on read.
-		/// </summary>
-		public int VariantSku { get; set; } //variant-sku
+		public string VariantSku { get; set; } //variant-sku
 		public string ValuecurrencyCode { get; set; } //value.currencyCode
 		public int ValuecentAmount { get; set; } //value.centAmount
 		public string CustomType { get; set; } //customType
