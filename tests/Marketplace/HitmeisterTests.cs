@@ -1,8 +1,13 @@
+using System;
+using System.Net;
+using System.Reflection;
 using Draderel.Common;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Enums;
 using Draderel.Common.Interface;
 using Draderel.Common.Settings;
+using Draderel.Common.Settings.Access;
+using Draderel.Marketplace.Hitmeister;
 using Draderel.Marketplace.Hitmeister.Exchange;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -52,6 +57,49 @@ namespace Backend.Tests.Marketplace
             Assert.Equal(30.9m, bestellung.Gesamtkosten);
             Assert.Equal("Berlin", bestellung.Lieferanschrift.Adresse.Ort);
             Assert.Equal("eva@example.org", bestellung.Kunde.Email);
+        }
+
+        /// <summary>Sends the marketplace's requests to the local server while one is set.</summary>
+        private sealed class ToLocalServer : IWebRequestCreate
+        {
+            public static string Url;
+
+            public WebRequest Create(Uri uri) => WebRequest.CreateHttp(Url == null ? uri : new Uri(Url + uri.PathAndQuery.TrimStart('/')));
+        }
+
+        [Fact]
+        public void A_delivery_note_sends_each_unit_once_with_its_tracking_and_is_reported_once()
+        {
+            // The order's two units of one offer; every further request is answered with an empty success.
+            const string order = "{\"id_order\":\"MCP7Q\",\"seller_units\":[{\"id_order_unit\":\"11\",\"id_offer\":\"A-1\",\"status\":\"need_to_be_sent\"}," +
+                "{\"id_order_unit\":\"12\",\"id_offer\":\"A-1\",\"status\":\"need_to_be_sent\"}]}";
+            var info = new BestellVersandInfo(new Bestellung { ShopId = "MCP7Q" });
+            var note = new LieferscheinVersandInfo();
+            note.Artikel.Add(new Artikel { ArtikelNummer = "A-1", Menge = 2 });
+            note.VersandInfos.Add(new VersandInfo { Versanddienstleister = "DHL", TrackingNummer = "00340434161094042557", TrackingUrl = "https://example.org/track" });
+            info.LieferscheinVersandInfos.Add(note);
+            var reported = 0;
+
+            WebRequest.RegisterPrefix("https://www.real.de/", new ToLocalServer());
+            using (var server = new LocalServer(200, "application/json", order, "{}", "{}", "{}", "{}"))
+            {
+                ToLocalServer.Url = server.Url;
+                try
+                {
+                    var connector = new HitmeisterConnector(new UShop { Id = 9302, Name = "Hitmeister", Marketplace = Marketplaces.Hitmeister });
+                    typeof(HitmeisterConnector).GetField("_access", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(connector, new HitmeisterAccess());
+
+                    connector.SetVersendet(info, versandInfo => reported++, errors => Assert.True(false));
+                }
+                finally
+                {
+                    ToLocalServer.Url = null;
+                }
+
+                Assert.Equal(1, reported);
+                Assert.Equal("/api/v1/order-units/12/send", server.RequestPath);
+                Assert.Contains("00340434161094042557", server.RequestBody);
+            }
         }
     }
 }

@@ -2049,8 +2049,11 @@ namespace Draderel.Marketplace.Hitmeister
                                     }
                                 }
 
-                                SetVersendetComplete(bestellVersandInfo, orderUnits, onSuccess, onError,
-                                    lieferscheinVersandInfo);
+                                SetVersendetComplete(bestellVersandInfo, orderUnits, versandInfo => success = true, errors =>
+                                {
+                                    success = false;
+                                    onError(errors);
+                                }, lieferscheinVersandInfo);
 
                                 if (success)
                                 {
@@ -2061,7 +2064,7 @@ namespace Draderel.Marketplace.Hitmeister
                                 }
                             }
 
-                            SetVersendetComplete(bestellVersandInfo, orderUnits, onSuccess, onError);
+                            SetVersendetComplete(bestellVersandInfo, orderUnits, versandInfo => { }, onError);
                         }
                         catch (Exception ex)
                         {
@@ -2144,7 +2147,7 @@ namespace Draderel.Marketplace.Hitmeister
                 {
                     Log.ReleaseVerbose("Found: {0}: {1}", pair.Key, pair.Value.Implode(", "));
 
-                    foreach (var sellerUnit in pair.Value)
+                    foreach (var sellerUnit in pair.Value.ToList())
                     {
                         try
                         {
@@ -2155,7 +2158,7 @@ namespace Draderel.Marketplace.Hitmeister
                                 {
                                     success = false;
                                     errors.AddRange(error);
-                                });
+                                }, () => pair.Value.Remove(sellerUnit));
                         }
                         catch (Exception ex)
                         {
