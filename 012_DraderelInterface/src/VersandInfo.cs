@@ -31,6 +31,8 @@ namespace Draderel.Interface
 				// Only the leading run of letters counts, after removing spaces. "DHL
 				// Express" becomes "DHLEXPRESS", and "Ö-Post" yields "Ö".
 				var name = Regex.Match(Versanddienstleister.Replace(" ", string.Empty), @"^\p{L}+").ToString().ToUpper();
+				// The first word of the input, the only thing a two-letter alias is compared with.
+				var firstWord = Regex.Match(Versanddienstleister.Trim(), @"^\p{L}+").ToString().ToUpper();
 				// The first pass needs an exact alias match. Dictionary order decides ties, so
 				// "DHLEXPRESS" maps to Dhlexpress only because no earlier list holds it.
 				foreach (var mapping in mappings) 
@@ -65,7 +67,7 @@ namespace Draderel.Interface
 						// With an empty name, for example from "123 Spedition", nothing can match
 						// and the result stays Other. A two-letter alias matches only the whole first
 						// word, so "SP Paket" is Sp, but "Spedition Müller" is not.
-						if (nameMatch.Length == 2 ? Regex.Match(Versanddienstleister.Trim(), @"^\p{L}+").ToString().ToUpper() == nameMatch : name.Contains(nameMatch))
+						if (nameMatch.Length == 2 ? firstWord == nameMatch : name.Contains(nameMatch))
 						{
 							versandDienstleister = mapping.Key;
 							break;

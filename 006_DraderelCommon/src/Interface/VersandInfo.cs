@@ -178,6 +178,8 @@ namespace Draderel.Common.Interface
             // key is an empty string. All later passes compare against this key, not against the
             // raw input, except the description pass at the end.
             var versanddienstleister = correctLabelRegex.Match(needle.Replace(" ", string.Empty)).ToString().ToUpper();
+            // The first word of the input, the only thing a two-letter alias is compared with.
+            var firstWord = correctLabelRegex.Match(needle.Trim()).ToString().ToUpper();
             //Gehe erst mal von der 100% Treffer Liste aus:
             foreach (var line in Mappings.Where(x => x.Value.Contains(versanddienstleister)))
             {
@@ -224,7 +226,7 @@ namespace Draderel.Common.Interface
                         // case-sensitive. Both sides are already upper-cased, so case plays no
                         // part. Example: input "GLS Paket" gives the key "GLSPAKET". The exact
                         // pass misses, and here "GLS" is found inside it, so the result is Gls.
-                        if (correctValue.Length == 2 ? correctLabelRegex.Match(needle.Trim()).ToString().ToUpper() == correctValue : versanddienstleister.Contains(correctValue)) { return line.Key; }
+                        if (correctValue.Length == 2 ? firstWord == correctValue : versanddienstleister.Contains(correctValue)) { return line.Key; }
                     }
                     catch
                     {
