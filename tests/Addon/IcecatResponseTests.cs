@@ -6,6 +6,7 @@ using Draderel.Addon.Katalogdaten.icecat;
 using CodecheckConnector = Draderel.Addon.Katalogdaten.codecheck.CodecheckConnector;
 using OpenEanConnector = Draderel.Addon.Katalogdaten.openEan.OpenEanConnector;
 using Draderel.Common;
+using Draderel.Common.Database;
 using Draderel.Common.Database.Unicorn;
 using Draderel.Common.Settings;
 using Draderel.Wawi.JTL.Table;
@@ -21,6 +22,21 @@ namespace Backend.Tests.Addon
         public IcecatResponseTests(SqlStandIn server)
         {
             _server = server;
+        }
+
+        /// <summary>
+        /// A new ERP database with the attribute and text tables that the catalogue connectors write.
+        /// </summary>
+        private DatabaseConnector CreateAttributeDatabase(string name)
+        {
+            using (var master = _server.Connect("master"))
+            {
+                master.Execute("CREATE DATABASE " + name);
+            }
+            var wawi = _server.Connect(name);
+            wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
+            wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
+            return wawi;
         }
 
         private const string Answer =
@@ -93,14 +109,8 @@ namespace Backend.Tests.Addon
         [Fact]
         public void An_answer_without_ean_keeps_the_articles_ean()
         {
-            using (var master = _server.Connect("master"))
+            using (var wawi = CreateAttributeDatabase("ICECATEAN"))
             {
-                master.Execute("CREATE DATABASE ICECATEAN");
-            }
-            using (var wawi = _server.Connect("ICECATEAN"))
-            {
-                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
-                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
                 var connector = new IcecatConnector(new UShop { Id = 9032, Name = "Katalog" }, new ShopSettings());
                 var artikel = new Artikel { WawiId = 9032, Name = "Stick 16", Ean = "4006381333931" };
 
@@ -114,14 +124,8 @@ namespace Backend.Tests.Addon
         [Fact]
         public void A_feature_value_another_article_holds_too_gets_its_own_text_row()
         {
-            using (var master = _server.Connect("master"))
+            using (var wawi = CreateAttributeDatabase("ICECATATTR"))
             {
-                master.Execute("CREATE DATABASE ICECATATTR");
-            }
-            using (var wawi = _server.Connect("ICECATATTR"))
-            {
-                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
-                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
                 wawi.Execute("INSERT INTO ttextattr (kTextAttr, cValue) VALUES (1, '16 GB')");
                 wawi.Execute("INSERT INTO tattribut (kAttribut, kArtikel, kText, cName) VALUES (1, 9030, 1, 'Speicher')");
                 var connector = new IcecatConnector(new UShop { Id = 9031, Name = "Katalog" }, new ShopSettings()) { icecatActiveAttribute = true };
@@ -138,14 +142,8 @@ namespace Backend.Tests.Addon
         [Fact]
         public void An_open_ean_attribute_value_another_article_holds_too_gets_its_own_text_row()
         {
-            using (var master = _server.Connect("master"))
+            using (var wawi = CreateAttributeDatabase("OPENEANATTR"))
             {
-                master.Execute("CREATE DATABASE OPENEANATTR");
-            }
-            using (var wawi = _server.Connect("OPENEANATTR"))
-            {
-                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
-                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
                 wawi.Execute("INSERT INTO ttextattr (kTextAttr, cValue) VALUES (1, 'ja')");
                 wawi.Execute("INSERT INTO tattribut (kAttribut, kArtikel, kText, cName) VALUES (1, 9033, 1, 'laktosefrei')");
                 var connector = new OpenEanConnector(new UShop { Id = 9034, Name = "Katalog" }, new ShopSettings());
@@ -162,15 +160,9 @@ namespace Backend.Tests.Addon
         [Fact]
         public void A_codecheck_attribute_value_another_article_holds_too_gets_its_own_text_row()
         {
-            using (var master = _server.Connect("master"))
-            {
-                master.Execute("CREATE DATABASE CODECHECKATTR");
-            }
-            using (var wawi = _server.Connect("CODECHECKATTR"))
+            using (var wawi = CreateAttributeDatabase("CODECHECKATTR"))
             {
                 wawi.Execute("CREATE TABLE tArtikel (kArtikel INT PRIMARY KEY)");
-                wawi.Execute("CREATE TABLE tattribut (kAttribut INT PRIMARY KEY, kArtikel INT NULL, kKategorie INT NULL, kString INT NULL, kText INT NULL, kInt INT NULL, kFloat INT NULL, cName VARCHAR(255) NULL, cInternet VARCHAR(255) NULL, nPos INT NULL, nDruck INT NULL)");
-                wawi.Execute("CREATE TABLE ttextattr (kTextAttr INT PRIMARY KEY, cValue TEXT NULL)");
                 wawi.Execute("INSERT INTO ttextattr (kTextAttr, cValue) VALUES (1, '100% Baumwolle')");
                 wawi.Execute("INSERT INTO tattribut (kAttribut, kArtikel, kText, cName) VALUES (1, 9035, 1, 'Material')");
                 var connector = new CodecheckConnector(new UShop { Id = 9036, Name = "Katalog" }, new ShopSettings());
