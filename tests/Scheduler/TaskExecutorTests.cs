@@ -96,7 +96,8 @@ namespace Backend.Tests.Scheduler
                 Assert.True(WaitFor(() => Count(events, "A.OnDestroy") == 1));
                 lock (events)
                     Assert.Equal(new[] { "A.OnCreate", "A.DoWork", "A.OnDestroy" }, events);
-                Assert.Equal(0, executor.GetTasksCount());
+                // The worker takes the task off the list after OnDestroy has returned.
+                Assert.True(WaitFor(() => executor.GetTasksCount() == 0));
 
                 executor.Shutdown();
                 // A stopped executor takes no more jobs.
